@@ -1,0 +1,1540 @@
+using System;
+using System.Collections.Generic;
+using ArtMathLibrary;
+
+namespace ArtGeometry
+{
+    public static class Methods
+    {
+        /// <summary>
+        /// A point within tolerance of an end gives null for that side and the original for the
+        /// other. Otherwise both parts take the point's Z. An arc's parts keep the original
+        /// direction and its start Z.
+        /// </summary>
+        public static void Split(DSegment2D original, DPoint3D point, out DSegment2D part1, out DSegment2D part2, double tolerance)
+        {
+			if (original == null)
+			{
+				throw new ArgumentNullException("original");
+			}
+			if (point == null)
+			{
+				throw new ArgumentNullException("point");
+			}
+			if (original.P1.IsWithinDistance(new DPoint2D(point.X, point.Y), tolerance))
+			{
+				part1 = null;
+				part2 = original;
+				return;
+			}
+			if (original.P2.IsWithinDistance(new DPoint2D(point.X, point.Y), tolerance))
+			{
+				part1 = original;
+				part2 = null;
+				return;
+			}
+			if (typeof(DLine2D).IsInstanceOfType(original))
+			{
+				part1 = new DLine3D(original.P13D, point);
+				part2 = new DLine3D(point, original.P23D);
+				return;
+			}
+			if (typeof(DArc2D).IsInstanceOfType(original))
+			{
+				DArc2D dArc2D = (DArc2D)original;
+				DPoint2D centre = dArc2D.Centre;
+				bool flag = dArc2D.IncludedAngleInDegrees > 0.0;
+				DPoint2D dPoint2D = new DPoint2D(point.X, point.Y);
+				part1 = new DArc3D(centre, dArc2D.P1, dPoint2D, flag, dArc2D.Z1);
+				part2 = new DArc3D(centre, dPoint2D, dArc2D.P2, flag, dArc2D.Z1);
+				return;
+			}
+			throw new ArgumentException("Invalid Type of argument", "original");
+		}
+
+		/// <summary>
+		/// The distance is radial when the point's direction from the centre falls within the
+		/// sweep. Otherwise the nearer endpoint is used. A point at the centre is exactly one
+		/// radius from every point of the arc.
+		/// </summary>
+		public static double MinDistance2D(DArc2D arc, DPoint2D point)
+		{
+			if (arc == null)
+			{
+				throw new ArgumentNullException("arc");
+			}
+			if (point == null)
+			{
+				throw new ArgumentNullException("point");
+			}
+			DPoint2D centre = arc.Centre;
+			Vector2D vector = centre.ToVector2D();
+			Vector2D vector2 = point.ToVector2D();
+			if (centre == point)
+			{
+				return arc.Radius;
+			}
+			Vector2D vector2D = vector2.Minus(vector);
+			if (arc.IsWithinAngle(Math.Atan2(vector2D.Y, vector2D.X)))
+			{
+				return Math.Abs(vector2D.Length - arc.Radius);
+			}
+			Vector2D vector2D2 = vector2.Minus(arc.P1.ToVector2D());
+			return Math.Min(vector2D2.Length, vector2.Minus(arc.P2.ToVector2D()).Length);
+		}
+
+		/// <summary>
+		/// Projects the point onto the segment. Before P1 or past P2 the distance to that endpoint
+		/// is used. A zero-length line makes Normalized divide by zero, so callers avoid it, as the
+		/// arc-line overload does.
+		/// </summary>
+		public static double MinDistance2D(DLine2D line, DPoint2D point)
+		{
+			if (line == null)
+			{
+				throw new ArgumentNullException("line");
+			}
+			if (point == null)
+			{
+				throw new ArgumentNullException("point");
+			}
+			Vector2D vector = line.P1.ToVector2D();
+			Vector2D vector2 = line.P2.ToVector2D();
+			Vector2D vector2D = point.ToVector2D();
+			Vector2D vector2D2 = vector2.Minus(vector);
+			Vector2D vector2D3 = vector2D2.Normalized();
+			Vector2D vector2D4 = vector2D.Minus(vector);
+			double num = vector2D3.Dot(vector2D4);
+			if (num <= 0.0)
+			{
+				return vector2D4.Length;
+			}
+			Vector2D vector2D5 = vector2D.Minus(vector2);
+			double num2 = vector2D3.Dot(vector2D5);
+			if (num2 >= 0.0)
+			{
+				return vector2D5.Length;
+			}
+			vector2D3 = vector2D3.Times(num);
+			Vector2D vector2D6 = vector2D.Minus(vector);
+			return vector2D6.Minus(vector2D3).Length;
+		}
+
+		public static double MinDistance3D(DLine3D line, DPoint3D point)
+		{
+			if (line == null)
+			{
+				throw new ArgumentNullException("line");
+			}
+			if (point == null)
+			{
+				throw new ArgumentNullException("point");
+			}
+			Vector3D vector3D = line.P13D.ToVector3D();
+			Vector3D vector3D2 = line.P23D.ToVector3D();
+			Vector3D vector3D3 = point.ToVector3D();
+			Vector3D vector3D4 = vector3D2.Minus(vector3D);
+			Vector3D vector3D5 = vector3D4.Normalized();
+			Vector3D vector3D6 = vector3D3.Minus(vector3D);
+			double num = vector3D5.Dot(vector3D6);
+			if (num <= 0.0)
+			{
+				return vector3D6.Length;
+			}
+			Vector3D vector3D7 = vector3D3.Minus(vector3D2);
+			double num2 = vector3D5.Dot(vector3D7);
+			if (num2 >= 0.0)
+			{
+				return vector3D7.Length;
+			}
+			vector3D5 = vector3D5.Times(num);
+			Vector3D vector3D8 = vector3D3.Minus(vector3D);
+			return vector3D8.Minus(vector3D5).Length;
+		}
+
+		public static double MinDistance2D(DLine2D line1, DLine2D line2)
+		{
+			if (line1 == null)
+			{
+				throw new ArgumentNullException("line1");
+			}
+			if (line2 == null)
+			{
+				throw new ArgumentNullException("line2");
+			}
+			if (Intersections.Intersect(line1, line2) != null)
+			{
+				return 0.0;
+			}
+			return Math.Min(Math.Min(Methods.MinDistance2D(line1, line2.P1), Methods.MinDistance2D(line1, line2.P2)), Math.Min(Methods.MinDistance2D(line2, line1.P1), Methods.MinDistance2D(line2, line1.P2)));
+		}
+
+		/// <summary>
+		/// Arcs that do not intersect are closest either at the endpoints or along the line through
+		/// the centres. The candidate points are taken on that line, in both directions, where they
+		/// lie within each arc.
+		/// </summary>
+		public static double MinDistance2D(DArc2D arc1, DArc2D arc2)
+		{
+			if (Intersections.Intersect(arc1, arc2).Count > 0)
+			{
+				return 0.0;
+			}
+			double num = double.PositiveInfinity;
+			DPoint2D centre = arc1.Centre;
+			DPoint2D centre2 = arc2.Centre;
+			if (centre != centre2)
+			{
+				Vector2D vector2D = centre.ToVector2D();
+				Vector2D vector2D2 = vector2D.Minus(centre2.ToVector2D()).Normalized();
+				double num2 = Math.Atan2(vector2D2.Y, vector2D2.X);
+				List<DPoint2D> list = new List<DPoint2D>();
+				double radius = arc1.Radius;
+				if (arc1.IsWithinAngle(num2))
+				{
+					list.Add(new DPoint2D(centre.X + radius * vector2D2.X, centre.Y + radius * vector2D2.Y));
+				}
+				// 3.1415926535897931 is π, the opposite direction on the circle.
+				double num3 = num2 + 3.1415926535897931;
+				if (arc1.IsWithinAngle(num3))
+				{
+					list.Add(new DPoint2D(centre.X - radius * vector2D2.X, centre.Y - radius * vector2D2.Y));
+				}
+				if (list.Count > 0)
+				{
+					List<DPoint2D> list2 = new List<DPoint2D>();
+					double radius2 = arc2.Radius;
+					if (arc2.IsWithinAngle(num2))
+					{
+						list2.Add(new DPoint2D(centre2.X + radius2 * vector2D2.X, centre2.Y + radius2 * vector2D2.Y));
+					}
+					if (arc2.IsWithinAngle(num3))
+					{
+						list2.Add(new DPoint2D(centre2.X - radius2 * vector2D2.X, centre2.Y - radius2 * vector2D2.Y));
+					}
+					if (list2.Count > 0)
+					{
+						foreach (DPoint2D p in list)
+						{
+							foreach (DPoint2D p2 in list2)
+							{
+								num = Math.Min(num, DPoint2D.Distance(p, p2));
+							}
+						}
+					}
+				}
+			}
+			return Math.Min(num, Math.Min(Math.Min(Methods.MinDistance2D(arc1, arc2.P1), Methods.MinDistance2D(arc1, arc2.P2)), Math.Min(Methods.MinDistance2D(arc2, arc1.P1), Methods.MinDistance2D(arc2, arc1.P2))));
+		}
+
+		public static double MinDistance2D(DArc2D arc, DLine2D line)
+		{
+			if (line == null)
+			{
+				throw new ArgumentNullException("line");
+			}
+			if (arc == null)
+			{
+				throw new ArgumentNullException("arc");
+			}
+			// A degenerate line is treated as a point, because the code below normalises its
+			// direction.
+			if (line.P2 == line.P1)
+			{
+				return Methods.MinDistance2D(arc, line.P1);
+			}
+			if (Intersections.Intersect(arc, line).Count > 0)
+			{
+				return 0.0;
+			}
+			double num = Math.Min(Math.Min(Methods.MinDistance2D(line, arc.P1), Methods.MinDistance2D(line, arc.P2)), Math.Min(Methods.MinDistance2D(arc, line.P1), Methods.MinDistance2D(arc, line.P2)));
+			// The arc point nearest to, or farthest from, a line lies along the line's normal
+			// through the centre, in one direction or the other.
+			Vector2D vector2D = line.Displacement;
+			Vector2D vector2D2 = vector2D.Rotate90().Normalized();
+			vector2D2 = vector2D2.Times(arc.Radius);
+			double direction = vector2D2.Direction;
+			DPoint2D centre = arc.Centre;
+			if (arc.IsWithinAngle(direction))
+			{
+				num = Math.Min(num, Methods.MinDistance2D(line, new DPoint2D(centre.X + vector2D2.X, centre.Y + vector2D2.Y)));
+			}
+			direction += 3.1415926535897931;
+			if (arc.IsWithinAngle(direction))
+			{
+				num = Math.Min(num, Methods.MinDistance2D(line, new DPoint2D(centre.X - vector2D2.X, centre.Y - vector2D2.Y)));
+			}
+			return num;
+		}
+
+		public static double MinDistance2D(DSegment2D segment, DPoint2D point)
+		{
+			DLine2D dLine2D = segment as DLine2D;
+			if (dLine2D != null)
+			{
+				return Methods.MinDistance2D(dLine2D, point);
+			}
+			DArc2D dArc2D = segment as DArc2D;
+			if (dArc2D == null)
+			{
+				throw new InvalidCastException();
+			}
+			return Methods.MinDistance2D(dArc2D, point);
+		}
+
+		public static double MinDistance2D(DSegment2D segment1, DSegment2D segment2)
+		{
+			DLine2D dLine2D = segment1 as DLine2D;
+			DLine2D dLine2D2 = segment2 as DLine2D;
+			if (dLine2D != null)
+			{
+				if (dLine2D2 != null)
+				{
+					return Methods.MinDistance2D(dLine2D, dLine2D2);
+				}
+				return Methods.MinDistance2D((DArc2D)segment2, dLine2D);
+			}
+			else
+			{
+				if (dLine2D2 != null)
+				{
+					return Methods.MinDistance2D((DArc2D)segment1, dLine2D2);
+				}
+				return Methods.MinDistance2D((DArc2D)segment1, (DArc2D)segment2);
+			}
+		}
+
+		/// <summary>
+		/// Gap between two axis-aligned boxes. It is zero on each axis where they overlap, so
+		/// overlapping boxes give 0.
+		/// </summary>
+		public static double MinDistance2D(Bounds bounds1, Bounds bounds2)
+		{
+			if (bounds1 == null)
+			{
+				throw new ArgumentNullException("bounds1");
+			}
+			if (bounds2 == null)
+			{
+				throw new ArgumentNullException("bounds2");
+			}
+			double num = 0.0;
+			double num2 = 0.0;
+			if (bounds1.XMin > bounds2.XMax)
+			{
+				num = bounds1.XMin - bounds2.XMax;
+			}
+			else if (bounds2.XMin > bounds1.XMax)
+			{
+				num = bounds2.XMin - bounds1.XMax;
+			}
+			if (bounds1.YMin > bounds2.YMax)
+			{
+				num2 = bounds1.YMin - bounds2.YMax;
+			}
+			else if (bounds2.YMin > bounds1.YMax)
+			{
+				num2 = bounds2.YMin - bounds1.YMax;
+			}
+			return Math.Sqrt(num * num + num2 * num2);
+		}
+
+		public static double MinDistance2D(Bounds bounds, DPoint2D point)
+		{
+			if (bounds == null)
+			{
+				throw new ArgumentNullException("bounds");
+			}
+			if (point == null)
+			{
+				throw new ArgumentNullException("point");
+			}
+			double num = 0.0;
+			double num2 = 0.0;
+			if (point.X > bounds.XMax)
+			{
+				num = point.X - bounds.XMax;
+			}
+			else if (bounds.XMin > point.X)
+			{
+				num = bounds.XMin - point.X;
+			}
+			if (point.Y > bounds.YMax)
+			{
+				num2 = point.Y - bounds.YMax;
+			}
+			else if (bounds.YMin > point.Y)
+			{
+				num2 = bounds.YMin - point.Y;
+			}
+			return Math.Sqrt(num * num + num2 * num2);
+		}
+
+		/// <summary>
+		/// Bounds distance is a lower bound, so a segment whose box is already no closer than the
+		/// best found is skipped. An empty list gives PositiveInfinity.
+		/// </summary>
+		public static double MinDistance2D(IEnumerable<DSegment2D> segments, DSegment2D segment)
+		{
+			double num = double.PositiveInfinity;
+			Bounds bounds = segment.Bounds;
+			foreach (DSegment2D segment2 in segments)
+			{
+				Bounds bounds2 = segment2.Bounds;
+				if (Methods.MinDistance2D(bounds, bounds2) < num)
+				{
+					num = Math.Min(num, Methods.MinDistance2D(segment, segment2));
+				}
+			}
+			return num;
+		}
+
+		public static double MinDistance2D(IEnumerable<DSegment2D> segments1, IEnumerable<DSegment2D> segments2)
+		{
+			double num = double.PositiveInfinity;
+			foreach (DSegment2D segment in segments2)
+			{
+				num = Math.Min(num, Methods.MinDistance2D(segments1, segment));
+			}
+			return num;
+		}
+
+		public static double MinDistance2D(IEnumerable<DSegment2D> path, DPoint2D point)
+		{
+			double num = double.PositiveInfinity;
+			foreach (DSegment2D segment in path)
+			{
+				Bounds bounds = segment.Bounds;
+				if (Methods.MinDistance2D(bounds, point) < num)
+				{
+					num = Math.Min(num, Methods.MinDistance2D(segment, point));
+				}
+			}
+			return num;
+		}
+
+        public static DPoint2D FindNearestPoint2D(DSegment2D segment, double x, double y, out double distance, out double positionOnSegment)
+        {
+            return Methods.FindNearestPoint2D(segment, new DPoint2D(x, y), out distance, out positionOnSegment);
+        }
+
+		public static DPoint2D FindNearestPoint2D(DSegment2D segment, DPoint2D point, out double distance, out double positionOnSegment)
+		{
+			if (segment is DLine2D)
+			{
+				Pair<DPoint2D, double> pair = Intersections.NearestPoint2D((DLine2D)segment, point, out positionOnSegment);
+				distance = pair.Value2;
+				return pair.Value1;
+			}
+			Pair<DPoint2D, double> pair2 = Intersections.NearestPoint2D((DArc2D)segment, point, out positionOnSegment);
+			distance = pair2.Value2;
+			return pair2.Value1;
+		}
+
+		/// <summary>
+		/// Earliest segment wins ties because only a strictly smaller distance replaces it. An
+		/// empty path returns null with index 0.
+		/// </summary>
+		public static DPoint2D FindNearestPoint2D(IList<DSegment2D> path, DPoint2D point, out int segmentIndex, out double positionOnSegment)
+		{
+			DSegment2D dSegment2D = null;
+			segmentIndex = 0;
+			int num = 0;
+			double num2 = 0.0;
+			DPoint2D result = null;
+			positionOnSegment = 0.0;
+			foreach (DSegment2D segment in path)
+			{
+				double num3;
+				double num4;
+				DPoint2D dPoint2D = Methods.FindNearestPoint2D(segment, point, out num4, out num3);
+				if (dSegment2D == null || num4 < num2)
+				{
+					dSegment2D = segment;
+					num2 = num4;
+					result = dPoint2D;
+					segmentIndex = num;
+					positionOnSegment = num3;
+				}
+				num++;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Returns true when angle lies on the sweep from start through start + included. The angle
+		/// is first brought into the single turn that starts at start, in the direction of the
+		/// sweep. Example: start 0, included -π/2, angle 3π/2 is moved to -π/2, which is within the
+		/// sweep.
+		/// </summary>
+		public static bool IsWithinAngle(double start, double included, double angle)
+		{
+			if (included < 0.0)
+			{
+				while (angle > start)
+				{
+					angle -= 6.283185307179586;
+				}
+				while (angle <= start - 6.283185307179586)
+				{
+					angle += 6.283185307179586;
+				}
+				return angle >= start + included;
+			}
+			while (angle < start)
+			{
+				angle += 6.283185307179586;
+			}
+			while (angle >= start + 6.283185307179586)
+			{
+				angle -= 6.283185307179586;
+			}
+			return angle <= start + included;
+		}
+
+		/// <summary>
+		/// Returns how far point can travel along direction before it comes within minGap of the
+		/// segment. The clearance zone is built from end circles and offset copies of the segment.
+		/// Returns PositiveInfinity when the ray meets none of them.
+		/// </summary>
+		public static double HowFarCanIMoveIn2DDirection(DPoint2D point, Vector2D direction, DSegment2D segment, double minGap)
+		{
+			List<object> list = new List<object>();
+			DCircle2D dCircle2D = new DCircle2D(segment.P1, minGap);
+			Bounds bounds = dCircle2D.Bounds;
+			list.Add(dCircle2D);
+			dCircle2D = new DCircle2D(segment.P2, minGap);
+			bounds = bounds.Combine(dCircle2D.Bounds);
+			list.Add(dCircle2D);
+			// A segment of zero length needs only its end circles. Rotating a zero displacement
+			// would give no usable normal.
+			if (segment.P1 != segment.P2)
+			{
+				DLine2D dLine2D = segment as DLine2D;
+				if (dLine2D != null)
+				{
+					Vector2D vector2D = dLine2D.Displacement;
+					vector2D = vector2D.Rotate90();
+					Vector2D vector2D2 = vector2D.Normalized();
+					vector2D = vector2D2.Times(minGap);
+					DPoint2D p = new DPoint2D(dLine2D.P1.ToVector2D().Plus(vector2D));
+					DPoint2D p2 = new DPoint2D(dLine2D.P2.ToVector2D().Plus(vector2D));
+					list.Add(new DLine2D(p, p2));
+					p = new DPoint2D(dLine2D.P1.ToVector2D().Minus(vector2D));
+					p2 = new DPoint2D(dLine2D.P2.ToVector2D().Minus(vector2D));
+					list.Add(new DLine2D(p, p2));
+				}
+				else
+				{
+					DArc2D dArc2D = (DArc2D)segment;
+					double radius = dArc2D.Radius;
+					DPoint2D centre = dArc2D.Centre;
+					double startAngleInRadians = dArc2D.StartAngleInRadians;
+					double includedAngleInRadians = dArc2D.IncludedAngleInRadians;
+					DArc2D dArc2D2 = new DArc2D(centre, radius + minGap, startAngleInRadians, includedAngleInRadians);
+					bounds = bounds.Combine(dArc2D2.Bounds);
+					list.Add(dArc2D2);
+					// The inner offset arc exists only while minGap is less than the radius.
+					// Otherwise the clearance zone covers the centre, and the outer arc and end
+					// circles are its only boundary.
+					if (minGap < radius)
+					{
+						dArc2D2 = new DArc2D(centre, radius - minGap, startAngleInRadians, includedAngleInRadians);
+						list.Add(dArc2D2);
+					}
+				}
+			}
+			// The ray is made as long as the distance to the farthest corner of the zone's bounds,
+			// so it always reaches beyond every boundary part.
+			Vector2D vector2D3 = point.ToVector2D();
+			Vector2D vector2D4 = vector2D3.Minus(new Vector2D(bounds.XMin, bounds.YMin));
+			double length = vector2D4.Length;
+			length = Math.Max(length, vector2D3.Minus(new Vector2D(bounds.XMin, bounds.YMax)).Length);
+			length = Math.Max(length, vector2D3.Minus(new Vector2D(bounds.XMax, bounds.YMax)).Length);
+			length = Math.Max(length, vector2D3.Minus(new Vector2D(bounds.XMax, bounds.YMin)).Length);
+			DLine2D dLine2D2 = new DLine2D(point, new DPoint2D(vector2D3.Plus(direction.Normalized().Times(length))));
+			List<DPoint2D> list2 = new List<DPoint2D>();
+			foreach (object obj in list)
+			{
+				DCircle2D dCircle2D2 = obj as DCircle2D;
+				if (dCircle2D2 != null)
+				{
+					list2.AddRange(Intersections.Intersect(dCircle2D2, dLine2D2));
+				}
+				else
+				{
+					DSegment2D segment2 = (DSegment2D)obj;
+					list2.AddRange(Intersections.Intersect(segment2, dLine2D2));
+				}
+			}
+			double num = double.PositiveInfinity;
+			foreach (DPoint2D p3 in list2)
+			{
+				num = Math.Min(num, vector2D3.Minus(p3.ToVector2D()).Length);
+			}
+			return num;
+		}
+
+		/// <summary>
+		/// This is the same search as HowFarCanIMoveIn2DDirection with the direction fixed to -X. A
+		/// point further left than the bounds grown by minGap, or above or below them, can never
+		/// come within minGap, so it returns PositiveInfinity at once.
+		/// </summary>
+		public static double HowFarCanIMoveLeft(DPoint2D point, DSegment2D segment, double minGap)
+		{
+			Bounds bounds = segment.Bounds;
+			if (point.X < bounds.XMin - minGap || point.Y > bounds.YMax + minGap || point.Y < bounds.YMin - minGap)
+			{
+				return double.PositiveInfinity;
+			}
+			List<object> list = new List<object>();
+			DCircle2D dCircle2D = new DCircle2D(segment.P1, minGap);
+			bounds = dCircle2D.Bounds;
+			list.Add(dCircle2D);
+			dCircle2D = new DCircle2D(segment.P2, minGap);
+			bounds = bounds.Combine(dCircle2D.Bounds);
+			list.Add(dCircle2D);
+			if (segment.P1 != segment.P2)
+			{
+				DLine2D dLine2D = segment as DLine2D;
+				if (dLine2D != null)
+				{
+					Vector2D vector2D = dLine2D.Displacement;
+					vector2D = vector2D.Rotate90();
+					Vector2D vector2D2 = vector2D.Normalized();
+					vector2D = vector2D2.Times(minGap);
+					DPoint2D p = new DPoint2D(dLine2D.P1.ToVector2D().Plus(vector2D));
+					DPoint2D p2 = new DPoint2D(dLine2D.P2.ToVector2D().Plus(vector2D));
+					list.Add(new DLine2D(p, p2));
+					p = new DPoint2D(dLine2D.P1.ToVector2D().Minus(vector2D));
+					p2 = new DPoint2D(dLine2D.P2.ToVector2D().Minus(vector2D));
+					list.Add(new DLine2D(p, p2));
+				}
+				else
+				{
+					DArc2D dArc2D = (DArc2D)segment;
+					double radius = dArc2D.Radius;
+					DPoint2D centre = dArc2D.Centre;
+					double startAngleInRadians = dArc2D.StartAngleInRadians;
+					double includedAngleInRadians = dArc2D.IncludedAngleInRadians;
+					DArc2D dArc2D2 = new DArc2D(centre, radius + minGap, startAngleInRadians, includedAngleInRadians);
+					bounds = bounds.Combine(dArc2D2.Bounds);
+					list.Add(dArc2D2);
+					if (minGap < radius)
+					{
+						dArc2D2 = new DArc2D(centre, radius - minGap, startAngleInRadians, includedAngleInRadians);
+						list.Add(dArc2D2);
+					}
+				}
+			}
+			Vector2D vector2D3 = point.ToVector2D();
+			Vector2D vector2D4 = vector2D3.Minus(new Vector2D(bounds.XMin, bounds.YMin));
+			double length = vector2D4.Length;
+			length = Math.Max(length, vector2D3.Minus(new Vector2D(bounds.XMin, bounds.YMax)).Length);
+			length = Math.Max(length, vector2D3.Minus(new Vector2D(bounds.XMax, bounds.YMax)).Length);
+			length = Math.Max(length, vector2D3.Minus(new Vector2D(bounds.XMax, bounds.YMin)).Length);
+			DLine2D dLine2D2 = new DLine2D(point, new DPoint2D(point.X - length, point.Y));
+			List<DPoint2D> list2 = new List<DPoint2D>();
+			foreach (object obj in list)
+			{
+				DCircle2D dCircle2D2 = obj as DCircle2D;
+				if (dCircle2D2 != null)
+				{
+					list2.AddRange(Intersections.Intersect(dCircle2D2, dLine2D2));
+				}
+				else
+				{
+					DSegment2D segment2 = (DSegment2D)obj;
+					list2.AddRange(Intersections.Intersect(segment2, dLine2D2));
+				}
+			}
+			double num = double.PositiveInfinity;
+			foreach (DPoint2D p3 in list2)
+			{
+				num = Math.Min(num, vector2D3.Minus(p3.ToVector2D()).Length);
+			}
+			return num;
+		}
+
+		/// <summary>
+		/// Moving segment against fixed segment. The endpoint-against-segment cases are checked
+		/// both ways, with the reverse direction used for the fixed endpoints. Then the interior
+		/// closest approaches are added that endpoints alone miss. minGap is not used in those
+		/// added cases.
+		/// </summary>
+		public static double HowFarCanIMoveIn2DDirection(DSegment2D movingSegment, Vector2D direction, DSegment2D segment, double minGap)
+		{
+			direction = direction.Normalized();
+			Vector2D direction2 = direction.Times(-1.0);
+			double num = Methods.HowFarCanIMoveIn2DDirection(movingSegment.P1, direction, segment, minGap);
+			num = Math.Min(num, Methods.HowFarCanIMoveIn2DDirection(movingSegment.P2, direction, segment, minGap));
+			num = Math.Min(num, Methods.HowFarCanIMoveIn2DDirection(segment.P1, direction2, movingSegment, minGap));
+			num = Math.Min(num, Methods.HowFarCanIMoveIn2DDirection(segment.P2, direction2, movingSegment, minGap));
+			bool flag = false;
+			DLine2D dLine2D = null;
+			Vector2D direction3 = default(Vector2D);
+			DArc2D dArc2D = movingSegment as DArc2D;
+			if (dArc2D != null)
+			{
+				DArc2D dArc2D2 = segment as DArc2D;
+				if (dArc2D2 != null)
+				{
+					DCircle2D dCircle2D = new DCircle2D(dArc2D.Centre, dArc2D.Radius);
+					DCircle2D dCircle2D2 = new DCircle2D(dArc2D2.Centre, dArc2D2.Radius);
+					// Two arcs first touch when the moving centre reaches a distance of r1 + r2
+					// from the other centre. That point is found by intersecting the centre's
+					// travel with the circle of radius r1 + r2.
+					double radius = dCircle2D.Centre.ToVector2D().Minus(dCircle2D2.Centre.ToVector2D()).Length + dCircle2D2.Radius;
+					Vector2D vector = dCircle2D.Centre.ToVector2D();
+					DLine2D segment3 = new DLine2D(dCircle2D.Centre, new DPoint2D(vector.Plus(direction.Normalized().Times(radius))));
+					IList<DPoint2D> list = Intersections.Intersect(new DCircle2D(dCircle2D2.Centre, dCircle2D.Radius + dCircle2D2.Radius), segment3);
+					using (IEnumerator<DPoint2D> enumerator = list.GetEnumerator())
+					{
+						while (enumerator.MoveNext())
+						{
+							DPoint2D dPoint2D = enumerator.Current;
+							Vector2D vector2D = dPoint2D.ToVector2D();
+							Vector2D vector2D2 = dCircle2D2.Centre.ToVector2D().Minus(vector2D);
+							if (dArc2D.IsWithinAngle(Math.Atan2(vector2D2.Y, vector2D2.X)))
+							{
+								num = Math.Min(num, vector2D.Minus(vector).Length);
+							}
+						}
+						// The arc-against-arc case returns here and skips the line-against-arc
+						// handling below.
+						return num;
+					}
+				}
+				flag = true;
+				dLine2D = (segment as DLine2D);
+				// When the arc moves and the line is fixed, the probes from the arc's extreme
+				// points run in the opposite direction (direction3), because they test the arc's
+				// points against the line.
+				direction3 = direction2;
+			}
+			else
+			{
+				dArc2D = (segment as DArc2D);
+				if (dArc2D != null)
+				{
+					flag = true;
+					dLine2D = (movingSegment as DLine2D);
+					direction3 = direction;
+				}
+			}
+			if (flag)
+			{
+				DCircle2D dCircle2D = new DCircle2D(dArc2D.Centre, dArc2D.Radius);
+				Vector2D vector2D3 = dLine2D.Displacement;
+				Vector2D vector2D4 = vector2D3.Normalized();
+				Vector2D vector2D5 = vector2D4.Rotate90();
+				Vector2D vector2D6 = vector2D5.Times(dCircle2D.Radius);
+				Vector2D vector2D7 = dCircle2D.Centre.ToVector2D();
+				Vector2D vector2D8 = vector2D7.Plus(vector2D6);
+				Vector2D vector2D9 = vector2D7.Minus(vector2D6);
+				// The arc's points farthest from the line lie along the line's normal, at angles
+				// num2 and num2 + π. Each one counts only if it lies on the arc.
+				double num2 = Math.Atan2(vector2D6.Y, vector2D6.X);
+				double num3;
+				// If no finite distance was found yet, the probe length falls back to the diagonal
+				// of the combined bounds.
+				if (double.IsPositiveInfinity(num))
+				{
+					Bounds bounds = dLine2D.Bounds.Combine(dArc2D.Bounds);
+					double num4 = bounds.YMax - bounds.YMin;
+					double num5 = bounds.XMax - bounds.XMin;
+					num3 = Math.Sqrt(num4 * num4 + num5 * num5);
+				}
+				else
+				{
+					num3 = num;
+				}
+				if (dArc2D.IsWithinAngle(num2))
+				{
+					DLine2D dLine2D2 = new DLine2D(new DPoint2D(vector2D8), new DPoint2D(vector2D8.Minus(direction3.Times(num3))));
+					DPoint2D dPoint2D2 = Intersections.Intersect(dLine2D2, dLine2D);
+					if (dPoint2D2 != null)
+					{
+						num = Math.Min(num, dPoint2D2.ToVector2D().Minus(vector2D8).Length);
+					}
+				}
+				if (dArc2D.IsWithinAngle(num2 + 3.1415926535897931))
+				{
+					DLine2D dLine2D2 = new DLine2D(new DPoint2D(vector2D9), new DPoint2D(vector2D9.Minus(direction3.Times(num3))));
+					DPoint2D dPoint2D2 = Intersections.Intersect(dLine2D2, dLine2D);
+					if (dPoint2D2 != null)
+					{
+						num = Math.Min(num, dPoint2D2.ToVector2D().Minus(vector2D9).Length);
+					}
+				}
+			}
+			return num;
+		}
+
+		public static double Length2D(DSegment2D segment)
+		{
+			if (segment == null)
+			{
+				throw new ArgumentNullException("segment");
+			}
+			DArc2D dArc2D = segment as DArc2D;
+			if (dArc2D != null)
+			{
+				return Math.Abs(dArc2D.IncludedAngleInRadians * dArc2D.Radius);
+			}
+			return ((DLine2D)segment).Displacement.Length;
+		}
+
+		public static double Length2D(IEnumerable<DSegment2D> path)
+		{
+			double num = 0.0;
+			foreach (DSegment2D segment in path)
+			{
+				num += Methods.Length2D(segment);
+			}
+			return num;
+		}
+
+		/// <summary>
+		/// Offsets to the left of the direction of travel. For an arc the radius changes by the
+		/// signed amount, and a counter-clockwise arc returns null once the offset would reach or
+		/// pass the centre.
+		/// </summary>
+		public static DSegment2D Parallel(DSegment2D segment, double displacement)
+		{
+			if (segment is DLine2D)
+			{
+				DLine2D dLine2D = (DLine2D)segment;
+				double num = dLine2D.P2.X - dLine2D.P1.X;
+				double num2 = dLine2D.P2.Y - dLine2D.P1.Y;
+				double num3 = Math.Sqrt(num * num + num2 * num2);
+				double num4 = displacement / num3;
+				double num5 = -num2 * num4;
+				double num6 = num * num4;
+				return new DLine2D(dLine2D.P1.X + num5, dLine2D.P1.Y + num6, dLine2D.P2.X + num5, dLine2D.P2.Y + num6);
+			}
+			DArc2D dArc2D = (DArc2D)segment;
+			double radius = dArc2D.Radius;
+			double includedAngleInRadians = dArc2D.IncludedAngleInRadians;
+			if (includedAngleInRadians > 0.0)
+			{
+				if (displacement >= radius)
+				{
+					return null;
+				}
+				displacement = -displacement;
+			}
+			return new DArc2D(dArc2D.Centre, dArc2D.Radius + displacement, dArc2D.StartAngleInRadians, includedAngleInRadians);
+		}
+
+		/// <summary>
+		/// Approximates an arc by chords. The step angle 2·acos((r − e)/r) is the largest chord
+		/// angle whose sagitta is e. Example: r = 10, e = 0.1 gives about 0.28 rad, capped at
+		/// maxAngleRadians.
+		/// </summary>
+		public static IList<DLine2D> ToLines(DArc2D arc, double maxError, double maxAngleRadians)
+		{
+			// For a short arc, |bulge|·chord is twice its sagitta, so a single chord may be used.
+			// The angle comparison is not taken as an absolute value, so a clockwise arc passes
+			// that check.
+			if (Math.Abs(arc.Bulge) * DPoint2D.Distance(arc.P1, arc.P2) < maxError && arc.IncludedAngleInRadians < maxAngleRadians)
+			{
+				return new List<DLine2D>
+				{
+					new DLine2D(arc.P1, arc.P2)
+				};
+			}
+			double includedAngleInRadians;
+			double radius = arc.Radius;
+			if (arc.Radius > maxError)
+			{
+				double value = 2.0 * Math.Acos((radius - maxError) / radius);
+				includedAngleInRadians = ((value > maxAngleRadians) ? maxAngleRadians : value);
+			}
+			else
+			{
+				includedAngleInRadians = maxAngleRadians;
+			}
+			double num = arc.IncludedAngleInRadians;
+			if (num < 0.0)
+			{
+				includedAngleInRadians = -includedAngleInRadians;
+			}
+			List<DPoint2D> list = new List<DPoint2D>();
+			list.Add(arc.P1);
+			double endAngleInRadians = arc.EndAngleInRadians;
+			Vector2D vector2D = arc.Centre.ToVector2D();
+			// The loop steps the remaining sweep toward zero and stops once it changes sign. The
+			// last intermediate point is then followed by the exact P2.
+			for (num -= includedAngleInRadians; includedAngleInRadians < 0.0 == num < 0.0; num -= includedAngleInRadians)
+			{
+				list.Add(new DPoint2D(vector2D.Plus(new Vector2D(endAngleInRadians - num).Times(radius))));
+			}
+			list.Add(arc.P2);
+			List<DLine2D> list2 = new List<DLine2D>();
+			for (int i = 0; i < list.Count - 1; i++)
+			{
+				list2.Add(new DLine2D(list[i], list[i + 1]));
+			}
+			return list2;
+		}
+
+		/// <summary>
+		/// Z is interpolated by the fraction of 2D length. A zero-length segment takes Z1.
+		/// </summary>
+		public static DPoint3D GetPoint3D(DSegment2D segment, double lengthAlongSegment)
+		{
+			DPoint2D point2D = Methods.GetPoint2D(segment, lengthAlongSegment);
+			double num = Methods.Length2D(segment);
+			if (num > 0.0)
+			{
+				return new DPoint3D(point2D.X, point2D.Y, segment.Z1 + (segment.Z2 - segment.Z1) * lengthAlongSegment / num);
+			}
+			return new DPoint3D(point2D.X, point2D.Y, segment.Z1);
+		}
+
+		public static DPoint2D GetPoint2D(DSegment2D segment, double lengthAlongSegment)
+		{
+			DArc2D dArc2D = segment as DArc2D;
+			if (!object.ReferenceEquals(dArc2D, null))
+			{
+				DPoint2D centre = dArc2D.Centre;
+				double num = (dArc2D.IncludedAngleInRadians <= 0.0) ? (dArc2D.StartAngleInRadians - lengthAlongSegment / dArc2D.Radius) : (dArc2D.StartAngleInRadians + lengthAlongSegment / dArc2D.Radius);
+				Vector2D vector2D = centre.ToVector2D();
+				Vector2D vector2D2 = new Vector2D(num);
+				return new DPoint2D(vector2D.Plus(vector2D2.Times(dArc2D.Radius)));
+			}
+			DLine2D dLine2D = (DLine2D)segment;
+			Vector2D position = dLine2D.Position;
+			Vector2D displacement = dLine2D.Displacement;
+			return new DPoint2D(position.Plus(displacement.Normalized().Times(lengthAlongSegment)));
+		}
+
+		/// <summary>
+		/// The distance walks the segments one after another. Zero or less gives the first start,
+		/// and more than the total gives the last end. An empty path or a null one gives null.
+		/// </summary>
+		public static DPoint2D GetPoint2D(IEnumerable<DSegment2D> segments, double distance)
+		{
+			if (segments == null)
+			{
+				return null;
+			}
+			if (distance <= 0.0)
+			{
+				using (IEnumerator<DSegment2D> enumerator = segments.GetEnumerator())
+				{
+					if (enumerator.MoveNext())
+					{
+						DSegment2D current = enumerator.Current;
+						return current.P1;
+					}
+				}
+			}
+			double num = distance;
+			DSegment2D dSegment2D = null;
+			foreach (DSegment2D segment in segments)
+			{
+				double num2 = Methods.Length2D(segment);
+				if (num2 == num)
+				{
+					return segment.P2;
+				}
+				if (num2 < num)
+				{
+					num -= num2;
+				}
+				else
+				{
+					DPoint2D result = Methods.GetPoint2D(segment, num);
+					return result;
+				}
+				dSegment2D = segment;
+			}
+			if (dSegment2D != null)
+			{
+				return dSegment2D.P2;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Returns null once the length reaches the segment length. The arc keeps P2, and its bulge
+		/// is tan(remaining angle / 4).
+		/// </summary>
+		public static DSegment2D GetRemainderAfter(DSegment2D segment, double lengthAlongSegment)
+		{
+			if (lengthAlongSegment == 0.0)
+			{
+				return DSegment2D.Duplicate(segment);
+			}
+			if (lengthAlongSegment >= Methods.Length2D(segment))
+			{
+				return null;
+			}
+			DArc2D dArc2D = segment as DArc2D;
+			if (!object.ReferenceEquals(dArc2D, null))
+			{
+				DPoint2D centre = dArc2D.Centre;
+				double num = (dArc2D.IncludedAngleInRadians > 0.0) ? (lengthAlongSegment / dArc2D.Radius) : (-lengthAlongSegment / dArc2D.Radius);
+				double num2 = dArc2D.StartAngleInRadians + num;
+				double includedAngleInRadians = dArc2D.IncludedAngleInRadians - num;
+				Vector2D vector2D = centre.ToVector2D();
+				Vector2D vector2D2 = new Vector2D(num2);
+				return new DArc2D(new DPoint2D(vector2D.Plus(vector2D2.Times(dArc2D.Radius))), dArc2D.P2, Math.Tan(includedAngleInRadians / 4.0));
+			}
+			DLine2D dLine2D = (DLine2D)segment;
+			Vector2D position = dLine2D.Position;
+			Vector2D displacement = dLine2D.Displacement;
+			return new DLine2D(new DPoint2D(position.Plus(displacement.Normalized().Times(lengthAlongSegment))), dLine2D.P2);
+		}
+
+		/// <summary>
+		/// Returns a copy when the length reaches or exceeds the segment length. The arc part keeps
+		/// P1, and its bulge is tan(swept angle / 4).
+		/// </summary>
+		public static DSegment2D GetUntil(DSegment2D segment, double lengthAlongSegment)
+		{
+			if (lengthAlongSegment >= Methods.Length2D(segment))
+			{
+				return DSegment2D.Duplicate(segment);
+			}
+			DArc2D dArc2D = segment as DArc2D;
+			if (!object.ReferenceEquals(dArc2D, null))
+			{
+				DPoint2D centre = dArc2D.Centre;
+				double num = (dArc2D.IncludedAngleInRadians > 0.0) ? (lengthAlongSegment / dArc2D.Radius) : (-lengthAlongSegment / dArc2D.Radius);
+				double num2 = dArc2D.StartAngleInRadians + num;
+				DPoint2D p = dArc2D.P1;
+				Vector2D vector2D = centre.ToVector2D();
+				Vector2D vector2D2 = new Vector2D(num2);
+				return new DArc2D(p, new DPoint2D(vector2D.Plus(vector2D2.Times(dArc2D.Radius))), Math.Tan(num / 4.0));
+			}
+			DLine2D dLine2D = (DLine2D)segment;
+			DPoint2D p2 = dLine2D.P1;
+			Vector2D position = dLine2D.Position;
+			return new DLine2D(p2, new DPoint2D(position.Plus(dLine2D.Displacement.Normalized().Times(lengthAlongSegment))));
+		}
+
+		public static IList<DSegment2D> GetUntil(IEnumerable<DSegment2D> segments, double distance)
+		{
+			List<DSegment2D> list = new List<DSegment2D>();
+			double num = distance;
+			foreach (DSegment2D segment in segments)
+			{
+				double num2 = Methods.Length2D(segment);
+				if (num2 == num)
+				{
+					list.Add(DSegment2D.Duplicate(segment));
+					break;
+				}
+				if (num2 < num)
+				{
+					list.Add(DSegment2D.Duplicate(segment));
+					num -= num2;
+				}
+				else
+				{
+					list.Add(Methods.GetUntil(segment, num));
+					break;
+				}
+			}
+			return list;
+		}
+
+		public static DPoint2D GetPoint(DSegment2D segment, double lengthAlongSegment)
+		{
+			if (lengthAlongSegment >= Methods.Length2D(segment))
+			{
+				return segment.P2;
+			}
+			if (lengthAlongSegment <= 0.0)
+			{
+				return segment.P1;
+			}
+			DArc2D dArc2D = segment as DArc2D;
+			if (!object.ReferenceEquals(dArc2D, null))
+			{
+				DPoint2D centre = dArc2D.Centre;
+				double num = (dArc2D.IncludedAngleInRadians > 0.0) ? (lengthAlongSegment / dArc2D.Radius) : (-lengthAlongSegment / dArc2D.Radius);
+				double num2 = dArc2D.StartAngleInRadians + num;
+				Vector2D vector2D = centre.ToVector2D();
+				Vector2D vector2D2 = new Vector2D(num2);
+				return new DPoint2D(vector2D.Plus(vector2D2.Times(dArc2D.Radius)));
+			}
+			DLine2D dLine2D = (DLine2D)segment;
+			Vector2D position = dLine2D.Position;
+			Vector2D displacement = dLine2D.Displacement;
+			return new DPoint2D(position.Plus(displacement.Normalized().Times(lengthAlongSegment)));
+		}
+
+		public static DSegment2D SetHeight(DSegment2D segment, double height)
+		{
+			if (segment == null)
+			{
+				throw new ArgumentNullException("segment");
+			}
+			if (segment is DArc2D)
+			{
+				return new DArc3D((DArc2D)segment, height);
+			}
+			if (!(segment is DLine2D))
+			{
+				throw new InvalidOperationException();
+			}
+			return new DLine3D(segment.P1.X, segment.P1.Y, height, segment.P2.X, segment.P2.Y, height);
+		}
+
+		/// <summary>
+		/// For a line, this is the signed projection, which can be negative or past the end. For an
+		/// arc, the angle is measured in the sweep direction within one turn from the start, so a
+		/// point outside the sweep gives more than the arc's length.
+		/// </summary>
+		public static double DistanceAlongSegment(DSegment2D segment, DPoint2D point)
+		{
+			if (segment == null)
+			{
+				throw new ArgumentNullException("segment");
+			}
+			if (point == null)
+			{
+				throw new ArgumentNullException("point");
+			}
+			DArc2D dArc2D = segment as DArc2D;
+			if (dArc2D == null)
+			{
+				DLine2D dLine2D = segment as DLine2D;
+				if (dLine2D == null)
+				{
+					throw new InvalidOperationException();
+				}
+                Vector2D displacement = dLine2D.Displacement;
+				Vector2D vector2D = displacement.Normalized();
+				Vector2D vector2D2 = point.ToVector2D();
+				return vector2D.Dot(vector2D2.Minus(dLine2D.P1.ToVector2D()));
+			}
+			else
+			{
+				Vector2D vector2D3 = point.ToVector2D().Minus(dArc2D.Centre.ToVector2D());
+				double num = Math.Atan2(vector2D3.Y, vector2D3.X);
+				if (dArc2D.IncludedAngleInRadians > 0.0)
+				{
+					while (num < dArc2D.StartAngleInRadians)
+					{
+						num += 6.283185307179586;
+					}
+					while (num >= dArc2D.StartAngleInRadians + 6.283185307179586)
+					{
+						num -= 6.283185307179586;
+					}
+				}
+				else
+				{
+					while (num > dArc2D.StartAngleInRadians)
+					{
+						num -= 6.283185307179586;
+					}
+					while (num <= dArc2D.StartAngleInRadians - 6.283185307179586)
+					{
+						num += 6.283185307179586;
+					}
+				}
+				num -= dArc2D.StartAngleInRadians;
+				return Math.Abs(num * dArc2D.Radius);
+			}
+		}
+
+		/// <summary>
+		/// The tangent follows the direction of travel: the radius is rotated +90° for
+		/// counter-clockwise arcs and −90° for clockwise ones.
+		/// </summary>
+		public static Vector2D TangentAt2D(DSegment2D segment, double lengthAlongSegment)
+		{
+			DArc2D dArc2D = segment as DArc2D;
+			if (segment is DLine2D || (dArc2D != null && dArc2D.Bulge == 0.0))
+			{
+				Vector2D displacement = ((DLine2D)segment).Displacement;
+				return displacement.Normalized();
+			}
+			if (dArc2D == null)
+			{
+				throw new InvalidOperationException("Not a valid type");
+			}
+			DPoint2D point = Methods.GetPoint2D(segment, lengthAlongSegment);
+			DPoint2D centre = dArc2D.Centre;
+			if (dArc2D.IncludedAngleInRadians > 0.0)
+			{
+				Vector2D vector2D = point.ToVector2D();
+				Vector2D vector2D2 = vector2D.Minus(centre.ToVector2D());
+				Vector2D vector2D3 = vector2D2.Normalized();
+				return vector2D3.Rotate90();
+			}
+			Vector2D vector2D4 = point.ToVector2D();
+			Vector2D vector2D5 = vector2D4.Minus(centre.ToVector2D());
+			return vector2D5.Normalized().RotateNeg90();
+		}
+
+		public static Vector2D NormalAt2D(DSegment2D segment, double lengthAlongSegment)
+		{
+			return Methods.TangentAt2D(segment, lengthAlongSegment).Rotate90();
+		}
+
+		public static IList<DSegment2D> ConvertPointsToSegments(IList<DPoint2D> path)
+		{
+			List<DSegment2D> list = new List<DSegment2D>();
+			DPoint2D p = (path.Count > 0) ? path[0] : null;
+			for (int i = 1; i < path.Count; i++)
+			{
+				list.Add(new DLine2D(p, path[i]));
+				p = path[i];
+			}
+			return list;
+		}
+
+        public static bool IsWithin2D(IList<DSegment2D> closedArea, DPoint2D point)
+        {
+            return Methods.IsWithin2D(closedArea, point.X, point.Y);
+        }
+
+		/// <summary>
+		/// Winding-number test: sums the signed angle each segment subtends at the point. A closed
+		/// outline around the point sums to about ±360 degrees and one outside it to about 0, so
+		/// ±180 is the threshold between them. The outline is expected to be closed; an open path
+		/// can give a sum between those values.
+		/// </summary>
+		public static bool IsWithin2D(IList<DSegment2D> closedArea, double x, double y)
+		{
+			double num = 0.0;
+			foreach (DSegment2D segment in closedArea)
+			{
+				num += Methods.DeltaAngle2D(segment, x, y);
+			}
+			return num > 180.0 || num < -180.0;
+		}
+
+		public static bool IsWithin2D(IList<Vector2D> closedArea, Vector2D vector)
+		{
+			if (closedArea.Count == 0)
+			{
+				return false;
+			}
+			double num = 0.0;
+			Vector2D vector2 = closedArea[closedArea.Count - 1];
+			foreach (Vector2D vector3 in closedArea)
+			{
+				num += Methods.DeltaAngle2D(vector2, vector, vector3);
+				vector2 = vector3;
+			}
+			return num > 180.0 || num < -180.0;
+		}
+
+		/// <summary>
+		/// Returns, in degrees within (-360, 180], the signed angle the segment subtends at (x, y).
+		/// For an arc the angle can go past a half turn when the point lies on the bulge side of
+		/// the chord.
+		/// </summary>
+		private static double DeltaAngle2D(DSegment2D segment, double x, double y)
+		{
+			if (segment is DLine2D)
+			{
+				double num = DPoint2D.AngleRadians(segment.P1, new DPoint2D(x, y), segment.P2);
+				if (num > 3.1415926535897931)
+				{
+					num -= 6.283185307179586;
+				}
+				return num * 180.0 / 3.1415926535897931;
+			}
+			if (!(segment is DArc2D))
+			{
+				throw new ArgumentException("Invalid Segment Type");
+			}
+			// The arc is copied before Swap so that the caller's segment keeps its direction. A
+			// negative included angle is handled by reversing the arc and negating the result at
+			// the end.
+			DArc2D dArc2D = new DArc2D((DArc2D)segment);
+			bool flag = dArc2D.IncludedAngleInRadians < 0.0;
+			if (flag)
+			{
+				dArc2D.Swap();
+			}
+			DPoint2D p = new DPoint2D(x, y);
+			double num2 = DPoint2D.AngleRadians(dArc2D.P1, p, dArc2D.P2);
+			// Past a half turn, the chord angle alone cannot tell whether the arc passes between
+			// the point and the chord. The bulge test decides this, and when it passes, a full
+			// turn is taken off the angle.
+			if (num2 > 3.1415926535897931)
+			{
+				Vector2D vector2D = dArc2D.P1.ToVector2D();
+				Vector2D vector2D2 = dArc2D.P2.ToVector2D();
+				Vector2D vector2D3 = new Vector2D(x, y);
+				double bulge = dArc2D.Bulge;
+				Vector2D vector2D4 = vector2D.Plus(vector2D2);
+				Vector2D left = vector2D4.Divide(2.0);
+				Vector2D vector2D5 = vector2D2.Minus(vector2D);
+				Vector2D vector2D6 = vector2D5.Divide(4.0);
+				Vector2D right = vector2D6.Rotate90();
+				Vector2D vector2D7 = vector2D3.Minus(vector2D2);
+				double num3 = -2.0 * vector2D7.Dot(right);
+				if (num3 + bulge * (vector2D3.Dot(vector2D3) - vector2D2.Dot(vector2D2) - 2.0 * vector2D7.Dot(left) - bulge * num3) > 0.0)
+				{
+					num2 -= 6.283185307179586;
+				}
+			}
+			if (flag)
+			{
+				num2 = -num2;
+			}
+			return num2 * 180.0 / 3.1415926535897931;
+		}
+
+		private static double DeltaAngle2D(Vector2D lastVector, Vector2D position, Vector2D nextVector)
+		{
+			double num = DPoint2D.AngleRadians(lastVector, position, nextVector);
+			if (num > 3.1415926535897931)
+			{
+				num -= 6.283185307179586;
+			}
+			return num * 180.0 / 3.1415926535897931;
+		}
+
+		/// <summary>
+		/// Path length from (segment1, position1) forward to (segment2, position2). When segment2
+		/// comes before segment1, the walk wraps past the end of the path, as on a closed loop.
+		/// segment2 must be reachable, or the loop never ends.
+		/// </summary>
+		public static double DistanceBetween(int segment1, double position1, int segment2, double position2, IList<DSegment2D> toolPath)
+		{
+			double num = -position1;
+			while (segment1 != segment2)
+			{
+				num += Methods.Length2D(toolPath[segment1]);
+				if (++segment1 == toolPath.Count)
+				{
+					segment1 = 0;
+				}
+			}
+			return num + position2;
+		}
+
+        /// <summary>
+        /// Extracts the part of toolPath between two positions, wrapping around as DistanceBetween
+        /// does. If the two positions are the same, the result is an empty list and not the whole
+        /// loop.
+        /// </summary>
+        public static IList<DSegment2D> GetSection(int segment1, double position1, int segment2, double position2, IList<DSegment2D> toolPath)
+        {
+            List<DSegment2D> result = new List<DSegment2D>();
+            if (segment1 == segment2 && position1 <= position2)
+            {
+                if (position1 != position2)
+                {
+                    // The segment is trimmed at position2 first, so position1 is still measured
+                    // from the original start when the remainder is taken.
+                    result.Add(Methods.GetRemainderAfter(Methods.GetUntil(toolPath[segment2], position2), position1));
+                }
+                return result;
+            }
+            if (position1 < Methods.Length2D(toolPath[segment1]))
+            {
+                result.Add(Methods.GetRemainderAfter(toolPath[segment1], position1));
+            }
+            int i = (segment1 == toolPath.Count - 1) ? 0 : (segment1 + 1);
+            while (i != segment2)
+            {
+                result.Add(DSegment2D.Duplicate(toolPath[i]));
+                i = ((i == toolPath.Count - 1) ? 0 : (i + 1));
+            }
+            if (position2 > 0.0)
+            {
+                result.Add(Methods.GetUntil(toolPath[segment2], position2));
+            }
+            return result;
+        }
+
+		public static double Area(IList<DSegment2D> area)
+		{
+			return Math.Abs(Methods.AreaLineIntegral(area));
+		}
+
+		/// <summary>
+		/// Signed shoelace sum over the closing points of each segment, starting from the last
+		/// segment's end so the outline wraps around. For an arc, the area between its chord and
+		/// the arc is added from its bulge. The path must be non-empty and closed. The sign follows
+		/// the direction of the outline, which is why Area takes the absolute value.
+		/// </summary>
+		private static double AreaLineIntegral(IList<DSegment2D> path)
+		{
+			double num = 0.0;
+			DPoint2D p = path[path.Count - 1].P2;
+			double num2 = p.X;
+			double num3 = p.Y;
+			for (int i = 0; i < path.Count; i++)
+			{
+				double num4 = path[i].P2.X;
+				double num5 = path[i].P2.Y;
+				num += num4 * num3 - num5 * num2;
+				DArc2D dArc2D = path[i] as DArc2D;
+				if (dArc2D != null)
+				{
+					// A bulge of zero would make 1/bulge infinite, so an arc here must have a
+					// non-zero bulge.
+					double bulge = dArc2D.Bulge;
+					double num6 = num4 - num2;
+					double num7 = num5 - num3;
+					double num8 = num6 * num6 + num7 * num7;
+					// num9 is (1/b + b)/2. Example: for b = 1 (a half circle), num9 = 1.
+					double num9 = (1.0 / bulge + bulge) / 2.0;
+					num += num8 * (num9 / 2.0 - Math.Atan(bulge) * (1.0 + num9 * num9));
+				}
+				num2 = num4;
+				num3 = num5;
+			}
+			return num / 2.0;
+		}
+
+		public static Pair<DPoint2D, DPoint2D> GetExtremities(IList<DSegment2D> area)
+		{
+			List<DPoint2D> list = new List<DPoint2D>();
+			foreach (DSegment2D segment in area)
+			{
+				list.Add(segment.P1);
+			}
+			return Methods.FarthestPair(list);
+		}
+
+		/// <summary>
+		/// Brute-force O(n²) search. With fewer than two points it returns null.
+		/// </summary>
+		private static Pair<DPoint2D, DPoint2D> FarthestPair(IList<DPoint2D> pointList)
+		{
+			Pair<DPoint2D, DPoint2D> pair = new Pair<DPoint2D, DPoint2D>();
+			double num = double.NegativeInfinity;
+			for (int i = 0; i < pointList.Count - 1; i++)
+			{
+				for (int j = i + 1; j < pointList.Count; j++)
+				{
+					double num2 = DPoint2D.Distance(pointList[i], pointList[j]);
+					if (num2 > num)
+					{
+						pair.Value1 = pointList[i];
+						pair.Value2 = pointList[j];
+						num = num2;
+					}
+				}
+			}
+			if (double.IsNegativeInfinity(num))
+			{
+				return null;
+			}
+			return pair;
+		}
+
+        public static double MaxDistanceFrom2D(DLine2D referenceLine, IList<DSegment2D> candidateArea)
+        {
+            double result = 0.0;
+            foreach (DSegment2D candidateSegment in candidateArea)
+            {
+                double num = Methods.MaxDistanceFrom2D(referenceLine, candidateSegment);
+                if (num > result)
+                {
+                    result = num;
+                }
+            }
+            return result;
+        }
+
+        public static double MaxDistanceFrom2D(IList<DSegment2D> referenceArea, DLine2D candidateLine)
+        {
+            double result = Math.Max(Methods.MinDistance2D(referenceArea, candidateLine.P1), Methods.MinDistance2D(referenceArea, candidateLine.P2));
+            return result;
+        }
+
+		/// <summary>
+		/// Extends the endpoint distances with the arc's point farthest from the line, found by
+		/// going one radius past the centre on the far side, if that direction lies on the arc.
+		/// </summary>
+		public static double MaxDistanceFrom2D(DLine2D referenceLine, DSegment2D candidateSegment)
+		{
+			double num = Math.Max(Methods.MinDistance2D(referenceLine, candidateSegment.P1), Methods.MinDistance2D(referenceLine, candidateSegment.P2));
+			DArc2D dArc2D = candidateSegment as DArc2D;
+			if (dArc2D != null)
+			{
+				Vector2D vector2D = dArc2D.Centre.ToVector2D();
+				Vector2D vector2D2 = referenceLine.Displacement.Normalized();
+				Vector2D vector2D3 = referenceLine.P1.ToVector2D();
+				Vector2D vector2D4 = referenceLine.P2.ToVector2D();
+				Vector2D vector2D5 = vector2D.Minus(vector2D3);
+				Vector2D vector2D6 = vector2D.Minus(vector2D4);
+				if (vector2D5.Dot(vector2D2) < 0.0)
+				{
+					if (Methods.IsWithinAngle(dArc2D.StartAngleInRadians, dArc2D.IncludedAngleInRadians, vector2D5.Direction))
+					{
+						num = Math.Max(num, vector2D5.Length + dArc2D.Radius);
+					}
+				}
+				else if (vector2D6.Dot(vector2D2) > 0.0)
+				{
+					if (Methods.IsWithinAngle(dArc2D.StartAngleInRadians, dArc2D.IncludedAngleInRadians, vector2D6.Direction))
+					{
+						num = Math.Max(num, vector2D6.Length + dArc2D.Radius);
+					}
+				}
+				else
+				{
+					Vector2D vector2D7 = vector2D3.Plus(vector2D2.Times(vector2D2.Dot(vector2D5)));
+					Vector2D vector2D8 = vector2D.Minus(vector2D7);
+					if (Methods.IsWithinAngle(dArc2D.StartAngleInRadians, dArc2D.IncludedAngleInRadians, vector2D8.Direction))
+					{
+						num = Math.Max(num, vector2D8.Length + dArc2D.Radius);
+					}
+				}
+			}
+			return num;
+		}
+
+		/// <summary>
+		/// Replaces arcs by lines and then spreads the height linearly by length from height1 to
+		/// height2. Example: lines of length 1 and 3 with heights 0 to 4 get node heights 0, 1 and
+		/// 4. A path of zero length divides by zero.
+		/// </summary>
+		public static List<DSegment2D> ApplyHeights(IList<DSegment2D> path, double height1, double height2, double tolerance)
+		{
+			List<DSegment2D> list = new List<DSegment2D>(path);
+			// The loop runs backwards, so the lines inserted in place of an arc do not move the
+			// indices still to be visited.
+			for (int i = list.Count - 1; i >= 0; i--)
+			{
+				DArc2D dArc2D = list[i] as DArc2D;
+				if (dArc2D != null)
+				{
+					list.RemoveAt(i);
+					int num = 0;
+					// Each arc chord stays within tolerance/2 of the arc and covers at most a
+					// quarter turn (π/4).
+					foreach (DLine2D item in Methods.ToLines(dArc2D, tolerance / 2.0, 0.78539816339744828))
+					{
+						list.Insert(i + num++, item);
+					}
+				}
+			}
+			double[] array = new double[list.Count + 1];
+			array[0] = 0.0;
+			for (int j = 0; j < list.Count; j++)
+			{
+				array[j + 1] = array[j] + Methods.Length2D(list[j]);
+			}
+			double num2 = array[array.Length - 1];
+			for (int k = 0; k < array.Length; k++)
+			{
+				array[k] = (1.0 - array[k] / num2) * height1 + array[k] / num2 * height2;
+			}
+			for (int l = 0; l < list.Count; l++)
+			{
+				DSegment2D dSegment2D = list[l];
+				list.RemoveAt(l);
+				list.Insert(l, new DLine3D(dSegment2D.P1.X, dSegment2D.P1.Y, array[l], dSegment2D.P2.X, dSegment2D.P2.Y, array[l + 1]));
+			}
+			return list;
+		}
+    }
+}

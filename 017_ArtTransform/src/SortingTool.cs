@@ -1,0 +1,302 @@
+using System;
+using System.Collections.Generic;
+using ArtDataSet;
+using DataTools;
+
+namespace ArtTransform
+{
+	/// <summary>
+	/// Rearranges, cleans up and groups the current selection in the data set passed to the
+	/// constructor.
+	/// </summary>
+	public class SortingTool
+	{
+		private ArtTSDataBase m_pdataSet;
+
+		public double CleanupTolerance;
+
+		private List<Entity> releasedEntities;
+
+		public SortingTool(ArtTSDataBase db)
+		{
+			this.m_pdataSet = db;
+			this.CleanupTolerance = 0.001D;
+		}
+
+		/// <summary>
+		/// Nests the selected closed shapes so that each one becomes a child of the shape that
+		/// contains it, then reselects the results.
+		/// </summary>
+		public void ArrangeHierarchy()
+		{
+			if (this.m_pdataSet == null)
+			{
+				return;
+			}
+			// Existing nesting is removed first, so the holes and open contours it releases are
+			// collected through the change event and sorted with the rest.
+			this.releasedEntities = new List<Entity>();
+			this.m_pdataSet.DataChanged += this.TrackHierarchyChange;
+			List<Entity> list = new List<Entity>(this.m_pdataSet.SelectedIndividualEntities);
+			List<Group> list2 = new List<Group>(this.m_pdataSet.SelectedGroups);
+			foreach (Entity ent in list)
+			{
+				ClosedShape closedShape = ent as ClosedShape;
+				if (closedShape != null)
+				{
+					this.m_pdataSet.RemoveHierarchy(closedShape);
+				}
+			}
+			// Unsubscribe before the list is cleared, so a later change is never added to a null
+			// list.
+			this.m_pdataSet.DataChanged -= this.TrackHierarchyChange;
+			list.AddRange(this.releasedEntities);
+			this.releasedEntities = null;
+			List<SortingTool.HierarchyTreeClass> list3 = new List<SortingTool.HierarchyTreeClass>();
+			List<Entity> list4 = new List<Entity>();
+			foreach (Entity entity in list)
+			{
+				// Complex shapes are kept out of the tree and only reselected at the end.
+				if (entity is IComplexShape)
+				{
+					list4.Add(entity);
+				}
+				else
+				{
+					SortingTool.HierarchyTreeClass node = new SortingTool.HierarchyTreeClass();
+					node.Current = entity;
+					this.TreeAdd(list3, node);
+				}
+			}
+			// Only top-level shapes and their direct children take part in nesting; deeper levels
+			// are moved up to the top so that islands inside holes become separate roots.
+			list3 = this.TreeCollapse(list3);
+			// Selecting the new top-level items requires the old selection to be cleared first.
+			this.m_pdataSet.UnSelectAll();
+			foreach (SortingTool.HierarchyTreeClass hierarchyTreeClass in list3)
+			{
+				ClosedShape closedShape2 = hierarchyTreeClass.Current as ClosedShape;
+				if (closedShape2 != null)
+				{
+					foreach (SortingTool.HierarchyTreeClass hierarchyTreeClass2 in hierarchyTreeClass.Children)
+					{
+						this.m_pdataSet.AddChildElement(closedShape2, hierarchyTreeClass2.Current);
+					}
+				}
+				this.m_pdataSet.SelectItem(hierarchyTreeClass.Current);
+			}
+			foreach (Group item in list2)
+			{
+				this.m_pdataSet.SelectItem(item);
+			}
+			foreach (Entity item2 in list4)
+			{
+				this.m_pdataSet.SelectItem(item2);
+			}
+		}
+
+		/// <summary>
+		/// Collects what a hierarchy removal releases. This is only valid while ArrangeHierarchy
+		/// holds the list.
+		/// </summary>
+		private void TrackHierarchyChange(object sender, DatabaseChangedEventArgs e)
+		{
+			if (e.ChangeRecord.Type == ChangeType.EntitiesHierarchyUpdated)
+			{
+				foreach (Entity item in e.ChangeRecord.PreviousHoles)
+				{
+					this.releasedEntities.Add(item);
+				}
+				foreach (Entity item2 in e.ChangeRecord.PreviousOpenContours)
+				{
+					this.releasedEntities.Add(item2);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Inserts the node at the right depth. Siblings it contains move under it, and if a
+		/// sibling contains it, the node goes down into that sibling instead.
+		/// </summary>
+		private void TreeAdd(List<SortingTool.HierarchyTreeClass> parents, SortingTool.HierarchyTreeClass node)
+		{
+			bool flag = false;
+			// Iterate backwards because siblings can be removed during the loop.
+			for (int i = parents.Count - 1; i >= 0; i--)
+			{
+				SortingTool.HierarchyTreeClass hierarchyTreeClass = parents[i];
+				if (Methods.IsWithinEntity2DFast(node.Current, hierarchyTreeClass.Current))
+				{
+					parents.RemoveAt(i);
+					this.TreeAdd(node.Children, hierarchyTreeClass);
+				}
+				else if (Methods.IsWithinEntity2DFast(hierarchyTreeClass.Current, node.Current))
+				{
+					this.TreeAdd(hierarchyTreeClass.Children, node);
+					flag = true;
+					// After the node is nested, stop, so that it is never added twice.
+					break;
+				}
+			}
+			if (!flag)
+			{
+				parents.Add(node);
+			}
+		}
+
+		/// <summary>
+		/// Flattens the tree to alternating levels. Each root keeps its direct children, and the
+		/// grandchildren become new roots. For example, A contains B, B contains C, and C contains
+		/// D; this gives A with B, and C with D.
+		/// </summary>
+		private List<SortingTool.HierarchyTreeClass> TreeCollapse(List<SortingTool.HierarchyTreeClass> tree)
+		{
+			List<SortingTool.HierarchyTreeClass> list = new List<SortingTool.HierarchyTreeClass>();
+			foreach (SortingTool.HierarchyTreeClass hierarchyTreeClass in tree)
+			{
+				list.Add(hierarchyTreeClass);
+				foreach (SortingTool.HierarchyTreeClass hierarchyTreeClass2 in hierarchyTreeClass.Children)
+				{
+					list.AddRange(this.TreeCollapse(hierarchyTreeClass2.Children));
+					hierarchyTreeClass2.Children.Clear();
+				}
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// Joins the selected open contours, reselects the results together with the selected
+		/// groups, and then cleans up arcs across the new selection.
+		/// </summary>
+		public void SimpleCleanup()
+		{
+			List<Group> list = new List<Group>(this.m_pdataSet.SelectedGroups);
+			List<Entity> list2 = new List<Entity>(this.m_pdataSet.SelectedIndividualEntities);
+			List<OpenContour> list3 = new List<OpenContour>();
+			foreach (Entity entity in list2)
+			{
+				OpenContour openContour = entity as OpenContour;
+				if (openContour != null)
+				{
+					list3.Add(openContour);
+				}
+			}
+			IList<Entity> list4 = CleanupTool.OpenContourJoining(this.m_pdataSet, list3);
+			foreach (Entity item in list4)
+			{
+				Group containingGroup = this.m_pdataSet.GetContainingGroup(item);
+				// A joined entity that belongs to a group is not selected on its own.
+				if (containingGroup == null)
+				{
+					this.m_pdataSet.SelectItem(item);
+				}
+			}
+			foreach (Group item2 in list)
+			{
+				this.m_pdataSet.SelectItem(item2);
+			}
+			// The selection is read again because joining replaces the entities that were
+			// selected.
+			list2 = new List<Entity>(this.m_pdataSet.Selection);
+			CleanupTool.ArcCleanup(this.m_pdataSet, list2);
+		}
+
+		/// <summary>
+		/// Groups each selected text label with the first selected closed shape it intersects.
+		/// </summary>
+		public void LabelGrouping()
+		{
+			List<ClosedShape> list = new List<ClosedShape>();
+			List<SimpleText> list2 = new List<SimpleText>();
+			foreach (Entity entity in this.m_pdataSet.Selection)
+			{
+				ClosedShape closedShape = entity as ClosedShape;
+				if (closedShape != null)
+				{
+					list.Add(closedShape);
+				}
+				else
+				{
+					SimpleText simpleText = entity as SimpleText;
+					if (simpleText != null)
+					{
+						Group containingGroup = this.m_pdataSet.GetContainingGroup(simpleText);
+						if (containingGroup == null)
+						{
+							list2.Add(simpleText);
+						}
+						else
+						{
+							// Text that is already in a group with a closed shape is skipped, so
+							// it is not grouped again.
+							bool flag = true;
+							foreach (Entity entity2 in containingGroup.Entities)
+							{
+								if (entity2 is ClosedShape)
+								{
+									flag = false;
+									break;
+								}
+							}
+							if (flag)
+							{
+								list2.Add(simpleText);
+							}
+						}
+					}
+				}
+			}
+			foreach (SimpleText simpleText2 in list2)
+			{
+				foreach (ClosedShape closedShape2 in list)
+				{
+					if (Methods.Intersects(simpleText2, closedShape2))
+					{
+						Group containingGroup2 = this.m_pdataSet.GetContainingGroup(simpleText2);
+						// If the text or the shape is already in a group, that whole group is
+						// joined, not the single item.
+						object obj;
+						if (containingGroup2 == null)
+						{
+							obj = simpleText2;
+						}
+						else
+						{
+							obj = containingGroup2;
+						}
+						Group containingGroup3 = this.m_pdataSet.GetContainingGroup(closedShape2);
+						object obj2;
+						if (containingGroup3 == null)
+						{
+							obj2 = closedShape2;
+						}
+						else
+						{
+							obj2 = containingGroup3;
+						}
+						Group item = this.m_pdataSet.Group(new object[]
+						{
+							obj,
+							obj2
+						});
+						this.m_pdataSet.SelectItem(item);
+						// Each label joins only one shape.
+						break;
+					}
+				}
+			}
+		}
+
+		private class HierarchyTreeClass
+		{
+			public Entity Current;
+
+			public List<SortingTool.HierarchyTreeClass> Children;
+
+			public HierarchyTreeClass()
+			{
+				this.Children = new List<SortingTool.HierarchyTreeClass>();
+			}
+		}
+	}
+}
