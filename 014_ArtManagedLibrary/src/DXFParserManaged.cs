@@ -16,6 +16,7 @@ using ArtDataSet;
 using ArtGeometry;
 using ArtManagedLibrary.OldDXF;
 using SettingsData;
+using Methods = DataTools.Methods;
 
 namespace ArtManagedLibrary
 {
@@ -44,6 +45,9 @@ namespace ArtManagedLibrary
         public bool PolylineWithSplineShowNotification;
         public int BlockCount;
         public bool BlockNotification;
+        public int FontMissingCount;
+        public bool FontMissingNotification;
+        public List<string> FontErrorList = new List<string>();
         public int debugConnectedCounter;
         public int debugNotConnectedCounter;
         public double debugX;
@@ -155,10 +159,14 @@ namespace ArtManagedLibrary
 		/// Opens the file and parses it on a BackgroundWorker. Returns false only when the file
 		/// cannot be opened. Handlers are added on every call while the worker is reused, so
 		/// calling this repeatedly on one instance would attach DoWork and the completion handler
-		/// more than once.
+		/// more than once. Given layers become the dataset's import filter.
 		/// </summary>
-		public bool parseDXFInput(string dxfFileName)
+		public bool parseDXFInput(string dxfFileName, IDictionary<string, Layer> layersImported)
 		{
+			if (layersImported != null)
+			{
+				m_pdataSet.LayersImported = layersImported;
+			}
 			try
 			{
 				m_pDXFReader = new DxfReader(dxfFileName);
@@ -271,6 +279,9 @@ namespace ArtManagedLibrary
             PolylineWithSplineShowNotification = false;
             BlockCount = 0;
             BlockNotification = false;
+            FontMissingCount = 0;
+            FontMissingNotification = false;
+            FontErrorList.Clear();
             // Lines, arcs and open polyline segments are collected and added in one call after the
             // loop, with PrecisionTolerance, rather than one at a time like the closed shapes and
             // text.
@@ -1170,6 +1181,10 @@ inputText += "     ";
 													SimpleText mtextvect = new SimpleText(text, fontDescription, fontstyles, LayerName, points, text_rotation, text_oblique, text_WidthRatio, text_height, mtextWidth, new DPoint2D(_lineOriginVectorOld.X, _lineOriginVectorOld.Y));
 													m_pdataSet.Add(mtextvect);
 												}
+												else
+												{
+													NoteMissingFont(text, fontDescription);
+												}
 												i = x - 1;
 											}
 										}
@@ -1190,6 +1205,7 @@ inputText += "     ";
 									
 									if (points.Count <= 0)
 									{
+										NoteMissingFont(text, fontDescription);
 										break;
 									}
 
@@ -1664,6 +1680,23 @@ inputText += "     ";
 				{
 					WriteObject(sw, oc);
 				}
+			}
+		}
+		/// <summary>
+		/// Text that is not blank yet gives no outline has a font that cannot be read (an SHX
+		/// font); each such font is listed once and every such text is counted.
+		/// </summary>
+		private void NoteMissingFont(string text, string font)
+		{
+			if (text.Trim().Length == 0)
+			{
+				return;
+			}
+			FontMissingCount++;
+			FontMissingNotification = true;
+			if (!FontErrorList.Contains(font))
+			{
+				FontErrorList.Add(font);
 			}
 		}
 		private static void WriteHeader(StreamWriter sw, string type)

@@ -16,13 +16,15 @@ namespace ArtManagedLibrary {
     using SettingsData.Engraving;
     using SettingsData.Toolpathing;
 
-    public class MachineOutput {
+    public class MachineOutput : IDisposable {
         private ProgressChangedEventHandler progressChanged;
         private RunWorkerCompletedEventHandler runWorkerCompleted;
 
 
         private BackgroundWorker backgroundWorker; // To facilitate the use of the background worker
         private ArtTSDataBase dataSet;
+        private Form exportDialog;
+        private List<string> exportedFilenames = new List<string>();
 
 
         // Constructor
@@ -31,6 +33,33 @@ namespace ArtManagedLibrary {
             backgroundWorker = null;
             runWorkerCompleted = null;
             progressChanged = null;
+        }
+
+        /// <summary>
+        /// The export options dialog goes back to the completion handlers in the result.
+        /// </summary>
+        public MachineOutput(ArtTSDataBase dataSet, Form exportDialog)
+            : this(dataSet) {
+            this.exportDialog = exportDialog;
+        }
+
+        /// <summary>
+        /// Set by the host from the export dialog's preview option.
+        /// </summary>
+        public bool PreviewOnExport { get; set; }
+
+        /// <summary>
+        /// Files written by the last run, one per sheet.
+        /// </summary>
+        public IList<string> ExportedFilenames {
+            get { return exportedFilenames; }
+        }
+
+        public void Dispose() {
+            if (backgroundWorker != null) {
+                backgroundWorker.Dispose();
+                backgroundWorker = null;
+            }
         }
 
 
@@ -79,7 +108,7 @@ namespace ArtManagedLibrary {
         [Category("Machine Output"), Bindable(true), Description("Incremental radius from previous x,y coordinate (default FALSE)")]
         private void BackGroundWorker_DoWork(object sender, DoWorkEventArgs e) {
             ExportParameters parameters = (ExportParameters)e.Argument;
-            e.Result = WriteMachFile2(parameters.FileName, parameters.ExportMode);
+            e.Result = new ResultParameters(WriteMachFile2(parameters.FileName, parameters.ExportMode), exportDialog);
         }
 
         // Private function to take care of the actual writing of files
@@ -88,6 +117,7 @@ namespace ArtManagedLibrary {
 
 
             Boolean resultOkay = true;
+            exportedFilenames.Clear();
 
             // A missing dataset returns true without writing any file.
             if (dataSet == null) {
@@ -119,6 +149,7 @@ namespace ArtManagedLibrary {
                             file = folder + Path.GetFileNameWithoutExtension(cncFileName) + sheet.ToString() + Path.GetExtension(cncFileName);
                         }
                         outputStream = new System.IO.StreamWriter(file);
+                        exportedFilenames.Add(file);
 
                         // Generate the header information
                         outputStream.WriteLine("(MATERIAL = " + SettingsData.Globals.CurrentMaterial.Name + ")");
@@ -458,7 +489,7 @@ namespace ArtManagedLibrary {
             }
         }
 
-        private class AnnotatedGeometricData {
+        public class AnnotatedGeometricData {
 
             static private int counter;
             private int _id;
@@ -526,6 +557,20 @@ namespace ArtManagedLibrary {
             /// Uses the toolpathing tool when a toolpathing strategy is set, and otherwise the
             /// engraving tool. One of the two strategies has to be set.
             /// </summary>
+            /// <summary>
+            /// The tool that cuts this entry: the pre-piercing tool for a pre-pierce entry.
+            /// </summary>
+            public object Tool {
+                get { return GetToolObject(this); }
+            }
+
+            /// <summary>
+            /// Number of the tool that cuts this entry, -1 when it has none.
+            /// </summary>
+            public int ToolNumber {
+                get { return GetToolNumber(Tool); }
+            }
+
             public object MainTool {
                 get {
                     if (toolpathingStrategy != null) {
@@ -866,6 +911,14 @@ namespace ArtManagedLibrary {
             return GenerateNCCode(gCodeData);
         }
 
+
+        /// <summary>
+        /// The cut order's toolpaths as output data, in the order NC output writes them. The
+        /// sheet number is not needed for this.
+        /// </summary>
+        public static IList<AnnotatedGeometricData> SortAndProcessCutOrder(IList<KeyValuePair<Entity, int>> cutOrderList, int sheet) {
+            return new List<AnnotatedGeometricData>(SortData(GenerateGeometricData(ExtractOutputData(cutOrderList))));
+        }
 
         private static IEnumerable<AnnotatedToolpath> ExtractOutputData(IList<KeyValuePair<Entity, int>> cutOrderList) {
             foreach (KeyValuePair<Entity, int> cutOrderEntry in cutOrderList) {

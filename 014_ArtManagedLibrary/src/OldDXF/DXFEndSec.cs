@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using ArtDataObjects;
 using ArtGeometry;
 
 namespace ArtManagedLibrary.OldDXF
