@@ -573,7 +573,7 @@ namespace DataTools
         // a loop.
         if ((i > 0) && (list1[i].PreviousNode == list2[0].PreviousNode))
           break;
-        length += Methods.Length2D(list1[i].Segment);
+        length += ArtGeometry.Methods.Length2D(list1[i].Segment);
         if (length >= shortestLength)
           break;
 
@@ -582,7 +582,7 @@ namespace DataTools
         {
           if ((k > 0) && (list1[0].PreviousNode == list2[k].PreviousNode))
             break;
-          length2 += Methods.Length2D(list2[k].Segment);
+          length2 += ArtGeometry.Methods.Length2D(list2[k].Segment);
           // Combined lengths at or above the best found so far are cut off, so the pair returned
           // is the shortest pair of prefixes that meet at a common node.
           if (length2 + length >= shortestLength)
@@ -974,7 +974,7 @@ namespace DataTools
 
           // The second branch matters here only if its first segment ends inside the loop formed
           // by the first branch.
-          if (Methods.IsWithin2D(list, node.OutgoingPathSegments[1].Segment.P2))
+          if (ArtGeometry.Methods.IsWithin2D(list, node.OutgoingPathSegments[1].Segment.P2))
           {
             if (twoRejoin)
             {
@@ -1124,7 +1124,7 @@ namespace DataTools
           }
 
           // Mirror of the case above with the roles of the two branches exchanged.
-          if (Methods.IsWithin2D(list2, node.OutgoingPathSegments[0].Segment.P2))
+          if (ArtGeometry.Methods.IsWithin2D(list2, node.OutgoingPathSegments[0].Segment.P2))
           {
             if (oneRejoin)
             {
