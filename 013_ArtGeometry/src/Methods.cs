@@ -1191,7 +1191,7 @@ namespace ArtGeometry
 			return list;
 		}
 
-        public static bool IsWithin2D(IList<DSegment2D> closedArea, DPoint2D point)
+        public static bool IsWithin2D(this IList<DSegment2D> closedArea, DPoint2D point)
         {
             return Methods.IsWithin2D(closedArea, point.X, point.Y);
         }
@@ -1202,7 +1202,7 @@ namespace ArtGeometry
 		/// ±180 is the threshold between them. The outline is expected to be closed; an open path
 		/// can give a sum between those values.
 		/// </summary>
-		public static bool IsWithin2D(IList<DSegment2D> closedArea, double x, double y)
+		public static bool IsWithin2D(this IList<DSegment2D> closedArea, double x, double y)
 		{
 			double num = 0.0;
 			foreach (DSegment2D segment in closedArea)
