@@ -396,8 +396,8 @@ namespace CaldaRen.Dxf
                 }
                 tokenizer.MoveNext();
                 token = tokenizer.Current;
-                // Header variables start with code 9, while everything else starts with code 0.
-                if (token == null || ((token.LineCode != 0) && parseType != ParseType.Header) || ((token.LineCode != 9) && parseType == ParseType.Header))
+                // Header variables start with code 9, while everything else starts with code 0; the header ends at code 0 ENDSEC.
+                if (token == null || ((token.LineCode != 0) && parseType != ParseType.Header) || ((token.LineCode != 9) && parseType == ParseType.Header && token.Data != "ENDSEC"))
                 {
                     throw new InvalidDataException();
                 }
@@ -552,6 +552,11 @@ namespace CaldaRen.Dxf
             }
             catch (FormatException)
             {
+                throw new InvalidDataException();
+            }
+            catch (TargetInvocationException)
+            {
+                // Parse is called by reflection, which wraps its FormatException.
                 throw new InvalidDataException();
             }
         }

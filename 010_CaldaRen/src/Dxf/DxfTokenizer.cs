@@ -44,6 +44,7 @@ namespace CaldaRen.Dxf
         private TokenUnit _next;
         private ulong _characterCount;
         private int _lineNumber;
+        private InvalidDataException _error;
 
         /// <summary>
         /// Reads the first group at once, so a binary or empty file, or one that does not start
@@ -57,15 +58,15 @@ namespace CaldaRen.Dxf
             }
             _reader = reader;
             string first = ReadLine();
-            if (first == null)
-            {
-                throw new InvalidDataException("The file is empty.");
-            }
-            if (first.StartsWith(BinarySentinel, StringComparison.Ordinal))
+            if (first != null && first.StartsWith(BinarySentinel, StringComparison.Ordinal))
             {
                 throw new InvalidDataException("Binary files are not read.");
             }
             _next = ReadToken(first);
+            if (_next == null)
+            {
+                throw new InvalidDataException("The file is empty.");
+            }
         }
 
         /// <summary>
@@ -89,8 +90,24 @@ namespace CaldaRen.Dxf
         /// </summary>
         public bool MoveNext()
         {
+            if (_error != null)
+            {
+                throw _error;
+            }
             _current = _next;
-            _next = _current == null ? null : ReadToken(ReadLine());
+            if (_current != null)
+            {
+                // A bad group read ahead is thrown when it is reached, and from then on.
+                try
+                {
+                    _next = ReadToken(ReadLine());
+                }
+                catch (InvalidDataException ex)
+                {
+                    _next = null;
+                    _error = ex;
+                }
+            }
             return _current != null;
         }
 
@@ -99,6 +116,10 @@ namespace CaldaRen.Dxf
         /// </summary>
         public TokenUnit Peek()
         {
+            if (_error != null)
+            {
+                throw _error;
+            }
             return _next;
         }
 
@@ -107,7 +128,7 @@ namespace CaldaRen.Dxf
         /// </summary>
         public void IgnoreUntil(int lineCode)
         {
-            while (_next != null && _next.LineCode != lineCode)
+            while (Peek() != null && _next.LineCode != lineCode)
             {
                 MoveNext();
             }
