@@ -1282,7 +1282,7 @@ namespace SettingsData
                     {
                         // If the legacy converter throws InvalidCastException on an entry of an
                         // unexpected type, the result is an empty map.
-                        try { return SettingsData.Toolpathing.Legacy.ToolShopReader_Pre_1_4_1.InitializeTemplates(savedTemplatesMap); }
+                        try { return SettingsData.Toolpathing.Legacy.ToolShopReader_Pre_1_4_1.ParseStrategies(savedTemplatesMap); }
                         catch (InvalidCastException) { }
                     }
                 }

@@ -42,7 +42,7 @@ namespace SettingsData
         public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
         {
             UnitType mode = ConverterUnits != null ? (UnitType)ConverterUnits : Globals.UIUnits;
-            Double result = Units.toMM(value,mode);
+            Double result = Convert.ToDouble(Units.toMM(value,mode));
             return Convert.ChangeType(result,context.PropertyDescriptor.PropertyType);
         }
 

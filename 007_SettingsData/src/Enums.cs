@@ -20,6 +20,9 @@ namespace SettingsData
         [System.ComponentModel.Description("[Default Drilling / Piercing]")]
         DrillsDefaultItem = 12,
 
+        [System.ComponentModel.Description("[Empty Template]")]
+        DrillsEmptyTemplate = 13,
+
         /// <summary>
         /// The item shares its description with the heading and the current strategy, so the text
         /// alone does not identify the member; convert by value instead.
@@ -44,6 +47,9 @@ namespace SettingsData
         [System.ComponentModel.Description("[Default Offset]")]
         PlasmaOrRoutingDefaultItem = 22,
 
+        [System.ComponentModel.Description("[Empty Template]")]
+        PlasmaOrRoutingEmptyTemplate = 23,
+
         [System.ComponentModel.Description("Offset")]
         PlasmaOrRouting = 23,
 
@@ -63,6 +69,9 @@ namespace SettingsData
 
         [System.ComponentModel.Description("[Default Centreline]")]
         CentrelineDefaultItem = 32,
+
+        [System.ComponentModel.Description("[Empty Template]")]
+        CentrelineEmptyTemplate = 33,
 
         [System.ComponentModel.Description("Centreline")]
         Centreline = 33,
@@ -84,6 +93,9 @@ namespace SettingsData
         [System.ComponentModel.Description("[Default Fills]")]
         FillsDefaultItem = 42,
 
+        [System.ComponentModel.Description("[Empty Template]")]
+        FillsEmptyTemplate = 43,
+
         [System.ComponentModel.Description("Fills")]
         Fills = 43,
 
@@ -103,6 +115,9 @@ namespace SettingsData
 
         [System.ComponentModel.Description("[Default Printing]")]
         TextDefaultItem = 52,
+
+        [System.ComponentModel.Description("[Empty Template]")]
+        TextEmptyTemplate = 53,
 
         [System.ComponentModel.Description("Printing")]
         Text = 53,
@@ -124,6 +139,9 @@ namespace SettingsData
         [System.ComponentModel.Description("[Default Nesting]")]
         NestingDefaultItem = 62,
 
+        [System.ComponentModel.Description("[Empty Template]")]
+        NestingEmptyTemplate = 63,
+
         [System.ComponentModel.Description("Nesting")]
         Nesting = 63,
 
@@ -144,6 +162,9 @@ namespace SettingsData
         [System.ComponentModel.Description("[Default Diamond Cut]")]
         DiamondCutDefaultItem = 82,
 
+        [System.ComponentModel.Description("[Empty Template]")]
+        DiamondCutEmptyTemplate = 83,
+
         [System.ComponentModel.Description("Diamond Cut")]
         DiamondCut = 83,
 
@@ -163,6 +184,9 @@ namespace SettingsData
 
         [System.ComponentModel.Description("[Default Thread Milling]")]
         ThreadMillingDefaultItem = 102,
+
+        [System.ComponentModel.Description("[Empty Template]")]
+        ThreadMillingEmptyTemplate = 103,
 
         [System.ComponentModel.Description("Thread Milling")]
         ThreadMilling = 103,

@@ -20,7 +20,7 @@ namespace SettingsData
 	/// <summary>
 	/// Summary description for Globals.
 	/// </summary>
-	public static class Globals
+	public static partial class Globals
 	{
         // Filenames of local versions of the template and other data stored in the shared XML files.
         public const string FilenameToolChanger = @"ToolChanger.soap";
@@ -166,7 +166,7 @@ namespace SettingsData
            {
               if (mi_MainInterface == null)
               { 
-                 try { mi_MainInterface = GetMdiParentType().GetInterface("IMainInterface"); }
+                 try { mi_MainInterface = GetMdiParentType().GetInterface("IToolShop"); }
                  catch { }
               }
               return mi_MainInterface;
@@ -183,7 +183,7 @@ namespace SettingsData
 			{
 				if (mi_ModuleExists == null)
 				{
-					try { mi_ModuleExists = MainInterface.GetMethod("ModuleExists", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod); }
+					try { mi_ModuleExists = MainInterface.GetMethod("MainObjects_Contains", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod); }
 					catch {}
 				}
 				return mi_ModuleExists;
@@ -199,7 +199,7 @@ namespace SettingsData
 			{
 				if (mi_ModuleForm == null)
 				{
-					try { mi_ModuleForm = MainInterface.GetMethod("ModuleForm", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod); }
+					try { mi_ModuleForm = MainInterface.GetMethod("MainObjects_Value", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod); }
 					catch {}
 				}
 				return mi_ModuleForm;
@@ -279,7 +279,7 @@ namespace SettingsData
 			{
 				if (mi_GetAtsParserBackgroundWorker == null)
 				{
-					try {mi_GetAtsParserBackgroundWorker = MainInterface.GetMethod("GetAtsParserBackgroundWorker", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod); }
+					try {mi_GetAtsParserBackgroundWorker = MainInterface.GetMethod("GetATSParserBackgroundWorker", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod); }
 					catch {}
 				}
 				return mi_GetAtsParserBackgroundWorker;
@@ -375,7 +375,7 @@ namespace SettingsData
             {
                 if (mi_ShowSelectionInformation == null)
                 {
-                    try { mi_ShowSelectionInformation = MainInterface.GetMethod("ShowSelectionInformation", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod); }
+                    try { mi_ShowSelectionInformation = MainInterface.GetMethod("ShowSelectionInfo", BindingFlags.Public | BindingFlags.Instance | BindingFlags.InvokeMethod); }
                     catch { }
                 }
                 return mi_ShowSelectionInformation;
@@ -495,7 +495,7 @@ namespace SettingsData
 		{
 			get
 			{
-				return ModuleExists("ATP");
+				return ModuleExists("SYSARTATP");
 			}
 		}
 		public static bool IsManualNesting
@@ -616,7 +616,7 @@ namespace SettingsData
            {
               if (mp == null)
               { 
-                 try { mp = Application.OpenForms["ToolShop5"]; }
+                 try { mp = Application.OpenForms["FormMain"]; }
                  catch { }
               }
               return mp;

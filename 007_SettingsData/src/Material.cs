@@ -16,7 +16,7 @@ namespace SettingsData
    /// attach again themselves.
    /// </summary>
    [Serializable]
-   public class Material : IDisposable
+   public partial class Material : IDisposable
    {
       #region Properties and Fields
 
@@ -580,7 +580,7 @@ namespace SettingsData
                l.Add( new DPoint2D( ds[ 0 ], ds[ 1 ] ) );
             }
          }
-         return Methods.Area( l );
+         return DSegment2D.Area( l.ConvertAll( p => p.ToVector2D() ) );
       }
 
       public void SetPostRailCutShape( IList<double[]> newShape, IList<IList<double[]>> potentialRemnants )

@@ -1,6 +1,5 @@
 using CaldaRen;
 using System.Xml.Serialization;
-using ArtCollections;
 
 namespace SettingsData
 {

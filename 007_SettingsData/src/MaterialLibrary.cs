@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using AccessEngine;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using ArtMessageBox;
@@ -796,7 +796,7 @@ namespace SettingsData
 
 
 				// Drop the original indexes first
-				dt = con.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables, new object[] {null, null, null, "TABLE"});
+				dt = con.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] {null, null, null, "TABLE"});
 				cmd = null;
 				foreach (DataRow row in dt.Rows)
 				{
@@ -819,7 +819,7 @@ namespace SettingsData
 
 				// The restriction array is catalog, schema and table name, so only the columns of
 				// MaterialLibrary are listed.
-				dt = con.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Columns, new object[] {null, null, "MaterialLibrary"});
+				dt = con.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] {null, null, "MaterialLibrary"});
 				// The flags are reset on each attempt so that a retry reads the schema again
 				// instead of trusting the results of a failed run.
 				DefaultSheetSizeColumnFound = false;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ArtCollections;
+using CaldaRen;
 using ProtoBuf;
 
 namespace SettingsData

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ArtCollections;
+using CaldaRen;
 using System.Collections.Specialized;
 using SettingsData.Toolpathing;
-using SettingsData.Toolpathing.Subroutines;
 using System.ComponentModel;
 
 namespace SettingsData

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Printing;
-using ArtCamIndustrial.SchemaObjects;
-using ArtCamModule;
 using CaldaRen;
-using ArtCollections;
 using ArtGeometry;
 using ProtoBuf;
 

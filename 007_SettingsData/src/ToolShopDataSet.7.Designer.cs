@@ -6,23 +6,14 @@ namespace SettingsData {
     /// <summary>
     ///Represents a strongly typed in-memory cache of data.
     ///</summary>
-    [global::System.Serializable()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.ComponentModel.ToolboxItem(true)]
-    [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedDataSetSchema")]
-    [global::System.Xml.Serialization.XmlRootAttribute("ToolShopDataSet")]
-    [global::System.ComponentModel.Design.HelpKeywordAttribute("vs.data.DataSet")]
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
     public partial class ToolShopDataSet : global::System.Data.DataSet
     {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class StrategyRow : global::System.Data.DataRow
         {
             
-            private StrategyDataTable tableStrategy;
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public bool Accessory_13
@@ -790,11 +781,9 @@ namespace SettingsData {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class ToolChangerOldRow : global::System.Data.DataRow
         {
             
-            private ToolChangerOldDataTable tableToolChangerOld;
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ToolChangerOldRow(global::System.Data.DataRowBuilder rb) : 

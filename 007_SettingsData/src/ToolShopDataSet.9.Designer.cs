@@ -8,13 +8,6 @@ namespace SettingsData {
     /// <summary>
     ///Represents a strongly typed in-memory cache of data.
     ///</summary>
-    [Serializable()]
-    [DesignerCategoryAttribute("code")]
-    [ToolboxItem(true)]
-    [XmlSchemaProviderAttribute("GetTypedDataSetSchema")]
-    [XmlRootAttribute("ToolShopDataSet")]
-    [HelpKeywordAttribute("vs.data.DataSet")]
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
     public partial class ToolShopDataSet : DataSet {
         public partial class ToolLibraryRow : DataRow {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -657,13 +657,9 @@ namespace SettingsData {
                 }
             }
             
-            private ToolLibraryRowChangeEventHandler ToolLibraryRowChanging;
             
-            private ToolLibraryRowChangeEventHandler ToolLibraryRowChanged;
             
-            private ToolLibraryRowChangeEventHandler ToolLibraryRowDeleting;
             
-            private ToolLibraryRowChangeEventHandler ToolLibraryRowDeleted;
         }
     }
 }

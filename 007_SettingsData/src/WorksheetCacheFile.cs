@@ -4,8 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-using Light;
-using ArtCollections;
+using CaldaRen;
 
 namespace SettingsData
 

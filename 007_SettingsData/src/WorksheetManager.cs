@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
-using System.Data.OleDb;
+using AccessEngine;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -18,9 +18,7 @@ using CaldaRen;
 using CaldaRen.DelegateTypes;
 
 using ArtGeometry;
-using ArtGeometry.ArtUnits;
 
-using ArtCollections;
 
 namespace SettingsData
 {
@@ -644,7 +642,7 @@ namespace SettingsData
                             materialRequirement.Width,
                             materialRequirement.Height,
                             false,
-                            CurrencyOptions.All);
+                            0);
 
                 if (materialRows != null &&
                     materialRows.Length > 0 &&
@@ -684,7 +682,7 @@ namespace SettingsData
                         materialRows.Length > 0)
                     {
                         materialRequirement.QuantityAvailable = materialRows[0].Quantity;
-                        materialRequirement.Id = materialRows[0].MaterialID;
+                        materialRequirement.SetId(materialRows[0].MaterialID);
                     }
                     else
                     {
@@ -711,7 +709,7 @@ namespace SettingsData
                     if (materialRows != null &&
                         materialRows.Length > 0)
                     {
-                        materialRequirement.Id = materialRows[0].MaterialID;
+                        materialRequirement.SetId(materialRows[0].MaterialID);
                         materialRequirement.QuantityAvailable = materialRows[0].Quantity;
                     }
 
@@ -785,7 +783,7 @@ namespace SettingsData
                                         a.Height == kvp.Value.Height);
 
                     if (matchingID != -1)
-                        modifiableMaterial.Id = materialRequirements[matchingID].Id;
+                        modifiableMaterial.SetId(materialRequirements[matchingID].Id);
 
                     // Runs once, before the first entry is added. DeleteAllWorkSheets releases
                     // every current sheet and then recreates sheet 1 from this entry's material.
@@ -884,7 +882,7 @@ namespace SettingsData
                                                 materialRequirement.Width,
                                                 materialRequirement.Height,
                                                 false, 
-                                                CurrencyOptions.All);
+                                                0);
 
                             if (matrows != null && matrows.Length > 0)
                             {
@@ -922,7 +920,7 @@ namespace SettingsData
                                     String.Empty);
         
                             if (matRow != null)
-                                materialRequirement.Id = matRow.MaterialID;
+                                materialRequirement.SetId(matRow.MaterialID);
                             else
                             {
                                 trans.Rollback();
@@ -942,7 +940,7 @@ namespace SettingsData
                                             materialRequirement.Width,
                                             materialRequirement.Height,
                                             false,
-                                            CurrencyOptions.All);
+                                            0);
             
                             if (matrows != null && matrows.Length > 0)
                             {
@@ -980,7 +978,7 @@ namespace SettingsData
                                     String.Empty);
 
                             if (matRow != null)
-                                materialRequirement.Id = matRow.MaterialID;
+                                materialRequirement.SetId(matRow.MaterialID);
                             else
                             {
                                 trans.Rollback();
@@ -1000,7 +998,7 @@ namespace SettingsData
                                             materialRequirement.Width,
                                             materialRequirement.Height,
                                             false,
-                                            CurrencyOptions.All);
+                                            0);
             
                             if (matrows != null && matrows.Length > 0)
                             {
@@ -1036,7 +1034,7 @@ namespace SettingsData
                                     String.Empty);
 
                             if (matRow != null)
-                                materialRequirement.Id = matRow.MaterialID;
+                                materialRequirement.SetId(matRow.MaterialID);
                             else
                             {
                                 trans.Rollback();
@@ -1060,7 +1058,7 @@ namespace SettingsData
                                         materialRequirement.Thickness);
 
                                 if (matRow != null)
-                                    materialRequirement.Id = matRow.MaterialID;
+                                    materialRequirement.SetId(matRow.MaterialID);
                                 else
                                 {
                                     trans.Rollback();
@@ -1748,7 +1746,7 @@ namespace SettingsData
                 }
                 else
                 {
-                    lastUndoList[ctr].Material.ReloadSheet();
+                    lastUndoList[ctr].Material.DoUndo();
                 }
             }
         }
@@ -2078,9 +2076,9 @@ namespace SettingsData
                 }
             }
 
-            if (cacheFile != null && cacheFile.WorksheetMaterials() != null)
+            if (cacheFile != null && cacheFile.GetMapWorksheetNumToWorksheetMat() != null)
             {
-                foreach (Material cachedMaterial in cacheFile.WorksheetMaterials().Values)
+                foreach (Material cachedMaterial in cacheFile.GetMapWorksheetNumToWorksheetMat().Values)
                 {
                     sustitute(cachedMaterial);
                 }
@@ -2224,7 +2222,7 @@ namespace SettingsData
 
             public void ReloadMaterial()
             {
-                material.ReloadSheet();
+                material.DoUndo();
             }
         }
 

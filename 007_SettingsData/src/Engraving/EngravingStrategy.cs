@@ -11,7 +11,6 @@ using CaldaRen.CustomTypeConverters;
 using CaldaRen;
 using CaldaRen.DelegateTypes;
 using SettingsData.Engraving;
-using ArtCollections.Extensions;
 
 namespace SettingsData.Engraving
 {
@@ -237,7 +236,7 @@ namespace SettingsData.Engraving
             ToolChangerNumber = other.ToolChangerNumber;
 
             if (other.Tool != null)
-                this.Tool = ToolTypeBuilder.CopyTool(other.Tool);
+                this.Tool = ToolTypeBuilder.Duplicate(other.Tool);
             this.loading = false;
 
             this.CleanupPassParameters = new CleanupPassParameters(other.CleanupPassParameters);
@@ -1392,7 +1391,7 @@ namespace SettingsData.Engraving
         [Browsable(true)]
         [Description("Starting depth of the first pass or peck. The distance below the surface that the primary toolpath starts. Negative values are permitted, but have the opposite effect.")]
         [DisplayName("(g) Starting Depth")]
-        [TypeConverter(typeof(EngravingStrategyTypeDescriptionProvider.StartingDepthWrapperClass.Converter))]
+        [TypeConverter(typeof(EngravingStrategyTypeDescriptionProvider.StartingDepthConverter))]
         [Category("5. Multiple-Pass Settings")]
         [DefaultValue(2)]
         public EngravingStrategyTypeDescriptionProvider.StartingDepthWrapperClass StartingDepthWrapper
@@ -1588,7 +1587,7 @@ namespace SettingsData.Engraving
         [Description("Engraving pattern to be used. This affects the type of finish and length of time taken to calculate.")]
         [DisplayName("(d) Engraving Pattern")]
         [Browsable(true)]
-        [DefaultValue(EngravingPattern.Dither)]
+        [DefaultValue(EngravingPattern.Linear)]
         [TypeConverter(typeof(DescriptionAttributeEnumConverter<EngravingPattern>))]
         public EngravingPattern EngravingPattern
         {

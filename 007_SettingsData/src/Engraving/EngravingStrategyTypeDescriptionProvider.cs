@@ -53,7 +53,7 @@ namespace SettingsData.Engraving
 				engravingStrategy.StartingDepthAbsolute = depth;
 			}
 
-			[TypeConverter(typeof(ToolpathingStrategy.ce))]
+			[TypeConverter(typeof(ToolpathingStrategy.DepthReferenceConverter))]
 			public ToolpathingStrategy.DepthRelativeLocation RelativeLocation
 			{
 				get { return engravingStrategy.StartingDepthReference; }
@@ -393,7 +393,7 @@ namespace SettingsData.Engraving
 				set
 				{
 					instance.Tool.GetType().GetProperty(ToolParameter.Depth.Name).SetValue(instance.Tool, value, null);
-					instance.RegisterStrategyParameterChanged(ToolParameter.Depth.Name);
+					instance.OnPropertyChanged(ToolParameter.Depth.Name);
 					// maxDepthPerPass stays 0 when the tool has no such property, so tools without
 					// it never get their pass count changed here.
 					if (maxDepthPerPass > 0)
@@ -447,12 +447,12 @@ namespace SettingsData.Engraving
 					if (hasNumerOfPassesParameter.Value)
 					{
 						instance.Tool.GetType().GetProperty(ToolParameter.NumberOfPasses.Name).SetValue(instance.Tool, value, null);
-						instance.RegisterStrategyParameterChanged(ToolParameter.Depth.Name);
+						instance.OnPropertyChanged(ToolParameter.Depth.Name);
 					}
 				}
 			}
 
-			[TypeConverter(typeof(ToolpathingStrategy.ce))]
+			[TypeConverter(typeof(ToolpathingStrategy.DepthReferenceConverter))]
 			public ToolpathingStrategy.DepthRelativeLocation RelativeLocation
 			{
 				get
@@ -891,7 +891,7 @@ namespace SettingsData.Engraving
 										else if (toolProperty.Name == ToolParameter.ToolNumber.Name)
 										{
 											NestedFieldPropertyDescriptor toolNumberProperty = new NestedFieldPropertyDescriptor(property.PropertyType, property.GetValue(strategy), toolProperty);
-											toolNumberProperty.OuterTypeConverter = new ad(); //This will allow the drop-down menu to be hidden without changing the engraving strategy.
+											toolNumberProperty.OuterTypeConverter = new ToolNumberConverter(); //This will allow the drop-down menu to be hidden without changing the engraving strategy.
 											properties.Add(toolNumberProperty);
 											continue;
 										}
@@ -916,7 +916,7 @@ namespace SettingsData.Engraving
 
 						case "PerformOnSingleZPlane":
 
-							if (strategy != null && strategy.EngravingPattern == EngravingPattern.Local_XY_Plane) { properties.Add(property); }
+							if (strategy != null && strategy.EngravingPattern.ToString() == "Local_XY_Plane") { properties.Add(property); }
 							break;
 
 						case "RampedEngraving":

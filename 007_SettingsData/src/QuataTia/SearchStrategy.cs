@@ -9,7 +9,6 @@ using CaldaRen;
 using System.Reflection;
 using CaldaRen.CustomTypeConverters;
 using CaldaRen.UITypeEditing;
-using CaldaRen.UITypeEditing.EditorFactories;
 using SettingsData;
 
 namespace QuataTia {
@@ -74,8 +73,8 @@ namespace QuataTia {
 
 		#region Public Properties
 
-		[ TypeConverter(typeof(Toolpathing.ToolpathingStrategy.ce)), Browsable(false) ]
-		public Toolpathing.ToolpathingStrategy.DepthRelativeLocation DepthReference {
+		[ TypeConverter(typeof(SettingsData.Toolpathing.ToolpathingStrategy.DepthReferenceConverter)), Browsable(false) ]
+		public SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation DepthReference {
 			get {
 				return depthReference;
 			}
@@ -249,7 +248,7 @@ namespace QuataTia {
 			}
 		}
 
-		[ DisplayName("(b) RailCut Direction") , DefaultValue(RailCutDirection.VerticalCut) , Description("Choose between vertical, horizontal, 'T' or 'L'-shaped finishing cut.") , Browsable(true) , TypeConverter(typeof(DescriptionAttributeEnumConverter<RailCutDirection>)), Category("3. Rail-Cut") ]
+		[ DisplayName("(b) RailCut Direction") , DefaultValue(RailCutDirection.Vertical) , Description("Choose between vertical, horizontal, 'T' or 'L'-shaped finishing cut.") , Browsable(true) , TypeConverter(typeof(DescriptionAttributeEnumConverter<RailCutDirection>)), Category("3. Rail-Cut") ]
 		public RailCutDirection RailCutDirection {
 			get {
 				return railCutDirection;
@@ -362,6 +361,8 @@ namespace QuataTia {
 		/// enum values.
 		/// </summary>
 		private sealed class LeadinResetDirsConverter : EnumConverter {
+			public LeadinResetDirsConverter() : base(typeof(ArtToolPath.LeadinResetDirs)) { }
+
 			private static Dictionary<string, ArtToolPath.LeadinResetDirs> LeadinResetDirsStrings;
 
 			private static Dictionary<ArtToolPath.LeadinResetDirs, string> LeadinResetDirsValues;
@@ -644,7 +645,7 @@ namespace QuataTia {
 		private bool m_gridPatternDetailed = true;
 
 		[ OptionalField ]
-		private Toolpathing.ToolpathingStrategy.DepthRelativeLocation depthReference;
+		private SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation depthReference;
 
 		[ OptionalField ]
 		private ArtToolPath.LeadinResetDirs m_leadinResetDirection;

@@ -4,8 +4,8 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using ArtCollections;
 using CaldaRen;
+using SettingsData;
 
 namespace QuataTia
 {

@@ -16,7 +16,7 @@ namespace SettingsData.Toolpathing
     [ProtoContract(UseProtoMembersOnly = true)]
     [Serializable]
     [TypeDescriptionProvider(typeof(LeadinParametersTypeDescriptionProvider))]
-    public class LeadinParameters : INotifyPropertyChanged, INotifyPropertyChanging
+    public partial class LeadinParameters : INotifyPropertyChanged, INotifyPropertyChanging
     {
         #region Fields
 

@@ -10,7 +10,7 @@ namespace SettingsData.Toolpathing
     [Serializable]
     [ProtoContract(UseProtoMembersOnly = true)]
     [TypeDescriptionProvider(typeof(LeadoutParametersTypeDescriptionProvider))]
-    public class LeadoutParameters
+    public partial class LeadoutParameters
     {
         #region Serialized Fields
         [DefaultValue(LeadinType.None)]
@@ -91,7 +91,7 @@ namespace SettingsData.Toolpathing
         /// <summary>
         /// Determines what sort of leadout to use for all cut paths.
         /// </summary>
-        [TypeConverter(typeof(LeadinParameters.LeadintypeConverter))]
+        [TypeConverter(typeof(LeadinParameters.LeadinTypeConverter))]
         [Browsable(true)]
         [DisplayName(@"(d) Lead-out Type")]
         [Category(@"3. Lead-in / Lead-out")]

@@ -7,14 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
-using Cutter.Dialogs;
-using Cutter.Hardware.Wires;
-using Cutter.SupportClasses;
-using ArtCollections;
-using Cutter.Hardware.Lagers;
-using Cutter.Hardware.Keyence;
 using System.Runtime.Serialization;
-using Cutter.Dialogs.Editors;
 
 namespace SettingsData.Toolpathing
 {

@@ -15,7 +15,7 @@ using SettingsData.Toolpathing.SaveFileTypes;
 
 namespace SettingsData.Toolpathing
 {
-    public static class ToolTypeBuilder
+    public static partial class ToolTypeBuilder
     {
         #region ToolTypeCache Class
         private class ToolTypeCacheElement
@@ -144,13 +144,13 @@ namespace SettingsData.Toolpathing
                 aName, AssemblyBuilderAccess.RunAndSave);
 
             // Mark assembly as debuggable
-            toolAssembly.SetCustomAttribute(
+            toolAssembly.SetCustomAttribute(new CustomAttributeBuilder(
                // Get constructor using reflection
                 typeof(DebuggableAttribute).GetConstructor(
                     // Specify debugging modes
                     new Type[] {typeof(DebuggableAttribute.DebuggingModes)}),
                 new object[] { DebuggableAttribute.DebuggingModes.Default 
-                    | DebuggableAttribute.DebuggingModes.DisableOptimizations});
+                    | DebuggableAttribute.DebuggingModes.DisableOptimizations}));
 
             // Create a new module in the assembly
             ModuleBuilder toolModule = toolAssembly.DefineDynamicModule(
@@ -1325,7 +1325,7 @@ namespace SettingsData.Toolpathing
                 SoapFormatter formatter = new SoapFormatter();
 
                 // Serialize to temp table
-                object info = new ToolTypesSaveFormat_1_6_5(table);
+                ToolTypesSaveFormat_1_6_5 info = new ToolTypesSaveFormat_1_6_5(); info.Encode(table);
                 // Serialize Temp Table
                 formatter.Serialize(fs, info);
             }

@@ -13,7 +13,6 @@ using System.ComponentModel;
 using CaldaRen;
 using CaldaRen.CustomTypeConverters;
 using CaldaRen.DelegateTypes;
-using ArtCollections;
 using SettingsData.Toolpathing.SaveFileTypes;
 
 namespace SettingsData.Toolpathing
@@ -1440,7 +1439,7 @@ namespace SettingsData.Toolpathing
 				s.Binder = new GenericArtSerializationBinder();
 				object obj = s.Deserialize(fs);
 
-				ToolTypesSaveType sObj = obj as ToolTypesSaveType;
+				IToolTypesSaveFormat sObj = obj as IToolTypesSaveFormat;
 
 				if(sObj == null)
 				{

@@ -214,7 +214,7 @@ namespace SettingsData.Toolpathing
             }
         }
 
-        [TypeConverter(typeof(ToolpathingStrategyTypeDescriptionProvider.StartingDepthWrapperConverter))]
+        [TypeConverter(typeof(ToolpathingStrategyTypeDescriptionProvider.StartingDepthConverter))]
         [Description(@"Starting depth of the first pass or peck. The distance below the surface that the primary toolpath starts. Negative values are permitted, but have the opposite effect.")]
         [Category("5. Multiple-Pass Settings")]
         [Browsable(true)]
@@ -851,9 +851,9 @@ namespace SettingsData.Toolpathing
             // Each clone therefore keeps its own depth instead of this instance's lastCuttingDepth
             // and lastPrePiercingDepth.
             forceRawRead = true;
-            if (other.MainTool != null) { MainTool = ToolTypeBuilder.CloneTool(other.MainTool); }
+            if (other.MainTool != null) { MainTool = ToolTypeBuilder.Duplicate(other.MainTool); }
             MainToolChangerNumber = other.MainToolChangerNumber;
-            if (other.PrepiercingTool != null) { PrepiercingTool = ToolTypeBuilder.CloneTool(other.PrepiercingTool); }
+            if (other.PrepiercingTool != null) { PrepiercingTool = ToolTypeBuilder.Duplicate(other.PrepiercingTool); }
             forceRawRead = false;
             PrepiercingToolChangerNumber = other.PrepiercingToolChangerNumber;
             if (other.Leadin != null) { Leadin = new LeadinParameters(other.Leadin); }

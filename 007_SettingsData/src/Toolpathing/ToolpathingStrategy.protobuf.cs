@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using ProtoBuf;
-using ART.Machining.Shared;
 
 namespace SettingsData.Toolpathing
 {
@@ -163,7 +162,7 @@ namespace SettingsData.Toolpathing
             if (other.MainTool != null)
             {
                 MainTool_Proto = new List<ToolInfo_2_0>();
-                var thisTool = Utils.ToolTypeBuilder.Call(other.MainTool);
+                var thisTool = ToolTypeBuilder.Duplicate(other.MainTool);
                 foreach (var prop in thisTool.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
                 {
                     MainTool_Proto.Add(new ToolInfo_2_0(prop, thisTool));
@@ -174,7 +173,7 @@ namespace SettingsData.Toolpathing
             if (other.PrepiercingTool != null)
             {
                 PrepiercingTool_Proto = new List<ToolInfo_2_0>();
-                var thisTool = Utils.ToolTypeBuilder.Call(other.PrepiercingTool);
+                var thisTool = ToolTypeBuilder.Duplicate(other.PrepiercingTool);
                 foreach (var prop in thisTool.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
                 {
                     PrepiercingTool_Proto.Add(new ToolInfo_2_0(prop, thisTool));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ART.Machining.Shared;
 using System.Reflection;
 using System.Runtime.Serialization;
 

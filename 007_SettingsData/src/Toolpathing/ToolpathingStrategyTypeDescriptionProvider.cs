@@ -642,14 +642,14 @@ namespace SettingsData.Toolpathing
                     string pdName = pd.Name;
                     switch (pdName)
                     {
-                        case nameof(ToolpathingStrategy.PreParameters):
+                        case "PreParameters":
                             if (!isMillPerimeter)
                             {
                                 continue;
                             }
                             properties.Add(pd);
                             break;
-                        case nameof(ToolpathingStrategy.AutoFrameCornersNumber):
+                        case "AutoFrameCornersNumber":
                         case nameof(ToolpathingStrategy.AutoPlaceBridges):
                             if (!isFramingRelevant)
                             {
@@ -657,15 +657,15 @@ namespace SettingsData.Toolpathing
                             }
                             properties.Add(pd);
                             break;
-                        case nameof(ToolpathingStrategy.CornerRampAngle):
-                        case nameof(ToolpathingStrategy.Parameters):
+                        case "CornerRampAngle":
+                        case "Parameters":
                             if (!hasDepth)
                             {
                                 continue;
                             }
                             properties.Add(pd);
                             break;
-                        case nameof(ToolpathingStrategy.PreThreadCutOutsideMillDiameterAdjustment):
+                        case "PreThreadCutOutsideMillDiameterAdjustment":
                             // isPreRequired being true implies a non-null strategy here.
                             if (!isPreRequired || !_strategy.ThreadMilling)
                             {
@@ -676,7 +676,7 @@ namespace SettingsData.Toolpathing
                                 properties.Add(pd);
                             }
                             break;
-                        case nameof(ToolpathingStrategy.PreparationSpeedChange):
+                        case "PreparationSpeedChange":
                             if (!isToolRequired)
                             {
                                 continue;
@@ -740,21 +740,21 @@ namespace SettingsData.Toolpathing
                                 }
                             }
                             break;
-                        case nameof(ToolpathingStrategy.PreAutoPlaceSegments):
+                        case "PreAutoPlaceSegments":
                             if (!isPreRequired)
                             {
                                 continue;
                             }
                             properties.Add(pd);
                             break;
-                        case nameof(ToolpathingStrategy.PreStepOut):
+                        case "PreStepOut":
                             if (!isMillingToolRequired)
                             {
                                 continue;
                             }
                             properties.Add(pd);
                             break;
-                        case nameof(ToolpathingStrategy.ClosePreConnectContours):
+                        case "ClosePreConnectContours":
                             if (!isMillingToolRequired)
                             {
                                 continue;
@@ -929,7 +929,7 @@ namespace SettingsData.Toolpathing
                                 }
                             }
                             break;
-                        case nameof(ToolpathingStrategy.Inlay):
+                        case "Inlay":
                             if (!isInlayRequired)
                             {
                                 continue;
@@ -937,7 +937,7 @@ namespace SettingsData.Toolpathing
                             properties.Add(pd);
                             break;
                         case nameof(ToolpathingStrategy.HasInlay):
-                        case nameof(ToolpathingStrategy.InlayShapeInsetOffset):
+                        case "InlayShapeInsetOffset":
                             if (!isInlayRelevant)
                             {
                                 continue;
@@ -946,7 +946,7 @@ namespace SettingsData.Toolpathing
                             break;
                         // Starting depth is shown only when the main tool type declares Depth. The
                         // descriptor is added unchanged.
-                        case nameof(ToolpathingStrategy.StartingDepth):
+                        case "StartingDepth":
                             if (_strategy == null || _strategy.MainTool == null || _strategy.MainTool.GetType().GetProperty(ToolParameter.Depth.Name) == null)
                             {
                                 continue;
@@ -975,7 +975,7 @@ namespace SettingsData.Toolpathing
                                 if (_strategy != null && _strategy.ThreadMilling)
                                 {
                                     var newPd = new OverridableBooleanPropertyDescriptor(pd);
-                                    newPd.OverrideConverter(new LeadinParameters.LeadInTypeConverter());
+                                    newPd.OverrideConverter(new LeadinParameters.LeadinTypeConverter());
 
                                     properties.Add(new NestedFieldPropertyDescriptor(typeof(ToolpathingStrategy), _strategy.Leadin, newPd));
                                 }
@@ -1032,10 +1032,10 @@ namespace SettingsData.Toolpathing
                             // "CleanupPassParameters_HasCleanupPass". The CleanupPassParameters
                             // descriptor must report properties under exactly these names, or they
                             // fall to the default branch and are shown only with a cleanup pass.
-                            case nameof(ToolpathingStrategy.CleanupPassParameters_HasCleanupPass):
+                            case "CleanupPassParameters_HasCleanupPass":
                                 properties.Add(new NestedFieldPropertyDescriptor(typeof(ToolpathingStrategy), _strategy.CleanupPassParameters, pd));
                                 break;
-                            case nameof(ToolpathingStrategy.CleanupPassParameters_CleanupPassThickness):
+                            case "CleanupPassParameters_CleanupPassThickness":
                                 //  Only add the cleanup pass thickness parameter if we are toolpathing with a valid depth
                                 if ((isCleanupPassRequired) &&
                                     (_strategy.MainTool != null && _strategy.MainTool.GetType().GetProperty(ToolParameter.Depth.Name) != null))
@@ -1901,7 +1901,7 @@ namespace SettingsData.Toolpathing
                 }
             }
 
-            [TypeConverter(typeof(ToolpathingStrategy.DepthRelativeLocationConverter))]
+            [TypeConverter(typeof(ToolpathingStrategy.DepthReferenceConverter))]
             public ToolpathingStrategy.DepthRelativeLocation RelativeLocation
             {
                 get 
@@ -2032,7 +2032,7 @@ namespace SettingsData.Toolpathing
                 }
             }
 
-            [TypeConverter(typeof(ToolpathingStrategy.DepthRelativeLocationConverter))]
+            [TypeConverter(typeof(ToolpathingStrategy.DepthReferenceConverter))]
             public ToolpathingStrategy.DepthRelativeLocation RelativeLocation
             {
                 get

@@ -57,7 +57,7 @@ namespace SettingsData.Toolpathing.Legacy
                     continue;
                 }
 
-                if (toolName == ToolpathingStrategyMap._currentStrategy)
+                if (toolName == "__CurrentStrategy")
                 {
                     map.CurrentStrategy = strategy;
                 }

@@ -1,4 +1,3 @@
-using System.Data.OleDb;
 using SettingsData;
 
 namespace SettingsData.Toolpathing.Legacy.ToolShop_1_3_x

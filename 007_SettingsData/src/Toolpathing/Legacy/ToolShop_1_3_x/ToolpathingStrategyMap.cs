@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using ArtUtils;
 
 namespace SettingsData.Toolpathing.Legacy.ToolShop_1_3_x
 {
