@@ -42,6 +42,19 @@ namespace ArtDataSet
         AddCleanupToolpath,
         DecrementCleanupBridgeIndex,
         RemoveCleanupLinks,
+        Edit,
+        GeometryOnlyTool_Modified,
+        ModifyThreadMill,
+        ReSortNodes,
+        Tool_Remove_and_Add,
+        // Names the callers use for the members above.
+        ADD = Add,
+        ADDED = Add,
+        DrawItem = Add,
+        EntitiesHierarchyUpdated = RemoveHierarchy,
+        NO_PROPERTY = SelectionChanged,
+        RedrawLayer = SelectionChanged,
+        ReplaceEngraving = RemoveEngraving,
     }
 
     /// <summary>
@@ -55,5 +68,11 @@ namespace ArtDataSet
         Marking,
         Engraving,
         Other,
+        // Names the callers use for the layer type above.
+        CUT = Cutting,
+        Import = Cutting,
+        JobSetup = Cutting,
+        Normal = Cutting,
+        ProdTool = Cutting,
     }
 }

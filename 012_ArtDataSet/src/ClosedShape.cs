@@ -9,7 +9,7 @@ namespace ArtDataSet
     /// <summary>
     /// An Entity that has closed form and can have toolpaths.
     /// </summary>
-    public class ClosedShape : Entity
+    public partial class ClosedShape : Entity
     {
         #region Construction
 
@@ -42,6 +42,10 @@ namespace ArtDataSet
             foreach(Engraving engraving in other.rawEngravings)
             {
                 rawEngravings.Add(new Engraving(engraving));
+            }
+            foreach(ThreadMill mill in other.rawThreadMills)
+            {
+                rawThreadMills.Add(new ThreadMill(mill));
             }
             // Cloned children are linked to this copy rather than to the source, and marked as
             // inner shapes.
@@ -190,6 +194,18 @@ namespace ArtDataSet
                     engravings[a].CleanupPass = engravings[rawEngravings.IndexOf((Engraving)rawEngravings[a].CleanupPass)];
                 }
             }
+            threadMills = new List<ThreadMill>();
+            foreach(ThreadMill rawMill in rawThreadMills)
+            {
+                threadMills.Add(UpdatedThreadMill(rawMill, DX, DY, 0, DTheta));
+            }
+            for(int a = 0; a < rawThreadMills.Count; ++a)
+            {
+                if(rawThreadMills[a].CleanupPass != null)
+                {
+                    threadMills[a].CleanupPass = threadMills[rawThreadMills.IndexOf((ThreadMill)rawThreadMills[a].CleanupPass)];
+                }
+            }
             // Cleared last, so that a throw above leaves the shape marked for another attempt.
             ToolpathsNeedUpdate = false;
         }
@@ -218,6 +234,7 @@ namespace ArtDataSet
 		{
 			rawToolPaths.Clear();
 			rawEngravings.Clear();
+			rawThreadMills.Clear();
 			ToolpathsNeedUpdate = true;
 		}
 
@@ -229,7 +246,11 @@ namespace ArtDataSet
         {
             // Combined index space: tool paths first, then engravings. For example, with 3 tool
             // paths, index 4 removes engraving 1.
-            if (toolpathIndex >= rawToolPaths.Count)
+            if (toolpathIndex >= rawToolPaths.Count + rawEngravings.Count)
+            {
+                rawThreadMills.RemoveAt(toolpathIndex - rawToolPaths.Count - rawEngravings.Count);
+            }
+            else if (toolpathIndex >= rawToolPaths.Count)
             {
                 rawEngravings.RemoveAt(toolpathIndex - rawToolPaths.Count);
             }
@@ -251,6 +272,10 @@ namespace ArtDataSet
 			{
 				return ToolPaths[toolpathIndex];
 			}
+			if (toolpathIndex >= rawToolPaths.Count + rawEngravings.Count)
+			{
+				return GetThreadMill(toolpathIndex - rawToolPaths.Count - rawEngravings.Count);
+			}
 			return Engravings[toolpathIndex - rawToolPaths.Count];
 		}
 
@@ -264,6 +289,10 @@ namespace ArtDataSet
 			if (toolpathIndex < rawToolPaths.Count)
 			{
 				return RawToolPaths[toolpathIndex];
+			}
+			if (toolpathIndex >= rawToolPaths.Count + rawEngravings.Count)
+			{
+				return rawThreadMills[toolpathIndex - rawToolPaths.Count - rawEngravings.Count];
 			}
 			return RawEngravings[toolpathIndex - rawToolPaths.Count];
         }
@@ -310,7 +339,14 @@ namespace ArtDataSet
                 }
                 else
                 {
-                    return -1;
+                    // Thread mills follow the engravings in the same index space.
+                    ThreadMill mill = toolpath as ThreadMill;
+                    if (mill == null)
+                        return -1;
+                    int result = rawThreadMills.IndexOf(mill);
+                    if (result < 0)
+                        result = GetThreadMills().IndexOf(mill);
+                    return result < 0 ? -1 : rawToolPaths.Count + rawEngravings.Count + result;
                 }
             }
         }

@@ -9,7 +9,7 @@ namespace ArtDataSet
     /// Closed loop that starts at a chosen segment and distance, with optional lead-in and lead-out
     /// moves and links to neighbouring shapes.
     /// </summary>
-    public class ClosedToolPath : LinearToolPath
+    public partial class ClosedToolPath : LinearToolPath
     {
         LeadinParameters _leadin;
         LeadoutParameters _leadout;

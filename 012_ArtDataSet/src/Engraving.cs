@@ -9,7 +9,7 @@ namespace ArtDataSet
     /// <summary>
     /// Engraving stroke with its own engraving settings and no lead moves or bridges.
     /// </summary>
-    public class Engraving : ToolPath
+    public partial class Engraving : ToolPath
     {
         private EngravingStrategy strategy;
 

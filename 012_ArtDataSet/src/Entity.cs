@@ -22,7 +22,7 @@ namespace ArtDataSet
         }
     }
 
-    public abstract class Entity
+    public abstract partial class Entity
     {
         private bool isOutsideShape = true;
         private ClosedShape outsideShape;
@@ -529,6 +529,7 @@ namespace ArtDataSet
             }
             updated.Bridges.AddRange(tp.Bridges);
             updated.IsCleanupPass = tp.IsCleanupPass;
+            updated.IsVCutReversePath = tp.IsVCutReversePath;
             return updated;
         }
 
@@ -556,6 +557,7 @@ namespace ArtDataSet
             }
             updated.PreviousLink = tp.PreviousLink;
             updated.IsCleanupPass = tp.IsCleanupPass;
+            updated.IsVCutReversePath = tp.IsVCutReversePath;
             return updated;
         }
     

@@ -28,6 +28,10 @@ namespace ArtDataSet
         private bool invert;
         [DebuggerBrowsable(DebuggerBrowsableState.Never), OptionalField]
         private string template = "";
+        [DebuggerBrowsable(DebuggerBrowsableState.Never), OptionalField]
+        private string material;
+        [DebuggerBrowsable(DebuggerBrowsableState.Never), OptionalField]
+        private double thickness;
 
         public Layer()
         {
@@ -43,6 +47,34 @@ namespace ArtDataSet
             hierarchy = other.hierarchy;
             invert = other.invert;
             template = other.template;
+            material = other.material;
+            thickness = other.thickness;
+        }
+
+        public Layer(string name, LayerType type, bool visible, bool locked, bool import, bool hierarchy, bool invert, string template, string material, double thickness)
+            : this(name, type)
+        {
+            this.visible = visible;
+            this.locked = locked;
+            this.import = import;
+            this.hierarchy = hierarchy;
+            this.invert = invert;
+            this.template = template;
+            this.material = material;
+            this.thickness = thickness;
+        }
+
+        /// <summary>
+        /// Material and thickness this layer's template is meant for, kept in the layer library.
+        /// </summary>
+        internal string Material
+        {
+            get { return this.material; }
+        }
+
+        internal double Thickness
+        {
+            get { return this.thickness; }
         }
 
         public Layer(string name, LayerType type)

@@ -11,7 +11,7 @@ namespace ArtDataSet
     /// class to hold the leadin/leadout parameters and the points that
     /// tie to the part
     /// </summary>
-    public class LinearToolPath : ToolPath
+    public partial class LinearToolPath : ToolPath
     {
         private List<Bridge> _bridges = new List<Bridge>();
         private ToolpathingStrategy strategy;
@@ -29,6 +29,7 @@ namespace ArtDataSet
             foreach (Bridge bridge in other.Bridges)
                 this.Bridges.Add(bridge);
             IsCleanupPass = other.IsCleanupPass;
+            IsVCutReversePath = other.IsVCutReversePath;
         }
 
         public LinearToolPath(IEnumerable<DSegment2D> segments)

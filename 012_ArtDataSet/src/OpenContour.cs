@@ -9,7 +9,7 @@ namespace ArtDataSet
     /// Open shape whose toolpaths are stored untransformed and rebuilt on demand with the entity's
     /// offset and rotation applied.
     /// </summary>
-    public class OpenContour : Entity
+    public partial class OpenContour : Entity
     {
         private List<LinearToolPath> rawToolPaths = new List<LinearToolPath>();
         private List<LinearToolPath> toolPaths;
