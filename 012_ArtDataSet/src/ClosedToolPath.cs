@@ -74,7 +74,7 @@ namespace ArtDataSet
                     // to a straight line.
                     double radius = leadin.Length / leadin.Angle * 180 / Math.PI;
                     if (double.IsInfinity(radius) || double.IsNaN(radius))
-                        goto case LeadinType.Line;
+                        goto case LeadinType.Straight;
                     // The centre sits on the normal at the start point, so the arc meets the path
                     // tangentially.
                     Vector2D radial = startTangent.Rotate90();
@@ -88,7 +88,7 @@ namespace ArtDataSet
                     // ends on the path where cutting begins.
                     arc.Swap();
                     return arc;
-                case LeadinType.Line:       // Straight line, angled.  A 0 degree leadin is tangential.
+                case LeadinType.Straight:       // Straight line, angled.  A 0 degree leadin is tangential.
                     double theta;
                     if (counterClockwise)
                         theta = Math.Atan2(startTangent.Y, startTangent.X) + (leadin.Angle / 180 * Math.PI);
@@ -122,7 +122,7 @@ namespace ArtDataSet
                     // line.
                     double radius = leadout.Length / leadout.Angle * 180 / Math.PI;
                     if (double.IsInfinity(radius) || double.IsNaN(radius))
-                        goto case LeadinType.Line;
+                        goto case LeadinType.Straight;
                     Vector2D radial = endTangent.Rotate90();
                     DPoint2D centre = new DPoint2D(endPoint.ToVector2D().Plus(radial.Times(radius)));
                     DArc2D arc;
@@ -131,7 +131,7 @@ namespace ArtDataSet
                     else
                         arc = new DArc2D(centre, radius, Math.Atan2(-radial.Y, -radial.X), (leadout.Angle / 180 * Math.PI));
                     return arc;
-                case LeadinType.Line:       // Straight line, angled.  A 0 degree leadout is tangential.
+                case LeadinType.Straight:       // Straight line, angled.  A 0 degree leadout is tangential.
                     double theta;
                     if (!counterClockwise)
                         theta = Math.Atan2(endTangent.Y, endTangent.X) + (leadout.Angle / 180 * Math.PI);
