@@ -9,8 +9,8 @@ namespace ArtDataSet
     /// <summary>
     /// Toolpaths, fills, thread mills, bridges, links and the cut order. Toolpaths are given and
     /// kept in the frame of their entity. A toolpath is named by the entity and its index: on a
-    /// closed shape the closed toolpaths come first, then the fills, then the thread mills; on
-    /// text the text toolpaths come first, then those of the letters. The cut order lists
+    /// closed shape the closed toolpaths come first, then the fills, then the thread mills; text
+    /// names its own text toolpaths, and each letter its toolpaths. The cut order lists
     /// (entity, index) pairs; new toolpaths join its end.
     /// </summary>
     public partial class ArtTSDataBase
@@ -30,8 +30,9 @@ namespace ArtDataSet
             OpenContour contour = entity as OpenContour;
             if (contour != null)
                 return contour.RawToolPaths.Count;
-            if (entity is IComplexShape)
-                return entity.GetToolPaths().Count;
+            IComplexShape complex = entity as IComplexShape;
+            if (complex != null)
+                return complex.RawAdditionalToolpaths.Count;
             return 0;
         }
 
