@@ -11,7 +11,6 @@ using System.Drawing;
 using DataTools;
 using CaldaRen;
 using CaldaRen.Dxf;
-using CaldaRen.Extensions;
 using ArtDataSet;
 using ArtGeometry;
 using ArtManagedLibrary.OldDXF;

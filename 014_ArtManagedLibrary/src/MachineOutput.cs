@@ -250,7 +250,7 @@ namespace ArtManagedLibrary {
 
         /// <summary>
         /// Starts from one list holding everything and splits each group by tool number or shape,
-        /// level by level. The default order begins with Clockwiseness, which ends the loop at
+        /// level by level. The default order begins with CutOrder, which ends the loop at
         /// once, so without an override the data keeps its cut order.
         /// </summary>
         private static IEnumerable<AnnotatedGeometricData> SortData(IEnumerable<AnnotatedGeometricData> data) {
@@ -263,13 +263,13 @@ namespace ArtManagedLibrary {
                 orderingPreferences = SettingsData.Ordering.OuputOrderingPreferences;
             }
             else {
-                orderingPreferences = new OutputOrderingEnum[] { OutputOrderingEnum.Clockwiseness, OutputOrderingEnum.ToolNumber, OutputOrderingEnum.ShapeID };
+                orderingPreferences = new OutputOrderingEnum[] { OutputOrderingEnum.CutOrder, OutputOrderingEnum.ToolNumber, OutputOrderingEnum.ShapeNumber };
             }
             // Each level replaces every current group with its subgroups. The walk runs backwards
             // so that InsertRange does not move groups still to be visited.
             for (int currentHierarchyLevel = 0; currentHierarchyLevel < orderingPreferences.Length; currentHierarchyLevel++) {
-                // Ordering by clockwiseness ends the sorting
-                if (orderingPreferences[currentHierarchyLevel] == OutputOrderingEnum.Clockwiseness) {
+                // Ordering by cut order ends the sorting
+                if (orderingPreferences[currentHierarchyLevel] == OutputOrderingEnum.CutOrder) {
                     break;
                 }
 
@@ -282,7 +282,7 @@ namespace ArtManagedLibrary {
                     }
                     break;
 
-                    case OutputOrderingEnum.ShapeID:
+                    case OutputOrderingEnum.ShapeNumber:
                     for (int c = separatedLists.Count - 1; c >= 0; c--) {
                         List<AnnotatedGeometricData> currentList = separatedLists[c];
                         separatedLists.RemoveAt(c);
@@ -698,10 +698,10 @@ namespace ArtManagedLibrary {
             // off.
             string speedCase = (
                 maxPlunge != null &&
-                segment.Length2D() < Math.Abs(segment.Z2 - segment.Z1) ?
+                ArtGeometry.Methods.Length2D(segment) < Math.Abs(segment.Z2 - segment.Z1) ?
                 maxPlunge : maxXYFeed).HasValue
                 ? string.Concat(" F", (maxPlunge != null &&
-                segment.Length2D() < Math.Abs(segment.Z2 - segment.Z1) ?
+                ArtGeometry.Methods.Length2D(segment) < Math.Abs(segment.Z2 - segment.Z1) ?
                 maxPlunge : maxXYFeed).Value) : "";
 
             // An arc whose bulge is below the precision tolerance is written as a straight G1
@@ -797,7 +797,7 @@ namespace ArtManagedLibrary {
                     continue;
                 }
 
-                foreach (string s in GenerateParameters(agd, SequenceLocations.BeforeCut)) {
+                foreach (string s in GenerateParameters(agd, SequenceLocations.WhileTravelling)) {
                     yield return s;
                 }
 
@@ -805,7 +805,7 @@ namespace ArtManagedLibrary {
                     yield return s;
                 }
 
-                foreach (string s in GenerateParameters(agd, SequenceLocations.ReadyToCut)) {
+                foreach (string s in GenerateParameters(agd, SequenceLocations.StartCut)) {
                     yield return s;
                 }
 
@@ -820,17 +820,17 @@ namespace ArtManagedLibrary {
                     // to do a Z move
                     if (previousSegment != null && !previousSegment.P2.IsWithinDistance(s.P1, checkTolerance)) {
                         double neededZ = Math.Max(0, previousSegment.Z2);
-                        foreach (string str in GenerateRaiseCutter(travHeight, zFeedRate, maxZFeedRate, GenerateParameters(agd, SequenceLocations.DuringTravel), neededZ, setExplicitCornerMovements)) {
+                        foreach (string str in GenerateRaiseCutter(travHeight, zFeedRate, maxZFeedRate, GenerateParameters(agd, SequenceLocations.EndCut), neededZ, setExplicitCornerMovements)) {
                             yield return str;
                         }
-                        foreach (string str in GenerateParameters(agd, SequenceLocations.BeforeCut)) {
+                        foreach (string str in GenerateParameters(agd, SequenceLocations.WhileTravelling)) {
                             yield return str;
                         }
 
                         foreach (string str in GenerateRapid(s.P1, maxZFeedRate, travSpeed, travHeight, s.Z1, setExplicitCornerMovements)) {
                             yield return str;
                         }
-                        foreach (string str in GenerateParameters(agd, SequenceLocations.ReadyToCut)) {
+                        foreach (string str in GenerateParameters(agd, SequenceLocations.StartCut)) {
                             yield return str;
                         }
 
@@ -851,7 +851,7 @@ namespace ArtManagedLibrary {
                 // above, so a value is always present here.
                 double? zOne = (previousSegment == null) ? null : (double?)Math.Max(0, previousSegment.Z2);
 
-                foreach (string str in GenerateRaiseCutter(travHeight, zFeedRate, maxZFeedRate, GenerateParameters(agd, SequenceLocations.DuringTravel), zOne, setExplicitCornerMovements)) {
+                foreach (string str in GenerateRaiseCutter(travHeight, zFeedRate, maxZFeedRate, GenerateParameters(agd, SequenceLocations.EndCut), zOne, setExplicitCornerMovements)) {
                     yield return str;
                 }
 
@@ -864,7 +864,7 @@ namespace ArtManagedLibrary {
 
             // Start and end sequences collect the parameters of every tool in the data once each,
             // in first-seen order.
-            foreach (string s in GenerateParameters(data, SequenceLocations.ReadyToBegin)) {
+            foreach (string s in GenerateParameters(data, SequenceLocations.JobStart)) {
                 yield return s;
             }
 
@@ -881,10 +881,10 @@ namespace ArtManagedLibrary {
                 // last entry. Pre-pierce entries are compared using the pre-piercing tool.
                 if (!toolNumber.HasValue || newToolNumber != toolNumber.Value) {
                     toolNumber = newToolNumber;
-                    foreach (string s in GenerateParameters(agd, SequenceLocations.BeforeBegin)) {
+                    foreach (string s in GenerateParameters(agd, SequenceLocations.NewTool)) {
                         yield return s;
                     }
-                    foreach (string s in GenerateParameters(agd, SequenceLocations.BeginMachining)) {
+                    foreach (string s in GenerateParameters(agd, SequenceLocations.AfterToolChanged)) {
                         yield return s;
                     }
                 }
@@ -893,7 +893,7 @@ namespace ArtManagedLibrary {
                 }
             }
 
-            foreach (string s in GenerateParameters(data, SequenceLocations.EndMachining)) {
+            foreach (string s in GenerateParameters(data, SequenceLocations.JobEnd)) {
                 yield return s;
             }
             yield break;
@@ -947,8 +947,8 @@ namespace ArtManagedLibrary {
              */
 
             switch (sequenceLocation) {
-                case SequenceLocations.ReadyToBegin:
-                case SequenceLocations.EndMachining:
+                case SequenceLocations.JobStart:
+                case SequenceLocations.JobEnd:
                 // This means they get together all the tools in the data
                 IEnumerable<AnnotatedGeometricData> agdData = inputObject as IEnumerable<AnnotatedGeometricData>;
                 if (agdData == null) {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ArtDataSet;
 using ArtGeometry;
+using Bridge = SettingsData.Bridge;
 
 namespace DataTools
 {
