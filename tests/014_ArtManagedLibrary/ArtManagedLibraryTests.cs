@@ -228,6 +228,73 @@ namespace ToolShop.Tests
             Assert.Equal(900, Area(db.Entities.OfType<ClosedShape>().Single(e => e.Layer == "Parts")), 6);
         }
 
+        [Fact]
+        public void NcOutputWritesOneFilePerSheetInCutOrder()
+        {
+            // Two sheets of their own, taken away again at the end: the sheets are shared by all
+            // drawings.
+            {
+                ToolShopDataSet.MaterialLibraryRow row = new ToolShopDataSet().MaterialLibrary.NewMaterialLibraryRow();
+                row.MaterialID = 1;
+                row.MaterialName = "Steel";
+                row.MaterialWidth = 1000;
+                row.MaterialHeight = 500;
+                row.MaterialThickness = 3;
+                row.Remnant = false;
+                row.RemnantShape = "";
+                Globals.AddWorkSheet(7, new Material(row));
+                Globals.AddWorkSheet(8, new Material(row));
+            }
+            Type toolType = ToolTypeBuilder.GenerateToolType(new[] { ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate }, 1);
+            ArtTSDataBase db = new ArtTSDataBase();
+            Action<double, int, int> part = (x, sheet, toolNumber) =>
+            {
+                ClosedShape shape = new ClosedShape(Square(x, 0, 20));
+                db.Add(shape);
+                db.SetSheetNumber(shape, sheet);
+                ClosedToolPath path = new ClosedToolPath(Square(x, 0, 20), null, 0, 0);
+                path.Strategy = new ToolpathingStrategy();
+                object tool = Activator.CreateInstance(toolType);
+                toolType.GetProperty(ToolParameter.ToolNumber.Name).SetValue(tool, toolNumber);
+                path.Strategy.MainTool = tool;
+                db.AddToolPath(path, shape);
+            };
+            part(0, 7, 1);
+            part(50, 7, 2);
+            part(100, 8, 1);
+            db.SetNewCutOrder(db.CutOrderOfSheet(7).Reverse().ToList(), 7);
+
+            MachineOutput output = new MachineOutput(db, null);
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            RunWorkerCompletedEventArgs result = null;
+            output.RunWorkerCompleted += (s, e) => { result = e; done.Set(); };
+            int sheets;
+            try
+            {
+                sheets = Globals.GetWorkSheets().Count;
+                output.WriteMachineOutput(folder.File("cut.nc"), ExportModeEnum.AllWorksheets);
+                Wait(done);
+            }
+            finally
+            {
+                Globals.WorksheetManager.DeleteWorkSheet(7);
+                Globals.WorksheetManager.DeleteWorkSheet(8);
+            }
+
+            Assert.Null(result.Error);
+            Assert.True(((ResultParameters)result.Result).Result);
+            Assert.Equal(sheets, output.ExportedFilenames.Count);
+            string[] sheet7 = File.ReadAllLines(output.ExportedFilenames.Single(f => f.EndsWith("cut7.nc")));
+            string[] sheet8 = File.ReadAllLines(output.ExportedFilenames.Single(f => f.EndsWith("cut8.nc")));
+            Assert.Equal("(MATERIAL = Steel)", sheet7[0]);
+            // The second part is cut first, with its own tool, and each outline is cut round.
+            Func<string[], string[]> rapids = lines => lines.Where(l => l.StartsWith("G0 X")).Select(l => l.Split(new[] { " F" }, StringSplitOptions.None)[0]).ToArray();
+            Assert.Equal(new[] { "G0 X50.00 Y0.00", "G0 X0.00 Y0.00" }, rapids(sheet7));
+            Assert.Equal(new[] { "2", "1" }, sheet7.Where(l => l.Contains("Tool_Number")).Select(l => l.Substring(l.Length - 1)));
+            Assert.Contains(sheet7, l => l.StartsWith("G1 X70.00 Y20.00 Z0.00"));
+            Assert.Equal(new[] { "G0 X100.00 Y0.00" }, rapids(sheet8));
+        }
+
         private class DoublesNear : IEqualityComparer<double>
         {
             private readonly double tolerance;
