@@ -402,13 +402,27 @@ namespace ArtDataSet
             using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {
                 SoapFormatter formatter = new SoapFormatter();
-                formatter.Binder = new GenericArtSerializationBinder();
+                formatter.Binder = new DrawingBinder();
                 data = formatter.Deserialize(stream);
             }
             ISaveDatabaseFormat format = data as ISaveDatabaseFormat;
             if (format == null)
                 throw new System.Runtime.Serialization.SerializationException("Not a drawing: " + fileName);
             format.UpdateDatabase(this);
+        }
+
+        /// <summary>
+        /// Drawings saved before bridges moved to SettingsData hold ArtDataSet.Bridge, whose stored
+        /// fields SettingsData.Bridge has under the same names.
+        /// </summary>
+        private class DrawingBinder : GenericArtSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == "ArtDataSet.Bridge")
+                    return typeof(Bridge);
+                return base.BindToType(assemblyName, typeName);
+            }
         }
 
         #endregion

@@ -335,6 +335,9 @@ namespace ToolShop.Tests
             db.Move(other, 5, 5, 0);
             db.AddToolPath(Outline(0, 0, 100), outer);
             db.AddToolPath(Outline(10, 10, 20), hole);
+            db.AddToolPath(Outline(200, 0, 10), other);
+            db.AddBridge(outer, 0, new Bridge { Length = 5 });
+            db.Link(outer, 0, outer, other, 0, other, new List<DSegment2D> { new DLine3D(0, 0, 0, 200, 0, 0) });
             db.Group(new Entity[] { outer, mark });
             db.SetNewCutOrder(new List<KeyValuePair<Entity, int>> { new KeyValuePair<Entity, int>(hole, 0), new KeyValuePair<Entity, int>(outer, 0) });
             string file = folder.File("drawing.ats");
@@ -347,7 +350,9 @@ namespace ToolShop.Tests
             ClosedShape outer2 = (ClosedShape)loaded[outer.EntityID];
             Assert.Equal(hole.EntityID, outer2.Holes.Single().EntityID);
             Assert.Equal(205, loaded[other.EntityID].Bounds.XMin, 6);
-            Assert.Equal(new[] { hole.EntityID, outer.EntityID }, loaded.CutOrder.Select(p => p.Key.EntityID));
+            Assert.Equal(new[] { hole.EntityID, outer.EntityID, other.EntityID }, loaded.CutOrder.Select(p => p.Key.EntityID));
+            Assert.Equal(5, outer2.GetClosedToolPath(0).Bridges.Single().Length);
+            Assert.Equal(other.EntityID, outer2.GetClosedToolPath(0).NextLink.Destination.EntityID);
             Assert.Equal(2, loaded.GetContainingGroup(outer2).Entities.Count);
             Assert.Contains("Other", loaded.LayerSet.Keys);
             Assert.Equal(1, outer2.ClosedToolPathCount());
@@ -548,14 +553,23 @@ namespace ToolShop.Tests
             ClosedShape shape = Square(0, 0, 10, "Old");
             ArtTSDataBase source = Drawing(shape);
             source.AddToolPath(Outline(0, 0, 10), shape);
+            source.AddBridge(shape, 0, new Bridge());
             object format151 = typeof(ArtDataSet.SaveFileTypes.SaveDatabaseFormat_1_5_1)
                 .GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(ArtTSDataBase) }, null)
                 .Invoke(new object[] { source });
             string file151 = folder.File("old151.ats");
             Write(file151, format151);
+            // As the program of that time wrote it: its own assembly names, and bridges of ArtDataSet.
+            string own = Uri.EscapeDataString(typeof(ArtTSDataBase).Assembly.FullName);
+            string old = Uri.EscapeDataString("ArtDataSet, Version=1.5.1.0, Culture=neutral, PublicKeyToken=6ee25df775247a0e");
+            string text = System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(file151),
+                "(<(a\\d+):Bridge [^>]*xmlns:\\2=\"http://schemas.microsoft.com/clr/nsassem/)SettingsData/[^\"]*", "$1ArtDataSet/" + own);
+            Assert.Contains("ArtDataSet/" + own, text);
+            File.WriteAllText(file151, text.Replace(own, old));
+            Assert.DoesNotContain(own, File.ReadAllText(file151));
             ArtTSDataBase loaded = new ArtTSDataBase();
             loaded.Load(file151);
-            Assert.Equal(1, ((ClosedShape)loaded[shape.EntityID]).ClosedToolPathCount());
+            Assert.Single(((ClosedShape)loaded[shape.EntityID]).GetClosedToolPath(0).Bridges);
             Assert.Contains("Old", loaded.LayerSet.Keys);
 
             // 1.5.0 (and 1.4.1, which the binder maps to it): a shape, and an open contour stored
