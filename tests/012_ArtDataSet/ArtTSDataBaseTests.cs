@@ -522,6 +522,25 @@ namespace ToolShop.Tests
             Assert.Equal(1, cleared);
         }
 
+        [Fact]
+        public void NewDrawingLayersTakeTheSettingsOfTheSavedLayerLibrary()
+        {
+            Layer saved = new Layer("Engrave", LayerType.Cutting);
+            saved.Locked = true;
+            saved.ToolpathingTemplate = "V-groove";
+            Layer.SaveLayerSettings(folder.File("Layers.soap"), new List<Layer> { saved });
+            ArtTSDataBase db = new ArtTSDataBase();
+
+            db.ReadSavedDataCollections();
+            db.Add(Line(0, 0, 10, 0, "Engrave"));
+            db.Add(Line(0, 10, 10, 10, "New"));
+            Assert.True(db.LayersLibrary["Engrave"].Locked);
+            Assert.True(db.LayerSet["Engrave"].Locked);
+            Assert.Equal("V-groove", db.LayerSet["Engrave"].ToolpathingTemplate);
+            Assert.False(db.LayerSet["New"].Locked);
+            Assert.NotSame(db.LayersLibrary["Engrave"], db.LayerSet["Engrave"]);
+        }
+
         #endregion
 
         #region Older drawing formats
