@@ -231,7 +231,7 @@ namespace SettingsData
                     ToolDefaults                = new ToolDefaultsSaveFormat_1_4_0(Toolpathing.ToolDefaults.GetDefaults()),
                     ToolpathingStrategyMap      = ToolpathingStrategyMap.LoadTemplates(),
                     DrillToolpathingStrategyMap = ToolpathingStrategyMap.LoadDrillPointTemplates(),
-                    FillsToolpathingStrategyMap = EngravingStrategyMap.LoadTemplates(EngravingType.Ordinary),
+                    FillsToolpathingStrategyMap = EngravingStrategyMap.LoadTemplates(),
                     TextToolpathingStrategyMap  = ToolpathingStrategyMap.LoadTextTemplates(),
                     CentreLineToolpathingStrategyMap = ToolpathingStrategyMap.LoadCentrelineTemplates(),
                     Settings                    = Globals.GetMachineSettings()
@@ -314,7 +314,7 @@ namespace SettingsData
                 ToolDefaults = new ToolDefaultsSaveFormat_1_4_0(Toolpathing.ToolDefaults.GetDefaults()),
                 ToolpathingStrategyMap = ToolpathingStrategyMap.LoadTemplates(),
                 DrillToolpathingStrategyMap = ToolpathingStrategyMap.LoadDrillPointTemplates(),
-                FillsToolpathingStrategyMap = EngravingStrategyMap.LoadTemplates(EngravingType.Ordinary),
+                FillsToolpathingStrategyMap = EngravingStrategyMap.LoadTemplates(),
                 TextToolpathingStrategyMap = ToolpathingStrategyMap.LoadTextTemplates(),
                 CentreLineToolpathingStrategyMap = ToolpathingStrategyMap.LoadCentrelineTemplates(),
                 Settings = Globals.GetMachineSettings()

@@ -796,23 +796,23 @@ namespace SettingsData
 
 
 				// Drop the original indexes first
-				dt = con.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] {null, null, null, "TABLE"});
+				dt = con.GetOleDbSchemaTable(OleDbSchemaGuid.Indexes, new object[] {null, null, null, null, "MaterialLibrary"});
 				cmd = null;
 				foreach (DataRow row in dt.Rows)
 				{
 					target = row;
-					if ((target[2].ToString() == "IX_Material_No_Dups") ||
-						(target[2].ToString() == "MaterialID_MaterialName_MaterialWidth_MaterialHeigh") ||
-						(target[2].ToString() == "MaterialID_MaterialName_MaterialWidth_MaterialHeight") ||
-						(target[2].ToString() == "MaterialID_MaterialName_MaterialWidth_MaterialHeight_Materi") ||
-						(target[2].ToString() == "MaterialID_MaterialName_MaterialWidth_MaterialHeight_Material") ||
-						(target[2].ToString() == "MaterialID_MaterialName_MaterialWidth_MaterialHeight_Thicknes") ||
-						(target[2].ToString() == "MaterialID_MaterialName_MaterialWidth_MaterialHeight_Thicknes0") ||
-						(target[2].ToString() == "PrimaryKey") ||
-						(target[2].ToString() == "PrimaryKey10") ||
-						(target[2].ToString() == "PrimaryKey11"))
+					if (Convert.ToInt32(target["ORDINAL_POSITION"]) == 1 && ((target["INDEX_NAME"].ToString() == "IX_Material_No_Dups") ||
+						(target["INDEX_NAME"].ToString() == "MaterialID_MaterialName_MaterialWidth_MaterialHeigh") ||
+						(target["INDEX_NAME"].ToString() == "MaterialID_MaterialName_MaterialWidth_MaterialHeight") ||
+						(target["INDEX_NAME"].ToString() == "MaterialID_MaterialName_MaterialWidth_MaterialHeight_Materi") ||
+						(target["INDEX_NAME"].ToString() == "MaterialID_MaterialName_MaterialWidth_MaterialHeight_Material") ||
+						(target["INDEX_NAME"].ToString() == "MaterialID_MaterialName_MaterialWidth_MaterialHeight_Thicknes") ||
+						(target["INDEX_NAME"].ToString() == "MaterialID_MaterialName_MaterialWidth_MaterialHeight_Thicknes0") ||
+						(target["INDEX_NAME"].ToString() == "PrimaryKey") ||
+						(target["INDEX_NAME"].ToString() == "PrimaryKey10") ||
+						(target["INDEX_NAME"].ToString() == "PrimaryKey11")))
 					{
-						cmd = new OleDbCommand("DROP INDEX " + target[2].ToString(), con, tran);
+						cmd = new OleDbCommand("DROP INDEX " + target["INDEX_NAME"].ToString() + " ON MaterialLibrary", con, tran);
 						cmd.ExecuteNonQuery();
 					}
 				}

@@ -16,6 +16,18 @@ namespace SettingsData.Properties
             get { return defaultInstance; }
         }
 
+        public Settings()
+        {
+            // Mono stores a user setting that still holds its default value as an empty value,
+            // which reads back as an empty text or colour; each is stored with its value instead.
+            SettingsSaving += delegate
+            {
+                foreach (SettingsProperty property in Properties)
+                    if (property.DefaultValue != null && property.Attributes[typeof(UserScopedSettingAttribute)] != null)
+                        this[property.Name] = this[property.Name];
+            };
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("90")]
         public double ArcAngleGeneralCleanupLimit

@@ -85,11 +85,12 @@ namespace AccessEngine
         }
 
         private static readonly Regex topClause = new Regex(@"^(\s*SELECT\s+(?:DISTINCT\s+)?)TOP\s+(\d+)\s+", RegexOptions.IgnoreCase);
+        private static readonly Regex dropIndexOn = new Regex(@"^(\s*DROP\s+INDEX\s+\S+)\s+ON\s+\S+\s*;?\s*$", RegexOptions.IgnoreCase);
         private static readonly Regex description = new Regex(@"\s+DESCRIPTION\s+'(?:[^']|'')*'", RegexOptions.IgnoreCase);
 
         /// <summary>
-        /// Access SQL to SQLite: @@identity, @name markers, SELECT TOP n and the DESCRIPTION
-        /// of a DDL column; string literals are left as they are.
+        /// Access SQL to SQLite: @@identity, @name markers, SELECT TOP n, the DESCRIPTION
+        /// of a DDL column and the table of DROP INDEX; string literals are left as they are.
         /// </summary>
         internal static string ToSqlite(string sql)
         {
@@ -124,7 +125,7 @@ namespace AccessEngine
                     i++;
                 }
             }
-            string text = description.Replace(result.ToString(), string.Empty);
+            string text = dropIndexOn.Replace(description.Replace(result.ToString(), string.Empty), "$1");
             Match top = topClause.Match(text);
             if (top.Success)
             {

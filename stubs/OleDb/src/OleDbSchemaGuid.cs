@@ -53,15 +53,18 @@ namespace AccessEngine
             }
             else if (schema == Indexes)
             {
+                // One row per column of each index, as OLE DB gives them.
                 table.TableName = "Indexes";
                 table.Columns.Add("INDEX_CATALOG", typeof(string));
                 table.Columns.Add("INDEX_SCHEMA", typeof(string));
                 table.Columns.Add("INDEX_NAME", typeof(string));
-                using (SqliteCommand command = new SqliteCommand("SELECT name, tbl_name FROM sqlite_master WHERE type = 'index' AND name NOT LIKE 'sqlite_%'", connection.Inner))
+                table.Columns.Add("ORDINAL_POSITION", typeof(long));
+                table.Columns.Add("COLUMN_NAME", typeof(string));
+                using (SqliteCommand command = new SqliteCommand("SELECT m.name, m.tbl_name, i.seqno, i.name FROM sqlite_master m, pragma_index_info(m.name) i WHERE m.type = 'index' AND m.name NOT LIKE 'sqlite_%' ORDER BY m.name, i.seqno", connection.Inner))
                 using (SqliteDataReader reader = command.ExecuteReader())
                     while (reader.Read())
                         if (Matches(restrictions, 2, reader.GetString(0)) && Matches(restrictions, 4, reader.GetString(1)))
-                            table.Rows.Add(null, null, reader.GetString(1), null, null, reader.GetString(0));
+                            table.Rows.Add(null, null, reader.GetString(1), null, null, reader.GetString(0), reader.GetInt64(2) + 1, reader.GetString(3));
             }
             else
                 throw new ArgumentException("The schema rowset " + schema + " is not supported.");

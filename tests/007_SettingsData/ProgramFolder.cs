@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Reflection;
+using SettingsData;
+
+namespace ToolShop.Tests
+{
+    /// <summary>
+    /// The program takes its folder from the entry assembly (ToolShop.exe), which the test runner
+    /// does not have; each test class gets a new temporary program folder instead, holding the
+    /// database the build ships.
+    /// </summary>
+    public sealed class ProgramFolder : IDisposable
+    {
+        public readonly string Path;
+
+        // The user settings of this run go to a folder of their own (Mono keeps them under
+        // XDG_DATA_HOME), so what an earlier run saved does not count.
+        static ProgramFolder()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "toolshop-settings-" + Guid.NewGuid().ToString("N")));
+        }
+
+        public ProgramFolder()
+        {
+            Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "toolshop-" + Guid.NewGuid().ToString("N")) + System.IO.Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(Path);
+            string shipped = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(Globals).Assembly.Location), "ToolShop.mdb");
+            System.IO.File.Copy(shipped, System.IO.Path.Combine(Path, "ToolShop.mdb"));
+            typeof(Globals).GetField("mt_ToolShopDir", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path);
+        }
+
+        public string File(string name)
+        {
+            return System.IO.Path.Combine(Path, name);
+        }
+
+        /// <summary>
+        /// Runs a job that reports failures in a message box; a box nobody can answer would stop
+        /// the run, so the job runs on its own thread and the test fails when it has not ended.
+        /// </summary>
+        public static T WithoutDialog<T>(Func<T> job)
+        {
+            T result = default(T);
+            Exception error = null;
+            var thread = new System.Threading.Thread(() => { try { result = job(); } catch (Exception e) { error = e; } });
+            thread.IsBackground = true;
+            thread.SetApartmentState(System.Threading.ApartmentState.STA);
+            thread.Start();
+            if (!thread.Join(TimeSpan.FromSeconds(60)))
+                throw new TimeoutException("The job is waiting on a message box.");
+            if (error != null)
+                throw new System.Reflection.TargetInvocationException(error);
+            return result;
+        }
+
+        /// <summary> Forgets what a class has loaded, as a new start of the program would. </summary>
+        public static void Restart(Type type, string field)
+        {
+            type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        public void Dispose()
+        {
+            Directory.SetCurrentDirectory(System.IO.Path.GetTempPath());
+            try { Directory.Delete(Path, true); } catch (IOException) { }
+        }
+    }
+}
