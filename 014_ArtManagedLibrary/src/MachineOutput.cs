@@ -554,10 +554,6 @@ namespace ArtManagedLibrary {
             }
 
             /// <summary>
-            /// Uses the toolpathing tool when a toolpathing strategy is set, and otherwise the
-            /// engraving tool. One of the two strategies has to be set.
-            /// </summary>
-            /// <summary>
             /// The tool that cuts this entry: the pre-piercing tool for a pre-pierce entry.
             /// </summary>
             public object Tool {
@@ -571,6 +567,10 @@ namespace ArtManagedLibrary {
                 get { return GetToolNumber(Tool); }
             }
 
+            /// <summary>
+            /// Uses the toolpathing tool when a toolpathing strategy is set, and otherwise the
+            /// engraving tool. One of the two strategies has to be set.
+            /// </summary>
             public object MainTool {
                 get {
                     if (toolpathingStrategy != null) {
