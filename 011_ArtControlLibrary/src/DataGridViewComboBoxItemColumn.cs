@@ -1,11 +1,11 @@
 namespace ArtControlLibrary
 {
-    public class DataGridViewComboBoxItemColumn : System.Windows.Forms.DataGridViewComboBoxColumn
+    public class DataGridViewComboBoxCustomColumn : System.Windows.Forms.DataGridViewComboBoxColumn
     {
         /// <summary>
         /// Every cell in this column is created from a DataGridViewComboBoxItemCell template.
         /// </summary>
-        public DataGridViewComboBoxItemColumn()
+        public DataGridViewComboBoxCustomColumn()
         {
             this.CellTemplate = new DataGridViewComboBoxItemCell();
         }

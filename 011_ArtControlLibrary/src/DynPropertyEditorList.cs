@@ -467,7 +467,7 @@ namespace ArtControlLibrary
                 {
                     unsortedCtgorized.Add(obj.Key, obj.Value);
                 }
-                List<KeyValuePair<string, IList<string>>> categorizedData = CaldaRen.DelegateTypes.DelegateFunctions.SortDictionary(unsortedCtgorized, CategorySortOrder, comparisonFunction);
+                IEnumerable<KeyValuePair<string, IList<string>>> categorizedData = CaldaRen.DelegateTypes.DelegateFunctions.SortDictionary(unsortedCtgorized, CategorySortOrder, comparisonFunction);
 
 
                 foreach (KeyValuePair<string, IList<string>> cagtegoryPair in categorizedData)

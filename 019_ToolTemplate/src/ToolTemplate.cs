@@ -323,7 +323,7 @@ namespace ToolTemplate
             {
                 return value;
             }
-            Type tempType = ToolTypeBuilder.GenerateToolType(templates, true);
+            Type tempType = ToolTypeBuilder.GenerateToolType(templates, true, 1);
             return Activator.CreateInstance(tempType);
         }
 
@@ -505,7 +505,7 @@ namespace ToolTemplate
             Text = "Tool Templates";
             Load += new EventHandler(ToolTemplate_Load);
             FormClosing += new FormClosingEventHandler(ToolTemplate_FormClosing);
-            ObjectDisplayTranformation += new DelegateTypes.OneToOne(ToolTemplate_ObjectDisplayTranformation);
+            ObjectDisplayTranformation += new CaldaRen.DelegateTypes.OneToOne(ToolTemplate_ObjectDisplayTranformation);
             AddButtonPressed += new EventHandler<CancelEventArgs>(ToolTemplate_NewButtonPressed);
             ResumeLayout(false);
         }

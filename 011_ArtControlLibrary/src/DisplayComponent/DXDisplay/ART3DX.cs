@@ -17,7 +17,7 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 	using SettingsData;
 	using SettingsData.Toolpathing;
 	using ArtDataSet;
-	using ArtDataSet.Extents;
+	using Material = Microsoft.DirectX.Direct3D.Material;
 
 	using CaldaRen;
 	using CaldaRen.DelegateTypes;
@@ -36,7 +36,7 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 	/// <summary>
 	/// Summary description for ART3DX.
 	/// </summary>
-	public class ART3DX : System.Windows.Forms.UserControl
+	public partial class ART3DX : System.Windows.Forms.UserControl
 	{
 		#region Public Variables
 		public Device m_pDevice;

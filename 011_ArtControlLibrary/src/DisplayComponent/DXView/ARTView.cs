@@ -22,7 +22,7 @@ namespace ArtControlLibrary.DisplayComponent.DXView
 	/// <summary>
 	/// Extension class for PropertyClass to allow the editing of the variables through the property grid
 	/// </summary>
-	public class ARTView
+	public partial class ARTView
 	{
 
 

@@ -8,7 +8,7 @@ using ArtGeometry;
 
 namespace ArtControlLibrary.DisplayComponent.VertexHandlers
 {
-	public class LineSegmentList : 
+	public partial class LineSegmentList : 
 		Dictionary<string, Pair<bool, List<LineSegment>>>
 	{
 		#region "Variables"
