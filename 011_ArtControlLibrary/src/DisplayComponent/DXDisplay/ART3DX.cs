@@ -1429,7 +1429,7 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 			}
 		} // function ReadDataSet
 
-		public void RegenerateStartPointMarkersVB(List<StartPointData> startpoints, int workSheet, IReadOnlyIndexedCollection<string, ArtDataSet.Layer> systemLayers)
+		public void RegenerateStartPointMarkersVB(List<StartPointData> startpoints, int workSheet, IDictionary<string, ArtDataSet.Layer> systemLayers)
 		{
 			LineSegmentList vertexList = VertexBuffers[Globals.GetStartPointMarkerName(workSheet)];
 			vertexList.Clear();
@@ -3036,15 +3036,15 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 				for (int i = 0; i < Globals.DisplayWorkSheetCount; i++)
 				{
 					m_WorkSheetverts[curIndex].Position = new Vector3(curX, 0, 0);
-					m_WorkSheetverts[curIndex + 1].Position = new Vector3(curX + Globals.WorkSheetWidth, 0, 0);
-					m_WorkSheetverts[curIndex + 2].Position = new Vector3(curX + Globals.WorkSheetWidth, 0, 0);
-					m_WorkSheetverts[curIndex + 3].Position = new Vector3(curX + Globals.WorkSheetWidth, Globals.WorkSheetHeight, 0);
-					m_WorkSheetverts[curIndex + 4].Position = new Vector3(curX + Globals.WorkSheetWidth, Globals.WorkSheetHeight, 0);
-					m_WorkSheetverts[curIndex + 5].Position = new Vector3(curX, Globals.WorkSheetHeight, 0);
-					m_WorkSheetverts[curIndex + 6].Position = new Vector3(curX, Globals.WorkSheetHeight, 0);
+					m_WorkSheetverts[curIndex + 1].Position = new Vector3(curX + (float)Globals.WorkSheetWidth, 0, 0);
+					m_WorkSheetverts[curIndex + 2].Position = new Vector3(curX + (float)Globals.WorkSheetWidth, 0, 0);
+					m_WorkSheetverts[curIndex + 3].Position = new Vector3(curX + (float)Globals.WorkSheetWidth, (float)Globals.WorkSheetHeight, 0);
+					m_WorkSheetverts[curIndex + 4].Position = new Vector3(curX + (float)Globals.WorkSheetWidth, (float)Globals.WorkSheetHeight, 0);
+					m_WorkSheetverts[curIndex + 5].Position = new Vector3(curX, (float)Globals.WorkSheetHeight, 0);
+					m_WorkSheetverts[curIndex + 6].Position = new Vector3(curX, (float)Globals.WorkSheetHeight, 0);
 					m_WorkSheetverts[curIndex + 7].Position = new Vector3(curX, 0, 0);
 					curIndex = curIndex + 8;
-					curX = curX + Globals.WorkSheetWidth + Globals.DisplayWorkSheetGap;
+					curX = curX + (float)Globals.WorkSheetWidth + (float)Globals.DisplayWorkSheetGap;
 				}
 				CalculateWorkSheetProperties(m_WorkSheetverts, CustomVertex.PositionColored.StrideSize);
 			}
@@ -3384,7 +3384,7 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 			}
 		}
 
-		private void RegenerateOpenContoursVB(Dictionary<int, Dictionary<string, List<Vector3>>> ocStartPoints, int workSheet, IReadOnlyIndexedCollection<string, ArtDataSet.Layer> systemLayers)
+		private void RegenerateOpenContoursVB(Dictionary<int, Dictionary<string, List<Vector3>>> ocStartPoints, int workSheet, IDictionary<string, ArtDataSet.Layer> systemLayers)
 		{
 			LineSegmentList vertexList = VertexBuffers[Globals.GetOpenContourName(workSheet)];
 			vertexList.Clear();
@@ -3937,22 +3937,22 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 					{
 						m_WorkSheetverts[curIndex].Position = new Vector3(curX, 0, 0);
 						m_WorkSheetverts[curIndex].Color = Color.Green.ToArgb();
-						m_WorkSheetverts[curIndex + 1].Position = new Vector3(curX + Globals.WorkSheetWidth, 0, 0);
+						m_WorkSheetverts[curIndex + 1].Position = new Vector3(curX + (float)Globals.WorkSheetWidth, 0, 0);
 						m_WorkSheetverts[curIndex + 1].Color = Color.Green.ToArgb();
-						m_WorkSheetverts[curIndex + 2].Position = new Vector3(curX + Globals.WorkSheetWidth, 0, 0);
+						m_WorkSheetverts[curIndex + 2].Position = new Vector3(curX + (float)Globals.WorkSheetWidth, 0, 0);
 						m_WorkSheetverts[curIndex + 2].Color = Color.Green.ToArgb();
-						m_WorkSheetverts[curIndex + 3].Position = new Vector3(curX + Globals.WorkSheetWidth, Globals.WorkSheetHeight, 0);
+						m_WorkSheetverts[curIndex + 3].Position = new Vector3(curX + (float)Globals.WorkSheetWidth, (float)Globals.WorkSheetHeight, 0);
 						m_WorkSheetverts[curIndex + 3].Color = Color.Green.ToArgb();
-						m_WorkSheetverts[curIndex + 4].Position = new Vector3(curX + Globals.WorkSheetWidth, Globals.WorkSheetHeight, 0);
+						m_WorkSheetverts[curIndex + 4].Position = new Vector3(curX + (float)Globals.WorkSheetWidth, (float)Globals.WorkSheetHeight, 0);
 						m_WorkSheetverts[curIndex + 4].Color = Color.Green.ToArgb();
-						m_WorkSheetverts[curIndex + 5].Position = new Vector3(curX, Globals.WorkSheetHeight, 0);
+						m_WorkSheetverts[curIndex + 5].Position = new Vector3(curX, (float)Globals.WorkSheetHeight, 0);
 						m_WorkSheetverts[curIndex + 5].Color = Color.Green.ToArgb();
-						m_WorkSheetverts[curIndex + 6].Position = new Vector3(curX, Globals.WorkSheetHeight, 0);
+						m_WorkSheetverts[curIndex + 6].Position = new Vector3(curX, (float)Globals.WorkSheetHeight, 0);
 						m_WorkSheetverts[curIndex + 6].Color = Color.Green.ToArgb();
 						m_WorkSheetverts[curIndex + 7].Position = new Vector3(curX, 0, 0);
 						m_WorkSheetverts[curIndex + 7].Color = Color.Green.ToArgb();
 						curIndex = curIndex + 8;
-						curX = curX + Globals.WorkSheetWidth + Globals.DisplayWorkSheetGap;
+						curX = curX + (float)Globals.WorkSheetWidth + (float)Globals.DisplayWorkSheetGap;
 					}
 					ReleaseVertexBuffer(m_pVertexBufferWorkSheet);
 					m_pVertexBufferWorkSheet = new VertexBuffer(typeof(CustomVertex.PositionColored), 8 * Globals.DisplayWorkSheetCount, m_pDevice, Usage.WriteOnly, CustomVertex.PositionColored.Format, Pool.Managed);

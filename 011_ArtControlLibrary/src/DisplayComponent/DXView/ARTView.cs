@@ -1712,7 +1712,7 @@ namespace ArtControlLibrary.DisplayComponent.DXView
         // Draws the cut order numbers on screen
 
         public void RenderText(System.Collections.Generic.List<DisplayComponent.DXDisplay.CutOrderData> textList, int sheetNo,
-            IReadOnlyIndexedCollection<string, Layer> drawingLayers)
+            System.Collections.Generic.IDictionary<string, Layer> drawingLayers)
         {
             if (textList != null && textList.Count > 0)
             {
