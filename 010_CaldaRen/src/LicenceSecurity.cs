@@ -15,7 +15,7 @@ namespace CaldaRen
     /// <summary>
     /// This is a library class about license authentication.
     /// </summary>
-    public static class LicenceSecurity
+    public static partial class LicenceSecurity
     {
         private const string emptyID = "0000000000000000";
 
