@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Restores each listed text box to the text it had when the button first painted.
 /// </summary>
-public sealed class TextBoxGroupButton : Button
+public sealed class ResetButton : Button
 {
 	Dictionary<TextBox, string> textDict;
     private TextBox[] _textBoxes = new TextBox[30];
@@ -21,7 +21,13 @@ public sealed class TextBoxGroupButton : Button
 		this._textBoxes = _textBoxes;
 	}
 	
-	public TextBoxGroupButton()
+	public TextBox[] TargetControls
+	{
+		get { return GetTextBoxes(); }
+		set { SetTextBoxes(value); }
+	}
+
+	public ResetButton()
 	{
 	}
 

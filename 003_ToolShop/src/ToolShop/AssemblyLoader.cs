@@ -50,12 +50,12 @@ namespace ToolShop
             InitializeComponent();
         }
 
-        public bool LoadUserAssembly(string userAssembly)
+        public bool LoadAssembly(string userAssembly)
         {
             try
             {
                 // LoadFile needs an absolute path. Assemblies are only collected here, and
-                // instances are created later by CreateClassInstances.
+                // instances are created later by LOADLIBRARY.
                 Assembly assemblyToLoad = Assembly.LoadFile(userAssembly);
                 if (assemblyToLoad != null)
                 {
@@ -112,7 +112,7 @@ namespace ToolShop
         /// Returns the parent window under the key "SYSTEM", followed by one instance of each
         /// matching form type. Each instance is keyed by the upper-cased assembly title.
         /// </summary>
-        public OrderedDictionary CreateClassInstances(ArrayList assemblies)
+        public OrderedDictionary LOADLIBRARY(ArrayList assemblies)
         {
             ArrayList assembliesToInstantiate = null;
             OrderedDictionary instances = new OrderedDictionary();

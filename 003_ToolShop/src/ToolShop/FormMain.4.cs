@@ -16,8 +16,6 @@ using System.Drawing;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using ToolShop.Modules.EditWindow;
-using ToolShop.Modules.ViewWindow;
 
 namespace ToolShop
 {

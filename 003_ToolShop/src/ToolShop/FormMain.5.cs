@@ -674,9 +674,9 @@ namespace ToolShop
 
 					Type t = destObject.GetType();
 
-					// Any target exposing a public Process(string) receives the full prompt text.
+					// Any target exposing a public Execute(string) receives the full prompt text.
 					// Its return value is kept in prompt.Tag.
-					MethodInfo m = t.GetMethod("Process", BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.Public);
+					MethodInfo m = t.GetMethod("Execute", BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.Public);
 					if (m != null)
 					{
 						try

@@ -8,14 +8,13 @@ using ArtDataSet;
 using ArtManagedLibrary;
 using SettingsData;
 using ArtMessageBox;
-using ArtPlugIns;
 using ArtTouch;
 
 namespace ToolShop
 {
 	public partial class FormMain : QRibbonForm, IToolShop, IMessageFilter
 	{
-		private void OnFormClosed(object sender, FormClosedEventArgs e)
+		private void FormMain_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			// The form is also an IMessageFilter, so it is taken out of the application's message
 			// filters here; otherwise messages would still be routed to a closed form.
