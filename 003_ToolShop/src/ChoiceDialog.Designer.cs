@@ -6,6 +6,11 @@ public sealed class ChoiceDialog : Form
 {
     private IContainer components;
 
+    public ChoiceDialog()
+    {
+        InitializeComponent();
+    }
+
     protected override void Dispose(bool disposing)
     {
         if (disposing && this.components != null)

@@ -560,6 +560,11 @@ public sealed class ToolSettingsForm : System.Windows.Forms.Form
     private SettingsData.ToolShopDataSetTableAdapters.ToolLibraryTableAdapter m_toolLibraryTableAdapter;
     private SettingsData.ToolShopDataSetTableAdapters.ToolChangerTableAdapter m_toolChangerTableAdapter;
 
+    public ToolSettingsForm()
+    {
+        InitializeComponent();
+    }
+
     private void m_ToolType_Load(object sender, EventArgs e)
     {
         SettingsData.Globals.ResetCurrentDirectory();

@@ -6,6 +6,9 @@ using System.Windows.Forms;
 /// Read-only info dialog. Its OK button returns Cancel, and F1 opens help.
 /// </summary>
 internal sealed class InfoDialog : global::System.Windows.Forms.Form {
+	public InfoDialog() {
+		this.InitializeComponent();
+	}
 	private void InterlockAboutButtonClicked(object sender, HelpEventArgs e) {
 		// Opens the help file's keyword index at the "Interlock" entry, not a fixed topic page.
 		global::System.Windows.Forms.Help.ShowHelp(this, "OiltanksProfessional.chm", global::System.Windows.Forms.HelpNavigator.KeywordIndex, "Interlock");

@@ -73,6 +73,15 @@ public class ToolbarSettingsData : ConfigurationSection
 //*********************************************************
 public class ToolbarButton : ConfigurationElement
 {
+    public ToolbarButton()
+    {
+    }
+
+    public ToolbarButton(string buttonName)
+    {
+        ButtonName = buttonName;
+    }
+
     [ConfigurationProperty("buttonname", IsKey= true, IsRequired= true, DefaultValue = "")]
     public string ButtonName
     {

@@ -1,6 +1,10 @@
 using System;
 
     public sealed class ToolLibraryForm : global::System.Windows.Forms.Form {
+
+        public ToolLibraryForm() {
+            this.InitializeComponent();
+        }
         private global::System.ComponentModel.IContainer components;
         private global::System.Windows.Forms.Button okButton;
         private global::System.Windows.Forms.DataGridView toolLibraryDataGridView;

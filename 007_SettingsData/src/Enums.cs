@@ -313,6 +313,18 @@ namespace SettingsData
         RemnantLabels,
 
         [System.ComponentModel.Description("Nest Label Designer")]
-        NestLabels
+        NestLabels,
+
+        // Modes the host (003) prints and exports with.
+        nest,
+        Frame,
+        ReportPrint,
+        NestingPrint,
+
+        [System.ComponentModel.Description("Export only")]
+        ExportOnly,
+
+        [System.ComponentModel.Description("Export and backup")]
+        ExportAndBackup
     }
 }

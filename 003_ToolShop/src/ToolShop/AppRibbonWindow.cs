@@ -38,6 +38,11 @@ namespace ToolShop
         public QCompositeMenuItem addItem;
         private QCompositeMenuItem closeItem;
 
+        public AppRibbonWindow()
+        {
+            InitializeComponent();
+        }
+
         void ExitButton_ItemActivated(object a, QCompositeEventArgs e)
         {
             base.Close(e.ActivationType);

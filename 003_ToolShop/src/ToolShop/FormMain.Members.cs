@@ -275,16 +275,6 @@ namespace ToolShop
 
 		#region Modules
 
-		public bool ModuleExists(string moduleName)
-		{
-			return mainObjects != null && mainObjects.Contains(moduleName.ToUpper());
-		}
-
-		public object ModuleForm(string moduleName)
-		{
-			return ModuleExists(moduleName) ? mainObjects[moduleName.ToUpper()] : null;
-		}
-
 		/// <summary>
 		/// Hands the job's database to every module that has a public SetDataBase method, and to the
 		/// undo manager.

@@ -52,6 +52,11 @@ namespace ToolShop
         /// </summary>
         private DataSet layoutData = null;
 
+        public SheetPrintDocument(FormMain caller, PrintingSettings settings, PrintPreviewDialog pView, PrintMode type)
+        {
+            SetSourceParameters(caller, settings, pView, type);
+        }
+
         /// <summary>
         /// Get the current data set
         /// </summary>
