@@ -11,6 +11,7 @@ using CaldaRen;
 using ArtControlLibrary;
 using ArtGeometry;
 using SettingsData;
+using ArtSelect;
 
 /// <summary>
 /// Form for editing material library

@@ -708,7 +708,7 @@ public sealed partial class PostProcessorForm : Form
                     // Detect if we recursed into a collapsed tabpage from within the main tab control
                     if (((control.Parent is TabPage) == false && (child.Parent is TabControl) == true) ||
                         // Allow all collapsed tabpages to be accessible
-                        ((((control.Parent as TabPage)?.Name == "m_GeneralTabPage" || (control.Parent as TabPage)?.Name == "m_PreprocessTabPage" ||
+                        (((control.Parent as TabPage)?.Name == "m_GeneralTabPage" || (control.Parent as TabPage)?.Name == "m_PreprocessTabPage" ||
                         (control.Parent as TabPage)?.Name == "m_PostTabPage" || (control.Parent as TabPage)?.Name == "m_TelsazoToolsTabPage" ||
                         (control.Parent as TabPage)?.Name == "m_FILTabPage")))
                     {
