@@ -1,8 +1,9 @@
 /// <summary>
-/// Members start at 1, so default(ExportFormat), which is 0, is not a named format.
+/// Formats start at 1, as open-dialog filter indexes do; None (0) is no format.
 /// </summary>
 public enum ExportFormat
 {
+    None = 0,
     CNC = 1,
     DXF = 2,
     ATS = 3,

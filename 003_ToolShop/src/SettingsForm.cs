@@ -196,9 +196,9 @@ public sealed class SettingsForm : Form
     private void PopulateControls()
     {
         _units.Clear();
-        foreach (UnitType item in Enum.GetValues(typeof(UnitType)))
+        foreach (UnitType unit in Enum.GetValues(typeof(UnitType)))
         {
-            _units.Add(new UnitItem(item));
+            _units.Add(new UnitItem(unit));
         }
 
         txtDefaultTravelSpeed.Text = SettingsData.Units.GetString(Globals.DefaultTravellingSpeed);
