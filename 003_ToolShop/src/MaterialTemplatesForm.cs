@@ -140,7 +140,7 @@ public sealed class MaterialTemplatesForm : Form
         // lists are appended to, not recreated, so this runs once per form.
         lock (AllTemplates.TemplatesLockObject)
         {
-            TemplateMap = AllTemplates.LoadMasterTemplates().GetMachiningTemplates();
+            TemplateMap = new List<TemplateMapItem>(AllTemplates.LoadMasterTemplates().GetMachiningTemplates());
             //  Drill templates
             drillTemplates.AddRange(AllTemplates.LoadMasterTemplates().DrillTemplates.Templates.Keys);
             drillTemplates.Sort();

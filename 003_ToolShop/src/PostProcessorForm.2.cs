@@ -151,7 +151,7 @@ public sealed partial class PostProcessorForm : Form {
                     upperName = System.Text.RegularExpressions.Regex.Replace(upperName, StringResources.GetString(1984264239), string.Empty);
                     string val = StringResources.GetString(1984264223) + upperName + StringResources.GetString(1984264197);
                     //Display the tooltip for AutoCompleteBox as to what the type is supposed to be
-                    if (currentParam.ParameterType != SettingsData.Toolpathing.ParameterTypes.String) {
+                    if (currentParam.ParameterType != SettingsData.Toolpathing.ParameterTypes.Text) {
                         replacementAutoComplete.Items.Add(new AutoCompleteWindow.AutoCompleteItem(val, val, currentParam.ParameterType.ToString()));
                     }
                     else {
@@ -366,8 +366,8 @@ public sealed partial class PostProcessorForm : Form {
         SetRunning(false);
     }
     SettingsData.UnitType GetSettingsUnitType(PostProcessorSettings settings) {
-        if (settings.UseImperial) { return SettingsData.UnitType.Imperial; }
-        else { return SettingsData.UnitType.Metric; }
+        if (settings.UseImperial) { return SettingsData.UnitType.Inches; }
+        else { return SettingsData.UnitType.Millimeters; }
     }
     /// <summary>
     /// Loads only the arc fields. Other edits on the form are kept.

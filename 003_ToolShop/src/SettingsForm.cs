@@ -897,7 +897,7 @@ public sealed class SettingsForm : Form
     /// </summary>
     private void udUIUnits2_SelectedIndexChanged(object sender, EventArgs e)
     {
-        if ((UnitType)udUIUnits2.SelectedValue == UnitType.Metric && udUIDecimals.Value < 4)
+        if ((UnitType)udUIUnits2.SelectedValue == UnitType.Millimeters && udUIDecimals.Value < 4)
         {
             udUIDecimals.Value = 4;
         }

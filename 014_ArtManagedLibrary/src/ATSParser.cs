@@ -72,6 +72,9 @@ namespace ArtManagedLibrary
 	public RunWorkerCompletedEventHandler runWorkerCompleted;
 
 	private BackgroundWorker backgroundWorker;
+
+	/// <summary>The worker of the load in progress (null before the first), for the host to cancel.</summary>
+	public BackgroundWorker BackgroundWorker { get { return backgroundWorker; } }
 	private int highestPercentageReached;
 	private ArtTSDataBase m_pdataSet;
 

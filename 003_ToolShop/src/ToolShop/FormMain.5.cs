@@ -743,7 +743,7 @@ namespace ToolShop
 
 					// Select mode is reactivated only when the module had a Stop method that was
 					// called.
-					Globals.ActivateSelect(this, null);
+					ActivateSelect();
 				}
 			}
 		}

@@ -369,7 +369,7 @@ namespace ToolShop
             if (ent.GetToolPaths().Count == 0)
                 return 0;
 
-            retVal = Math.Abs(Methods.Area(ent.Segments));
+            retVal = Math.Abs(ArtGeometry.Methods.Area(ent.Segments));
 
             // Include the edge-cut penalty for any edge pieces.
             if (ent.IsOutsideShape)
@@ -380,11 +380,11 @@ namespace ToolShop
                     // A missing cut width counts as 0, so only the area is charged.
                     double cutWidth = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(
                         outsideToolPath.Strategy.MainTool, SettingsData.Toolpathing.ToolParameter.CutWidth.Name, typeof(double?)) as double? ?? 0;
-                    double length = Methods.Length2D(outsideToolPath);
+                    double length = ArtGeometry.Methods.Length2D(outsideToolPath);
                     if (outsideToolPath.LeadinSegments != null)
-                        length += Methods.Length2D(outsideToolPath.LeadinSegments);
+                        length += ArtGeometry.Methods.Length2D(outsideToolPath.LeadinSegments);
                     if (outsideToolPath.LeadoutSegments != null)
-                        length += Methods.Length2D(outsideToolPath.LeadoutSegments);
+                        length += ArtGeometry.Methods.Length2D(outsideToolPath.LeadoutSegments);
                     retVal += cutWidth * length;
                 }
             }
@@ -441,7 +441,7 @@ namespace ToolShop
                     double totalArea = 0;
                     foreach (IList<DSegment2D> open in entityNotPolygon)
                     {
-                        totalArea += Math.Abs(Methods.Area(open));
+                        totalArea += Math.Abs(ArtGeometry.Methods.Area(open));
                     }
 
                     // The clipped area is divided by the part's bounding box area, not by its own
@@ -1152,7 +1152,7 @@ namespace ToolShop
         {
             //See ToolshopForm.DrawPath
             List<PointF> pts = new List<PointF>();
-            foreach (DLine2D line in Methods.ToLines(segments, printMag / 2, Math.PI / 20))
+            foreach (DLine2D line in ArtGeometry.Methods.ToLines(segments, printMag / 2, Math.PI / 20))
             {
                 float x = (float)((line.P2.X - offset.X) * mag + scale.X);
                 float y = (float)((line.P2.Y - offset.Y) * mag + scale.Y);
@@ -1537,7 +1537,7 @@ namespace ToolShop
                     }
                     else
                     {
-                        xyDistance += Methods.Length3D(segment);
+                        xyDistance += ArtGeometry.Methods.Length3D(segment);
                     }
                     lastPoint = currentPointTwo; // always the last point in linked lists, since second iteration handles first point
                 }       // end through each segment in the shape
