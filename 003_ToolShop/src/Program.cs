@@ -54,7 +54,15 @@ internal static class Program
             Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
         mainForm = new FormMain();
-        Application.Run(mainForm);
+        try
+        {
+            Application.Run(mainForm);
+        }
+        catch (ObjectDisposedException) when (mainForm.IsDisposed)
+        {
+            // Mono shows the main form after its Load, even when Load ended the program
+            // (Application.Exit) and the form is already gone: the program has ended as it should.
+        }
     }
 
     private static void HandleUnhandledException(object sender, UnhandledExceptionEventArgs e)

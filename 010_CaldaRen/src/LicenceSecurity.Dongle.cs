@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Management;
 using System.Net;
 using System.Reflection;
 using System.Text;
@@ -301,6 +302,22 @@ namespace CaldaRen
             }
             int uid1Low = 0, uid1High = 0, uid2Low = 0, uid2High = 0;
             return SentinelDriver.GetHardwareInfo(handle, ref uid1Low, ref uid1High, ref uid2Low, ref uid2High) == 0;
+        }
+
+        /// <summary>
+        /// The WMI class of that name, or null where WMI is not available (as on Mono, whose
+        /// constructor throws); the id lists then fall back to the empty id.
+        /// </summary>
+        private static ManagementClass NewManagementClass(string path)
+        {
+            try
+            {
+                return new ManagementClass(path);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
         }
 
         /// <summary>The driver handle of an attached dongle with that serial.</summary>

@@ -224,7 +224,7 @@ namespace CaldaRen
             {
                 var result = new List<string>();
 
-                var searcher = new ManagementClass("Win32_Processor");
+                var searcher = NewManagementClass("Win32_Processor");
                 ManagementObjectCollection coll = null;
                 try
                 {
@@ -276,7 +276,7 @@ namespace CaldaRen
                 var result = new List<string>();
 
                 // The management class of the physical media is generated.
-                var searcher = new ManagementClass("Win32_PhysicalMedia");
+                var searcher = NewManagementClass("Win32_PhysicalMedia");
                 if (searcher != null)
                 {
                     // Collection object fetch.
