@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ToolShop;
+
+namespace ToolShop.Tests
+{
+    /// <summary>
+    /// FormMain as it stands once LoadLicencedModules has returned true: the tests begin behind
+    /// the licence check, so its Load (which checks the licence) is taken off, and the steps Load
+    /// takes after the check are run on the form: module DLLs loaded with AssemblyLoader, the
+    /// modules opened, menus and ribbons merged, the drawing handed to the modules.
+    /// </summary>
+    public sealed class Host : IDisposable
+    {
+        public readonly ProgramFolder Folder = new ProgramFolder();
+        public readonly FormMain Form;
+
+        public Host(params string[] modules)
+        {
+            // Globals keeps the main form it found; each test has a new one.
+            ProgramFolder.Restart(typeof(SettingsData.Globals), "mp");
+            Form = new FormMain();
+            typeof(Form).GetEvent("Load").RemoveEventHandler(Form, Delegate.CreateDelegate(typeof(EventHandler), Form, "FormMain_Load"));
+            // Before the check, Load hides the ribbon and the tool strip panels.
+            foreach (string hidden in new[] { "Ribbon", "toolStripPanel1", "toolStripPanel2", "toolStripPanel3", "toolStripPanel4" })
+                ((Control)Get(hidden)).Visible = false;
+            Form.Show();
+            Application.DoEvents();
+            Call("ReadGlobalSettings");
+            Set("toolbars", new List<ToolStrip>());
+            object loader = Get("assemblyLoader");
+            foreach (string module in modules)
+            {
+                Assert(((AssemblyLoader)loader).LoadAssembly(Path.Combine(BinFolder, module)), module);
+            }
+            Set("mainObjects", ((AssemblyLoader)loader).LOADLIBRARY(null));
+            foreach (string panel in new[] { "toolStripPanel1", "toolStripPanel2", "toolStripPanel3", "toolStripPanel4" })
+                ((Control)Get(panel)).Controls.Clear();
+            Form.AddNewToolbar((ToolStrip)Get("customToolbar"));
+            Form.AddNewToolbar((ToolStrip)Get("standardToolbar"));
+            Form.AddNewToolbar((ToolStrip)Get("snapsToolbar"));
+            Set("RibbonMainMenuWindow", new AppRibbonWindow());
+            Call("OpenAllObjects");
+            Call("OpenAllMenus");
+            Call("PerformRibbonMerging");
+            ((Control)Get("Ribbon")).Visible = true;
+            ((Control)Get("toolStripPanel1")).Visible = true;
+            Form.SetDBReferences(Database);
+            Form.ActivateSelect();
+            Application.DoEvents();
+        }
+
+        /// <summary>The build's output folder, where the module DLLs are.</summary>
+        public static string BinFolder
+        {
+            get { return Path.GetDirectoryName(typeof(FormMain).Assembly.Location); }
+        }
+
+        public ArtDataSet.ArtTSDataBase Database
+        {
+            get { return (ArtDataSet.ArtTSDataBase)Get("datasetMain"); }
+        }
+
+        public object Get(string field)
+        {
+            return typeof(FormMain).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+        }
+
+        public void Set(string field, object value)
+        {
+            typeof(FormMain).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Form, value);
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            MethodInfo m = typeof(FormMain).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .First(x => x.Name == method && x.GetParameters().Length == args.Length);
+            try
+            {
+                return m.Invoke(Form, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        static void Assert(bool condition, string what)
+        {
+            if (!condition)
+                throw new InvalidOperationException("Could not load " + what);
+        }
+
+        /// <summary>Pumps messages until the condition holds or the time is up.</summary>
+        public static bool WaitFor(Func<bool> condition, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        public void Dispose()
+        {
+            Application.RemoveMessageFilter(Form);
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                f.Dispose();
+            }
+            Folder.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Answers the modal windows a job opens: a timer running inside the window's own message loop
+    /// finds it among the open forms and hands it to the answer, which closes it.
+    /// </summary>
+    public static class Dialogs
+    {
+        public static List<Form> Answer(Action job, Func<Form, bool> answer)
+        {
+            List<Form> seen = new List<Form>();
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.Modal && f.Visible && !seen.Contains(f))
+                    {
+                        seen.Add(f);
+                        if (answer(f))
+                            return;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                job();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return seen;
+        }
+
+        /// <summary>Closes every modal window the job opens with Cancel.</summary>
+        public static List<Form> Cancel(Action job)
+        {
+            return Answer(job, f => { f.DialogResult = DialogResult.Cancel; f.Close(); return true; });
+        }
+    }
+}
