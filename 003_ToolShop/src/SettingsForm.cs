@@ -196,9 +196,9 @@ public sealed class SettingsForm : Form
     private void PopulateControls()
     {
         _units.Clear();
-        foreach (UnitType item in Enum.GetValues(typeof(UnitType)))
+        foreach (UnitType unit in Enum.GetValues(typeof(UnitType)))
         {
-            _units.Add(new UnitItem(item));
+            _units.Add(new UnitItem(unit));
         }
 
         txtDefaultTravelSpeed.Text = SettingsData.Units.GetString(Globals.DefaultTravellingSpeed);
@@ -897,7 +897,7 @@ public sealed class SettingsForm : Form
     /// </summary>
     private void udUIUnits2_SelectedIndexChanged(object sender, EventArgs e)
     {
-        if ((UnitType)udUIUnits2.SelectedValue == UnitType.Metric && udUIDecimals.Value < 4)
+        if ((UnitType)udUIUnits2.SelectedValue == UnitType.Millimeters && udUIDecimals.Value < 4)
         {
             udUIDecimals.Value = 4;
         }
