@@ -20,45 +20,45 @@ sealed class ContourGraph {
     /// Contours that no rotation could bring to start on baseZ and end off it. RemoveSharedEdges
     /// compares these in pairs.
     /// </summary>
-    private List<SegmentLoop> closeShapesToDelete = new List<SegmentLoop>();
+    private List<Polygon> closeShapesToDelete = new List<Polygon>();
 
-    public ContourGraph(IList<SegmentLoop> contoursToProcess, double baseZ) {
+    public ContourGraph(IList<Polygon> contoursToProcess, double baseZ) {
         this.baseZ = baseZ;
         nodes = new List<GraphNode>();
         lookup = new Dictionary<Vector3D, GraphNode>();
-        Dictionary<GraphNode, SegmentLoop> starts = new Dictionary<GraphNode, SegmentLoop>();
-        Dictionary<GraphNode, SegmentLoop> ends = new Dictionary<GraphNode, SegmentLoop>();
+        Dictionary<GraphNode, Polygon> starts = new Dictionary<GraphNode, Polygon>();
+        Dictionary<GraphNode, Polygon> ends = new Dictionary<GraphNode, Polygon>();
         // Create node graph. nodes are the vertices of the contours
         for (int i = 0; i < contoursToProcess.Count; i++) {
-            SegmentLoop contour = contoursToProcess[i];
-            if (!contour.IsClosed()) {
+            Polygon contour = contoursToProcess[i];
+            if (!contour.HasIndex()) {
                 // Clean contour first
-                for (int j = contour.GetClosedVertices().Count - 2; j >= 0; j--) {
-                    if (contour.GetClosedVertices()[j] == contour.GetClosedVertices()[j + 1]) {
-                        contour.GetClosedVertices().RemoveAt(j);
+                for (int j = contour.GetPoints().Count - 2; j >= 0; j--) {
+                    if (contour.GetPoints()[j] == contour.GetPoints()[j + 1]) {
+                        contour.GetPoints().RemoveAt(j);
                     }
                 }
                 // The first vertex is dropped when it repeats the last, since the closing edge
                 // back to the first vertex is added after the walk.
-                if (contour.GetClosedVertices().Count > 1 && contour.GetClosedVertices()[0] == contour.GetClosedVertices()[contour.GetClosedVertices().Count - 1]) {
-                    contour.GetClosedVertices().RemoveAt(0);
+                if (contour.GetPoints().Count > 1 && contour.GetPoints()[0] == contour.GetPoints()[contour.GetPoints().Count - 1]) {
+                    contour.GetPoints().RemoveAt(0);
                 }
                 // Rotate the contour so that it starts on the build plate
                 // and its last vertex is off the build plate
 
-                if (!contour.IsClosed() && contour.GetClosedVertices().Count > 2) {
+                if (!contour.HasIndex() && contour.GetPoints().Count > 2) {
                     int cnt = 0;
                     // Z is compared exactly to baseZ, so a vertex off the plate by any rounding
                     // counts as off it.
-                    while (contour.GetClosedVertices()[contour.GetClosedVertices().Count - 1].Z == baseZ || contour.GetClosedVertices()[0].Z != baseZ) {
+                    while (contour.GetPoints()[contour.GetPoints().Count - 1].Z == baseZ || contour.GetPoints()[0].Z != baseZ) {
                         // Move the first point to the end
-                        Vector3D keep = contour.GetClosedVertices()[0];
-                        contour.GetClosedVertices().RemoveAt(0);
-                        contour.GetClosedVertices().Add(keep);
+                        Vector3D keep = contour.GetPoints()[0];
+                        contour.GetPoints().RemoveAt(0);
+                        contour.GetPoints().Add(keep);
                         // Gives up after Count + 1 moves, one more than a full turn. For example,
                         // 4 vertices stop on the 5th move, and the contour is used in that last
                         // rotation.
-                        if (++cnt > contour.GetClosedVertices().Count) {
+                        if (++cnt > contour.GetPoints().Count) {
                             closeShapesToDelete.Add(contour);
                             break;
                         }
@@ -67,12 +67,12 @@ sealed class ContourGraph {
             }
 
             GraphNode current;
-            if (lookup.ContainsKey(contour.GetClosedVertices()[0])) {
-                current = lookup[contour.GetClosedVertices()[0]];
+            if (lookup.ContainsKey(contour.GetPoints()[0])) {
+                current = lookup[contour.GetPoints()[0]];
             } else {
                 current = new GraphNode();
-                current.Point = contour.GetClosedVertices()[0];
-                lookup.Add(contour.GetClosedVertices()[0], current);
+                current.Point = contour.GetPoints()[0];
+                lookup.Add(contour.GetPoints()[0], current);
                 // Only vertices exactly on baseZ enter the boundary list; every vertex enters
                 // lookup.
                 if (current.Point.Z == baseZ) {
@@ -80,14 +80,14 @@ sealed class ContourGraph {
                 }
             }
             GraphNode start = current;
-            for (int j = 1; j < contour.GetClosedVertices().Count; j++) {
+            for (int j = 1; j < contour.GetPoints().Count; j++) {
                 GraphNode next;
-                if (lookup.ContainsKey(contour.GetClosedVertices()[j])) {
-                    next = lookup[contour.GetClosedVertices()[j]];
+                if (lookup.ContainsKey(contour.GetPoints()[j])) {
+                    next = lookup[contour.GetPoints()[j]];
                 } else {
                     next = new GraphNode();
-                    next.Point = contour.GetClosedVertices()[j];
-                    lookup.Add(contour.GetClosedVertices()[j], next);
+                    next.Point = contour.GetPoints()[j];
+                    lookup.Add(contour.GetPoints()[j], next);
                     if (next.Point.Z == baseZ) {
                         nodes.Add(next);
                     }
@@ -104,13 +104,13 @@ sealed class ContourGraph {
                 current.Neighbors.Add(start);
                 start.Neighbors.Add(current);
             }
-            if (contour.GetClosedVertices().Count > 1) {
+            if (contour.GetPoints().Count > 1) {
                 // A contour whose first two vertices lie on baseZ is recorded twice: in starts
                 // under its second vertex and in ends under its first. Dictionary.Add throws if
                 // two such contours share the same key vertex.
-                if (contour.GetClosedVertices()[0].Z == baseZ && contour.GetClosedVertices()[1].Z == baseZ) {
-                    starts.Add(lookup[contour.GetClosedVertices()[1]], contour);
-                    ends.Add(lookup[contour.GetClosedVertices()[0]], contour);
+                if (contour.GetPoints()[0].Z == baseZ && contour.GetPoints()[1].Z == baseZ) {
+                    starts.Add(lookup[contour.GetPoints()[1]], contour);
+                    ends.Add(lookup[contour.GetPoints()[0]], contour);
                 }
             }
         }
@@ -119,8 +119,8 @@ sealed class ContourGraph {
         // it in the first contour to the vertex after it in the second.
         foreach (GraphNode start in starts.Keys) {
             if (ends.ContainsKey(start)) {
-                Vector3D direction = starts[start].GetClosedVertices()[0];
-                if (DPoint2D.AngleRadians(direction.ToVector2D(), start.Point.ToVector2D(), ends[start].GetClosedVertices()[1].ToVector2D()) >= Math.PI) {
+                Vector3D direction = starts[start].GetPoints()[0];
+                if (DPoint2D.AngleRadians(direction.ToVector2D(), start.Point.ToVector2D(), ends[start].GetPoints()[1].ToVector2D()) >= Math.PI) {
                     start.IsReflex = true;
                 }
             }
@@ -255,13 +255,13 @@ sealed class ContourGraph {
     private void RemoveSharedEdges(double tolerance) {
         // Compares each pair of dropped contours once.
         for (int iNode = 0; iNode < closeShapesToDelete.Count - 1; iNode++) {
-            SegmentLoop closedNode = closeShapesToDelete[iNode];
+            Polygon closedNode = closeShapesToDelete[iNode];
 
-            List<Vector3D> nodeClosedVertices = closedNode.GetClosedVertices();
+            List<Vector3D> nodeClosedVertices = closedNode.GetPoints();
             for (int jNode = iNode + 1; jNode < closeShapesToDelete.Count; jNode++) {
-                SegmentLoop closedCompare = closeShapesToDelete[jNode];
+                Polygon closedCompare = closeShapesToDelete[jNode];
 
-                List<Vector3D> compareClosedVertices = closedCompare.GetClosedVertices();
+                List<Vector3D> compareClosedVertices = closedCompare.GetPoints();
                 // Shared vertices come from Vector3D equality and are then narrowed to those still
                 // present as nodes.
                 HashSet<Vector3D> sharedVertices = new HashSet<Vector3D>(nodeClosedVertices);
@@ -294,7 +294,7 @@ sealed class ContourGraph {
                                     // no more than tolerance behind the other contour's
                                     // CenterlinePlane normal, measured from vStart.
                                     bool foldsOnEdge = true;
-                                    Vector3D vNormal = closedNode.CenterlinePlane().Normalized();
+                                    Vector3D vNormal = closedNode.GetDirection().Normalized();
                                     // Begin with testing normal from Node
                                     foreach (Vector3D v in compareClosedVertices) {
                                         if (vNormal.Dot(v - vStart) < -tolerance) {
@@ -303,7 +303,7 @@ sealed class ContourGraph {
                                         }
                                     }
                                     if (foldsOnEdge) {
-                                        vNormal = closedCompare.CenterlinePlane().Normalized();
+                                        vNormal = closedCompare.GetDirection().Normalized();
                                         // test the normal from Compare
                                         foreach (Vector3D v in nodeClosedVertices) {
                                             if (vNormal.Dot(v - vStart) < -tolerance) {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ArtCollections;
+using CaldaRen;
 using ArtGeometry;
 using SettingsData;
 
@@ -57,7 +57,7 @@ internal sealed class ContourNester
         Tree<IList<DSegment2D>> tree = Tree<IList<DSegment2D>>.HierarchySort(pathSets, sDoesYieldHierarchyKey);
         // Flatten(2) keeps two tree levels: roots become outer contours and their direct children
         // become holes.
-        tree.EnumerationTransversalType = TreeTransversalType.LeafFirst;
+        tree.EnumerationTransversalType = TreeTransversalType.RootLast;
         tree.Flatten(2);
         List<ContourNester.OuterContour> connects = new List<ContourNester.OuterContour>();
         foreach (Tree<IList<DSegment2D>>.Node node in tree.RootSiblings)

@@ -2,7 +2,6 @@ using System.Drawing.Design;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using SettingsData;
-using SettingsData.Tooling;
 using ArtDataSet;
 using CaldaRen;
 using DataTools;

@@ -568,7 +568,7 @@ internal sealed partial class Polygon
                 frontier.Add(seed);
                 visited.Add(seed);
                 graph.Add(seed, new ContourGraph.GraphNode());
-                graph[seed].Position = seed;
+                graph[seed].Point = seed;
                 break;
             }
             while (frontier.Count > 0)
@@ -594,9 +594,9 @@ internal sealed partial class Polygon
                             }
                             ContourGraph.GraphNode currentNode = graph[current];
                             Boolean linked = false;
-                            foreach (ContourGraph.GraphNode neighbour in currentNode.Neighbours)
+                            foreach (ContourGraph.GraphNode neighbour in currentNode.Neighbors)
                             {
-                                if (neighbour.Position == owner.vertices[l])
+                                if (neighbour.Point == owner.vertices[l])
                                 {
                                     linked = true;
                                     break;
@@ -607,10 +607,10 @@ internal sealed partial class Polygon
                                 if (!graph.ContainsKey(owner.vertices[l]))
                                 {
                                     graph.Add(owner.vertices[l], new ContourGraph.GraphNode());
-                                    graph[owner.vertices[l]].Position = owner.vertices[l];
+                                    graph[owner.vertices[l]].Point = owner.vertices[l];
                                 }
-                                graph[owner.vertices[l]].Neighbours.Add(graph[current]);
-                                graph[current].Neighbours.Add(graph[owner.vertices[l]]);
+                                graph[owner.vertices[l]].Neighbors.Add(graph[current]);
+                                graph[current].Neighbors.Add(graph[owner.vertices[l]]);
                             }
                         }
                         Int32 k = i + 1;
@@ -627,9 +627,9 @@ internal sealed partial class Polygon
                             }
                             ContourGraph.GraphNode currentNode = graph[current];
                             Boolean linked = false;
-                            foreach (ContourGraph.GraphNode neighbour in currentNode.Neighbours)
+                            foreach (ContourGraph.GraphNode neighbour in currentNode.Neighbors)
                             {
-                                if (neighbour.Position == owner.vertices[k])
+                                if (neighbour.Point == owner.vertices[k])
                                 {
                                     linked = true;
                                     break;
@@ -640,10 +640,10 @@ internal sealed partial class Polygon
                                 if (!graph.ContainsKey(owner.vertices[k]))
                                 {
                                     graph.Add(owner.vertices[k], new ContourGraph.GraphNode());
-                                    graph[owner.vertices[k]].Position = owner.vertices[k];
+                                    graph[owner.vertices[k]].Point = owner.vertices[k];
                                 }
-                                graph[owner.vertices[k]].Neighbours.Add(graph[current]);
-                                graph[current].Neighbours.Add(graph[owner.vertices[k]]);
+                                graph[owner.vertices[k]].Neighbors.Add(graph[current]);
+                                graph[current].Neighbors.Add(graph[owner.vertices[k]]);
                             }
                         }
                     }
@@ -682,16 +682,16 @@ internal sealed partial class Polygon
         }
         // The tree ranks polygons by containment. Each root becomes an outer boundary, and only
         // its direct children are returned as its holes.
-        ArtCollections.Tree<Polygon> tree = ArtCollections.Tree<Polygon>.HierarchySort(polygons, HierarchyComparer);
-        tree.EnumerationTransversalType = ArtCollections.TreeTransversalType.DepthFirstPostOrder;
-        tree.Flatten(ArtCollections.Ordering.TopDown);
+        CaldaRen.Tree<Polygon> tree = CaldaRen.Tree<Polygon>.HierarchySort(polygons, HierarchyComparer);
+        tree.EnumerationTransversalType = CaldaRen.TreeTransversalType.RootLast;
+        tree.Flatten(2);
         List<Pair<Polygon, IList<Polygon>>> result = new List<Pair<Polygon, IList<Polygon>>>();
-        foreach (ArtCollections.Tree<Polygon>.Node root in tree.RootSiblings)
+        foreach (CaldaRen.Tree<Polygon>.Node root in tree.RootSiblings)
         {
             Pair<Polygon, IList<Polygon>> entry = new Pair<Polygon, IList<Polygon>>();
             entry.Value1 = root.Value;
             entry.Value2 = new List<Polygon>();
-            foreach (ArtCollections.Tree<Polygon>.Node child in root.Children)
+            foreach (CaldaRen.Tree<Polygon>.Node child in root.Children)
             {
                 entry.Value2.Add(child.Value);
             }
@@ -704,11 +704,11 @@ internal sealed partial class Polygon
     {
         foreach (ContourGraph.GraphNode node in nodes.Values)
         {
-            for (Int32 j = node.Neighbours.Count - 1; j >= 0; j--)
+            for (Int32 j = node.Neighbors.Count - 1; j >= 0; j--)
             {
-                if (node.Neighbours[j] == node)
+                if (node.Neighbors[j] == node)
                 {
-                    node.Neighbours.RemoveAt(j);
+                    node.Neighbors.RemoveAt(j);
                 }
             }
         }
@@ -717,24 +717,24 @@ internal sealed partial class Polygon
             Boolean changed = false;
             foreach (KeyValuePair<Vector3D, ContourGraph.GraphNode> entry in new List<KeyValuePair<Vector3D, ContourGraph.GraphNode>>(nodes))
             {
-                if (entry.Value.Neighbours.Count == 2)
+                if (entry.Value.Neighbors.Count == 2)
                 {
                     continue;
                 }
                 changed = true;
-                if (entry.Value.Neighbours.Count == 0)
+                if (entry.Value.Neighbors.Count == 0)
                 {
                     nodes.Remove(entry.Key);
                     continue;
                 }
-                if (entry.Value.Neighbours.Count == 1)
+                if (entry.Value.Neighbors.Count == 1)
                 {
-                    Int32 backIndex = entry.Value.Neighbours[0].Neighbours.IndexOf(entry.Value);
+                    Int32 backIndex = entry.Value.Neighbors[0].Neighbors.IndexOf(entry.Value);
                     if (backIndex != -1)
                     {
-                        entry.Value.Neighbours[0].Neighbours.RemoveAt(backIndex);
+                        entry.Value.Neighbors[0].Neighbors.RemoveAt(backIndex);
                     }
-                    entry.Value.Neighbours.Clear();
+                    entry.Value.Neighbors.Clear();
                     nodes.Remove(entry.Key);
                 }
                 else
@@ -743,19 +743,19 @@ internal sealed partial class Polygon
                     Boolean sharedEdge = ResolveFork(entry.Value, vertexOwners, out branchIndex);
                     if (sharedEdge)
                     {
-                        Int32 backIndex = entry.Value.Neighbours[0].Neighbours.IndexOf(entry.Value);
+                        Int32 backIndex = entry.Value.Neighbors[0].Neighbors.IndexOf(entry.Value);
                         if (backIndex != -1)
                         {
-                            entry.Value.Neighbours[0].Neighbours.RemoveAt(backIndex);
+                            entry.Value.Neighbors[0].Neighbors.RemoveAt(backIndex);
                         }
-                        entry.Value.Neighbours.RemoveAt(0);
+                        entry.Value.Neighbors.RemoveAt(0);
                         continue;
                     }
                     // A fork is split by moving two of its edges onto a new node placed a tiny
                     // step toward the first neighbour. The step starts at Double.Epsilon and
                     // doubles until it changes the position, and then until the position matches
                     // no existing node, so the new key is always unique.
-                    Vector3D direction = (entry.Value.Neighbours[0].Position - entry.Key).Normalized();
+                    Vector3D direction = (entry.Value.Neighbors[0].Point - entry.Key).Normalized();
                     Double step = Double.Epsilon;
                     Vector3D offset = direction * step;
                     while (offset == Vector3D.Zero)
@@ -771,16 +771,16 @@ internal sealed partial class Polygon
                         splitPosition = entry.Key + offset;
                     }
                     ContourGraph.GraphNode splitNode = new ContourGraph.GraphNode();
-                    splitNode.Position = splitPosition;
+                    splitNode.Point = splitPosition;
                     splitNode.IsReflex = entry.Value.IsReflex;
                     // The split node takes the chosen branch and the first neighbour, which leaves
                     // the original node with the remaining edges. Index branchIndex is removed
                     // before index 0, and branchIndex is always at least 1, so both removals hit
                     // the intended entries.
-                    splitNode.Neighbours.Add(entry.Value.Neighbours[branchIndex]);
-                    splitNode.Neighbours.Add(entry.Value.Neighbours[0]);
-                    entry.Value.Neighbours.RemoveAt(branchIndex);
-                    entry.Value.Neighbours.RemoveAt(0);
+                    splitNode.Neighbors.Add(entry.Value.Neighbors[branchIndex]);
+                    splitNode.Neighbors.Add(entry.Value.Neighbors[0]);
+                    entry.Value.Neighbors.RemoveAt(branchIndex);
+                    entry.Value.Neighbors.RemoveAt(0);
                 }
             }
             if (!changed)
@@ -809,7 +809,7 @@ internal sealed partial class Polygon
                     Vector3D current = start;
                     do
                     {
-                        Vector3D next = nodes[current].Neighbours[0].Position;
+                        Vector3D next = nodes[current].Neighbors[0].Point;
                         if (path.Contains(next))
                         {
                             path.Add(next);
@@ -828,7 +828,7 @@ internal sealed partial class Polygon
                     // Backtracking walks back to the newest node that still has an untried
                     // neighbour. If it reaches the start node with nothing left, every loop found
                     // so far is dropped and an empty list is returned.
-                    while (choices[i] + 1 == nodes[path[i - 1]].Neighbours.Count)
+                    while (choices[i] + 1 == nodes[path[i - 1]].Neighbors.Count)
                     {
                         i--;
                         if (i == 0)
@@ -839,7 +839,7 @@ internal sealed partial class Polygon
                     Int32 choice = choices[i] + 1;
                     choices.RemoveRange(i, choices.Count - i);
                     path.RemoveRange(i, path.Count - i);
-                    Vector3D branch = nodes[path[i - 1]].Neighbours[choice].Position;
+                    Vector3D branch = nodes[path[i - 1]].Neighbors[choice].Point;
                     if (path.Contains(branch))
                     {
                         path.Add(branch);
@@ -850,7 +850,7 @@ internal sealed partial class Polygon
                     choices.Add(choice);
                     do
                     {
-                        Vector3D next = nodes[branch].Neighbours[0].Position;
+                        Vector3D next = nodes[branch].Neighbors[0].Point;
                         if (path.Contains(next))
                         {
                             path.Add(next);
@@ -879,28 +879,28 @@ internal sealed partial class Polygon
             {
                 ContourGraph.GraphNode from = nodes[path[j]];
                 ContourGraph.GraphNode to = nodes[path[j + 1]];
-                from.Neighbours.Remove(to);
-                to.Neighbours.Remove(from);
-                if (from.Neighbours.Count == 0)
+                from.Neighbors.Remove(to);
+                to.Neighbors.Remove(from);
+                if (from.Neighbors.Count == 0)
                 {
-                    nodes.Remove(from.Position);
+                    nodes.Remove(from.Point);
                 }
-                if (to.Neighbours.Count == 0)
+                if (to.Neighbors.Count == 0)
                 {
-                    nodes.Remove(to.Position);
+                    nodes.Remove(to.Point);
                 }
             }
             ContourGraph.GraphNode last = nodes[path[path.Count - 1]];
             ContourGraph.GraphNode first = nodes[path[0]];
-            last.Neighbours.Remove(first);
-            first.Neighbours.Remove(last);
-            if (last.Neighbours.Count == 0)
+            last.Neighbors.Remove(first);
+            first.Neighbors.Remove(last);
+            if (last.Neighbors.Count == 0)
             {
-                nodes.Remove(last.Position);
+                nodes.Remove(last.Point);
             }
-            if (first.Neighbours.Count == 0)
+            if (first.Neighbors.Count == 0)
             {
-                nodes.Remove(first.Position);
+                nodes.Remove(first.Point);
             }
         }
         return loops;
@@ -908,17 +908,17 @@ internal sealed partial class Polygon
 
     private static Boolean ResolveFork(ContourGraph.GraphNode node, Dictionary<Vector3D, List<Polygon>> vertexOwners, out Int32 branchIndex)
     {
-        ContourGraph.GraphNode firstNeighbour = node.Neighbours[0];
+        ContourGraph.GraphNode firstNeighbour = node.Neighbors[0];
         // The polygons that own both this node and its first neighbour decide the case. One shared
         // owner means the edge belongs to a single contour, so a branch must be chosen. Two shared
         // owners mean the edge is shared and is dropped. Any other count throws.
-        HashSet<Polygon> sharedOwners = new HashSet<Polygon>(vertexOwners[node.Position]);
-        IList<Polygon> neighbourOwners = vertexOwners[firstNeighbour.Position];
+        HashSet<Polygon> sharedOwners = new HashSet<Polygon>(vertexOwners[node.Point]);
+        IList<Polygon> neighbourOwners = vertexOwners[firstNeighbour.Point];
         sharedOwners.IntersectWith(neighbourOwners);
         if (sharedOwners.Count == 1)
         {
             branchIndex = -1;
-            Vector3D edge = firstNeighbour.Position - node.Position;
+            Vector3D edge = firstNeighbour.Point - node.Point;
             ArtGeometry.Vector2D edge2D = edge.ToVector2D();
             ArtGeometry.Vector2D normal = edge2D.Rotate90();
             // The sign of the edge's left normal against the owner's Axis, both in 2D, decides the
@@ -929,9 +929,9 @@ internal sealed partial class Polygon
             if (turnsLeft)
             {
                 Double smallest = Double.PositiveInfinity;
-                for (Int32 j = 1; j < node.Neighbours.Count; j++)
+                for (Int32 j = 1; j < node.Neighbors.Count; j++)
                 {
-                    Vector3D offset = node.Neighbours[j].Position - node.Position;
+                    Vector3D offset = node.Neighbors[j].Point - node.Point;
                     ArtGeometry.Vector2D offset2D = offset.ToVector2D();
                     Double angle = offset2D.Direction;
                     while (angle >= 2 * Math.PI)
@@ -953,9 +953,9 @@ internal sealed partial class Polygon
             else
             {
                 Double largest = Double.NegativeInfinity;
-                for (Int32 j = 1; j < node.Neighbours.Count; j++)
+                for (Int32 j = 1; j < node.Neighbors.Count; j++)
                 {
-                    ArtGeometry.Vector2D offset2D = (node.Neighbours[j].Position - node.Position).ToVector2D();
+                    ArtGeometry.Vector2D offset2D = (node.Neighbors[j].Point - node.Point).ToVector2D();
                     Double angle = offset2D.Direction;
                     while (angle <= -2 * Math.PI)
                     {

@@ -5,14 +5,9 @@ using System.Text;
 using System.Windows.Forms;
 using ArtGeometry;
 using CaldaRen.Collections.Generic;
-using T = ArtTouch.Entities.Surface.T;
-using TouchLine = ArtTouch.Entities.Surface.Line;
-using TouchArc = ArtTouch.Entities.Surface.Arc;
 using Microsoft.DirectX.Direct3D;
 using System.Collections;
-using DataTools.Classes;
 using D3DDevice = Microsoft.DirectX.Direct3D.Device;
-using Line = ArtTouch.Entities.Surface.Line;
 using Enumerable = System.Linq.Enumerable;
 using Math = System.Math;
 

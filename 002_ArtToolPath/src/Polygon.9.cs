@@ -75,26 +75,26 @@ internal sealed partial class Polygon
                 ArtGeometry.Vector2D survivorKey = survivor.ToVector2D();
                 merged.RemoveAt(0);
                 // Takes a snapshot of the survivor's owners before the loop below adds more of
-                // them to to[survivorKey].
-                List<Polygon> affected = new List<Polygon>(to[survivorKey]);
+                // them to OwnersByKey[survivorKey].
+                List<Polygon> affected = new List<Polygon>(OwnersByKey[survivorKey]);
                 foreach (ArtGeometry.Vector3D vertex in merged) {
                     ArtGeometry.Vector2D key = vertex.ToVector2D();
                     tq.Add(key, survivorKey);
-                    tp.Remove(key);
+                    VerticesByKey.Remove(key);
                     // In every owner of the old key, each vertex with that 2D key is replaced, and
                     // the owner is listed under the survivor. The old list is then emptied, but
-                    // its key stays in to.
-                    foreach (Polygon owner in to[key]) {
+                    // its key stays in OwnersByKey.
+                    foreach (Polygon owner in OwnersByKey[key]) {
                         for (int index = 0; index < owner.vertices.Count; index++) {
                             if (owner.vertices[index].ToVector2D() == key)
                                 owner.vertices[index] = survivor;
                         }
                         if (!affected.Contains(owner))
                             affected.Add(owner);
-                        if (!to[survivorKey].Contains(owner))
-                            to[survivorKey].Add(owner);
+                        if (!OwnersByKey[survivorKey].Contains(owner))
+                            OwnersByKey[survivorKey].Add(owner);
                     }
-                    to[key].Clear();
+                    OwnersByKey[key].Clear();
                 }
                 // Degenerate vertices are removed after redirection. Each touched owner is then
                 // queued again, at most once, so that new repeats are found.
@@ -116,7 +116,7 @@ internal sealed partial class Polygon
         }
         bool IDictionary<ArtGeometry.Vector2D, IList<Polygon>>.ContainsKey(ArtGeometry.Vector2D key)
         {
-            return to.ContainsKey(key);
+            return OwnersByKey.ContainsKey(key);
         }
         /// <summary>
         /// Returns the live key collection of to, not a copy.
@@ -125,7 +125,7 @@ internal sealed partial class Polygon
         {
             get
             {
-                return to.Keys;
+                return OwnersByKey.Keys;
             }
         }
         /// <summary>
@@ -133,9 +133,9 @@ internal sealed partial class Polygon
         /// </summary>
         public bool Remove(ArtGeometry.Vector2D key)
         {
-            bool removed = to.Remove(key);
+            bool removed = OwnersByKey.Remove(key);
             if (removed)
-                tp.Remove(key);
+                VerticesByKey.Remove(key);
             return removed;
         }
         bool IDictionary<ArtGeometry.Vector2D, IList<Polygon>>.TryGetValue(ArtGeometry.Vector2D key, out IList<Polygon> value)
@@ -153,7 +153,7 @@ internal sealed partial class Polygon
         {
             get
             {
-                return to[key];
+                return OwnersByKey[key];
             }
             set
             {
@@ -169,8 +169,8 @@ internal sealed partial class Polygon
         /// </summary>
         void ICollection<KeyValuePair<ArtGeometry.Vector2D, IList<Polygon>>>.Clear()
         {
-            to.Clear();
-            tp.Clear();
+            OwnersByKey.Clear();
+            VerticesByKey.Clear();
         }
         bool ICollection<KeyValuePair<ArtGeometry.Vector2D, IList<Polygon>>>.Contains(KeyValuePair<ArtGeometry.Vector2D, IList<Polygon>> item)
         {
@@ -215,19 +215,19 @@ internal sealed partial class Polygon
             ArtGeometry.Vector2D key = oldVertex.ToVector2D();
             if (key == newVertex.ToVector2D())
                 return;
-            if (!to.ContainsKey(key))
+            if (!OwnersByKey.ContainsKey(key))
                 return;
             // Owners receive the vertex returned by Resolve, not the argument as passed.
             newVertex = Resolve(newVertex);
-            // Copied because to[key].Remove(owner) below changes the list being walked.
-            IList<Polygon> owners = new List<Polygon>(to[key]);
+            // Copied because OwnersByKey[key].Remove(owner) below changes the list being walked.
+            IList<Polygon> owners = new List<Polygon>(OwnersByKey[key]);
             foreach (Polygon owner in owners) {
                 for (int index = 0; index < owner.vertices.Count; index++) {
                     if (owner.vertices[index].ToVector2D() == key) {
                         owner.vertices[index] = newVertex;
                     }
                 }
-                to[key].Remove(owner);
+                OwnersByKey[key].Remove(owner);
                 // newVertex is passed by ref, so any vertex AttachVertex substitutes is used for
                 // the remaining owners.
                 AttachVertex(ref newVertex, owner, false);
@@ -266,7 +266,7 @@ internal sealed partial class Polygon
             }
         }
         /// <summary>
-        /// Hand-written iterator that yields every polygon in every list in to. A polygon listed
+        /// Hand-written iterator that yields every polygon in every list in OwnersByKey. A polygon listed
         /// under several keys is yielded once per key. States: -2 is a fresh enumerable, 0 ready, 1
         /// between lists, 2 walking a list, 3 after a yield, and -1 running or done.
         /// </summary>
@@ -317,7 +317,7 @@ internal sealed partial class Polygon
                         state = -1;
                         // Adding or removing keys in to during enumeration makes the dictionary
                         // enumerator throw on its next MoveNext.
-                        valueEnumerator = source.to.Values.GetEnumerator();
+                        valueEnumerator = source.OwnersByKey.Values.GetEnumerator();
                         state = 1;
                     }
                     else if (state == 3) {

@@ -1,5 +1,5 @@
 using ArtDataSet;
-using ArtCollections;
+using CaldaRen;
 using System;
 using System.Xml.Serialization;
 using System.Xml.Schema;
@@ -11,8 +11,8 @@ using System.Windows.Forms;
 /// </summary>
 internal sealed class ToolpathState
 {
-    public SegmentLoop StartPoint;
-    public SegmentLoop EndPoint;
+    public Polygon StartPoint;
+    public Polygon EndPoint;
     public ArtGeometry.Vector3D Origin;
     public ArtGeometry.Vector3D Offset;
     public int Index;

@@ -3,7 +3,7 @@ using System;
 namespace ArtGeometry
 {
 	//***********************************************
-	public struct Vector2D
+	public partial struct Vector2D
 	{
 		//--------------------------------------
 		public static Vector2D I = new Vector2D(1.0, 0.0);

@@ -6,7 +6,7 @@ using ArtMathLibrary;
 namespace ArtGeometry
 {
 	//***********************************************
-	public struct Vector3D
+	public partial struct Vector3D
 	{
 		//--------------------------------------
 		public static Vector3D I = new Vector3D(1.0, 0.0, 0.0);

@@ -332,7 +332,7 @@ namespace ArtToolPath
 				dCornerLength = Math.Min(shapeBounds.Height, shapeBounds.Width) / 2;
 			}
 
-			IList<SegmentLoop> curves = SegmentLoop.Duplicate(shapeSegments, rampingAngle, true, cornerType, dCornerLength);
+			IList<Polygon> curves = Polygon.BuildPaths(shapeSegments, rampingAngle, true, cornerType, dCornerLength);
 			RemoveSmallRetracts(curves, chordErr);
 
 			ClosedShape closedShape = entity as ClosedShape;
@@ -341,7 +341,7 @@ namespace ArtToolPath
 			// Holes are cut out only from outside shapes.
 			if (closedShape != null && closedShape.IsOutsideShape && closedShape.Holes.Count > 0) //Don't Diamond Cut holes OR the cut region inside holes (voids) 
 			{
-				List<IList<SegmentLoop>> holeCurves = new List<IList<SegmentLoop>>();
+				List<IList<Polygon>> holeCurves = new List<IList<Polygon>>();
 				List<IList<DSegment2D>> usedHoles = new List<IList<DSegment2D>>();
 
 				foreach (ClosedShape hole in closedShape.Holes)
@@ -358,14 +358,14 @@ namespace ArtToolPath
 					if (!HolesContains(usedHoles, holeSegments))
 					{
 						usedHoles.Add(DSegment2D.Duplicate(holeSegments));
-						holeCurves.Add(SegmentLoop.Duplicate(holeSegments, rampingAngle, false, cornerType, dCornerLength));
+						holeCurves.Add(Polygon.BuildPaths(holeSegments, rampingAngle, false, cornerType, dCornerLength));
 					}
 				}
 
-                foreach (IList<SegmentLoop> holeCurve in holeCurves)
+                foreach (IList<Polygon> holeCurve in holeCurves)
                 {
                     List<Pair<Vector3D, Vector3D>> holeCutCorners;
-                    SegmentLoop.AddShape(curves, holeCurve, out holeCutCorners);
+                    Polygon.ConnectPatches(curves, holeCurve, out holeCutCorners);
 
                     // rearrange the tool path
                     RemoveSmallRetracts(curves, chordErr);
@@ -377,16 +377,16 @@ namespace ArtToolPath
 			// remove any point lists where the only point is 3D
 			for (int i = curves.Count - 1; i >= 0; i--)
 			{
-				SegmentLoop curve = curves[i];
+				Polygon curve = curves[i];
 
-				if (curve.IsZOnly() && curve.Points().Count <= 1)
+				if (curve.HasIndex() && curve.GetPoints().Count <= 1)
 				{
 					curves.RemoveAt(i);
 				}
 			}
 
 			// no valid point lists
-			if (curves.Count > 0 && !curves.Any(curve => curve.IsZOnly()))
+			if (curves.Count > 0 && !curves.Any(curve => curve.HasIndex()))
 			{
 				return GetFinalDiamondCutPathFromCurve(curves, 0, engraveDepth, rampingAngle, engraveVector, engraveOffset,
 														numberOfPasses, chordErr);
@@ -399,12 +399,12 @@ namespace ArtToolPath
 		/// Fix all retract points by finding where two 3D points are attached and merging them
 		/// </summary>
 		/// <param name="curves">point lists to clean up</param>
-		private static void FixRetracts(IList<SegmentLoop> curves)
+		private static void FixRetracts(IList<Polygon> curves)
 		{
 			// Empty loops go first, because each later walk reads the loop's last point.
 			for (int i = curves.Count - 1; i >= 0; i--)
 			{
-				if (curves[i].Points().Count == 0)
+				if (curves[i].GetPoints().Count == 0)
 				{
 					curves.RemoveAt(i);
 				}
@@ -412,15 +412,15 @@ namespace ArtToolPath
 
 			// Maps each point to the loops that hold it, each loop at most once. Every lookup
 			// below needs every point of every loop to be a key here.
-			Dictionary<Vector3D, List<SegmentLoop>> nodes = new Dictionary<Vector3D, List<SegmentLoop>>();
+			Dictionary<Vector3D, List<Polygon>> nodes = new Dictionary<Vector3D, List<Polygon>>();
 
-			foreach (SegmentLoop plist in curves)
+			foreach (Polygon plist in curves)
 			{
-				foreach (Vector3D point in plist.Points())
+				foreach (Vector3D point in plist.GetPoints())
 				{
 					if (!nodes.ContainsKey(point))
 					{
-						nodes.Add(point, new List<SegmentLoop>());
+						nodes.Add(point, new List<Polygon>());
 					}
 
 					if (!nodes[point].Contains(plist))
@@ -430,9 +430,9 @@ namespace ArtToolPath
 				}
 			}
 
-			foreach (SegmentLoop plist in curves)
+			foreach (Polygon plist in curves)
 			{
-				if (plist.IsZOnly())
+				if (plist.HasIndex())
 				{
 					continue;
 				}
@@ -444,9 +444,9 @@ namespace ArtToolPath
 					pointReplaced = false;
 
 					// The walk starts with the closing edge, from the last point to the first.
-					Vector3D prevPoint = plist.Points()[plist.Points().Count - 1];
+					Vector3D prevPoint = plist.GetPoints()[plist.GetPoints().Count - 1];
 
-					foreach (Vector3D point in plist.Points())
+					foreach (Vector3D point in plist.GetPoints())
 					{
 						// Edges lying entirely at Z = 0 never need merging.
 						if (prevPoint.Z == 0 && point.Z == 0)
@@ -455,7 +455,7 @@ namespace ArtToolPath
 							continue;
 						}
 
-						HashSet<SegmentLoop> distintProperPointLists = new HashSet<SegmentLoop>(nodes[prevPoint]);
+						HashSet<Polygon> distintProperPointLists = new HashSet<Polygon>(nodes[prevPoint]);
 						distintProperPointLists.IntersectWith(nodes[point]);
 						distintProperPointLists.Remove(plist);
 
@@ -463,7 +463,7 @@ namespace ArtToolPath
 						// one of the edge's ends in any loop touching the edge.
 						if (distintProperPointLists.Count == 0) // no other point list shares both points
 						{
-							HashSet<SegmentLoop> distinctPointLists = new HashSet<SegmentLoop>(nodes[prevPoint]);
+							HashSet<Polygon> distinctPointLists = new HashSet<Polygon>(nodes[prevPoint]);
 							distinctPointLists.UnionWith(nodes[point]);
 							distinctPointLists.Remove(plist);
 							
@@ -471,11 +471,11 @@ namespace ArtToolPath
 							Vector3D minPoint3d = new Vector3D();
 							Vector3D minPoint2d = new Vector3D();
 
-							foreach (SegmentLoop tempPlist in distinctPointLists)
+							foreach (Polygon tempPlist in distinctPointLists)
 							{
 								int temp = 0;
 
-								foreach (Vector3D tempPoint in tempPlist.Points())
+								foreach (Vector3D tempPoint in tempPlist.GetPoints())
 								{
 									// only other three dimensional points can be used
 									if (tempPoint.Z == 0 || tempPoint == prevPoint || tempPoint == point)
@@ -487,21 +487,21 @@ namespace ArtToolPath
 									// the point must be directly after or directly before one of the current points
 									int arrayIndex = temp + 1;
 
-									if (arrayIndex == tempPlist.Points().Count)
+									if (arrayIndex == tempPlist.GetPoints().Count)
 									{
 										arrayIndex = 0;
 									}
 
-									if (tempPlist.Points()[arrayIndex] != prevPoint && tempPlist.Points()[arrayIndex] != point)
+									if (tempPlist.GetPoints()[arrayIndex] != prevPoint && tempPlist.GetPoints()[arrayIndex] != point)
 									{
 										arrayIndex = temp - 1;
 
 										if (arrayIndex < 0)
 										{
-											arrayIndex = tempPlist.Points().Count - 1;
+											arrayIndex = tempPlist.GetPoints().Count - 1;
 										}
 
-										if (tempPlist.Points()[arrayIndex] != prevPoint && tempPlist.Points()[arrayIndex] != point)
+										if (tempPlist.GetPoints()[arrayIndex] != prevPoint && tempPlist.GetPoints()[arrayIndex] != point)
 										{
 											temp++;
 											continue;
@@ -546,15 +546,15 @@ namespace ArtToolPath
 									minPoint2d = temp;
 								}
 
-								foreach (SegmentLoop tempPlist in nodes[minPoint3d])
+								foreach (Polygon tempPlist in nodes[minPoint3d])
 								{
-									int arrayIndex = tempPlist.Points().IndexOf(minPoint3d);
+									int arrayIndex = tempPlist.GetPoints().IndexOf(minPoint3d);
 
 									// in the rare event that it contains it twice
 									while (arrayIndex >= 0)
 									{
-										tempPlist.Points()[arrayIndex] = minPoint2d;
-										arrayIndex = tempPlist.Points().IndexOf(minPoint3d);
+										tempPlist.GetPoints()[arrayIndex] = minPoint2d;
+										arrayIndex = tempPlist.GetPoints().IndexOf(minPoint3d);
 									}
 
 									if (!nodes[minPoint2d].Contains(tempPlist))
@@ -585,11 +585,11 @@ namespace ArtToolPath
 		/// </summary>
 		/// <param name="curves">point lists to clean up</param>
 		/// <param name="tolerance">smallest allowed distance</param>
-		private static void RemoveSmallRetracts(IList<SegmentLoop> curves, double tolerance)
+		private static void RemoveSmallRetracts(IList<Polygon> curves, double tolerance)
 		{
-			foreach (SegmentLoop plist in curves)
+			foreach (Polygon plist in curves)
 			{
-				if (plist.IsZOnly())
+				if (plist.HasIndex())
 				{
 					continue;
 				}
@@ -600,9 +600,9 @@ namespace ArtToolPath
 				{
 					pointRemoved = false;
 
-					for (int i = plist.Points().Count - 1; i >= 0; i--)
+					for (int i = plist.GetPoints().Count - 1; i >= 0; i--)
 					{
-						Vector3D point = plist.Points()[i];
+						Vector3D point = plist.GetPoints()[i];
 
 						if (point.Z == 0)
 						{
@@ -611,12 +611,12 @@ namespace ArtToolPath
 
 						int nextIndex = i + 1;
 
-						if (nextIndex == plist.Points().Count)
+						if (nextIndex == plist.GetPoints().Count)
 						{
 							nextIndex = 0;
 						}
 
-						Vector3D nextPoint = plist.Points()[nextIndex];
+						Vector3D nextPoint = plist.GetPoints()[nextIndex];
 
 						if (point.Minus(nextPoint).ToVector2D().Length < tolerance)
 						{
@@ -631,10 +631,10 @@ namespace ArtToolPath
 
 						if (prevIndex == -1)
 						{
-							prevIndex = plist.Points().Count - 1;
+							prevIndex = plist.GetPoints().Count - 1;
 						}
 
-						Vector3D prevPoint = plist.Points()[prevIndex];
+						Vector3D prevPoint = plist.GetPoints()[prevIndex];
 
 						if (point.Minus(prevPoint).ToVector2D().Length < tolerance)
 						{
@@ -661,24 +661,24 @@ namespace ArtToolPath
 						}
 
 						pointRemoved = true;
-						plist.Points().RemoveAt(i);
+						plist.GetPoints().RemoveAt(i);
 
 						// Other loops holding the removed point are sorted into the one that also
 						// holds the previous point, the one that also holds the next point, and
 						// any others.
-						List<SegmentLoop> temp = new List<SegmentLoop>();
-						SegmentLoop beforeShape = null;
-						SegmentLoop afterShape = null;
+						List<Polygon> temp = new List<Polygon>();
+						Polygon beforeShape = null;
+						Polygon afterShape = null;
 
-						foreach (SegmentLoop tempPlist in curves)
+						foreach (Polygon tempPlist in curves)
 						{
-							if (!ReferenceEquals(tempPlist, plist) && tempPlist.Points().Contains(point))
+							if (!ReferenceEquals(tempPlist, plist) && tempPlist.GetPoints().Contains(point))
 							{
-								if (tempPlist.Points().Contains(prevPoint))
+								if (tempPlist.GetPoints().Contains(prevPoint))
 								{
 									beforeShape = tempPlist;
 								}
-								else if (tempPlist.Points().Contains(nextPoint))
+								else if (tempPlist.GetPoints().Contains(nextPoint))
 								{
 									afterShape = tempPlist;
 								}
@@ -691,7 +691,7 @@ namespace ArtToolPath
 
 						// A second copy of the point, if the loop held it twice, is removed as
 						// well.
-						plist.Points().Remove(point);
+						plist.GetPoints().Remove(point);
 
 						if (flag)
 						{
@@ -702,34 +702,34 @@ namespace ArtToolPath
 							{
 								if (beforeShape != null)
 								{
-									beforeShape.Points()[beforeShape.Points().IndexOf(point)] = nextPoint;
+									beforeShape.GetPoints()[beforeShape.GetPoints().IndexOf(point)] = nextPoint;
 								}
 
 								if (afterShape != null)
 								{
-									afterShape.Points().Remove(point);
+									afterShape.GetPoints().Remove(point);
 								}
 							}
 							else if (beforeShape != null)
 							{
-								beforeShape.Points().Insert(1 + beforeShape.Points().IndexOf(point), nextPoint);
+								beforeShape.GetPoints().Insert(1 + beforeShape.GetPoints().IndexOf(point), nextPoint);
 							}
 						}
 						else if (temp.Count == 0)
 						{
 							if (afterShape != null)
 							{
-								afterShape.Points()[afterShape.Points().IndexOf(point)] = prevPoint;
+								afterShape.GetPoints()[afterShape.GetPoints().IndexOf(point)] = prevPoint;
 							}
 
 							if (beforeShape != null)
 							{
-								beforeShape.Points().Remove(point);
+								beforeShape.GetPoints().Remove(point);
 							}
 						}
 						else if (afterShape != null)
 						{
-							afterShape.Points().Insert(afterShape.Points().IndexOf(point), prevPoint);
+							afterShape.GetPoints().Insert(afterShape.GetPoints().IndexOf(point), prevPoint);
 						}
 					}
 				} while (pointRemoved);
@@ -742,36 +742,36 @@ namespace ArtToolPath
 		/// <param name="curves">point lists to update</param>
 		/// <param name="newPoint">the point to use instead</param>
 		/// <param name="oldPoint">the point to replace</param>
-		private static void ReplacePoint(IList<SegmentLoop> curves, Vector3D newPoint, Vector3D oldPoint)
+		private static void ReplacePoint(IList<Polygon> curves, Vector3D newPoint, Vector3D oldPoint)
 		{
-			foreach (SegmentLoop curve in curves)
+			foreach (Polygon curve in curves)
 			{
-				if (!curve.Points().Contains(oldPoint))
+				if (!curve.GetPoints().Contains(oldPoint))
 				{
 					continue;
 				}
 
-				for (int i = curve.Points().Count - 1; i >= 0; i--)
+				for (int i = curve.GetPoints().Count - 1; i >= 0; i--)
 				{
-					if (curve.Points()[i] == oldPoint)
+					if (curve.GetPoints()[i] == oldPoint)
 					{
-						curve.Points()[i] = newPoint;
+						curve.GetPoints()[i] = newPoint;
 					}
 				}
 
 				// remove any consecutive points
-				for (int j = curve.Points().Count - 2; j >= 0; j--)
+				for (int j = curve.GetPoints().Count - 2; j >= 0; j--)
 				{
-					if (curve.Points()[j] == curve.Points()[j + 1])
+					if (curve.GetPoints()[j] == curve.GetPoints()[j + 1])
 					{
-						curve.Points().RemoveAt(j);
+						curve.GetPoints().RemoveAt(j);
 					}
 				}
 
 				// remove start point if it is the same as the end point
-				if (curve.Points().Count > 1 && curve.Points()[0] == curve.Points()[curve.Points().Count - 1])
+				if (curve.GetPoints().Count > 1 && curve.GetPoints()[0] == curve.GetPoints()[curve.GetPoints().Count - 1])
 				{
-					curve.Points().RemoveAt(0);
+					curve.GetPoints().RemoveAt(0);
 				}
 			}
 		}
@@ -995,20 +995,20 @@ namespace ArtToolPath
 		/// <param name="passes"></param>
 		/// <param name="chordErr"></param>
 		/// <returns>Final Diamond Cut DSegment2D's</returns>
-		private static IList<DSegment2D> GetFinalDiamondCutPathFromCurve(IList<SegmentLoop> curves, double totalTime,
+		private static IList<DSegment2D> GetFinalDiamondCutPathFromCurve(IList<Polygon> curves, double totalTime,
 				double lastTime, double rampingAngle, double engraveVector, double engraveOffset,
 				int passes, double chordErr)
 		{
 			List<DSegment2D> finalPath = new List<DSegment2D>();
-			IList<SegmentLoop> loops = SegmentLoop.DuplicateAll(curves);
+			IList<Polygon> loops = Polygon.CopyContours(curves);
 
-			IList<Pair<SegmentLoop, IList<SegmentLoop>>> slices;
+			IList<Pair<Polygon, IList<Polygon>>> slices;
 			// Slices span from the pass's start depth down by one pass's depth. Example: -0.1 per
 			// pass over 3 passes gives 0 to -0.1, then -0.1 to -0.2, then -0.2 to -0.3.
-			SegmentLoop.GetSlices(curves, totalTime, totalTime + lastTime, chordErr, out slices);
+			Polygon.ClipPolygons(curves, totalTime, totalTime + lastTime, chordErr, out slices);
 
 			// Holes for the next level come from the duplicates taken before slicing.
-			IList<IList<SegmentLoop>> holes = SegmentLoop.GetHoles(loops, totalTime + lastTime);
+			IList<IList<Polygon>> holes = Polygon.BuildRings(loops, totalTime + lastTime);
 
 			ContourGraph graph = new ContourGraph(curves, totalTime);
 			graph.Simplify(rampingAngle, ToolPathingTool.ToolpathingTolerance);
@@ -1019,10 +1019,10 @@ namespace ArtToolPath
 				finalPath.AddRange(path);
 			}
 
-			foreach (Pair<SegmentLoop, IList<SegmentLoop>> slice in slices)
+			foreach (Pair<Polygon, IList<Polygon>> slice in slices)
 			{
 				List<DSegment2D> outline = new List<DSegment2D>();
-				List<Vector3D> outlinePoints = slice.Value1.Points();
+				List<Vector3D> outlinePoints = slice.Value1.GetPoints();
 
 				for (int i = 0; i < outlinePoints.Count - 1; i++)
 				{
@@ -1035,10 +1035,10 @@ namespace ArtToolPath
 
 				List<IList<DSegment2D>> islands = new List<IList<DSegment2D>>();
 
-				foreach (SegmentLoop island in slice.Value2)
+				foreach (Polygon island in slice.Value2)
 				{
 					List<DSegment2D> islandSegments = new List<DSegment2D>();
-					List<Vector3D> islandPoints = island.Points();
+					List<Vector3D> islandPoints = island.GetPoints();
 
 					for (int i = 0; i < islandPoints.Count - 1; i++)
 					{
@@ -1061,7 +1061,7 @@ namespace ArtToolPath
 			{
 				totalTime += lastTime;
 
-				foreach (IList<SegmentLoop> innerLine in holes)
+				foreach (IList<Polygon> innerLine in holes)
 				{
 					// Each region below this level gets the remaining passes on its own.
 					finalPath.AddRange(GetFinalDiamondCutPathFromCurve(innerLine, totalTime, lastTime, rampingAngle,

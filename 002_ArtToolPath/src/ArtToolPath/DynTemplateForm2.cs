@@ -5,7 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ArtCollections;
+using CaldaRen;
 using ArtControlLibrary;
 using ArtDataSet;
 using ArtDisplay;

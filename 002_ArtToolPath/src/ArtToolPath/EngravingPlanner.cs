@@ -222,23 +222,23 @@ namespace ArtToolPath
             else
                 return toReturn;
             //None of the pathways satisfy engraving requirements.
-            RegionBuilder pn = new RegionBuilder();
+            ContourNester pn = new ContourNester();
             // The first pass is level 0, and later passes are numbered 1, 2 and so on. An empty
             // pass stops the collection.
-            pn.qf(Loop, 0);
+            pn.AddLevel(Loop, 0);
             int i = 1;
             while (Paths.MoveNext())
             {
                 IList<IList<DSegment2D>> Path = Paths.Current;
                 if (Path.Count == 0)
                     break;
-                pn.qf(Path, i);
+                pn.AddLevel(Path, i);
                 i++;
             }            
             
-            pn.qg();
+            pn.NestAll();
             List<DSegment2D> Master_Path = new List<DSegment2D>();
-            foreach(RegionBuilder.ToolpathRegion rg in pn.qb())
+            foreach(ContourNester.OuterContour rg in pn.GetTopContours())
             {
                 // PurgePath must run before RingPath, because it adds the rings for uncut areas
                 // that RingPath then joins.
@@ -314,21 +314,21 @@ namespace ArtToolPath
                 return null;
             }
             //None of the pathways satisfy engraving requirements.
-            RegionBuilder pn = new RegionBuilder();
-            pn.qf(Loop, 0);
+            ContourNester pn = new ContourNester();
+            pn.AddLevel(Loop, 0);
             int i = 1;
             while (Paths.MoveNext())
             {
                 IList<IList<DSegment2D>> Path = Paths.Current;
                 if (Path.Count == 0)
                     break;
-                pn.qf(Path, i);
+                pn.AddLevel(Path, i);
                 i++;
             }
 
-            pn.qg();
+            pn.NestAll();
             List<DSegment2D> Master_Path = new List<DSegment2D>();
-            foreach (RegionBuilder.ToolpathRegion rg in pn.qb())
+            foreach (ContourNester.OuterContour rg in pn.GetTopContours())
             {
                 PurgePath(rg, CutDiameter, Strategy.Overlap, Reverse);
                 Master_Path.AddRange(RingPath(rg, CutDiameter));
@@ -352,25 +352,25 @@ namespace ArtToolPath
         /// <summary>
         /// Forms the full current path for a ring structure.
         /// </summary>
-        private IEnumerable<DSegment2D> RingPath(RegionBuilder.PathElement Path, double CutterRadius)
+        private IEnumerable<DSegment2D> RingPath(ContourNester.ContourBase Path, double CutterRadius)
         {
             //Perform a depth first search.
-            Stack<RegionBuilder.PathElement> toVisit = new Stack<RegionBuilder.PathElement>();
-            Stack<ProximityNet<RegionBuilder.PathElement>.Node> VisitWith = new Stack<ProximityNet<RegionBuilder.PathElement>.Node>();
-            Stack<List<ProximityNet<RegionBuilder.PathElement>.Node>> Vvisit = new Stack<List<ProximityNet<RegionBuilder.PathElement>.Node>>();
-            Stack<List<ProximityNet<RegionBuilder.PathElement>.Node>> Evisit = new Stack<List<ProximityNet<RegionBuilder.PathElement>.Node>>();
+            Stack<ContourNester.ContourBase> toVisit = new Stack<ContourNester.ContourBase>();
+            Stack<ProximityNet<ContourNester.ContourBase>.Node> VisitWith = new Stack<ProximityNet<ContourNester.ContourBase>.Node>();
+            Stack<List<ProximityNet<ContourNester.ContourBase>.Node>> Vvisit = new Stack<List<ProximityNet<ContourNester.ContourBase>.Node>>();
+            Stack<List<ProximityNet<ContourNester.ContourBase>.Node>> Evisit = new Stack<List<ProximityNet<ContourNester.ContourBase>.Node>>();
             Stack<List<DSegment2D>> APath = new Stack<List<DSegment2D>>();
-            Stack<List<ProximityNet<RegionBuilder.PathElement>.Node>> AVisited = new Stack<List<ProximityNet<RegionBuilder.PathElement>.Node>>();
+            Stack<List<ProximityNet<ContourNester.ContourBase>.Node>> AVisited = new Stack<List<ProximityNet<ContourNester.ContourBase>.Node>>();
             Stack<int> AIndex = new Stack<int>();
 
-            RegionBuilder.PathElement N = Path;
-            ProximityNet<RegionBuilder.PathElement>.Node Ext = null;
-            List<ProximityNet<RegionBuilder.PathElement>.Node> Vis = null;
+            ContourNester.ContourBase N = Path;
+            ProximityNet<ContourNester.ContourBase>.Node Ext = null;
+            List<ProximityNet<ContourNester.ContourBase>.Node> Vis = null;
 
             //Build this ring's pathway.
-            List<ProximityNet<RegionBuilder.PathElement>.Node> Visited = GroupRingInternal(N, CutterRadius);
+            List<ProximityNet<ContourNester.ContourBase>.Node> Visited = GroupRingInternal(N, CutterRadius);
             List<DSegment2D> Path_ = new List<DSegment2D>();
-            List<ProximityNet<RegionBuilder.PathElement>.Node> Vit = new List<ProximityNet<RegionBuilder.PathElement>.Node>();
+            List<ProximityNet<ContourNester.ContourBase>.Node> Vit = new List<ProximityNet<ContourNester.ContourBase>.Node>();
             int Index = 0;
             // Iterative depth-first walk. The seven stacks each hold one field of a suspended ring
             // and are always pushed and popped together, so they must stay in step.
@@ -400,7 +400,7 @@ namespace ArtToolPath
                     //Build this ring's pathway.
                     Visited = GroupRingInternal(N, CutterRadius);
                     Path_ = new List<DSegment2D>();
-                    Vit = new List<ProximityNet<RegionBuilder.PathElement>.Node>();
+                    Vit = new List<ProximityNet<ContourNester.ContourBase>.Node>();
                     Index = 0;
                     continue;
                 }
@@ -432,9 +432,9 @@ namespace ArtToolPath
         /// Appends the path of a ring to the pathway, entering the ring near the end of the pathway
         /// or, failing that, near its nearest outer ring.
         /// </summary>
-        private void JoinRing(RegionBuilder.PathElement RingObject, ProximityNet<RegionBuilder.PathElement>.Node RingNode, List<ProximityNet<RegionBuilder.PathElement>.Node> Exclude, double CutterRadius, List<DSegment2D> Outer)
+        private void JoinRing(ContourNester.ContourBase RingObject, ProximityNet<ContourNester.ContourBase>.Node RingNode, List<ProximityNet<ContourNester.ContourBase>.Node> Exclude, double CutterRadius, List<DSegment2D> Outer)
         {
-            IList<DSegment2D> Pie = RingObject.__n3f2d548b20929e2e581c2074();
+            IList<DSegment2D> Pie = RingObject.GetToolpath();
             if (Outer.Count > 0)
             {
                 DPoint2D P1 = Outer[Outer.Count - 1].P2;
@@ -483,11 +483,11 @@ namespace ArtToolPath
                     IList<DSegment2D> Exterior = null;
                     // The first sibling with a smaller Distance than this ring is used as the
                     // reference ring for choosing the entry point.
-                    foreach (ProximityNet<RegionBuilder.PathElement>.Node Sibling in RingNode.Siblings)
+                    foreach (ProximityNet<ContourNester.ContourBase>.Node Sibling in RingNode.Siblings)
                     {
                         if (Sibling.Distance < RingNode.Distance)
                         {
-                            Exterior = Sibling.Value.__n3f2d548b20929e2e581c2074();
+                            Exterior = Sibling.Value.GetToolpath();
                             break;
                         }
                     }
@@ -543,27 +543,27 @@ namespace ArtToolPath
         /// <summary>
         /// Builds the proximity net of a ring and its inner rings and orders it from the furthest ring to the ring itself.
         /// </summary>
-        private List<ProximityNet<RegionBuilder.PathElement>.Node> GroupRingInternal(RegionBuilder.PathElement RingObject, double CutterRadius)
+        private List<ProximityNet<ContourNester.ContourBase>.Node> GroupRingInternal(ContourNester.ContourBase RingObject, double CutterRadius)
         {
-            RegionBuilder.ToolpathRegion Region = RingObject as RegionBuilder.ToolpathRegion;
-            ProximityNet<RegionBuilder.PathElement> Net;
+            ContourNester.OuterContour Region = RingObject as ContourNester.OuterContour;
+            ProximityNet<ContourNester.ContourBase> Net;
             if (Region != null)
             {
-                Net = Routes(RingObject, Region.qp(), Region.qo(), CutterRadius);
+                Net = Routes(RingObject, Region.GetIslands(), Region.GetHoles(), CutterRadius);
             }
             else
             {
-                Net = Routes(RingObject, null, ((RegionBuilder.ToolpathHole)RingObject).qk(), CutterRadius);
+                Net = Routes(RingObject, null, ((ContourNester.InnerContour)RingObject).GetSubHoles(), CutterRadius);
             }
             Net.CalculateDistances();
-            List<ProximityNet<RegionBuilder.PathElement>.Node> Visited = LRecurseFromLast(Net);
+            List<ProximityNet<ContourNester.ContourBase>.Node> Visited = LRecurseFromLast(Net);
             return Visited;
         }
 
         /// <summary>
         /// Checks whether the point lies nearer to the rings not yet visited than to those already visited.
         /// </summary>
-        private bool Check_Distance(ProximityNet<RegionBuilder.PathElement>.Node CheckMe, DPoint2D P1, List<ProximityNet<RegionBuilder.PathElement>.Node> Exclude)
+        private bool Check_Distance(ProximityNet<ContourNester.ContourBase>.Node CheckMe, DPoint2D P1, List<ProximityNet<ContourNester.ContourBase>.Node> Exclude)
         {
             // With no node or no visited rings there is nothing to compare against, so any point
             // is accepted.
@@ -573,15 +573,15 @@ namespace ArtToolPath
                 return true;
             double Min_In = double.PositiveInfinity;
             double Min_Ex = double.PositiveInfinity;
-            foreach (ProximityNet<RegionBuilder.PathElement>.Node N in CheckMe.Siblings)
+            foreach (ProximityNet<ContourNester.ContourBase>.Node N in CheckMe.Siblings)
             {
                 if (Exclude.Contains(N))
                 {
-                    Min_In = Math.Min(Min_In, Methods.MinDistance2D(N.Value.__n3f2d548b20929e2e581c2074(), P1));
+                    Min_In = Math.Min(Min_In, Methods.MinDistance2D(N.Value.GetToolpath(), P1));
                 }
                 else
                 {
-                    Min_Ex = Math.Min(Min_Ex, Methods.MinDistance2D(N.Value.__n3f2d548b20929e2e581c2074(), P1));
+                    Min_Ex = Math.Min(Min_Ex, Methods.MinDistance2D(N.Value.GetToolpath(), P1));
                 }
             }
             // Ties are accepted. Min_In is taken over the visited (excluded) siblings. When every
@@ -593,14 +593,14 @@ namespace ArtToolPath
         /// <summary>
         /// Orders the nodes of the net from the furthest to the centre.
         /// </summary>
-        private List<ProximityNet<RegionBuilder.PathElement>.Node> LRecurseFromLast(ProximityNet<RegionBuilder.PathElement> Net)
+        private List<ProximityNet<ContourNester.ContourBase>.Node> LRecurseFromLast(ProximityNet<ContourNester.ContourBase> Net)
         {
-            List<ProximityNet<RegionBuilder.PathElement>.Node> AllList = new List<ProximityNet<RegionBuilder.PathElement>.Node>(Net.GetAllNodes());
-            List<ProximityNet<RegionBuilder.PathElement>.Node> toReturn = AllList;
+            List<ProximityNet<ContourNester.ContourBase>.Node> AllList = new List<ProximityNet<ContourNester.ContourBase>.Node>(Net.GetAllNodes());
+            List<ProximityNet<ContourNester.ContourBase>.Node> toReturn = AllList;
             // Sorts in descending Distance, and the stable sort keeps net order for equal
             // distances. Every node must have a Distance by now because .Value is read. The sort
             // works in place on AllList, which is also the list returned.
-            toReturn.StableSort(delegate(ProximityNet<RegionBuilder.PathElement>.Node A, ProximityNet<RegionBuilder.PathElement>.Node B)
+            toReturn.StableSort(delegate(ProximityNet<ContourNester.ContourBase>.Node A, ProximityNet<ContourNester.ContourBase>.Node B)
             {
                 int Robj = A.Distance.Value;
                 return -Robj.CompareTo(B.Distance.Value);
@@ -612,29 +612,29 @@ namespace ArtToolPath
         /// <summary>
         /// Builds the proximity net of a ring, linking every pair of rings that lie within the offset of each other.
         /// </summary>
-        private ProximityNet<RegionBuilder.PathElement> Routes(RegionBuilder.PathElement Path, IList<RegionBuilder.ToolpathRegion> Regions, IList<RegionBuilder.ToolpathHole> Holes, double InnerRingOffset)
+        private ProximityNet<ContourNester.ContourBase> Routes(ContourNester.ContourBase Path, IList<ContourNester.OuterContour> Regions, IList<ContourNester.InnerContour> Holes, double InnerRingOffset)
         {
             //Make the node tree.
-            ProximityNet<RegionBuilder.PathElement> toReturn = new ProximityNet<RegionBuilder.PathElement>();
+            ProximityNet<ContourNester.ContourBase> toReturn = new ProximityNet<ContourNester.ContourBase>();
             // The ring itself becomes the centre node, and every other node is linked relative to
             // it.
-            toReturn.Centre = new ProximityNet<RegionBuilder.PathElement>.Node();
+            toReturn.Centre = new ProximityNet<ContourNester.ContourBase>.Node();
             toReturn.Centre.Value = Path;
-            List<ProximityNet<RegionBuilder.PathElement>.Node> Created = new List<ProximityNet<RegionBuilder.PathElement>.Node>();
+            List<ProximityNet<ContourNester.ContourBase>.Node> Created = new List<ProximityNet<ContourNester.ContourBase>.Node>();
             Created.Add(toReturn.Centre);
             if (Holes != null)
             {
-                foreach (RegionBuilder.ToolpathHole Route in Holes)
+                foreach (ContourNester.InnerContour Route in Holes)
                 {
-                    ProximityNet<RegionBuilder.PathElement>.Node NextNode = new ProximityNet<RegionBuilder.PathElement>.Node();
+                    ProximityNet<ContourNester.ContourBase>.Node NextNode = new ProximityNet<ContourNester.ContourBase>.Node();
                     NextNode.Value = Route;
                     // Each new node is compared with every node created before it, the centre
                     // included, and links are added both ways. A ring further than the offset plus
                     // tolerance from all of them stays without siblings. Holes are added before
                     // regions.
-                    foreach (ProximityNet<RegionBuilder.PathElement>.Node Past in Created)
+                    foreach (ProximityNet<ContourNester.ContourBase>.Node Past in Created)
                     {
-                        if (Methods.MinDistance2D(Past.Value.__n3f2d548b20929e2e581c2074(), NextNode.Value.__n3f2d548b20929e2e581c2074()) < (InnerRingOffset + ToolPathingTool.ToolpathingTolerance))
+                        if (Methods.MinDistance2D(Past.Value.GetToolpath(), NextNode.Value.GetToolpath()) < (InnerRingOffset + ToolPathingTool.ToolpathingTolerance))
                         {
                             Past.Siblings.Add(NextNode);
                             NextNode.Siblings.Add(Past);
@@ -645,13 +645,13 @@ namespace ArtToolPath
             }
             if (Regions != null)
             {
-                foreach (RegionBuilder.ToolpathRegion IR in Regions)
+                foreach (ContourNester.OuterContour IR in Regions)
                 {
-                    ProximityNet<RegionBuilder.PathElement>.Node NextNode = new ProximityNet<RegionBuilder.PathElement>.Node();
+                    ProximityNet<ContourNester.ContourBase>.Node NextNode = new ProximityNet<ContourNester.ContourBase>.Node();
                     NextNode.Value = IR;
-                    foreach (ProximityNet<RegionBuilder.PathElement>.Node Past in Created)
+                    foreach (ProximityNet<ContourNester.ContourBase>.Node Past in Created)
                     {
-                        if (Methods.MinDistance2D(Past.Value.__n3f2d548b20929e2e581c2074(), NextNode.Value.__n3f2d548b20929e2e581c2074()) < (InnerRingOffset + ToolPathingTool.ToolpathingTolerance))
+                        if (Methods.MinDistance2D(Past.Value.GetToolpath(), NextNode.Value.GetToolpath()) < (InnerRingOffset + ToolPathingTool.ToolpathingTolerance))
                         {
                             Past.Siblings.Add(NextNode);
                             NextNode.Siblings.Add(Past);
@@ -663,21 +663,21 @@ namespace ArtToolPath
             return toReturn;
         }
 
-        private void PurgePath(RegionBuilder.ToolpathRegion Path, double CutRadius, double Overlap, bool Reverse)
+        private void PurgePath(ContourNester.OuterContour Path, double CutRadius, double Overlap, bool Reverse)
         {
-            RegionBuilder.ToolpathRegion Parent = Path;
-            Stack<RegionBuilder.ToolpathRegion> Ancestry = new Stack<RegionBuilder.ToolpathRegion>();
+            ContourNester.OuterContour Parent = Path;
+            Stack<ContourNester.OuterContour> Ancestry = new Stack<ContourNester.OuterContour>();
             Stack<int> AncestralIndicies = new Stack<int>();
             // Holes are purged on the way down, before the region's inner regions are visited.
             PurgeHoles(Parent, CutRadius, Overlap, Reverse);
             int Index = 0;
             while (true)
             {
-                if (Index < Parent.qp().Count)
+                if (Index < Parent.GetIslands().Count)
                 {
                     Ancestry.Push(Parent);
                     AncestralIndicies.Push(Index);
-                    Parent = Parent.qp()[Index];
+                    Parent = Parent.GetIslands()[Index];
                     PurgeHoles(Parent, CutRadius, Overlap, Reverse);
                     Index = 0;
                     continue;
@@ -693,53 +693,53 @@ namespace ArtToolPath
             }
         }
 
-        private void PurgeHoles(RegionBuilder.ToolpathRegion Path, double CutRadius, double Overlap, bool Reverse)
+        private void PurgeHoles(ContourNester.OuterContour Path, double CutRadius, double Overlap, bool Reverse)
         {
-            foreach (RegionBuilder.ToolpathHole Hole in Path.qo())
+            foreach (ContourNester.InnerContour Hole in Path.GetHoles())
             {
                 PurgeHole(Hole, CutRadius, Overlap, Reverse);
             }
         }
 
-        private void PurgeLevel(RegionBuilder.ToolpathRegion Path, double CutRadius, double Overlap, bool Reverse)
+        private void PurgeLevel(ContourNester.OuterContour Path, double CutRadius, double Overlap, bool Reverse)
         {
             IList<IList<DSegment2D>> CircumventedPaths = RemainingAreas(Path, CutRadius, Overlap, Reverse);
             IList<IList<DSegment2D>> NewRings = new List<IList<DSegment2D>>();
-            foreach (RegionBuilder.ToolpathRegion Inner in Path.qp())
+            foreach (ContourNester.OuterContour Inner in Path.GetIslands())
             {
-                NewRings.Add(Inner.__n3f2d548b20929e2e581c2074());
+                NewRings.Add(Inner.GetToolpath());
             }
-            foreach (RegionBuilder.ToolpathHole Outer in Path.qo())
+            foreach (ContourNester.InnerContour Outer in Path.GetHoles())
             {
-                NewRings.Add(Outer.__n3f2d548b20929e2e581c2074());
+                NewRings.Add(Outer.GetToolpath());
             }
             // Rings for leftover areas are added to the inner list only after that list has been
             // walked, so PurgePath never descends into them. RingPath still picks them up.
-            foreach (IList<DSegment2D> Circumvented in ConnectRemainingAreas(Path.__n3f2d548b20929e2e581c2074(), NewRings, CircumventedPaths, CutRadius))
+            foreach (IList<DSegment2D> Circumvented in ConnectRemainingAreas(Path.GetToolpath(), NewRings, CircumventedPaths, CutRadius))
             {
-                RegionBuilder.ToolpathRegion NewRing = new RegionBuilder.ToolpathRegion();
-                NewRing.__nb3c0c7967cb02dc9edcf9258(Circumvented);
-                Path.qp().Add(NewRing);
+                ContourNester.OuterContour NewRing = new ContourNester.OuterContour();
+                NewRing.SetToolpath(Circumvented);
+                Path.GetIslands().Add(NewRing);
             }
         }
 
-        private void PurgeHole(RegionBuilder.ToolpathHole Hole, double CutRadius, double Overlap, bool Reverse)
+        private void PurgeHole(ContourNester.InnerContour Hole, double CutRadius, double Overlap, bool Reverse)
         {
-            RegionBuilder.ToolpathHole Parent = Hole;
-            Stack<RegionBuilder.ToolpathHole> Ancestry = new Stack<RegionBuilder.ToolpathHole>();
+            ContourNester.InnerContour Parent = Hole;
+            Stack<ContourNester.InnerContour> Ancestry = new Stack<ContourNester.InnerContour>();
             Stack<int> AncestralIndicies = new Stack<int>();
             // A hole without inner holes is left unchanged.
-            if (Parent.qk().Count == 0)
+            if (Parent.GetSubHoles().Count == 0)
                 return;
             int Index = 0;
             while (true)
             {
-                if (Index < Parent.qk().Count)
+                if (Index < Parent.GetSubHoles().Count)
                 {
-                    RegionBuilder.ToolpathHole Child = Parent.qk()[Index];
+                    ContourNester.InnerContour Child = Parent.GetSubHoles()[Index];
                     // Only children that have their own inner holes are descended into.
                     // PurgeHoleLevel runs on each parent after its deeper levels.
-                    if (Child.qk().Count > 0)
+                    if (Child.GetSubHoles().Count > 0)
                     {
                         Ancestry.Push(Parent);
                         AncestralIndicies.Push(Index);
@@ -761,19 +761,19 @@ namespace ArtToolPath
             }
         }
 
-        private void PurgeHoleLevel(RegionBuilder.ToolpathHole Path, double CutRadius, double Overlap, bool Reverse)
+        private void PurgeHoleLevel(ContourNester.InnerContour Path, double CutRadius, double Overlap, bool Reverse)
         {
             IList<IList<DSegment2D>> CircumventedPaths = RemainingAreas(Path, CutRadius, Overlap, Reverse);
             IList<IList<DSegment2D>> NewRings = new List<IList<DSegment2D>>();
-            foreach (RegionBuilder.ToolpathHole Inner in Path.qk())
+            foreach (ContourNester.InnerContour Inner in Path.GetSubHoles())
             {
-                NewRings.Add(Inner.__n3f2d548b20929e2e581c2074());
+                NewRings.Add(Inner.GetToolpath());
             }
-            foreach (IList<DSegment2D> Circumvented in ConnectRemainingAreas(Path.__n3f2d548b20929e2e581c2074(), NewRings, CircumventedPaths, CutRadius))
+            foreach (IList<DSegment2D> Circumvented in ConnectRemainingAreas(Path.GetToolpath(), NewRings, CircumventedPaths, CutRadius))
             {
-                RegionBuilder.ToolpathHole NewRing = new RegionBuilder.ToolpathHole();
-                NewRing.__nb3c0c7967cb02dc9edcf9258(Circumvented);
-                Path.qk().Add(NewRing);
+                ContourNester.InnerContour NewRing = new ContourNester.InnerContour();
+                NewRing.SetToolpath(Circumvented);
+                Path.GetSubHoles().Add(NewRing);
             }
         }
 
@@ -956,34 +956,34 @@ namespace ArtToolPath
         /// <summary>
         /// Finds the areas within a ring that its holes and inner rings leave uncut.
         /// </summary>
-        private IList<IList<DSegment2D>> RemainingAreas(RegionBuilder.ToolpathRegion RingMe, double CutWidth, double Overlap, bool Reverse)
+        private IList<IList<DSegment2D>> RemainingAreas(ContourNester.OuterContour RingMe, double CutWidth, double Overlap, bool Reverse)
         {
             List<IList<DSegment2D>> Structure = new List<IList<DSegment2D>>();
-            foreach (RegionBuilder.ToolpathHole R in RingMe.qo())
+            foreach (ContourNester.InnerContour R in RingMe.GetHoles())
             {
-                Structure.Add(R.__n3f2d548b20929e2e581c2074());
+                Structure.Add(R.GetToolpath());
             }
-            foreach (RegionBuilder.ToolpathRegion R in RingMe.qp())
+            foreach (ContourNester.OuterContour R in RingMe.GetIslands())
             {
-                Structure.Add(R.__n3f2d548b20929e2e581c2074());
+                Structure.Add(R.GetToolpath());
             }
             // Example: CutWidth 2 with Overlap 50 gives 2 × (1 − 0.25) = 1.5.
             double CutRadius = CutWidth * (1 - (Overlap / 200));
-            return SegmentPath.RemainingAreas(RingMe.__n3f2d548b20929e2e581c2074(), Structure, CutRadius, ToolPathingTool.ToolpathingTolerance, Reverse);
+            return SegmentPath.RemainingAreas(RingMe.GetToolpath(), Structure, CutRadius, ToolPathingTool.ToolpathingTolerance, Reverse);
         }
 
         /// <summary>
         /// Finds the areas within a hole that its inner holes leave uncut.
         /// </summary>
-        private IList<IList<DSegment2D>> RemainingAreas(RegionBuilder.ToolpathHole RingMe, double CutWidth, double Overlap, bool Reverse)
+        private IList<IList<DSegment2D>> RemainingAreas(ContourNester.InnerContour RingMe, double CutWidth, double Overlap, bool Reverse)
         {
             List<IList<DSegment2D>> Structure = new List<IList<DSegment2D>>();
-            foreach (RegionBuilder.ToolpathHole R in RingMe.qk())
+            foreach (ContourNester.InnerContour R in RingMe.GetSubHoles())
             {
-                Structure.Add(R.__n3f2d548b20929e2e581c2074());
+                Structure.Add(R.GetToolpath());
             }
             double CutRadius = CutWidth * (1 - (Overlap / 200));
-            return SegmentPath.RemainingAreas(RingMe.__n3f2d548b20929e2e581c2074(), Structure, CutRadius, ToolPathingTool.ToolpathingTolerance, Reverse);
+            return SegmentPath.RemainingAreas(RingMe.GetToolpath(), Structure, CutRadius, ToolPathingTool.ToolpathingTolerance, Reverse);
         }
 
         /// <summary>

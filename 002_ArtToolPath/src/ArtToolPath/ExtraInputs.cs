@@ -606,7 +606,7 @@ namespace ArtToolPath
     {
         public ArtDataSet.Entity Entity;
         public int ToolpathIndex;
-        public ArtDataSet.Bridge PreviousInfo;
+        public SettingsData.Bridge PreviousInfo;
         public ArtGeometry.DPoint2D PreviousStartingPoint;
         public bool IsCleanupBridge;
     }

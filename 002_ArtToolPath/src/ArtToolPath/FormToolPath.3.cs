@@ -6,7 +6,6 @@ using System.ComponentModel;
 using Microsoft.DirectX;
 using Qios.DevSuite.Components;
 using Qios.DevSuite.Components.Ribbon;
-using Qios.DevSuite.Lib;
 using CaldaRen;
 using ArtDataSet;
 using ArtDisplay;

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 using ArtGeometry;
 using ArtDataSet;
 using ArtControlLibrary;
-using ArtControlLibrary.SizeableForm;
 using CaldaRen;
 using ArtControlLibrary.DisplayComponent;
+using DXDisplay = ArtControlLibrary.DisplayComponent.DXDisplay;
 using DataTools;
 using SettingsData;
 

@@ -8,15 +8,12 @@ using CaldaRen;
 using ArtControlLibrary;
 using ArtControlLibrary.DisplayComponent.VertexHandlers;
 using ArtControlLibrary.DisplayComponent;
+using DXDisplay = ArtControlLibrary.DisplayComponent.DXDisplay;
 using ArtDataSet;
 using ArtDisplay;
 using ArtGeometry;
 using ArtToolPath.Properties;
-using ArtTouch;
-using ArtTouch.TouchScreenProxies;
-using ArtMathLibrary.DataTypes;
 using Qios.DevSuite.Components;
-using ArtControlLibrary.WorkSheetSettings;
 using SettingsData.Toolpathing;
 using SettingsData;
 

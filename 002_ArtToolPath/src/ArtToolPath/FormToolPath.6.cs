@@ -8,7 +8,7 @@ using System.ComponentModel;
 using ArtControlLibrary;
 using ArtControlLibrary.DisplayComponent;
 using ArtControlLibrary.DisplayComponent.DXDisplay;
-using ArtCollections;
+using CaldaRen;
 using ArtDataSet;
 using ArtDisplay;
 using Qios.DevSuite.Components;
@@ -18,7 +18,6 @@ using DataTools;
 using ArtGeometry;
 using ArtMathLibrary;
 using ArtMessageBox;
-using ArtTouch;
 
 namespace ArtToolPath
 {

@@ -8,7 +8,6 @@ using System.Xml.Schema;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Reflection;
-using ArtCollections;
 using ArtGeometry;
 using ArtDataSet;
 using SettingsData;

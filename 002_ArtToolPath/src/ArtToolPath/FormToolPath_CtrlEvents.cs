@@ -11,25 +11,11 @@ using ArtDataSet;
 using ArtDisplay;
 using CaldaRen;
 using ArtMessageBox;
-using ArtToolPathNew;
-using DelegatesAndEvents;
-using ArtTouch;
 using DataTools;
-using DataTools.InputOutput;
-using DataTools.ExtentionMethods;
 using Qios.DevSuite.Components;
 using SettingsData;
-using SettingsData.Copy;
-using SettingsData.LaserDraw;
-using SettingsData.MachineInfo;
-using SettingsData.PivotDrawing;
 using SettingsData.Toolpathing;
 using ArtGeometry;
-using ArtGeometry.NFP;
-using ArtGeometry.ConvexDecomposition;
-using ArtGeometry.DragKnife;
-using ArtGeometry.LoadHelpers;
-using ArtCollections;
 
 using String = System.String;
 
@@ -72,7 +58,7 @@ namespace ArtToolPath
             {
                 ClearMode();
                 double width = 0.0;
-                ToolpathOffset openContourOffset = ToolpathOffset.Center;
+                ToolpathOffset openContourOffset = ToolpathOffset.Centre;
                 ToolpathingStrategyMap stratMap = AllTemplates.LoadToolpathingTemplates();
                 if (stratMap != null && stratMap.CurrentStrategy != null)
                 {
@@ -224,10 +210,10 @@ namespace ArtToolPath
         List<Tuple<int, int>> GetOpenShapeRanges(IList<DSegment2D> segments, double cutterDiameter, ToolpathOffset openContourOffset)
         {
             // A centered open contour is never checked and yields no ranges.
-            if (openContourOffset == ToolpathOffset.Center)
+            if (openContourOffset == ToolpathOffset.Centre)
                 return new List<Tuple<int, int>>();
             segments = DSegment2D.Duplicate(segments);
-            if (openContourOffset == ToolpathOffset.Outside)
+            if (openContourOffset == ToolpathOffset.Right)
                 DSegment2D.Swap(segments);
 
             List<int> pts = FindCornerIndices(segments, false, cutterDiameter);
@@ -235,7 +221,7 @@ namespace ArtToolPath
                 return new List<Tuple<int, int>>();
             // Outside offsets were checked on the reversed list, so map the indices back. Open
             // shapes have no wrap-around merge.
-            if (openContourOffset == ToolpathOffset.Outside)
+            if (openContourOffset == ToolpathOffset.Right)
                 pts = pts.Select(i => segments.Count - 1 - i).ToList();
             pts.Sort();
             int start = pts[0];

@@ -15,8 +15,12 @@ namespace ArtToolPath
 		/// Each inner list is one continuous route of segments.
 		/// </summary>
 		public IList<IList<DSegment2D>> Routes;
+		/// <summary>
+		/// Set for V-cuts: whether each route runs in reverse (the second pass of a V-cut).
+		/// </summary>
+		public List<bool> Reverse;
 
-		public static SegmentPath CreatePath2( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, ArtDataSet.Entity entity, out IList<IList<ArtDataSet.Bridge>> forcedLiftSets )
+		public static SegmentPath CreatePath2( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, ArtDataSet.Entity entity, out IList<IList<SettingsData.Bridge>> forcedLiftSets )
 		{
 			return CreatePathWorker2( strategy, tolerance, entity, false, out forcedLiftSets );
 		}
@@ -26,7 +30,7 @@ namespace ArtToolPath
 			return CreateDrillPathWorker( entity, false );
 		}
 
-		public static SegmentPath CreateTransformedPath2( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, ArtDataSet.Entity entity, out IList<IList<ArtDataSet.Bridge>> forcedLiftSets )
+		public static SegmentPath CreateTransformedPath2( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, ArtDataSet.Entity entity, out IList<IList<SettingsData.Bridge>> forcedLiftSets )
 		{
 			return CreatePathWorker2( strategy, tolerance, entity, true, out forcedLiftSets );
 		}
@@ -76,7 +80,7 @@ namespace ArtToolPath
 			if( outerShape != null && outerShape.Count > 0 )
 			{
 				IList<IList<DSegment2D>> exclusionZones;
-				outerPath = ShiftElements( outerShape, gapSize, sharpCornerLength, sharpCorners, ToolpathOffset.Offset, false, false, tolerance / 64, out exclusionZones );
+				outerPath = ShiftElements( outerShape, gapSize, sharpCornerLength, sharpCorners, ToolpathOffset.Centre, false, false, tolerance / 64, out exclusionZones );
 				if( exclusionZones != null )
 				{
 					allExclusionZones.AddRange( exclusionZones );
@@ -95,7 +99,7 @@ namespace ArtToolPath
 				{
 					IList<IList<DSegment2D>> exclusionZones;
 
-					IList<DSegment2D> innerPath1 = ShiftElements( innerShape, gapSize, sharpCornerLength, sharpCorners, ToolpathOffset.Offset, false, true, tolerance / 64, out exclusionZones );
+					IList<DSegment2D> innerPath1 = ShiftElements( innerShape, gapSize, sharpCornerLength, sharpCorners, ToolpathOffset.Centre, false, true, tolerance / 64, out exclusionZones );
 					if( exclusionZones != null )
 					{
 						allExclusionZones.AddRange( exclusionZones );
@@ -330,7 +334,7 @@ namespace ArtToolPath
 				}
 				AddCorner( tolerance, gapSize, path, previousElement, previousShiftedElement, endElement, startShiftElement, hasSharpCorners, extentionLengthToUse, isOutsideShape, exclusionZones );
 			}
-			else if( openContourOffset == ToolpathOffset.LeadOut )
+			else if( openContourOffset == ToolpathOffset.Right )
 			{
 				DSegment2D.Swap( path );
 			}
@@ -1048,7 +1052,7 @@ namespace ArtToolPath
 			return maxDistance1;
 		}
 
-		public static SegmentPath CreatePathWorker2( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, ArtDataSet.Entity entity, bool transformedCoordinates, out IList<IList<ArtDataSet.Bridge>> forcedLiftSets )
+		public static SegmentPath CreatePathWorker2( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, ArtDataSet.Entity entity, bool transformedCoordinates, out IList<IList<SettingsData.Bridge>> forcedLiftSets )
 		{
 			if( entity == null )
 			{
@@ -1070,7 +1074,7 @@ namespace ArtToolPath
 			return GetDrillPath( list );
 		}
 
-		public static SegmentPath CreateInsidePathWorker( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, ArtDataSet.ClosedShape entity, bool transformedCoordinates, out IList<IList<ArtDataSet.Bridge>> forcedLiftSets )
+		public static SegmentPath CreateInsidePathWorker( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, ArtDataSet.ClosedShape entity, bool transformedCoordinates, out IList<IList<SettingsData.Bridge>> forcedLiftSets )
 		{
 			if( entity == null )
 			{
@@ -1080,7 +1084,7 @@ namespace ArtToolPath
 			return CreatePathWorker2( strategy, tolerance, list, false, false, out forcedLiftSets );
 		}
 
-		public static SegmentPath CreatePathWorker2( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, IList<DSegment2D> elements, bool isOutsideShape, bool isOpenPath, out IList<IList<ArtDataSet.Bridge>> forcedLiftSets )
+		public static SegmentPath CreatePathWorker2( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, IList<DSegment2D> elements, bool isOutsideShape, bool isOpenPath, out IList<IList<SettingsData.Bridge>> forcedLiftSets )
 		{
 			if( strategy == null )
 			{
@@ -1090,7 +1094,7 @@ namespace ArtToolPath
 			// not by that property's value.
 			if( strategy.MainTool.GetType().GetProperty( SettingsData.Toolpathing.ToolParameter.IsDrillingTool.Name ) != null )
 			{
-				forcedLiftSets = new List<IList<ArtDataSet.Bridge>>();
+				forcedLiftSets = new List<IList<SettingsData.Bridge>>();
 				return GetDrillPath( elements );
 			}
 
@@ -1217,7 +1221,7 @@ namespace ArtToolPath
 					vCut, hasKnifeInsideCut, leadingOffset, trailingOffset, minimumCornerAngle, isReverseDirection, out forcedLiftSets );
 		}
 
-		public static SegmentPath CreateCleanupPath( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, ArtDataSet.Entity entity, out IList<IList<ArtDataSet.Bridge>> forcedLiftSets )
+		public static SegmentPath CreateCleanupPath( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, ArtDataSet.Entity entity, out IList<IList<SettingsData.Bridge>> forcedLiftSets )
 		{
 			IList<DSegment2D> list = GetPrimitiveData( entity, false );
 			if( strategy.HasInlay && !(entity is ArtDataSet.OpenContour) )
@@ -1233,7 +1237,7 @@ namespace ArtToolPath
 			return CreateCleanupPath( strategy, tolerance, list, isOutsideShape, isOpenPath, out forcedLiftSets );
 		}
 
-		public static SegmentPath CreateCleanupPath( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, IList<DSegment2D> elements, bool isOutsideShape, bool isOpenPath, out IList<IList<ArtDataSet.Bridge>> forcedLiftSets )
+		public static SegmentPath CreateCleanupPath( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, IList<DSegment2D> elements, bool isOutsideShape, bool isOpenPath, out IList<IList<SettingsData.Bridge>> forcedLiftSets )
 		{
 			if( strategy == null )
 			{
@@ -1241,7 +1245,7 @@ namespace ArtToolPath
 			}
 			if( strategy.MainTool.GetType().GetProperty( SettingsData.Toolpathing.ToolParameter.IsDrillingTool.Name ) != null )
 			{
-				forcedLiftSets = new List<IList<ArtDataSet.Bridge>>();
+				forcedLiftSets = new List<IList<SettingsData.Bridge>>();
 				return GetDrillPath( elements );
 			}
 			bool sharpCorners = false;
@@ -1366,18 +1370,18 @@ namespace ArtToolPath
 			return path;
 		}
 
-		public static SegmentPath CreatePathWorker2( double cutWidth, double? extentionLength, bool sharpCorners, bool toolpathOpenContours, ToolpathOffset openContourOffset, double tolerance, IList<DSegment2D> elements, bool isOutsideShape, bool isOpenPath, bool vCut, bool hasKnifeInsideCut, double leadingOffset, double trailingOffset, double minCornerAngleDegrees, bool isReverseDirection, out IList<IList<ArtDataSet.Bridge>> forcedLiftSets )
+		public static SegmentPath CreatePathWorker2( double cutWidth, double? extentionLength, bool sharpCorners, bool toolpathOpenContours, ToolpathOffset openContourOffset, double tolerance, IList<DSegment2D> elements, bool isOutsideShape, bool isOpenPath, bool vCut, bool hasKnifeInsideCut, double leadingOffset, double trailingOffset, double minCornerAngleDegrees, bool isReverseDirection, out IList<IList<SettingsData.Bridge>> forcedLiftSets )
 		{
 			int numVCutForwardCuts;
 			SegmentPath route = CreatePathWorker2( cutWidth, extentionLength, sharpCorners, toolpathOpenContours, openContourOffset, tolerance, elements, isOutsideShape, isOpenPath, vCut, out numVCutForwardCuts );
-			forcedLiftSets = new List<IList<ArtDataSet.Bridge>>();
+			forcedLiftSets = new List<IList<SettingsData.Bridge>>();
 			if( hasKnifeInsideCut )
 			{
 				if( vCut )
 				{
 					for( int n = 0; n < numVCutForwardCuts; n++ )
 					{
-						IList<ArtDataSet.Bridge> theseLifts;
+						IList<SettingsData.Bridge> theseLifts;
 						// The first numVCutForwardCuts routes come from the forward pass, and the
 						// rest come from the reversed pass, which is handled with isVCutFirstPass
 						// false.
@@ -1386,7 +1390,7 @@ namespace ArtToolPath
 					}
 					for( int n = numVCutForwardCuts; n < route.Routes.Count; n++ )
 					{
-						IList<ArtDataSet.Bridge> theseLifts;
+						IList<SettingsData.Bridge> theseLifts;
 						AddSharpKnifeInsideCorners( route.Routes[n], elements, isOutsideShape, isOpenPath, leadingOffset, trailingOffset, minCornerAngleDegrees, tolerance, isReverseDirection, vCut, false, out theseLifts );
 						forcedLiftSets.Add( theseLifts );
 					}
@@ -1395,7 +1399,7 @@ namespace ArtToolPath
 				{
 					foreach( IList<DSegment2D> path in route.Routes )
 					{
-						IList<ArtDataSet.Bridge> theseLifts;
+						IList<SettingsData.Bridge> theseLifts;
 						AddSharpKnifeInsideCorners( path, elements, isOutsideShape, isOpenPath, leadingOffset, trailingOffset, minCornerAngleDegrees, tolerance, isReverseDirection, false, true, out theseLifts );
 						forcedLiftSets.Add( theseLifts );
 					}
@@ -1490,7 +1494,7 @@ namespace ArtToolPath
 			elements = NormalizePath( elements, isOpenPath, tolerance / 32 );
 			if( isOpenPath )
 			{
-				if( openContourOffset == ToolpathOffset.Offset || cutWidth == 0 )
+				if( openContourOffset == ToolpathOffset.Centre || cutWidth == 0 )
 				{
 					ret.Routes.Add( DSegment2D.Duplicate( elements ) );
 					return ret;
@@ -1500,7 +1504,7 @@ namespace ArtToolPath
 			// material side. A LeadOut open contour is reversed here and reversed again at the end
 			// of ShiftElements.
 			if( ( !isOpenPath && DSegment2D.IsCounterClockwise( elements ) == isOutsideShape ) ||
-				( isOpenPath && openContourOffset == ToolpathOffset.LeadOut ) )
+				( isOpenPath && openContourOffset == ToolpathOffset.Right ) )
 			{
 				DSegment2D.Swap( elements );
 			}
@@ -2170,9 +2174,9 @@ namespace ArtToolPath
 			public List<DSegment2D> path = new List<DSegment2D>();
 		}
 
-		public static void AddSharpKnifeInsideCorners( IList<DSegment2D> path, IList<DSegment2D> elements, bool isOutsideShape, bool isOpenPath, double leadingOffset, double trailingOffset, double minCornerAngleDegrees, double tolerance, bool isReverseDirection, bool isVCut, bool isVCutFirstPass, out IList<ArtDataSet.Bridge> forcedLifts )
+		public static void AddSharpKnifeInsideCorners( IList<DSegment2D> path, IList<DSegment2D> elements, bool isOutsideShape, bool isOpenPath, double leadingOffset, double trailingOffset, double minCornerAngleDegrees, double tolerance, bool isReverseDirection, bool isVCut, bool isVCutFirstPass, out IList<SettingsData.Bridge> forcedLifts )
 		{
-			forcedLifts = new List<ArtDataSet.Bridge>();
+			forcedLifts = new List<SettingsData.Bridge>();
 			// With both offsets zero there are no knife corners, and the path is left untouched.
 			if( leadingOffset == 0 && trailingOffset == 0 )
 			{
@@ -2315,7 +2319,7 @@ namespace ArtToolPath
 			
 			// Create a new path from the DSegmentModified objects now that the segment removal is complete
 			path.Clear();
-			ArtDataSet.Bridge lastLift = null;
+			SettingsData.Bridge lastLift = null;
 			foreach( DSegmentModified dm in pathToModify )
 			{
 				if( dm.addFirstSegment )
@@ -2325,14 +2329,14 @@ namespace ArtToolPath
 					{
 						// A lift needed before the very first segment is deferred and placed on
 						// the final segment once the path is rebuilt.
-						lastLift = new ArtDataSet.Bridge();
+						lastLift = new SettingsData.Bridge();
 						lastLift.Is2D = true;
 						lastLift.Length = tolerance / 10;
 					}
 					else
 					{
-						ArtDataSet.Bridge lift;
-						lift = new ArtDataSet.Bridge();
+						SettingsData.Bridge lift;
+						lift = new SettingsData.Bridge();
 						lift.Is2D = true;
 						lift.Length = tolerance / 10;
 						lift.Segment = pathLength - 1;
@@ -2342,7 +2346,7 @@ namespace ArtToolPath
 						lift.StartPosition = ( Methods.Length2D( path[pathLength - 1] )) - tolerance/20;
 						forcedLifts.Add( lift );
 					}
-					ArtDataSet.Bridge temp = new ArtDataSet.Bridge();
+					SettingsData.Bridge temp = new SettingsData.Bridge();
 					temp.Is2D = true;
 					temp.Length = tolerance / 10;
 					temp.Segment = pathLength;
@@ -2358,21 +2362,21 @@ namespace ArtToolPath
 					int pathLength = path.Count - 1;
 					if( pathLength == 0 )
 					{
-						lastLift = new ArtDataSet.Bridge();
+						lastLift = new SettingsData.Bridge();
 						lastLift.Is2D = true;
 						lastLift.Length = tolerance / 10;
 					}
 					else
 					{
-						ArtDataSet.Bridge lift;
-						lift = new ArtDataSet.Bridge();
+						SettingsData.Bridge lift;
+						lift = new SettingsData.Bridge();
 						lift.Is2D = true;
 						lift.Length = tolerance / 10;
 						lift.Segment = pathLength - 1;
 						lift.StartPosition = ( Methods.Length2D( path[pathLength - 1] )) - tolerance/20;
 						forcedLifts.Add( lift );
 					}
-					ArtDataSet.Bridge temp = new ArtDataSet.Bridge();
+					SettingsData.Bridge temp = new SettingsData.Bridge();
 					temp.Is2D = true;
 					temp.Length = tolerance / 10;
 					temp.Segment = pathLength;

@@ -241,8 +241,8 @@ namespace ArtToolPath
 			{
 				reverseDirection = (bool)reverseValue;
 			}
-			IList<IList<SegmentPath.SegmentLiftRange>> forcedLifts;
-			SegmentPath result = SegmentPath.CreatePathWorker2(offsetWidth, maxCornerLength, sharpCorners, strategy.ToolpathOpenContours, Convert(strategy.OpenContourOffset), tolerance, elements, isOutsideShape, isOpenPath, vCut, hasLeadOffsets, leadingOffset, trailingOffset, minimumCornerAngle, reverseDirection, out forcedLifts);
+			IList<IList<Bridge>> forcedLifts;
+			SegmentPath result = SegmentPath.CreatePathWorker2(offsetWidth, maxCornerLength, sharpCorners, strategy.ToolpathOpenContours, strategy.OpenContourOffset, tolerance, elements, isOutsideShape, isOpenPath, vCut, hasLeadOffsets, leadingOffset, trailingOffset, minimumCornerAngle, reverseDirection, out forcedLifts);
 			forcedLiftSets = Convert(forcedLifts);
 			return result;
 		}
@@ -361,8 +361,8 @@ namespace ArtToolPath
 			{
 				reverseDirection = (bool)reverseValue;
 			}
-			IList<IList<SegmentPath.SegmentLiftRange>> forcedLifts;
-			SegmentPath result = SegmentPath.CreatePathWorker2(cutWidth, maxCornerLength, sharpCorners, strategy.ToolpathOpenContours, Convert(strategy.OpenContourOffset), tolerance, elements, isOutsideShape, isOpenPath, vCut, hasLeadOffsets, leadingOffset, trailingOffset, minimumCornerAngle, reverseDirection, out forcedLifts);
+			IList<IList<Bridge>> forcedLifts;
+			SegmentPath result = SegmentPath.CreatePathWorker2(cutWidth, maxCornerLength, sharpCorners, strategy.ToolpathOpenContours, strategy.OpenContourOffset, tolerance, elements, isOutsideShape, isOpenPath, vCut, hasLeadOffsets, leadingOffset, trailingOffset, minimumCornerAngle, reverseDirection, out forcedLifts);
 			forcedLiftSets = Convert(forcedLifts);
 			return result;
 		}
@@ -378,7 +378,7 @@ namespace ArtToolPath
 			case PathOffset.Left:
 				return ToolpathOffset.Left;
 			case PathOffset.None:
-				return ToolpathOffset.None;
+				return ToolpathOffset.Centre;
 			case PathOffset.Right:
 				return ToolpathOffset.Right;
 			default:
@@ -392,7 +392,7 @@ namespace ArtToolPath
 			{
 			case ToolpathOffset.Left:
 				return PathOffset.Left;
-			case ToolpathOffset.None:
+			case ToolpathOffset.Centre:
 				return PathOffset.None;
 			case ToolpathOffset.Right:
 				return PathOffset.Right;
@@ -404,17 +404,17 @@ namespace ArtToolPath
 		/// <summary>
 		/// Each lift range becomes one 2D forced-lift bridge, in the same order.
 		/// </summary>
-		public static IList<Bridge> Convert(IList<SegmentPath.SegmentLiftRange> forcedLifts1)
+		public static IList<Bridge> Convert(IList<Bridge> forcedLifts1)
 		{
 			List<Bridge> list = new List<Bridge>();
-			foreach (SegmentPath.SegmentLiftRange item in forcedLifts1)
+			foreach (Bridge item in forcedLifts1)
 			{
 				list.Add(new Bridge
 				{
 					Is2D = true,
 					IsForcedLiftBridge = true,
 					Length = item.Length,
-					Segment = item.StartSegment,
+					Segment = item.Segment,
 					StartPosition = item.StartPosition
 				});
 			}
@@ -424,10 +424,10 @@ namespace ArtToolPath
 		/// <summary>
 		/// One bridge list per range list, so the outer count and order match the input.
 		/// </summary>
-		public static IList<IList<Bridge>> Convert(IList<IList<SegmentPath.SegmentLiftRange>> forcedLifts1)
+		public static IList<IList<Bridge>> Convert(IList<IList<Bridge>> forcedLifts1)
 		{
 			List<IList<Bridge>> list = new List<IList<Bridge>>();
-			foreach (IList<SegmentPath.SegmentLiftRange> item in forcedLifts1)
+			foreach (IList<Bridge> item in forcedLifts1)
 			{
 				list.Add(Convert(item));
 			}

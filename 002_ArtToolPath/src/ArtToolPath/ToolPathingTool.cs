@@ -15,7 +15,6 @@ using DataTools;
 using SettingsData;
 using SettingsData.Toolpathing;
 using CaldaRen;
-using DataTools.Assembling;
 using System.Reflection;
 using ArtMessageBox;
 using SettingsData.Engraving;
@@ -1244,8 +1243,8 @@ namespace ArtToolPath
                         VCutMultipleSteps = (bool)vCutObject;
                 }
 
-                IList<SegmentPath.SegmentLiftRange> mangledReportedLocations = null;
-                SegmentPath.AddSharpKnifeInsideAndOutsideCorners2(path.Routes[0], entity.RawSegments, entity.IsOutsideShape, entity is OpenContour, offsetLead, offsetTrail, minCornerAngle, ToolpathingTolerance, reverse, false, ref mangledReportedLocations);
+                IList<Bridge> mangledReportedLocations;
+                SegmentPath.AddSharpKnifeInsideCorners(path.Routes[0], entity.RawSegments, entity.IsOutsideShape, entity is OpenContour, offsetLead, offsetTrail, minCornerAngle, ToolpathingTolerance, reverse, false, true, out mangledReportedLocations);
                 bridges = new List<IList<Bridge>>();
                 bridges.Add(SegmentPathHandler.Convert(mangledReportedLocations));
                 // A V-cut adds a second route over the same geometry in the opposite direction,
@@ -1256,7 +1255,7 @@ namespace ArtToolPath
                     IList<DSegment2D> route2 = DSegment2D.Duplicate(p);
                     DSegment2D.Swap(route2);
                     path.Routes.Add(route2);
-                    SegmentPath.AddSharpKnifeInsideAndOutsideCorners2(path.Routes[1], entity.RawSegments, entity.IsOutsideShape, entity is OpenContour, offsetLead, offsetTrail, minCornerAngle, ToolpathingTolerance, !reverse, true, ref mangledReportedLocations);
+                    SegmentPath.AddSharpKnifeInsideCorners(path.Routes[1], entity.RawSegments, entity.IsOutsideShape, entity is OpenContour, offsetLead, offsetTrail, minCornerAngle, ToolpathingTolerance, !reverse, true, false, out mangledReportedLocations);
                     bridges.Add(SegmentPathHandler.Convert(mangledReportedLocations));
 
                     path.Reverse = new List<bool>();

@@ -1,4 +1,3 @@
-using SettingsData.Tooling;
 using System.ComponentModel;
 using System.Xml.Serialization;
 

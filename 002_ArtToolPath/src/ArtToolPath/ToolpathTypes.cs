@@ -3,7 +3,6 @@ using ArtDataSet;
 using ArtGeometry;
 using DataTools;
 using SettingsData;
-using SettingsData.Tooling;
 using System.Xml.Serialization;
 
 
