@@ -421,7 +421,7 @@ sealed partial class Polygon
             // Clean the data.
             RemoveDegenerateVertices(move);
 
-            if (check) Check(move);
+            if (check) CollapseLoops(move);
         }
 
         private static void RemoveDegenerateVertices(Polygon move)
@@ -521,7 +521,7 @@ sealed partial class Polygon
                 arrList[i] = eachArr;
             }
 
-            Check(eachMove);
+            CollapseLoops(eachMove);
 
             eachMove.CursorIndex = null;
         }
@@ -737,7 +737,7 @@ sealed partial class Polygon
 
             // After a successful Check the run is resolved again to pick up points raised during
             // attachment.
-            if (Check(move))
+            if (CollapseLoops(move))
                 ResolveAll(arrlist);
         }
 

@@ -79,7 +79,7 @@ internal sealed partial class Polygon
                 List<Polygon> affected = new List<Polygon>(OwnersByKey[survivorKey]);
                 foreach (ArtGeometry.Vector3D vertex in merged) {
                     ArtGeometry.Vector2D key = vertex.ToVector2D();
-                    tq.Add(key, survivorKey);
+                    Redirects.Add(key, survivorKey);
                     VerticesByKey.Remove(key);
                     // In every owner of the old key, each vertex with that 2D key is replaced, and
                     // the owner is listed under the survivor. The old list is then emptied, but

@@ -430,7 +430,7 @@ internal sealed partial class Polygon
     private static void ApplyCorners(List<Polygon> polygons, double slopeIn, double slopeOut, CornerType associationCornerType, double rMin)
     {
         double stepAngle = 0;
-        if (associationCornerType == CornerType.Arc)
+        if (associationCornerType == CornerType.Round)
         {
             double toolpathingTolerance = ToolPathingTool.ToolpathingTolerance;
             // The step is the largest angle whose chord on a circle of radius rMin deviates by no
@@ -461,9 +461,9 @@ internal sealed partial class Polygon
         double vertexAngle = DPoint2D.AngleRadians(previousAxis, Vector2D.Zero, nextAxis);
         // Only corners with an opening below π get joint pieces. Wider corners, and every corner
         // when the type is None, are closed by mitring the two neighbours' side angles.
-        if (associationCornerType != CornerType.None && vertexAngle < Math.PI)
+        if (associationCornerType != CornerType.Sharp && vertexAngle < Math.PI)
         {
-            if (associationCornerType == CornerType.ShalowArcAndNone)
+            if (associationCornerType == CornerType.Clipped)
             {
                 Polygon corner = new Polygon();
                 corner.vertices.Add(polygons[polygons.Count - 1].vertices[polygons[polygons.Count - 1].CursorIndex.Value]);
@@ -581,9 +581,9 @@ internal sealed partial class Polygon
             previousAxis = polygons[m].Axis.ToVector2D();
             nextAxis = polygons[m + 1].Axis.ToVector2D();
             vertexAngle = DPoint2D.AngleRadians(previousAxis, Vector2D.Zero, nextAxis);
-            if (associationCornerType != CornerType.None && vertexAngle < Math.PI)
+            if (associationCornerType != CornerType.Sharp && vertexAngle < Math.PI)
             {
-                if (associationCornerType == CornerType.ShalowArcAndNone)
+                if (associationCornerType == CornerType.Clipped)
                 {
                     Polygon corner = new Polygon();
                     corner.vertices.Add(polygons[m].vertices[polygons[m].CursorIndex.Value]);

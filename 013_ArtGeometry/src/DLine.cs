@@ -6,7 +6,7 @@ namespace ArtGeometry
     /// A straight segment in z = 0. Its bounds are cached and cleared by the P1/P2 setters.
     /// </summary>
     [Serializable]
-    public class DLine2D : DSegment2D
+    public partial class DLine2D : DSegment2D
     {
         private Bounds _bounds;
 
@@ -244,7 +244,7 @@ namespace ArtGeometry
     /// ignore z.
     /// </summary>
     [Serializable]
-    public class DLine3D : DLine2D
+    public partial class DLine3D : DLine2D
     {
         private double z1;
         private double z2;

@@ -4,7 +4,7 @@ using ArtMathLibrary;
 
 namespace ArtGeometry
 {
-    public static class Methods
+    public static partial class Methods
     {
         /// <summary>
         /// A point within tolerance of an end gives null for that side and the original for the
@@ -771,7 +771,7 @@ namespace ArtGeometry
 			return num;
 		}
 
-		public static double Length2D(DSegment2D segment)
+		public static double Length2D(this DSegment2D segment)
 		{
 			if (segment == null)
 			{

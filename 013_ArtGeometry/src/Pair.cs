@@ -5,7 +5,7 @@ namespace ArtGeometry
   /// <summary>
   /// A pair of values
   /// </summary>
-public class Pair<T1, T2>
+public partial class Pair<T1, T2>
 {
   #region Constructors
 

@@ -55,5 +55,10 @@ namespace ArtGeometry
 		{
 			return v.Divide(factor);
 		}
+
+		public static Vector3D operator -(Vector3D v)
+		{
+			return v.Negate();
+		}
 	}
 }

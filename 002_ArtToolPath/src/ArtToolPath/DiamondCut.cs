@@ -312,7 +312,7 @@ namespace ArtToolPath
 			double dCornerLength = double.PositiveInfinity;
 
 			// Shitty hack to find minimum shape size and make spacing radius proportional to that
-			if(cornerType == SettingsData.Engraving.CornerType.Pretty)
+			if(cornerType == SettingsData.Engraving.CornerType.Round)
 			{
 				Bounds shapeBounds = null;
 

@@ -46,9 +46,9 @@ namespace ArtToolPath
       {
         default:
           break;
-        case EngravingPattern.Outline:
+        case EngravingPattern.Linear:
           return m_outlineEngraver.EngraveSelection(strategy);
-        case EngravingPattern.Hatching:
+        case EngravingPattern.IslandFill:
           return m_hatchingEngraver.PlanSelectionEngraving(strategy);
       }
       return new List<KeyValuePair<Entity, int>>();

@@ -512,29 +512,29 @@ namespace ArtToolPath
         {
             switch (dir)
             {
-                case LeadinResetDirs.Top:
-                    return LeadinResetDirs.Bottom;
+                case LeadinResetDirs.N:
+                    return LeadinResetDirs.S;
 
-                case LeadinResetDirs.Bottom:
-                    return LeadinResetDirs.Top;
+                case LeadinResetDirs.S:
+                    return LeadinResetDirs.N;
 
-                case LeadinResetDirs.Right:
-                    return LeadinResetDirs.Left;
+                case LeadinResetDirs.E:
+                    return LeadinResetDirs.W;
 
-                case LeadinResetDirs.Left:
-                    return LeadinResetDirs.Right;
+                case LeadinResetDirs.W:
+                    return LeadinResetDirs.E;
 
-                case LeadinResetDirs.TopRight:
-                    return LeadinResetDirs.BottomLeft;
+                case LeadinResetDirs.NE:
+                    return LeadinResetDirs.SW;
 
-                case LeadinResetDirs.TopLeft:
-                    return LeadinResetDirs.BottomRight;
+                case LeadinResetDirs.NW:
+                    return LeadinResetDirs.SE;
 
-                case LeadinResetDirs.BottomRight:
-                    return LeadinResetDirs.TopLeft;
+                case LeadinResetDirs.SE:
+                    return LeadinResetDirs.NW;
 
-                case LeadinResetDirs.BottomLeft:
-                    return LeadinResetDirs.TopRight;
+                case LeadinResetDirs.SW:
+                    return LeadinResetDirs.NE;
             }
             // Reached only for a value that none of the eight named directions match, such as a
             // number cast to the enum.
@@ -580,35 +580,35 @@ namespace ArtToolPath
             Vector2D normal;
             switch (dir)
             {
-                case LeadinResetDirs.Top:
+                case LeadinResetDirs.N:
                     normal = new Vector2D(0, 1);
                     break;
 
-                case LeadinResetDirs.Bottom:
+                case LeadinResetDirs.S:
                     normal = new Vector2D(0, -1);
                     break;
 
-                case LeadinResetDirs.Right:
+                case LeadinResetDirs.E:
                     normal = new Vector2D(1, 0);
                     break;
 
-                case LeadinResetDirs.Left:
+                case LeadinResetDirs.W:
                     normal = new Vector2D(-1, 0);
                     break;
 
-                case LeadinResetDirs.TopRight:
+                case LeadinResetDirs.NE:
                     normal = new Vector2D(1, 1);
                     break;
 
-                case LeadinResetDirs.TopLeft:
+                case LeadinResetDirs.NW:
                     normal = new Vector2D(-1, 1);
                     break;
 
-                case LeadinResetDirs.BottomRight:
+                case LeadinResetDirs.SE:
                     normal = new Vector2D(1, -1);
                     break;
 
-                case LeadinResetDirs.BottomLeft:
+                case LeadinResetDirs.SW:
                     normal = new Vector2D(-1, -1);
                     break;
 
@@ -713,7 +713,7 @@ namespace ArtToolPath
                         m_pdataSet.EnableMutipleUndo();
                         tool.ToolPathSelection(TS);
                         //reset all leadins after the toolpath is done
-                        ResetLeadinDirections(LeadinResetDirs.BottomLeft);
+                        ResetLeadinDirections(LeadinResetDirs.SW);
                         m_pdataSet.DisableMutipleUndo();
 
                         Execute("TOOLPATHGEOOFF");

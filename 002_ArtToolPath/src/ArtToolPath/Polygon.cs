@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ArtGeometry;
-namespace ArtToolPath {
     internal sealed partial class Polygon {
         #region Methods
 
@@ -534,4 +533,3 @@ namespace ArtToolPath {
         #endregion
 
     }
-}

@@ -4,6 +4,7 @@ using ArtGeometry;
 using DataTools;
 using SettingsData.Toolpathing;
 using CaldaRen.DelegateTypes;
+using Methods = ArtGeometry.Methods;
 namespace ArtToolPath
 {
 	/// <summary>

@@ -4,10 +4,11 @@ using System.Windows.Forms;
 
 namespace ArtControlLibrary
 {
-    /// <summary>Small dialog asking for one number.</summary>
+    /// <summary>Small dialog asking for one number, under a prompt (Title).</summary>
     public class DynNumberInput : Form
     {
-        private readonly NumericUpDown numeric = new NumericUpDown();
+        public NumericUpDown numericUpDown = new NumericUpDown();
+        private readonly Label titleLabel = new Label();
 
         public DynNumberInput()
         {
@@ -16,20 +17,21 @@ namespace ArtControlLibrary
             MaximizeBox = false;
             MinimizeBox = false;
             ShowInTaskbar = false;
-            ClientSize = new Size(260, 76);
-            numeric.SetBounds(12, 12, 236, 22);
-            numeric.Minimum = decimal.MinValue;
-            numeric.Maximum = decimal.MaxValue;
-            numeric.DecimalPlaces = 3;
+            ClientSize = new Size(260, 100);
+            titleLabel.SetBounds(12, 8, 236, 18);
+            numericUpDown.SetBounds(12, 32, 236, 22);
+            numericUpDown.Minimum = decimal.MinValue;
+            numericUpDown.Maximum = decimal.MaxValue;
+            numericUpDown.DecimalPlaces = 3;
             Button ok = new Button();
             ok.Text = "OK";
             ok.DialogResult = DialogResult.OK;
-            ok.SetBounds(92, 42, 75, 24);
+            ok.SetBounds(92, 66, 75, 24);
             Button cancel = new Button();
             cancel.Text = "Cancel";
             cancel.DialogResult = DialogResult.Cancel;
-            cancel.SetBounds(173, 42, 75, 24);
-            Controls.AddRange(new Control[] { numeric, ok, cancel });
+            cancel.SetBounds(173, 66, 75, 24);
+            Controls.AddRange(new Control[] { titleLabel, numericUpDown, ok, cancel });
             AcceptButton = ok;
             CancelButton = cancel;
         }
@@ -40,22 +42,23 @@ namespace ArtControlLibrary
             Value = value;
         }
 
+        /// <summary>The prompt shown above the number.</summary>
         public string Title
         {
-            get { return Text; }
-            set { Text = value; }
+            get { return titleLabel.Text; }
+            set { titleLabel.Text = value; }
         }
 
         public decimal Value
         {
-            get { return numeric.Value; }
-            set { numeric.Value = value; }
+            get { return numericUpDown.Value; }
+            set { numericUpDown.Value = value; }
         }
 
         public int DecimalPlaces
         {
-            get { return numeric.DecimalPlaces; }
-            set { numeric.DecimalPlaces = value; }
+            get { return numericUpDown.DecimalPlaces; }
+            set { numericUpDown.DecimalPlaces = value; }
         }
     }
 
