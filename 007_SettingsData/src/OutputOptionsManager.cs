@@ -13,7 +13,7 @@ namespace SettingsData
     /// The machine's output options (accessories and their modes), kept in OutputOptions.soap
     /// beside the program.
     /// </summary>
-    public class OutputOptionsManager
+    public partial class OutputOptionsManager
     {
         private List<OutputOption> options;
 

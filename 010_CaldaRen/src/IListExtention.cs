@@ -10,7 +10,7 @@ namespace CaldaRen
         /// Sorts in place by emptying the list and refilling it, so the list must support RemoveAt
         /// and Add, which excludes arrays.
         /// </summary>
-        public static void StableSort<T>(IList<T> iList, Comparison<T> comparisonFunction)
+        public static void StableSort<T>(this IList<T> iList, Comparison<T> comparisonFunction)
         {
             if (iList.Count <= 1)
                 return;

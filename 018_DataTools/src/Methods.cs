@@ -6,7 +6,7 @@ using Bridge = SettingsData.Bridge;
 
 namespace DataTools
 {
-    public static class Methods
+    public static partial class Methods
     {
         #region PublicMethods
         ///<summary>The least significant difference between doubles used in 2D geometry calculations.</summary>

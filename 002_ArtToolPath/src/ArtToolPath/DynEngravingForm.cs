@@ -46,7 +46,7 @@ namespace ArtToolPath
 
         private bool accepted;
 
-        private TemplateCategory templateCategory = TemplateCategory.Engraving;
+        private TemplateCategory templateCategory = TemplateCategory.Fills;
 
         private bool updating;
 
@@ -534,7 +534,7 @@ namespace ArtToolPath
 
                             this.Text = "新建雕刻";
 
-                            this.templateCategory = TemplateCategory.EngravingCutter2D;
+                            this.templateCategory = TemplateCategory.Fills;
 
                         }
 
@@ -550,7 +550,7 @@ namespace ArtToolPath
 
                                 this.Text = "新建雕刻浮雕";
 
-                                this.templateCategory = TemplateCategory.CarvedEngraving2D;
+                                this.templateCategory = TemplateCategory.DiamondCut;
 
                             }
 
@@ -560,7 +560,7 @@ namespace ArtToolPath
 
                                 this.Text = "新建高级/通用";
 
-                                this.templateCategory = TemplateCategory.EngravingCutter2D;
+                                this.templateCategory = TemplateCategory.Fills;
 
                             }
 
@@ -596,7 +596,7 @@ namespace ArtToolPath
 
                             }
 
-                            this.templateCategory = TemplateCategory.EngravingCutter2D;
+                            this.templateCategory = TemplateCategory.Fills;
 
                         }
 
@@ -625,7 +625,7 @@ namespace ArtToolPath
 
                                 }
 
-                                this.templateCategory = TemplateCategory.CarvedEngraving2D;
+                                this.templateCategory = TemplateCategory.DiamondCut;
 
                             }
 
@@ -648,7 +648,7 @@ namespace ArtToolPath
 
                                 }
 
-                                this.templateCategory = TemplateCategory.EngravingCutter2D;
+                                this.templateCategory = TemplateCategory.Fills;
 
                             }
 
@@ -669,7 +669,7 @@ namespace ArtToolPath
 
                         this.Text = "选择雕刻";
 
-                        this.templateCategory = TemplateCategory.EngravingCutter2D;
+                        this.templateCategory = TemplateCategory.Fills;
 
                     }
 
@@ -684,7 +684,7 @@ namespace ArtToolPath
 
                             this.Text = "选择雕刻浮雕";
 
-                            this.templateCategory = TemplateCategory.CarvedEngraving2D;
+                            this.templateCategory = TemplateCategory.DiamondCut;
 
                         }
 
@@ -693,7 +693,7 @@ namespace ArtToolPath
 
                             this.Text = "选择高级/通用";
 
-                            this.templateCategory = TemplateCategory.EngravingCutter2D;
+                            this.templateCategory = TemplateCategory.Fills;
 
                         }
 

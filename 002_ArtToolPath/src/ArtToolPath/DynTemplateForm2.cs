@@ -13,6 +13,7 @@ using ArtGeometry;
 using ArtMathLibrary;
 using ArtToolPath.Properties;
 using ArtControlLibrary.DisplayComponent;
+using DXDisplay = ArtControlLibrary.DisplayComponent.DXDisplay;
 using SettingsData;
 using SettingsData.Toolpathing;
 using Microsoft.DirectX;
@@ -2454,7 +2455,7 @@ namespace ArtToolPath
                                         ArtSEPLocalization.Properties.Resources.
                                             TemplateDialogTitleEditDrillPointToolpath;
 
-                                m_Category = TemplateCategory.DrillPoint;
+                                m_Category = TemplateCategory.Drills;
                             }
                             else if (CentrelineEngraving)
                             {
@@ -2467,7 +2468,7 @@ namespace ArtToolPath
                                     ArtSEPLocalization.Properties.Resources.
                                         TemplateDialogTitleEditCentrelineEngraveToolpath;
 
-                                     m_Category = TemplateCategory.CentreLine;
+                                     m_Category = TemplateCategory.Centreline;
                             }
                             else if (TextToolPathing)
                             {
@@ -2502,7 +2503,7 @@ namespace ArtToolPath
                                     ArtSEPLocalization.Properties.Resources.
                                         TemplateDialogTitleEditPiercingToolpath;
 
-                                m_Category = TemplateCategory.PrePierce;
+                                m_Category = TemplateCategory.PlasmaOrRouting;
                             }
                         }
                         else
@@ -2513,7 +2514,7 @@ namespace ArtToolPath
                                     ArtSEPLocalization.Properties.Resources.
                                      TemplateDialogTitleNewDrillTemplate;
 
-                                m_Category = TemplateCategory.DrillPoint;
+                                m_Category = TemplateCategory.Drills;
                             }
                             else if (CentrelineEngraving)
                             {
@@ -2521,7 +2522,7 @@ namespace ArtToolPath
                                     ArtSEPLocalization.Properties.Resources.
                                     TemplateDialogTitleNewCentrelineEngraveTemplate;
 
-                                m_Category = TemplateCategory.CentreLine;
+                                m_Category = TemplateCategory.Centreline;
                             }
                             else if (TextToolPathing)
                             {
@@ -2545,7 +2546,7 @@ namespace ArtToolPath
                                     ArtSEPLocalization.Properties.Resources.
                                     TemplateDialogTitleNewPiercingTemplate;
 
-                                m_Category = TemplateCategory.PrePierce;
+                                m_Category = TemplateCategory.PlasmaOrRouting;
                             }
                         }
                     }
@@ -2566,7 +2567,7 @@ namespace ArtToolPath
                                 drillPointsButton.Visible = false;
                             }
 
-                            m_Category = TemplateCategory.DrillPoint;
+                            m_Category = TemplateCategory.Drills;
                         }
                         else if (CentrelineEngraving)
                         {
@@ -2574,7 +2575,7 @@ namespace ArtToolPath
                                 ArtSEPLocalization.Properties.Resources.
                                 TemplateDialogTitleCentrelineEngravePickTemplate;
 
-                            m_Category = TemplateCategory.CentreLine;
+                            m_Category = TemplateCategory.Centreline;
                         }
                         else if (TextToolPathing)
                         {
@@ -2598,7 +2599,7 @@ namespace ArtToolPath
                                 ArtSEPLocalization.Properties.Resources.
                                 TemplateDialogTitlePiercingTemplatePickTemplate;
 
-                            m_Category = TemplateCategory.PrePierce;
+                            m_Category = TemplateCategory.PlasmaOrRouting;
                         }
 
                     }

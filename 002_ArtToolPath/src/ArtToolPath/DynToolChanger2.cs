@@ -393,17 +393,17 @@ namespace ArtToolPath
                 // strategy must be one of these instances. Engraving is the fallback, and the
                 // toolpathing TemplateVerification throws ArgumentException for it.
                 if (item.GetStrategy() == templates.CentrelineTemplates)
-                    category = TemplateCategory.Centerline;
+                    category = TemplateCategory.Centreline;
                 else if (item.GetStrategy() == templates.DrillTemplates)
-                    category = TemplateCategory.Drill;
+                    category = TemplateCategory.Drills;
                 else if (item.GetStrategy() == templates.TextTemplates)
                     category = TemplateCategory.Text;
                 else if (item.GetStrategy() == templates.ToolpathingTemplates)
-                    category = TemplateCategory.Toolpathing;
+                    category = TemplateCategory.PlasmaOrRouting;
                 else if (item.GetStrategy() == templates.ThreadMillingTemplates)
                     category = TemplateCategory.ThreadMilling;
                 else
-                    category = TemplateCategory.Engraving;
+                    category = TemplateCategory.Fills;
 
                 if (!TemplateVerification(category, (ToolpathingStrategyMap)item.GetStrategy(), change, out var error))
                 {
@@ -529,9 +529,9 @@ namespace ArtToolPath
 
             switch (category)
             {
-                case TemplateCategory.Drill:
-                case TemplateCategory.Centerline:
-                case TemplateCategory.Toolpathing:
+                case TemplateCategory.Drills:
+                case TemplateCategory.Centreline:
+                case TemplateCategory.PlasmaOrRouting:
                 case TemplateCategory.ThreadMilling:
                     break;
                 case TemplateCategory.Text:

@@ -13,6 +13,7 @@ using SettingsData.Toolpathing;
 using DataTools;
 
 using ArtControlLibrary.DisplayComponent;
+using DXDisplay = ArtControlLibrary.DisplayComponent.DXDisplay;
 using Qios.DevSuite.Components.Ribbon;
 
 using ArtDisplay;
@@ -30,7 +31,7 @@ namespace ArtToolPath
         {
             if (value)
             {
-                ApplyMode(ToolPathMode.StartPoint);
+                ApplyMode(ToolPathMode.StartPoints);
                 if (m_pdataSet.Count > 0)
                 {
                     ActivateHostForm();
@@ -163,7 +164,7 @@ namespace ArtToolPath
         {
             if ((toggle == true) && (drillToolActive == false))
             {
-                ApplyMode(ToolPathMode.Drill);
+                ApplyMode(ToolPathMode.DrillTool);
                 ActivateHostForm();
                 drillTemplateForm = new DynTemplateForm2(this);
                 IDictionary<int, ToolChangerType> toolChanger = DynTemplateForm2.GetMachiningToolChanger();
@@ -678,25 +679,25 @@ namespace ArtToolPath
                 TemplateMapItem item = templateMap.Find(new Predicate<TemplateMapItem>(context.MatchesTemplateName));
                 if (item != null)
                 {
-                    if (item.Category == TemplateCategory.Profile || item.Category == TemplateCategory.Drill || item.Category == TemplateCategory.TextToolpath || item.Category == TemplateCategory.Pocket || item.Category == TemplateCategory.ThreadMill)
+                    if (item.Category == TemplateCategory.PlasmaOrRouting || item.Category == TemplateCategory.Drills || item.Category == TemplateCategory.Text || item.Category == TemplateCategory.Centreline || item.Category == TemplateCategory.ThreadMilling)
                     {
                         ToolpathingStrategy strategy = (ToolpathingStrategy)item.Template;
                         if (strategy.MainTool != null)
                         {
                             ToolPathingTool tool = new ToolPathingTool(m_pdataSet);
-                            if (item.Category == TemplateCategory.Profile || item.Category == TemplateCategory.Pocket)
+                            if (item.Category == TemplateCategory.PlasmaOrRouting || item.Category == TemplateCategory.Centreline)
                             {
                                 tool.ToolPathSelection(strategy);
                             }
-                            else if (item.Category == TemplateCategory.Drill)
+                            else if (item.Category == TemplateCategory.Drills)
                             {
                                 tool.DrillToolPathSelection(strategy);
                             }
-                            else if (item.Category == TemplateCategory.TextToolpath)
+                            else if (item.Category == TemplateCategory.Text)
                             {
                                 tool.ToolpathSelectedText(strategy);
                             }
-                            else if (item.Category == TemplateCategory.ThreadMill)
+                            else if (item.Category == TemplateCategory.ThreadMilling)
                             {
                                 IList<ArtDataSet.ClosedShape> shapes;
                                 IList<DCircle2D> circles;
@@ -707,7 +708,7 @@ namespace ArtToolPath
                             }
                         }
                     }
-                    else if (item.Category == TemplateCategory.Engrave || item.Category == TemplateCategory.EngraveText)
+                    else if (item.Category == TemplateCategory.Fills || item.Category == TemplateCategory.DiamondCut)
                     {
                         EngravingStrategy engravingStrategy = (EngravingStrategy)item.Template;
                         if (engravingStrategy.Tool != null)

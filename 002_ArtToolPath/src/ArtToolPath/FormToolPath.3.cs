@@ -78,13 +78,13 @@ namespace ArtToolPath
 
                             dynForm.CurrentStrategy = new ToolpathingStrategy(ts);
                             dynForm.CurrentStrategy.TextToolPathing = tm.Category == TemplateCategory.Text;
-                            dynForm.CurrentStrategy.DrillPointToolPathing = tm.Category == TemplateCategory.Drilling;
-                            dynForm.CurrentStrategy.CentreLineEngraving = tm.Category == TemplateCategory.CentreLineEngraving;
-                            dynForm.CurrentStrategy.ThreadMilling = (tm.Category == TemplateCategory.Threading);
+                            dynForm.CurrentStrategy.DrillPointToolPathing = tm.Category == TemplateCategory.Drills;
+                            dynForm.CurrentStrategy.CentreLineEngraving = tm.Category == TemplateCategory.Centreline;
+                            dynForm.CurrentStrategy.ThreadMilling = (tm.Category == TemplateCategory.ThreadMilling);
                             dynForm.TextToolPathing = tm.Category == TemplateCategory.Text;
-                            dynForm.DrillToolPathing = tm.Category == TemplateCategory.Drilling;
-                            dynForm.CentrelineEngraving = tm.Category == TemplateCategory.CentreLineEngraving;
-                            dynForm.ThreadMilling = (tm.Category == TemplateCategory.Threading);
+                            dynForm.DrillToolPathing = tm.Category == TemplateCategory.Drills;
+                            dynForm.CentrelineEngraving = tm.Category == TemplateCategory.Centreline;
+                            dynForm.ThreadMilling = (tm.Category == TemplateCategory.ThreadMilling);
 
                             dynForm.Opacity = 0;
                             DialogResult dr = dynForm.ShowDialog(ActiveForm);
@@ -98,7 +98,7 @@ namespace ArtToolPath
                         // Machining is exempt from this message. When no template of that category
                         // exists, the code silently falls through to the lookup by name below,
                         // which then searches for the literal "<None>".
-                        if (category != TemplateCategory.Machining)
+                        if (category != TemplateCategory.PlasmaOrRouting)
                         {
                             MessageBoxEx.Show(string.Format("No {0} template found",
                                                             Enum<TemplateCategoryDisplay>.Description(
@@ -117,9 +117,9 @@ namespace ArtToolPath
                 {
                     // Only these categories set the return value, and they set it whatever button
                     // closed the dialog. Engraving templates and every other category return null.
-                    if (tm2.Category == TemplateCategory.Spiral || tm2.Category == TemplateCategory.Drilling ||
-                        tm2.Category == TemplateCategory.Text || tm2.Category == TemplateCategory.Threading ||
-                        tm2.Category == TemplateCategory.CentreLineEngraving)
+                    if (tm2.Category == TemplateCategory.PlasmaOrRouting || tm2.Category == TemplateCategory.Drills ||
+                        tm2.Category == TemplateCategory.Text || tm2.Category == TemplateCategory.ThreadMilling ||
+                        tm2.Category == TemplateCategory.Centreline)
                     {
 
                         using (DynTemplateForm2 dynForm = new DynTemplateForm2(this,
@@ -143,18 +143,18 @@ namespace ArtToolPath
                             {
                                 dynForm.CurrentStrategy = new ToolpathingStrategy(ts);
                                 dynForm.TextToolPathing = tm2.Category == TemplateCategory.Text;
-                                dynForm.DrillToolPathing = tm2.Category == TemplateCategory.Drilling;
-                                dynForm.CentrelineEngraving = tm2.Category == TemplateCategory.CentreLineEngraving;
-                                dynForm.ThreadMilling = (tm2.Category == TemplateCategory.Threading);
+                                dynForm.DrillToolPathing = tm2.Category == TemplateCategory.Drills;
+                                dynForm.CentrelineEngraving = tm2.Category == TemplateCategory.Centreline;
+                                dynForm.ThreadMilling = (tm2.Category == TemplateCategory.ThreadMilling);
                                 dynForm.ShowDialog(ActiveForm);
                                 returnVal = dynForm.EditedTemplateName;
                             }
                         }
                     }
-                    else if (tm2.Category == TemplateCategory.Engraving || tm2.Category == TemplateCategory.ThreadEngraving)
+                    else if (tm2.Category == TemplateCategory.Fills || tm2.Category == TemplateCategory.DiamondCut)
                     {
                         using (DynEngravingForm dynForm = new DynEngravingForm(this,
-                                                          tm2.Category == TemplateCategory.Engraving ? EngravingType.Standard : EngravingType.ThreadMilling,
+                                                          tm2.Category == TemplateCategory.Fills ? EngravingType.Standard : EngravingType.ThreadMilling,
                                                            ToolpathDialogType.ToolpathText,
                                                            name,
                                                            geometryNameToOverwrite != null ? new List<string>{
@@ -192,8 +192,8 @@ namespace ArtToolPath
         private void ShowTemplateForm(TemplateCategory category, string name, string machineConfigurationName, double? maxStepOverride)
         {
             // Categories not listed in either branch open no dialog.
-            if (category == TemplateCategory.CentreLineEngraving || category == TemplateCategory.Drilling ||
-                category == TemplateCategory.Text || category == TemplateCategory.Spiral || category == TemplateCategory.Threading)
+            if (category == TemplateCategory.Centreline || category == TemplateCategory.Drills ||
+                category == TemplateCategory.Text || category == TemplateCategory.PlasmaOrRouting || category == TemplateCategory.ThreadMilling)
             {
                 // name is passed as the geometry name to overwrite, not as a template name. The
                 // dialog starts without a template.
@@ -204,17 +204,17 @@ namespace ArtToolPath
                                                                  maxStepOverride))
                 {
                     dynForm.TextToolPathing = category == TemplateCategory.Text;
-                    dynForm.DrillToolPathing = category == TemplateCategory.Drilling;
-                    dynForm.CentrelineEngraving = category == TemplateCategory.CentreLineEngraving;
-                    dynForm.ThreadMilling=(category==TemplateCategory.Threading);
+                    dynForm.DrillToolPathing = category == TemplateCategory.Drills;
+                    dynForm.CentrelineEngraving = category == TemplateCategory.Centreline;
+                    dynForm.ThreadMilling=(category==TemplateCategory.ThreadMilling);
 
                     dynForm.ShowDialog(ActiveForm);
                 }
             }
-            else if (category == TemplateCategory.Engraving || category == TemplateCategory.ThreadEngraving)
+            else if (category == TemplateCategory.Fills || category == TemplateCategory.DiamondCut)
             {
                 using (DynEngravingForm dynForm = new DynEngravingForm(this,
-                                                                       category == TemplateCategory.Engraving ? EngravingType.Standard : EngravingType.ThreadMilling,
+                                                                       category == TemplateCategory.Fills ? EngravingType.Standard : EngravingType.ThreadMilling,
                                                                  ToolpathDialogType.AddNewGeometry, null, name != null ? new List<string>{
                                                                                          name}:null,
                                                                  machineConfigurationName,
@@ -307,7 +307,7 @@ namespace ArtToolPath
                         }
                         // This always uses the Machining category, so the "<None>" path here never
                         // shows the "no template found" message.
-                        return EditTemplate(TemplateCategory.Machining, nameOrOverwrite, flipSafetyValues, geometryNameToOverwrite, 
+                        return EditTemplate(TemplateCategory.PlasmaOrRouting, nameOrOverwrite, flipSafetyValues, geometryNameToOverwrite, 
                             machineName, maxStepOverride);
                     }
                     break;

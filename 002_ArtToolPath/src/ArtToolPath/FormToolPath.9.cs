@@ -279,7 +279,7 @@ namespace ArtToolPath
                     : this.Name.Trim();
                 // Names match after trimming, and two null names also match. A VACUUM filter
                 // accepts an item of any category, so only the name has to agree.
-                return strT == strCat && (this.Category == TemplateCategory.VACUUM || t.Category == this.Category);
+                return strT == strCat && (this.Category == TemplateCategory.Unknown || t.Category == this.Category);
             }
         }
 

@@ -10,7 +10,7 @@ namespace ArtToolPath
 	/// <summary>
 	/// Builds cutter paths by offsetting outlines and cleaning up the result.
 	/// </summary>
-	public class SegmentPath
+	public partial class SegmentPath
 	{
 		/// <summary>
 		/// Each inner list is one continuous route of segments.
@@ -1345,7 +1345,7 @@ namespace ArtToolPath
 					vCut, hasKnifeInsideCut, leadingOffset, trailingOffset, minimumCornerAngle, isReverseDirection, out forcedLiftSets );
 		}
 
-		private static SegmentPath GetDrillPath( IList<DSegment2D> elements )
+		internal static SegmentPath GetDrillPath( IList<DSegment2D> elements )
 		{
 			Bounds bounds = null;
 			foreach( DSegment2D seg in elements )

@@ -6,7 +6,7 @@ namespace CaldaRen.DelegateTypes
 {
     public static class DelegateFunctions
     {
-        public static IEnumerable<T> Filter<T>(IEnumerable<T> inputList, Predicate<T> filterFunction)
+        public static IEnumerable<T> Filter<T>(this IEnumerable<T> inputList, Predicate<T> filterFunction)
         {
             foreach (T value in inputList)
             {
