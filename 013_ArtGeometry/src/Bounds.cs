@@ -8,7 +8,7 @@ namespace ArtGeometry
   /// The maximum and minumum values of a volume of space
   /// </summary>
   [Serializable()]
-  public class Bounds
+  public partial class Bounds
   {
     private double _minx;
     private double _miny;

@@ -6,7 +6,7 @@ namespace ArtGeometry
   /// DCircle2D is a circle in two-dimensional space\n
   /// <c>new DCircle2D( 0, 0, 5 );</c>
   /// </summary>
-  public class DCircle2D
+  public partial class DCircle2D
   {
     #region " Construction and Finalisation "
 

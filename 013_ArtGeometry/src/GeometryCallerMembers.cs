@@ -43,6 +43,81 @@ namespace ArtGeometry
         }
     }
 
+    public partial class Bounds
+    {
+        /// <summary>
+        /// Bounds holding nothing: combined with any bounds or point, they give those.
+        /// </summary>
+        public static Bounds NoBounds
+        {
+            get
+            {
+                return new Bounds(double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity,
+                    double.NegativeInfinity, double.NegativeInfinity, double.NegativeInfinity);
+            }
+        }
+
+        /// <summary>
+        /// These bounds grown to take in the point.
+        /// </summary>
+        public Bounds Combine(DPoint3D point)
+        {
+            return new Bounds(Math.Min(XMin, point.X), Math.Min(YMin, point.Y), Math.Min(ZMin, point.Z),
+                Math.Max(XMax, point.X), Math.Max(YMax, point.Y), Math.Max(ZMax, point.Z));
+        }
+    }
+
+    public partial class DCircle2D
+    {
+        /// <summary>
+        /// The circle the closed outline follows, or null when it is no circle: every segment end
+        /// and every segment middle must lie within tolerance of the circle fitted through them.
+        /// </summary>
+        public static DCircle2D CircleApproximation(IList<DSegment2D> segments, double tolerance)
+        {
+            if (segments == null || segments.Count == 0)
+                return null;
+            List<DPoint2D> points = new List<DPoint2D>();
+            foreach (DSegment2D segment in segments)
+            {
+                points.Add(segment.P1);
+                points.Add(Methods.GetPoint2D(segment, Methods.Length2D(segment) / 2));
+            }
+            if (points.Count < 6 || !segments[segments.Count - 1].P2.IsWithinDistance(segments[0].P1, tolerance))
+                return null;
+            // Least-squares fit of x^2 + y^2 + D x + E y + F = 0, about the points' mean.
+            double mx = 0, my = 0;
+            foreach (DPoint2D p in points)
+            {
+                mx += p.X;
+                my += p.Y;
+            }
+            mx /= points.Count;
+            my /= points.Count;
+            double suu = 0, svv = 0, suv = 0, suuu = 0, svvv = 0, suvv = 0, svuu = 0;
+            foreach (DPoint2D p in points)
+            {
+                double u = p.X - mx, v = p.Y - my;
+                suu += u * u; svv += v * v; suv += u * v;
+                suuu += u * u * u; svvv += v * v * v; suvv += u * v * v; svuu += v * u * u;
+            }
+            double det = suu * svv - suv * suv;
+            if (Math.Abs(det) < 1e-12)
+                return null;
+            double bu = (suuu + suvv) / 2, bv = (svvv + svuu) / 2;
+            double uc = (bu * svv - bv * suv) / det;
+            double vc = (bv * suu - bu * suv) / det;
+            double radius = Math.Sqrt(uc * uc + vc * vc + (suu + svv) / points.Count);
+            DPoint2D centre = new DPoint2D(uc + mx, vc + my);
+            foreach (DPoint2D p in points)
+            {
+                if (Math.Abs(DPoint2D.Distance(p, centre) - radius) > tolerance)
+                    return null;
+            }
+            return new DCircle2D(centre, radius);
+        }
+    }
+
     public partial class Pair<T1, T2>
     {
         public Pair(T1 value1, T2 value2)
@@ -68,6 +143,67 @@ namespace ArtGeometry
         public static DSegment2D GetRemainderAfter2D(this DSegment2D segment, double lengthAlongSegment)
         {
             return GetRemainderAfter(segment, lengthAlongSegment);
+        }
+
+        /// <summary>
+        /// The segments up to the given length along them (see GetUntil).
+        /// </summary>
+        public static IList<DSegment2D> GetUntil2D(IEnumerable<DSegment2D> segments, double distance)
+        {
+            return GetUntil(segments, distance);
+        }
+
+        /// <summary>
+        /// Walks length along the path from startPosition on segment startIndex (backwards for a
+        /// negative length) and returns the point reached. A closed path wraps round; an open one
+        /// stops at its ends.
+        /// </summary>
+        public static DPoint2D GetNextPoint(IList<DSegment2D> segments, bool closed, int startIndex, double startPosition,
+            double length, out int endIndex, out double endPosition)
+        {
+            int index = startIndex;
+            double position = startPosition;
+            double remaining = length;
+            double total = Length2D(segments);
+            if (closed && total > 0 && Math.Abs(remaining) > total)
+                remaining = remaining % total;
+            if (remaining >= 0)
+            {
+                while (position + remaining > Length2D(segments[index]))
+                {
+                    double segmentLength = Length2D(segments[index]);
+                    if (index == segments.Count - 1 && !closed)
+                    {
+                        remaining = 0;
+                        position = segmentLength;
+                        break;
+                    }
+                    remaining -= segmentLength - position;
+                    index = (index + 1) % segments.Count;
+                    position = 0;
+                }
+                position += remaining;
+            }
+            else
+            {
+                remaining = -remaining;
+                while (remaining > position)
+                {
+                    if (index == 0 && !closed)
+                    {
+                        remaining = 0;
+                        position = 0;
+                        break;
+                    }
+                    remaining -= position;
+                    index = (index - 1 + segments.Count) % segments.Count;
+                    position = Length2D(segments[index]);
+                }
+                position -= remaining;
+            }
+            endIndex = index;
+            endPosition = position;
+            return GetPoint2D(segments[index], position);
         }
 
         /// <summary>

@@ -962,7 +962,7 @@ namespace ArtGeometry
 		/// Returns null once the length reaches the segment length. The arc keeps P2, and its bulge
 		/// is tan(remaining angle / 4).
 		/// </summary>
-		public static DSegment2D GetRemainderAfter(DSegment2D segment, double lengthAlongSegment)
+		public static DSegment2D GetRemainderAfter(this DSegment2D segment, double lengthAlongSegment)
 		{
 			if (lengthAlongSegment == 0.0)
 			{
@@ -993,7 +993,7 @@ namespace ArtGeometry
 		/// Returns a copy when the length reaches or exceeds the segment length. The arc part keeps
 		/// P1, and its bulge is tan(swept angle / 4).
 		/// </summary>
-		public static DSegment2D GetUntil(DSegment2D segment, double lengthAlongSegment)
+		public static DSegment2D GetUntil(this DSegment2D segment, double lengthAlongSegment)
 		{
 			if (lengthAlongSegment >= Methods.Length2D(segment))
 			{
@@ -1362,7 +1362,7 @@ namespace ArtGeometry
 		/// the arc is added from its bulge. The path must be non-empty and closed. The sign follows
 		/// the direction of the outline, which is why Area takes the absolute value.
 		/// </summary>
-		private static double AreaLineIntegral(IList<DSegment2D> path)
+		public static double AreaLineIntegral(IList<DSegment2D> path)
 		{
 			double num = 0.0;
 			DPoint2D p = path[path.Count - 1].P2;

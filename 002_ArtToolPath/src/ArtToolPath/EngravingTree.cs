@@ -70,7 +70,7 @@ namespace ArtToolPath
                         return 0;
                 });
 
-            tree.EnumerationTransversalType = TreeTransversalType.BreadthFirst;
+            tree.EnumerationTransversalType = TreeTransversalType.RootFirst;
             // flatten tree to one layer
             tree.Flatten(2);
             // now create the EngravingTreeNode objects

@@ -158,7 +158,7 @@ namespace ArtToolPath
             segments = DSegment2D.Duplicate(segments);
             // Reverse the segments when the sign of the area integral disagrees with isOutside, so
             // the corner test always sees the same orientation.
-            bool reversed = !((Methods.AreaLineIntegral(segments) >= 0.0) == isOutside);
+            bool reversed = !((ArtGeometry.Methods.AreaLineIntegral(segments) >= 0.0) == isOutside);
             if (reversed)
                 DSegment2D.Swap(segments);
             List<int> pts = FindCornerIndices(segments, true, cutterDiameter);
