@@ -328,7 +328,7 @@ namespace ArtToolPath
 
                     var templateChange = cr.GetRequest() as ToolpathingTemplateChangeRequest;
                     if (templateChange != null)
-                        if (templateChange.Type == ToolpathingTemplateChangeType.Add)
+                        if (templateChange.Type == ToolpathingTemplateChangeType.RemoveTemplate)
                         {
                             conflictsPresent = true;
                             break;
@@ -538,8 +538,8 @@ namespace ArtToolPath
                     bool isTextTool = (tool == null ||
                         tool.GetType().GetProperty(ToolParameter.PrinterText.Name) != null);
                     if (!isTextTool &&
-                        (request.Type == ToolpathingTemplateChangeType.Remove ||
-                        request.Type == ToolpathingTemplateChangeType.PrepiercingRemove) &&
+                        (request.Type == ToolpathingTemplateChangeType.ReplaceMainToolInTemplate ||
+                        request.Type == ToolpathingTemplateChangeType.ReplacePPToolInTemplate) &&
                         tool != null)
                     {
                         error = "Text strategy maps may only bake text tools into them.";
@@ -559,13 +559,13 @@ namespace ArtToolPath
                 {
                     switch (request.Type)
                     {
-                        case ToolpathingTemplateChangeType.Remove:
+                        case ToolpathingTemplateChangeType.ReplaceMainToolInTemplate:
                             error = "Current strategy not restored to original tool.";
                             return false;
-                        case ToolpathingTemplateChangeType.PrepiercingRemove:
+                        case ToolpathingTemplateChangeType.ReplacePPToolInTemplate:
                             error = "Current strategy not restored to original prepiercing tool.";
                             return false;
-                        case ToolpathingTemplateChangeType.PrepiercingAdd:
+                        case ToolpathingTemplateChangeType.RemovePPToolInTemplate:
                             error = "Current strategy prepiercing unexpectedly missing.";
                             return false;
                         default:
@@ -576,9 +576,9 @@ namespace ArtToolPath
 
                 switch (request.Type)
                 {
-                    case ToolpathingTemplateChangeType.Remove:
-                    case ToolpathingTemplateChangeType.PrepiercingRemove:
-                    case ToolpathingTemplateChangeType.PrepiercingAdd:
+                    case ToolpathingTemplateChangeType.ReplaceMainToolInTemplate:
+                    case ToolpathingTemplateChangeType.ReplacePPToolInTemplate:
+                    case ToolpathingTemplateChangeType.RemovePPToolInTemplate:
                         error = null;
                         return true;
                     default:
@@ -591,16 +591,16 @@ namespace ArtToolPath
             {
                 switch (request.Type)
                 {
-                    case ToolpathingTemplateChangeType.PrepiercingRemove:
+                    case ToolpathingTemplateChangeType.ReplacePPToolInTemplate:
                         error = "Prepiercing was unexpectedly removed from template " + request.TemplateName + " since the change request was created.";
                         return false;
-                    case ToolpathingTemplateChangeType.PrepiercingAdd:
+                    case ToolpathingTemplateChangeType.RemovePPToolInTemplate:
                         error = "Prepiercing could not be set to previously edited template " + request.TemplateName + ".";
                         return false;
-                    case ToolpathingTemplateChangeType.Add:
+                    case ToolpathingTemplateChangeType.RemoveTemplate:
                         error = "Template " + request.TemplateName + " could not be found to have a tool added.";
                         return false;
-                    case ToolpathingTemplateChangeType.Remove:
+                    case ToolpathingTemplateChangeType.ReplaceMainToolInTemplate:
                         error = "Template " + request.TemplateName + " was removed, but no other requests removed the template.";
                         return false;
                     default:
@@ -615,22 +615,22 @@ namespace ArtToolPath
             // time.
             switch (request.Type)
             {
-                case ToolpathingTemplateChangeType.PrepiercingRemove:
+                case ToolpathingTemplateChangeType.ReplacePPToolInTemplate:
                     if (templateStrategy.PrepiercingTool == null)
                     {
                         error = "Prepiercing was unexpectedly removed from template " + request.TemplateName + " since the change request was created.";
                         return false;
                     }
                     break;
-                case ToolpathingTemplateChangeType.PrepiercingAdd:
+                case ToolpathingTemplateChangeType.RemovePPToolInTemplate:
                     if (templateStrategy.PrepiercingTool == null)
                     {
                         error = "Prepiercing could not be set to previously edited template " + request.TemplateName + ".";
                         return false;
                     }
                     break;
-                case ToolpathingTemplateChangeType.Add:
-                case ToolpathingTemplateChangeType.Remove:
+                case ToolpathingTemplateChangeType.RemoveTemplate:
+                case ToolpathingTemplateChangeType.ReplaceMainToolInTemplate:
                     break;
                 default:
                     error = "No current strategy to edit.";
@@ -653,13 +653,13 @@ namespace ArtToolPath
                 if (templateSet.CurrentStrategy == null)
                     switch (request.Type)
                     {
-                        case EngravingTemplateChangeType.Edit:
-                        case EngravingTemplateChangeType.Add:
+                        case EngravingTemplateChangeType.AddTemplate:
+                        case EngravingTemplateChangeType.RemoveTemplate:
                             break;
-                        case EngravingTemplateChangeType.Remove:
+                        case EngravingTemplateChangeType.ReplaceToolInTemplate:
                             error = "There is no current strategy which can be edited.";
                             return false;
-                        case EngravingTemplateChangeType.Rename:
+                        case EngravingTemplateChangeType.UpgradeToolInTemplate:
                             error = "There is no current strategy which can be renamed.";
                             return false;
                         default:
@@ -670,10 +670,10 @@ namespace ArtToolPath
                 switch (request.Type)
                 {
                     case EngravingTemplateChangeType.None:
-                    case EngravingTemplateChangeType.Edit:
-                    case EngravingTemplateChangeType.Add:
-                    case EngravingTemplateChangeType.Remove:
-                    case EngravingTemplateChangeType.Rename:
+                    case EngravingTemplateChangeType.AddTemplate:
+                    case EngravingTemplateChangeType.RemoveTemplate:
+                    case EngravingTemplateChangeType.ReplaceToolInTemplate:
+                    case EngravingTemplateChangeType.UpgradeToolInTemplate:
                         break;
                     default:
                         error = "Unspecified error.";
@@ -748,7 +748,7 @@ namespace ArtToolPath
                     var change = new ToolpathingTemplateChangeRequest();
                     temp.SetRequest(change);
                     change.Strategy = new ToolpathingStrategy(templateMap.CurrentStrategy);
-                    change.Type = ToolpathingTemplateChangeType.Remove;
+                    change.Type = ToolpathingTemplateChangeType.ReplaceMainToolInTemplate;
 
                     if (action == ChangeKind.Delete)
                     {
@@ -782,7 +782,7 @@ namespace ArtToolPath
                 var change = new ToolpathingTemplateChangeRequest();
                 temp.SetRequest(change);
                 change.Strategy = new ToolpathingStrategy(templateMap.CurrentStrategy);
-                change.Type = ToolpathingTemplateChangeType.PrepiercingRemove;
+                change.Type = ToolpathingTemplateChangeType.ReplacePPToolInTemplate;
 
                 if (action == ChangeKind.Delete)
                 {
@@ -816,7 +816,7 @@ namespace ArtToolPath
                     if (action == ChangeKind.Delete)
                     {
                         temp.SetDescription("Unbake the " + templatePair.Key + " tool");
-                        change.Type = ToolpathingTemplateChangeType.Add;
+                        change.Type = ToolpathingTemplateChangeType.RemoveTemplate;
                         change.Tool = null;
                         resultList.Add(temp);
                         // On Delete this continue skips the prepiercing check. A template whose
@@ -826,7 +826,7 @@ namespace ArtToolPath
                     }
                     else
                     {
-                        change.Type = ToolpathingTemplateChangeType.Remove;
+                        change.Type = ToolpathingTemplateChangeType.ReplaceMainToolInTemplate;
                         temp.SetDescription("Change the " + templatePair.Key + " tool");
                         if (changer == null || changer.ToolName == null || changer.ToolName == string.Empty)
                             change.Tool = null;
@@ -851,12 +851,12 @@ namespace ArtToolPath
                     if (action == ChangeKind.Delete)
                     {
                         temp.SetDescription("Unbake the " + templatePair.Key + " prepiercing tool");
-                        change.Type = ToolpathingTemplateChangeType.PrepiercingAdd;
+                        change.Type = ToolpathingTemplateChangeType.RemovePPToolInTemplate;
                         change.Tool = null;
                     }
                     else
                     {
-                        change.Type = ToolpathingTemplateChangeType.PrepiercingRemove;
+                        change.Type = ToolpathingTemplateChangeType.ReplacePPToolInTemplate;
                         temp.SetDescription("Change the " + templatePair.Key + " prepiercing tool");
                         if (changer == null || changer.ToolName == null || changer.ToolName == string.Empty)
                             change.Tool = null;
@@ -890,7 +890,7 @@ namespace ArtToolPath
                     var change = new EngravingTemplateChangeRequest();
                     temp.SetRequest(change);
                     change.Strategy = new EngravingStrategy(templateMap.CurrentStrategy);
-                    change.Type = EngravingTemplateChangeType.Remove;
+                    change.Type = EngravingTemplateChangeType.ReplaceToolInTemplate;
                     if (action == ChangeKind.Delete)
                     {
                         temp.SetDescription("Unbake the tool from current template");
@@ -924,12 +924,12 @@ namespace ArtToolPath
                 if (action == ChangeKind.Delete)
                 {
                     temp.SetDescription("Unbake the " + templatePair.Key + " tool");
-                    change.Type = EngravingTemplateChangeType.Add;
+                    change.Type = EngravingTemplateChangeType.RemoveTemplate;
                     change.Tool = null;
                     resultList.Add(temp);
                     continue;
                 }
-                change.Type = EngravingTemplateChangeType.Remove;
+                change.Type = EngravingTemplateChangeType.ReplaceToolInTemplate;
                 temp.SetDescription("Change the " + templatePair.Key + " tool");
                 if (changer == null || changer.ToolName == null || changer.ToolName == string.Empty)
                     change.Tool = null;

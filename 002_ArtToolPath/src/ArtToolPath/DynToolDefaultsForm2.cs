@@ -1093,14 +1093,14 @@ namespace ArtToolPath
                 {
                     switch ( request.Type )
                     {
-                        case ToolpathingTemplateChangeType.NewToolpathing:
-                        case ToolpathingTemplateChangeType.AddedChangeToolpathing:
+                        case ToolpathingTemplateChangeType.AddTemplate:
+                        case ToolpathingTemplateChangeType.RemoveTemplate:
                             break;
-                        case ToolpathingTemplateChangeType.ModifiedChangeToolpathing:
-                        case ToolpathingTemplateChangeType.ModifiedChangeToolpathingPrePiercing:
-                        case ToolpathingTemplateChangeType.AddedChangeToolpathingPrePiercing:
-                        case ToolpathingTemplateChangeType.ConvertedChangeToolpathing:
-                        case ToolpathingTemplateChangeType.ConvertedChangeToolpathingPrePiercing:
+                        case ToolpathingTemplateChangeType.ReplaceMainToolInTemplate:
+                        case ToolpathingTemplateChangeType.ReplacePPToolInTemplate:
+                        case ToolpathingTemplateChangeType.RemovePPToolInTemplate:
+                        case ToolpathingTemplateChangeType.UpgradeMainToolInTemplate:
+                        case ToolpathingTemplateChangeType.UpgradePPToolInTemplate:
                             failureMessage = "ToolDefaultsCurrentStrategyMissing";
                             return false;
                         default:
@@ -1110,13 +1110,13 @@ namespace ArtToolPath
                 }
                 switch ( request.Type )
                 {
-                    case ToolpathingTemplateChangeType.NewToolpathing:
-                    case ToolpathingTemplateChangeType.AddedChangeToolpathing:
-                    case ToolpathingTemplateChangeType.ModifiedChangeToolpathing:
-                    case ToolpathingTemplateChangeType.ModifiedChangeToolpathingPrePiercing:
-                    case ToolpathingTemplateChangeType.AddedChangeToolpathingPrePiercing:
-                    case ToolpathingTemplateChangeType.ConvertedChangeToolpathing:
-                    case ToolpathingTemplateChangeType.ConvertedChangeToolpathingPrePiercing:
+                    case ToolpathingTemplateChangeType.AddTemplate:
+                    case ToolpathingTemplateChangeType.RemoveTemplate:
+                    case ToolpathingTemplateChangeType.ReplaceMainToolInTemplate:
+                    case ToolpathingTemplateChangeType.ReplacePPToolInTemplate:
+                    case ToolpathingTemplateChangeType.RemovePPToolInTemplate:
+                    case ToolpathingTemplateChangeType.UpgradeMainToolInTemplate:
+                    case ToolpathingTemplateChangeType.UpgradePPToolInTemplate:
                         break;
                     default:
                         failureMessage = "ToolDefaultsUnknownStrategy";
@@ -1132,14 +1132,14 @@ namespace ArtToolPath
                 {
                     switch ( request.Type )
                     {
-                        case ToolpathingTemplateChangeType.NewToolpathing:
+                        case ToolpathingTemplateChangeType.AddTemplate:
                             break;
-                        case ToolpathingTemplateChangeType.AddedChangeToolpathing:
-                        case ToolpathingTemplateChangeType.ModifiedChangeToolpathing:
-                        case ToolpathingTemplateChangeType.ModifiedChangeToolpathingPrePiercing:
-                        case ToolpathingTemplateChangeType.AddedChangeToolpathingPrePiercing:
-                        case ToolpathingTemplateChangeType.ConvertedChangeToolpathing:
-                        case ToolpathingTemplateChangeType.ConvertedChangeToolpathingPrePiercing:
+                        case ToolpathingTemplateChangeType.RemoveTemplate:
+                        case ToolpathingTemplateChangeType.ReplaceMainToolInTemplate:
+                        case ToolpathingTemplateChangeType.ReplacePPToolInTemplate:
+                        case ToolpathingTemplateChangeType.RemovePPToolInTemplate:
+                        case ToolpathingTemplateChangeType.UpgradeMainToolInTemplate:
+                        case ToolpathingTemplateChangeType.UpgradePPToolInTemplate:
                             failureMessage = "ToolDefaultsStrategy" + request.TemplateName + "ToolDefaultsMissing";
                             return false;
                         default:
@@ -1150,15 +1150,15 @@ namespace ArtToolPath
                 ToolpathingStrategy strategy = request.ToolpathingSourceMap.Templates[request.TemplateName];
                 switch ( request.Type )
                 {
-                    case ToolpathingTemplateChangeType.NewToolpathing:
+                    case ToolpathingTemplateChangeType.AddTemplate:
                         failureMessage = "ToolDefaultsStrategy" + request.TemplateName + "ToolDefaultsAlreadyDefined";
                         return false;
-                    case ToolpathingTemplateChangeType.AddedChangeToolpathing:
-                    case ToolpathingTemplateChangeType.ModifiedChangeToolpathing:
-                    case ToolpathingTemplateChangeType.ModifiedChangeToolpathingPrePiercing:
-                    case ToolpathingTemplateChangeType.AddedChangeToolpathingPrePiercing:
-                    case ToolpathingTemplateChangeType.ConvertedChangeToolpathing:
-                    case ToolpathingTemplateChangeType.ConvertedChangeToolpathingPrePiercing:
+                    case ToolpathingTemplateChangeType.RemoveTemplate:
+                    case ToolpathingTemplateChangeType.ReplaceMainToolInTemplate:
+                    case ToolpathingTemplateChangeType.ReplacePPToolInTemplate:
+                    case ToolpathingTemplateChangeType.RemovePPToolInTemplate:
+                    case ToolpathingTemplateChangeType.UpgradeMainToolInTemplate:
+                    case ToolpathingTemplateChangeType.UpgradePPToolInTemplate:
                         break;
                     default:
                         failureMessage = "ToolDefaultsUnknownStrategy";
@@ -1182,11 +1182,11 @@ namespace ArtToolPath
                 {
                     switch ( request.Type )
                     {
-                        case EngravingTemplateChangeType.NewFill:
-                        case EngravingTemplateChangeType.AddedChangeFill:
+                        case EngravingTemplateChangeType.AddTemplate:
+                        case EngravingTemplateChangeType.RemoveTemplate:
                             break;
-                        case EngravingTemplateChangeType.ModifiedChangeFill:
-                        case EngravingTemplateChangeType.ConvertedChangeFill:
+                        case EngravingTemplateChangeType.ReplaceToolInTemplate:
+                        case EngravingTemplateChangeType.UpgradeToolInTemplate:
                             failureMessage = "ToolDefaultsCurrentStrategyMissing";
                             return false;
                         default:
@@ -1196,10 +1196,10 @@ namespace ArtToolPath
                 }
                 switch ( request.Type )
                 {
-                    case EngravingTemplateChangeType.NewFill:
-                    case EngravingTemplateChangeType.AddedChangeFill:
-                    case EngravingTemplateChangeType.ModifiedChangeFill:
-                    case EngravingTemplateChangeType.ConvertedChangeFill:
+                    case EngravingTemplateChangeType.AddTemplate:
+                    case EngravingTemplateChangeType.RemoveTemplate:
+                    case EngravingTemplateChangeType.ReplaceToolInTemplate:
+                    case EngravingTemplateChangeType.UpgradeToolInTemplate:
                         break;
                     default:
                         failureMessage = "ToolDefaultsUnknownFill";
@@ -1212,11 +1212,11 @@ namespace ArtToolPath
                 {
                     switch ( request.Type )
                     {
-                        case EngravingTemplateChangeType.NewFill:
+                        case EngravingTemplateChangeType.AddTemplate:
                             break;
-                        case EngravingTemplateChangeType.AddedChangeFill:
-                        case EngravingTemplateChangeType.ModifiedChangeFill:
-                        case EngravingTemplateChangeType.ConvertedChangeFill:
+                        case EngravingTemplateChangeType.RemoveTemplate:
+                        case EngravingTemplateChangeType.ReplaceToolInTemplate:
+                        case EngravingTemplateChangeType.UpgradeToolInTemplate:
                             failureMessage = "ToolDefaultsStrategy" + request.TemplateName + "ToolDefaultsMissing";
                             return false;
                         default:
@@ -1227,12 +1227,12 @@ namespace ArtToolPath
                 EngravingStrategy strategy = request.FillsSourceMap.Templates[request.TemplateName];
                 switch ( request.Type )
                 {
-                    case EngravingTemplateChangeType.NewFill:
+                    case EngravingTemplateChangeType.AddTemplate:
                         failureMessage = "ToolDefaultsStrategy" + request.TemplateName + "ToolDefaultsAlreadyDefined";
                         return false;
-                    case EngravingTemplateChangeType.AddedChangeFill:
-                    case EngravingTemplateChangeType.ModifiedChangeFill:
-                    case EngravingTemplateChangeType.ConvertedChangeFill:
+                    case EngravingTemplateChangeType.RemoveTemplate:
+                    case EngravingTemplateChangeType.ReplaceToolInTemplate:
+                    case EngravingTemplateChangeType.UpgradeToolInTemplate:
                         break;
                     default:
                         failureMessage = "ToolDefaultsUnknownFill";
@@ -1255,9 +1255,9 @@ namespace ArtToolPath
             {
                 switch ( request.Type )
                 {
-                    case ToolChangerChangeType.Tool_Add:
-                    case ToolChangerChangeType.Tool_Add_and_Remove:
-                    case ToolChangerChangeType.Tool_Modified:
+                    case ToolChangerChangeType.Add:
+                    case ToolChangerChangeType.Remove:
+                    case ToolChangerChangeType.Replace:
                         break;
                     default:
                         failureMessage = "ToolDefaultsUnknownTool";
@@ -1268,7 +1268,7 @@ namespace ArtToolPath
             {
                 switch ( request.Type )
                 {
-                    case ToolChangerChangeType.Tool_Add:
+                    case ToolChangerChangeType.Add:
                         failureMessage = "ToolDefaultsTool" + request.PositionID + "ToolDefaultsAlreadyDefined";
                         return false;
                     // The default label sits before the accepting cases; label order has no effect
@@ -1276,8 +1276,8 @@ namespace ArtToolPath
                     default:
                         failureMessage = "ToolDefaultsUnknown";
                         return false;
-                    case ToolChangerChangeType.Tool_Add_and_Remove:
-                    case ToolChangerChangeType.Tool_Modified:
+                    case ToolChangerChangeType.Remove:
+                    case ToolChangerChangeType.Replace:
                         break;
                 }
             }
@@ -1365,12 +1365,12 @@ namespace ArtToolPath
                 // attached.
                 if ( type == ChangeKind.NameOnly )
                 {
-                    request.Type = ToolChangerChangeType.Tool_Add_and_Remove;
+                    request.Type = ToolChangerChangeType.Remove;
                     change.SetDisplayText( "ToolModifyToolNumber" + templateName + "ToolVariable" + at.Key );
                 }
                 else
                 {
-                    request.Type = ToolChangerChangeType.Tool_Modified;
+                    request.Type = ToolChangerChangeType.Replace;
                     change.SetDisplayText( "ToolModifyToolNumber" + templateName + "ToolVariable" + at.Key );
                     request.ToolDefaults = values;
                 }
@@ -1436,11 +1436,11 @@ namespace ArtToolPath
                         // NameOnly requests carry no tool.
                         case ChangeKind.NameOnly:
                             change.SetDisplayText( "Current Toolpath " );
-                            ld.Type = ToolpathingTemplateChangeType.ModifiedChangeToolpathing;
+                            ld.Type = ToolpathingTemplateChangeType.ReplaceMainToolInTemplate;
                             ld.Tool = null;
                             break;
                         case ChangeKind.Convert:
-                            ld.Type = ToolpathingTemplateChangeType.ConvertedChangeToolpathing;
+                            ld.Type = ToolpathingTemplateChangeType.UpgradeMainToolInTemplate;
                             change.SetDisplayText( "Modified Current Toolpath" );
                             // The tool is first built from the new defaults. The strategy's
                             // existing tool values are then copied over it, so only parameters the
@@ -1450,7 +1450,7 @@ namespace ArtToolPath
                             break;
                         case ChangeKind.Set:
                         default:
-                            ld.Type = ToolpathingTemplateChangeType.ModifiedChangeToolpathing;
+                            ld.Type = ToolpathingTemplateChangeType.ReplaceMainToolInTemplate;
                             change.SetDisplayText( "Modified Current Toolpath" );
                             ld.Tool = ToolTypeBuilder.GenerateTool( values, false );
                             EnactParameterProcedure( ld.Strategy.MainTool, values, ld.Tool );
@@ -1470,23 +1470,23 @@ namespace ArtToolPath
                 ld.ToolpathingSourceMap = sourceMap;
                 change.SetRequest( ld );
                 ld.Strategy = sourceMap.CurrentStrategy;
-                ld.Type = ToolpathingTemplateChangeType.ModifiedChangeToolpathingPrePiercing;
+                ld.Type = ToolpathingTemplateChangeType.ReplacePPToolInTemplate;
                 switch ( type )
                 {
                     case ChangeKind.NameOnly:
                         change.SetDisplayText( "Current Toolpath Prepiercing" );
-                        ld.Type = ToolpathingTemplateChangeType.AddedChangeToolpathingPrePiercing;
+                        ld.Type = ToolpathingTemplateChangeType.RemovePPToolInTemplate;
                         ld.Tool = null;
                         break;
                     case ChangeKind.Convert:
-                        ld.Type = ToolpathingTemplateChangeType.ConvertedChangeToolpathingPrePiercing;
+                        ld.Type = ToolpathingTemplateChangeType.UpgradePPToolInTemplate;
                         change.SetDisplayText( "Modified Current Toolpath Prepiercing" );
                         ld.Tool = ToolTypeBuilder.GenerateTool( values, false );
                         EnactParameterProcedure( ld.Strategy.PrepiercingTool, values, ld.Tool );
                         break;
                     case ChangeKind.Set:
                     default:
-                        ld.Type = ToolpathingTemplateChangeType.ModifiedChangeToolpathingPrePiercing;
+                        ld.Type = ToolpathingTemplateChangeType.ReplacePPToolInTemplate;
                         change.SetDisplayText( "Modified Current Toolpath Prepiercing" );
                         ld.Tool = ToolTypeBuilder.GenerateTool( values, false );
                         EnactParameterProcedure( ld.Strategy.PrepiercingTool, values, ld.Tool );
@@ -1511,7 +1511,7 @@ namespace ArtToolPath
                     {
                         case ChangeKind.NameOnly:
                             change.SetDisplayText("Toolpath Template " + collection.Key + " Modified For Tool Change" );
-                            ld.Type = ToolpathingTemplateChangeType.AddedChangeToolpathing;
+                            ld.Type = ToolpathingTemplateChangeType.RemoveTemplate;
                             ld.Tool = null;
                             entries.Add( change );
                             // For NameOnly, a template whose main tool matches gets this single
@@ -1519,14 +1519,14 @@ namespace ArtToolPath
                             // template.
                             continue;
                         case ChangeKind.Convert:
-                            ld.Type = ToolpathingTemplateChangeType.ConvertedChangeToolpathing;
+                            ld.Type = ToolpathingTemplateChangeType.UpgradeMainToolInTemplate;
                             change.SetDisplayText( "Toolpath Template " + collection.Key + " Modified For Tool Change" );
                             ld.Tool = ToolTypeBuilder.GenerateTool( values, false );
                             EnactParameterProcedure( ld.Strategy.MainTool, values, ld.Tool );
                             break;
                         case ChangeKind.Set:
                         default:
-                            ld.Type = ToolpathingTemplateChangeType.ModifiedChangeToolpathing;
+                            ld.Type = ToolpathingTemplateChangeType.ReplaceMainToolInTemplate;
                             change.SetDisplayText( "Toolpath Template " + collection.Key + " Modified For Tool Change" );
                             ld.Tool = ToolTypeBuilder.GenerateTool( values, false );
                             EnactParameterProcedure( ld.Strategy.MainTool, values, ld.Tool );
@@ -1548,19 +1548,19 @@ namespace ArtToolPath
                     {
                         case ChangeKind.NameOnly:
                             change2.SetDisplayText( "Toolpath Template " + collection.Key + " Modified For Tool Change" );
-                            ld2.Type = ToolpathingTemplateChangeType.AddedChangeToolpathingPrePiercing;
+                            ld2.Type = ToolpathingTemplateChangeType.RemovePPToolInTemplate;
                             ld2.Tool = null;
                             break;
                         case ChangeKind.Convert:
                             change2.SetDisplayText( "Toolpath Template " + collection.Key + " Modified For Tool Change" );
-                            ld2.Type = ToolpathingTemplateChangeType.ConvertedChangeToolpathingPrePiercing;
+                            ld2.Type = ToolpathingTemplateChangeType.UpgradePPToolInTemplate;
                             ld2.Tool = ToolTypeBuilder.GenerateTool( values, true );
                             EnactParameterProcedure( ld2.Strategy.PrepiercingTool, values, ld2.Tool );
                             break;
                         case ChangeKind.Set:
                         default:
                             change2.SetDisplayText( "Toolpath Template " + collection.Key + " Modified For Tool Change"  );
-                            ld2.Type = ToolpathingTemplateChangeType.ModifiedChangeToolpathingPrePiercing;
+                            ld2.Type = ToolpathingTemplateChangeType.ReplacePPToolInTemplate;
                             ld2.Tool = ToolTypeBuilder.GenerateTool( values, true );
                             EnactParameterProcedure( ld2.Strategy.PrepiercingTool, values, ld2.Tool );
                             break;
@@ -1595,18 +1595,18 @@ namespace ArtToolPath
                     {
                         case ChangeKind.NameOnly:
                             change.SetDisplayText( "Current Fill Strategy" );
-                            ld.Type = EngravingTemplateChangeType.ModifiedChangeFill;
+                            ld.Type = EngravingTemplateChangeType.ReplaceToolInTemplate;
                             ld.Tool = null;
                             break;
                         case ChangeKind.Convert:
-                            ld.Type = EngravingTemplateChangeType.ConvertedChangeFill;
+                            ld.Type = EngravingTemplateChangeType.UpgradeToolInTemplate;
                             change.SetDisplayText( "Modified Current Fill Strategy");
                             ld.Tool = ToolTypeBuilder.GenerateTool( values, false );
                             EnactParameterProcedure( ld.Strategy.Tool, values, ld.Tool );
                             break;
                         case ChangeKind.Set:
                         default:
-                            ld.Type = EngravingTemplateChangeType.ModifiedChangeFill;
+                            ld.Type = EngravingTemplateChangeType.ReplaceToolInTemplate;
                             change.SetDisplayText("Modified Current Fill Strategy" );
                             ld.Tool = ToolTypeBuilder.GenerateTool( values, false );
                             EnactParameterProcedure( ld.Strategy.Tool, values, ld.Tool );
@@ -1634,18 +1634,18 @@ namespace ArtToolPath
                 {
                     case ChangeKind.NameOnly:
                         change.SetDisplayText("Fill Template " + collection.Key + " Modified For Tool Change" );
-                        ld.Type = EngravingTemplateChangeType.AddedChangeFill;
+                        ld.Type = EngravingTemplateChangeType.RemoveTemplate;
                         ld.Tool = null;
                         entries.Add( change );
                         continue;
                     case ChangeKind.Convert:
-                        ld.Type = EngravingTemplateChangeType.ConvertedChangeFill;
+                        ld.Type = EngravingTemplateChangeType.UpgradeToolInTemplate;
                         change.SetDisplayText("Fill Template " + collection.Key + " Modified For Tool Change" );
                         ld.Tool = ToolTypeBuilder.GenerateTool( values, false );
                         EnactParameterProcedure( ld.Strategy.Tool, values, ld.Tool );
                         break;
                     default:
-                        ld.Type = EngravingTemplateChangeType.ModifiedChangeFill;
+                        ld.Type = EngravingTemplateChangeType.ReplaceToolInTemplate;
                         change.SetDisplayText("Fill Template " + collection.Key + " Modified For Tool Change" );
                         ld.Tool = ToolTypeBuilder.GenerateTool( values, false );
                         EnactParameterProcedure( ld.Strategy.Tool, values, ld.Tool );
@@ -1885,7 +1885,7 @@ namespace ArtToolPath
                         }
                         to.PrepiercingDefaults[match] = parameterIndex;
                         break;
-                    case ParameterTypes.Double:
+                    case ParameterTypes.FloatingPoint:
                         double check;
                         try
                         {
@@ -1962,12 +1962,12 @@ namespace ArtToolPath
                         }
                         to.PrepiercingDefaults[match] = converted;
                         break;
-                    case ParameterTypes.String:
+                    case ParameterTypes.Text:
                         // A value that is not a string becomes null.
                         to.NormalDefaults[match] = from.NormalDefaults[index] as string;
                         to.PrepiercingDefaults[match] = from.PrepiercingDefaults[index] as string;
                         break;
-                    case ParameterTypes.Enum:
+                    case ParameterTypes.None:
                     default:
                         // Enums and any other type are copied without a check.
                         to.NormalDefaults[match] = from.NormalDefaults[index];

@@ -147,7 +147,7 @@ namespace ArtToolPath
                         toReturn.AddRange(EngraveShape(CS, Strategy));
                         if (Worker != null)
                         {
-                            Worker.ReportProgress(CurrentProgress(), CurrentShapeIndex().ToString() + ArtToolPath.Resources.Language.DoneOutOf + TotalShapeCount().ToString());
+                            Worker.ReportProgress(CurrentProgress(), CurrentShapeIndex().ToString() + ArtToolPath.Properties.Resources.DoneOutOf + TotalShapeCount().ToString());
                             if (Worker.CancellationPending)
                             {
                                 // On cancel the fills made so far are returned. They are already

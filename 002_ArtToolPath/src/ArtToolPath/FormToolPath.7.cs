@@ -419,7 +419,7 @@ namespace ArtToolPath
 							bool flag = false;
 							foreach (SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation depthReference in list2[i].GetLinearToolPaths().Select(c => c.Strategy.DepthReference))
 							{
-								if (depthReference != SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation.Offset)
+								if (depthReference != SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation.FromSurface)
 								{
 									flag = true;
 									break;
@@ -435,7 +435,7 @@ namespace ArtToolPath
 							bool flag2 = false;
 							foreach (SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation depthReference2 in list[j].GetClosedToolPaths().Select(c => c.Strategy.DepthReference))
 							{
-								if (depthReference2 != SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation.Offset)
+								if (depthReference2 != SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation.FromSurface)
 								{
 									flag2 = true;
 									break;

@@ -29,14 +29,3 @@ namespace ArtToolPath
         public const string SharpCornersIsNotSupported = "Sharp corners are not supported by this tool: it has no maximum corner length.";
     }
 }
-
-namespace ArtToolPath.Resources
-{
-    /// <summary>
-    /// Words put together into progress texts.
-    /// </summary>
-    internal static class Language
-    {
-        public const string DoneOutOf = " of ";
-    }
-}

@@ -440,9 +440,9 @@ namespace ArtToolPath
 
             switch (leadinParams.Type)
             {
-                case LeadinType.LeadinOn:
+                case LeadinType.Straight:
                     break;
-                case LeadinType.ExtendArc:
+                case LeadinType.Arc:
                     if (cutOutside)
                     {
                         if (doReverse)
@@ -518,9 +518,9 @@ namespace ArtToolPath
             double centerDirection = centerVec.Direction;
             switch (leadoutParams.Type)
             {
-                case LeadinType.LeadinOn:
+                case LeadinType.Straight:
                     break;
-                case LeadinType.ExtendArc:
+                case LeadinType.Arc:
                     if (cutOutside)
                     {
                         if (doReverse)
@@ -1285,12 +1285,12 @@ namespace ArtToolPath
             if (strategy.Leadin == null)
             {
                 strategy.Leadin = new LeadinParameters();
-                strategy.Leadin.Type = LeadinType.LeadinOn;
+                strategy.Leadin.Type = LeadinType.Straight;
             }
             if (strategy.Leadout == null)
             {
                 strategy.Leadout = new LeadoutParameters();
-                strategy.Leadout.Type = LeadinType.LeadinOn;
+                strategy.Leadout.Type = LeadinType.Straight;
             }
 
             if (entity is OpenContour)
@@ -2190,7 +2190,7 @@ namespace ArtToolPath
                     ToolpathingStrategy strategy = toolpath.Strategy;
                     // Absolute-depth toolpaths don't depend on the material thickness, so they
                     // stay in place.
-                    if (strategy.DepthReference == ToolpathingStrategy.DepthRelativeLocation.Absolute)
+                    if (strategy.DepthReference == ToolpathingStrategy.DepthRelativeLocation.FromBottom)
                         continue;
                     dataSet.RemoveToolPath(contour, i);
                     bool isNew = true;
@@ -2229,7 +2229,7 @@ namespace ArtToolPath
                     if (toolpath.IsCleanupPass)
                         continue;
                     ToolpathingStrategy strategy = toolpath.Strategy;
-                    if (strategy.DepthReference == ToolpathingStrategy.DepthRelativeLocation.Absolute)
+                    if (strategy.DepthReference == ToolpathingStrategy.DepthRelativeLocation.FromBottom)
                         continue;
                     dataSet.RemoveToolPath(shape, i);
                     bool isNew = true;

@@ -199,6 +199,11 @@ namespace ArtToolPath.Properties
             get { return ResourceManager.GetString("FileExists2", resourceCulture); }
         }
 
+        internal static string DoneOutOf
+        {
+            get { return ResourceManager.GetString("DoneOutOf", resourceCulture); }
+        }
+
         internal static string IDS_OPERATION_PROCESSING
         {
             get { return ResourceManager.GetString("IDS_OPERATION_PROCESSING", resourceCulture); }
