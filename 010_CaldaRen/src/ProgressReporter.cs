@@ -16,6 +16,7 @@ namespace CaldaRen
         void SetProgress(int value, int maximum);
         void SetProgressText(string text);
         void Show();
+        void Show(int delayMilliseconds);
         void Close();
     }
 
@@ -78,7 +79,7 @@ namespace CaldaRen
         }
 
         /// <summary>
-        /// The reporter kept under key; with create, a new one is made and shown when there is none.
+        /// The reporter kept under key; with create, a new one is made when there is none.
         /// </summary>
         public static ProgressReporter GetProgressByKey(string key, bool create)
         {
@@ -91,7 +92,6 @@ namespace CaldaRen
                     reporter.key = key;
                     reporter.Text = key;
                     reporters.Add(key, reporter);
-                    reporter.Show();
                 }
                 return reporter;
             }
@@ -174,6 +174,27 @@ namespace CaldaRen
             {
                 if (!Visible)
                     base.Show();
+            });
+        }
+
+        /// <summary>
+        /// Shows the window once the delay has passed, unless it was closed before then, so
+        /// short jobs show no window.
+        /// </summary>
+        public void Show(int delayMilliseconds)
+        {
+            OnWindowThread(delegate
+            {
+                Timer timer = new Timer();
+                timer.Interval = Math.Max(1, delayMilliseconds);
+                timer.Tick += delegate
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    if (!IsDisposed && !Visible)
+                        base.Show();
+                };
+                timer.Start();
             });
         }
 

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using ArtGeometry;
+using SettingsData.Toolpathing;
 
 namespace ArtDataSet
 {
@@ -20,6 +22,28 @@ namespace ArtDataSet
                     properties = new Dictionary<string, object>();
                 return properties;
             }
+        }
+    }
+
+    public partial class ClosedToolPath
+    {
+        /// <summary>
+        /// The lead-in moves this path's own lead-in would have if the path started at the given
+        /// place; empty when it has none.
+        /// </summary>
+        public IList<DSegment2D> CalculateLeadin(int startSegmentNumber, double startPositionOnSegment)
+        {
+            List<DSegment2D> moves = new List<DSegment2D>();
+            if (Leadin == null)
+                return moves;
+            bool counterClockwise = false;
+            object val = ToolParameter.GetPropertyValue(Strategy.MainTool, ToolParameter.ReverseDirection.Name, typeof(bool));
+            if (val != null)
+                counterClockwise = (bool)val;
+            DSegment2D leadin = CalculateLeadin(Leadin, startSegmentNumber, startPositionOnSegment, counterClockwise);
+            if (leadin != null)
+                moves.Add(leadin);
+            return moves;
         }
     }
 }

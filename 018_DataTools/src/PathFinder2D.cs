@@ -15,7 +15,7 @@ namespace DataTools
 	/// across searches, so links and fixed distances built for one end carry over to the next until
 	/// SetNewEnd clears the end-side state.
 	/// </summary>
-	public class PathFinder2D
+	public partial class PathFinder2D
 	{
         #region *** Members ***
 
@@ -227,6 +227,7 @@ namespace DataTools
                 path = new List<DPoint2D>(path);
                 path.Insert(0, realStartPoint.Point);
             }
+            solutionsAvailable.Add(path);
             if (worker != null)
                 worker.ReportProgress(100, path);
         }

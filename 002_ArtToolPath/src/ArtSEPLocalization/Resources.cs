@@ -1,7 +1,7 @@
 namespace ArtSEPLocalization.Properties
 {
     /// <summary>
-    /// Texts shared by the program's modules: menu words, help file and keywords, display commands.
+    /// Texts shared by the program's modules: menu words, dialog titles, help file and keywords, display commands.
     /// </summary>
     internal class Resources
     {
@@ -117,6 +117,116 @@ namespace ArtSEPLocalization.Properties
         internal static string HelpToolpathingPiercingLaserProperties
         {
             get { return ResourceManager.GetString("HelpToolpathingPiercingLaserProperties", resourceCulture); }
+        }
+
+        internal static string CommandUpdateDrillPoints
+        {
+            get { return ResourceManager.GetString("CommandUpdateDrillPoints", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleEditDrillTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleEditDrillTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleEditDrillPointToolpath
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleEditDrillPointToolpath", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleEditCentrelineEngraveTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleEditCentrelineEngraveTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleEditCentrelineEngraveToolpath
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleEditCentrelineEngraveToolpath", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleEditTextTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleEditTextTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleEditTextToolpath
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleEditTextToolpath", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleEditThreadMillTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleEditThreadMillTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleEditThreadMillToolpath
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleEditThreadMillToolpath", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleEditPiercingTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleEditPiercingTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleEditPiercingToolpath
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleEditPiercingToolpath", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleNewDrillTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleNewDrillTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleNewCentrelineEngraveTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleNewCentrelineEngraveTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleNewTextTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleNewTextTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleNewThreadMillTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleNewThreadMillTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleNewPiercingTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleNewPiercingTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleDrillTemplatePickTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleDrillTemplatePickTemplate", resourceCulture); }
+        }
+
+        internal static string MachiningPropertiesDialogTitleAddCircledDrillPoints
+        {
+            get { return ResourceManager.GetString("MachiningPropertiesDialogTitleAddCircledDrillPoints", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleCentrelineEngravePickTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleCentrelineEngravePickTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleTextTemplatePickTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleTextTemplatePickTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitleThreadMillingTemplatePickTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitleThreadMillingTemplatePickTemplate", resourceCulture); }
+        }
+
+        internal static string TemplateDialogTitlePiercingTemplatePickTemplate
+        {
+            get { return ResourceManager.GetString("TemplateDialogTitlePiercingTemplatePickTemplate", resourceCulture); }
         }
     }
 }

@@ -526,7 +526,7 @@ namespace ArtToolPath
 
                         // Carved uses the CarvedEngraving2D category, and every other engraving
                         // type uses EngravingCutter2D. Save As reads this category.
-                        bool flag11 = this.EngravingType == SettingsData.Engraving.EngravingType.Standard;
+                        bool flag11 = this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary;
 
                         if (flag11)
 
@@ -542,7 +542,7 @@ namespace ArtToolPath
 
                         {
 
-                            bool flag12 = this.EngravingType == SettingsData.Engraving.EngravingType.Carved;
+                            bool flag12 = this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut;
 
                             if (flag12)
 
@@ -572,7 +572,7 @@ namespace ArtToolPath
 
                     {
 
-                        bool flag13 = this.EngravingType == SettingsData.Engraving.EngravingType.Standard;
+                        bool flag13 = this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary;
 
                         if (flag13)
 
@@ -603,7 +603,7 @@ namespace ArtToolPath
                         else
                         {
 
-                            bool flag14 = this.EngravingType == SettingsData.Engraving.EngravingType.Carved;
+                            bool flag14 = this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut;
 
                             if (flag14)
 
@@ -661,7 +661,7 @@ namespace ArtToolPath
                 else
                 {
 
-                    bool flag15 = this.EngravingType == SettingsData.Engraving.EngravingType.Standard;
+                    bool flag15 = this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary;
 
                     if (flag15)
 
@@ -676,7 +676,7 @@ namespace ArtToolPath
                     else
                     {
 
-                        bool flag16 = this.EngravingType == SettingsData.Engraving.EngravingType.Carved;
+                        bool flag16 = this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut;
 
                         if (flag16)
 
@@ -1055,14 +1055,14 @@ namespace ArtToolPath
                 }
                 else
                 {
-                    bool flag = this.EngravingType == SettingsData.Engraving.EngravingType.Standard;
+                    bool flag = this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary;
                     if (flag)
                     {
                         Help.ShowHelp(this, Application.ExecutablePath, HelpNavigator.KeywordIndex, "QuickReference/Toolpaths/Engraving_Cutter_Dialog_Boxes/Engrave_Strategy_Dialog_Box.htm");
                     }
                     else
                     {
-                        bool flag2 = this.EngravingType == SettingsData.Engraving.EngravingType.Carved;
+                        bool flag2 = this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut;
                         if (flag2)
                         {
                             Help.ShowHelp(this, Application.ExecutablePath, HelpNavigator.KeywordIndex, "QuickReference/Toolpaths/Engraving_Cutter_Dialog_Boxes/Engrave_Carved_Dialog_Box.htm");

@@ -28,6 +28,19 @@ namespace ArtToolPath
 		private string machinedir;
 		#endregion // Dialog data
 
+		public DynMachineSettings()
+		{
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// With nomachine, the dialog is for the case that no machine is configured yet.
+		/// </summary>
+		public DynMachineSettings(bool nomachine) : this()
+		{
+			this.nomachine = nomachine;
+		}
+
 		#region Local methods
 
 		/// <summary>

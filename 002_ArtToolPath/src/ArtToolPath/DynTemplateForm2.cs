@@ -1129,7 +1129,7 @@ namespace ArtToolPath
 
         private void OnOKButtonClick(object sender, EventArgs e)
         {
-            String error = CurrentStrategy.Error;
+            String error = ((IDataErrorInfo)CurrentStrategy).Error;
             if (!String.IsNullOrEmpty(error))
             {
                 // The OK button's DialogResult closes this modal form even after this early

@@ -48,7 +48,7 @@ namespace ArtToolPath
             // reload.
             if (templateMap == null || flipSafetyValues)
             {
-                templateMap = AllTemplates.LoadMasterTemplates().GetMachiningTemplates();
+                templateMap = new List<TemplateMapItem>(AllTemplates.LoadMasterTemplates().GetMachiningTemplates());
             }
 
             if (templateMap != null)
@@ -64,7 +64,7 @@ namespace ArtToolPath
                     if (tm != null)
                     {
                         using (DynTemplateForm2 dynForm = new DynTemplateForm2(this,
-                                                                    ToolpathDialogType.ToolpathText,
+                                                                    ToolpathDialogType.EditTemplate,
                                                                     null,
                                                                     geometryNameToOverwrite != null ? new List<string>
                                                                                                           {
@@ -74,7 +74,7 @@ namespace ArtToolPath
                                                                     maxStepOverride))
                         {
                             ToolpathingStrategy ts = (ToolpathingStrategy) tm.Template;
-                            ToolpathingTool mainTool = ts.MainTool;
+                            object mainTool = ts.MainTool;
 
                             dynForm.CurrentStrategy = new ToolpathingStrategy(ts);
                             dynForm.CurrentStrategy.TextToolPathing = tm.Category == TemplateCategory.Text;
@@ -123,7 +123,7 @@ namespace ArtToolPath
                     {
 
                         using (DynTemplateForm2 dynForm = new DynTemplateForm2(this,
-                                                                    ToolpathDialogType.ToolpathText,
+                                                                    ToolpathDialogType.EditTemplate,
                                                                     name,
                                                                     geometryNameToOverwrite != null ? new List<string>
                                                                                                           {
@@ -154,8 +154,8 @@ namespace ArtToolPath
                     else if (tm2.Category == TemplateCategory.Fills || tm2.Category == TemplateCategory.DiamondCut)
                     {
                         using (DynEngravingForm dynForm = new DynEngravingForm(this,
-                                                          tm2.Category == TemplateCategory.Fills ? EngravingType.Standard : EngravingType.ThreadMilling,
-                                                           ToolpathDialogType.ToolpathText,
+                                                          tm2.Category == TemplateCategory.Fills ? EngravingType.Ordinary : EngravingType.DiamondCut,
+                                                           ToolpathDialogType.EditTemplate,
                                                            name,
                                                            geometryNameToOverwrite != null ? new List<string>{
                                                                                      geometryNameToOverwrite}:null,
@@ -198,7 +198,7 @@ namespace ArtToolPath
                 // name is passed as the geometry name to overwrite, not as a template name. The
                 // dialog starts without a template.
                 using (DynTemplateForm2 dynForm = new DynTemplateForm2(this,
-                                                                 ToolpathDialogType.AddNewGeometry, null, name != null ? new List<string>{
+                                                                 ToolpathDialogType.NewTemplate, null, name != null ? new List<string>{
                                                                                          name}:null,
                                                                  machineConfigurationName,
                                                                  maxStepOverride))
@@ -214,8 +214,8 @@ namespace ArtToolPath
             else if (category == TemplateCategory.Fills || category == TemplateCategory.DiamondCut)
             {
                 using (DynEngravingForm dynForm = new DynEngravingForm(this,
-                                                                       category == TemplateCategory.Fills ? EngravingType.Standard : EngravingType.ThreadMilling,
-                                                                 ToolpathDialogType.AddNewGeometry, null, name != null ? new List<string>{
+                                                                       category == TemplateCategory.Fills ? EngravingType.Ordinary : EngravingType.DiamondCut,
+                                                                 ToolpathDialogType.NewTemplate, null, name != null ? new List<string>{
                                                                                          name}:null,
                                                                  machineConfigurationName,
                                                                  maxStepOverride))

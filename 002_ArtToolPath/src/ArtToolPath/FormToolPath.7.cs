@@ -60,7 +60,7 @@ namespace ArtToolPath
 					System.Windows.Forms.Application.DoEvents();
 					// The material comes from the sheet of the first selected entity.
 					SettingsData.Material worksheetMaterial = SettingsData.Globals.GetWorkSheetMaterial(m_pdataSet.Selection[0].SheetNumber);
-					using (DynEngravingForm dynEngravingForm = new DynEngravingForm(this, EngravingType.Cut, ArtToolPath.ToolpathDialogType.Normal, null, m_pdataSet.SelectionAllLayers, worksheetMaterial.Name, worksheetMaterial.Thickness))
+					using (DynEngravingForm dynEngravingForm = new DynEngravingForm(this, EngravingType.Ordinary, ArtToolPath.ToolpathDialogType.Normal, null, m_pdataSet.SelectionAllLayers, worksheetMaterial.Name, worksheetMaterial.Thickness))
 					{
 						if (dynEngravingForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 						{
@@ -157,7 +157,7 @@ namespace ArtToolPath
 		private bool SelectionHasLinearPaths()
 		{
 			// This is true when the selection has pending fill toolpaths.
-			return this.HasPendingFillToolpaths(this.m_pdataSet.Selection);
+			return HasPendingFillToolpaths(this.m_pdataSet.Selection);
 		}
 		/// <summary>
 		/// This runs under the shape's toolpath lock, which is released on the early return too.
@@ -272,7 +272,7 @@ namespace ArtToolPath
 					this.DisplayForm.Cursor = Cursors.WaitCursor;
 					System.Windows.Forms.Application.DoEvents();
 					SettingsData.Material worksheetMaterial = SettingsData.Globals.GetWorkSheetMaterial(this.m_pdataSet.Selection[0].SheetNumber);
-					using (ArtToolPath.DynEngravingForm dynEngravingForm = new ArtToolPath.DynEngravingForm(this, SettingsData.Engraving.EngravingType.Inlay, ArtToolPath.ToolpathDialogType.Normal, null, this.m_pdataSet.SelectionAllLayers, worksheetMaterial.Name, new double?(worksheetMaterial.Thickness)))
+					using (ArtToolPath.DynEngravingForm dynEngravingForm = new ArtToolPath.DynEngravingForm(this, SettingsData.Engraving.EngravingType.DiamondCut, ArtToolPath.ToolpathDialogType.Normal, null, this.m_pdataSet.SelectionAllLayers, worksheetMaterial.Name, new double?(worksheetMaterial.Thickness)))
 					{
 						if (dynEngravingForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 						{

@@ -481,8 +481,8 @@ namespace ArtToolPath
           destinationIndex = nextLink.DestinationToolpathIndex;
           nextLink = destination.GetClosedToolPath(destinationIndex).NextLink;
         }
-        this.linkManager.abv(destination, destinationIndex);
-        this.linkManager.abr(this.linkData.Source, this.linkData.SourceToolpathIndex, this.linkData.SourceRootEntity);
+        this.linkManager.RefreshMatchingNodes(destination, destinationIndex);
+        this.linkManager.ResolveRootNode(this.linkData.Source, this.linkData.SourceToolpathIndex, this.linkData.SourceRootEntity);
         this.DisplayForm.Art3D.StartPoints = this.GetStartPoints();
         this.DisplayForm.Art3D.UpdateDisplay = true;
       };

@@ -581,7 +581,7 @@ namespace ArtToolPath
                     // New workers are created on every entry and disposed and nulled on exit, so
                     // no worker outlives one bridge-finder session.
                     ToolpathWorker = new BackgroundWorker();
-                    ToolpathWorker.DoWork += new DoWorkEventHandler(OnFinderDoWork);
+                    ToolpathWorker.DoWork += new DoWorkEventHandler(bgwFindBridges_DoWork);
                     ToolpathWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OnFinderCompleted);
 
                     PreviewWorker = new BackgroundWorker();

@@ -384,7 +384,7 @@ namespace ArtToolPath
 
 					// Fill indices listed in any thread mill's ExcludePocketList are skipped, so
 					// those pockets never take part in the settings comparison.
-					List<int> rtExPocketIdxs=cs.GetThreadMills().SelectMany(x => x.ExcludePocketList).ToList();
+					List<int> rtExPocketIdxs=cs.GetThreadMills().SelectMany(x => x.PrefillToolpathIndicies).ToList();
 					for(int k=0;k<cs.FillCount();k++)
 					{
 						Engraving ie=cs.GetFill(k);
@@ -407,7 +407,7 @@ namespace ArtToolPath
 				// Fills of holes are compared too, but outside the lock taken on the outer shape.
 				foreach(ClosedShape h in cs.Holes)
 				{
-					List<int> rtExPocketIdxs=h.GetThreadMills().SelectMany(x => x.ExcludePocketList).ToList();
+					List<int> rtExPocketIdxs=h.GetThreadMills().SelectMany(x => x.PrefillToolpathIndicies).ToList();
 					for(int k=0;k<h.FillCount();k++)
 					{
 						Engraving ie=h.GetFill(k);
@@ -459,7 +459,7 @@ namespace ArtToolPath
 
 					switch(engraving.Strategy.EngravingType)
 					{
-						case EngravingType.Standard: // normal
+						case EngravingType.Ordinary: // normal
 						{
 							BackgroundWorker ecoBackgroundClean=new BackgroundWorker();
 							ecoBackgroundClean.WorkerSupportsCancellation = true;

@@ -5,7 +5,7 @@ namespace CaldaRen.EventManagers
     /// <summary>
     /// Moves the mouse on the spot, so the control under it sets its cursor again.
     /// </summary>
-    public static class MouseSimulator
+    public static partial class MouseSimulator
     {
         public static void RefreshCursor()
         {

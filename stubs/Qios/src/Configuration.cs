@@ -37,7 +37,7 @@ namespace Qios.DevSuite.Components
     }
 
     /// <summary>Colours by name; a scheme may take another as its base.</summary>
-    public class QColorScheme
+    public partial class QColorScheme
     {
         private static readonly QColorScheme global = new QColorScheme();
         private readonly Dictionary<string, QColor> colors = new Dictionary<string, QColor>();

@@ -60,7 +60,7 @@ namespace Qios.DevSuite.Components.Ribbon
     }
 
     /// <summary>A ribbon page: a row of panels drawn as plain buttons.</summary>
-    public class QRibbonPage : Control, ISupportInitialize
+    public partial class QRibbonPage : Control, ISupportInitialize
     {
         private readonly QPartLayout layout0 = new QPartLayout();
         private QPartLayout layout = new QPartLayout();
