@@ -246,6 +246,7 @@ namespace ArtToolPath
             switch (Cmd)
             {
                 case "RESETGEOCHK":
+                case "TOOLPATHGEOOFF":
                     ClearMode();
                     cutOrderMenuItem.Checked = false;
                     cutOrderRibbonItem.Checked = false;
@@ -257,6 +258,7 @@ namespace ArtToolPath
                     ToggleLinkMode();
                     break;
                 case "LAUNCHTOOLPATH":
+                case "TOOLPATHSELECTIONBYUSINGTEMPLATE":
                     // Each case checks its parameter count and does nothing if the count is wrong.
                     // bool.Parse, int.Parse and double.Parse throw on text they cannot parse.
                     // double.Parse uses the current culture, so "1.5" and "1,5" are read according
@@ -327,6 +329,7 @@ namespace ArtToolPath
                     }
                     break;
                 case "TOOLPATHSELECTEDENTITIES":
+                case "MNUDRAWTOOLPATHING_CLICK()":
                     ActivateHostForm();
                     ApplyToolPathing(false);
                     SettingsData.Globals.ActivateSelect.Invoke(MdiParent, null);
@@ -366,6 +369,7 @@ namespace ArtToolPath
                     SettingsData.Globals.ActivateSelect.Invoke(MdiParent, null);
                     break;
                 case "TOOLPATHDRAFT":
+                case "MNUADDTOTOOLPATHING_CLICK()":
                     ActivateHostForm();
                     // The camera is frozen before the toolpaths are removed and released only
                     // after the display update, with a delay.
@@ -387,6 +391,7 @@ namespace ArtToolPath
                     SettingsData.Globals.ActivateSelect.Invoke(MdiParent, null);
                     break;
                 case "ADD_LEADIN":
+                case "CUTORDERCOLUMNS":
                     if (param.Length == 1)
                     {
                         int g = int.Parse(param[0]);
@@ -394,6 +399,7 @@ namespace ArtToolPath
                     }
                     break;
                 case "ADD_LEADOUT":
+                case "CUTORDERROWS":
                     if (param.Length == 1)
                     {
                         int h = int.Parse(param[0]);
@@ -411,6 +417,7 @@ namespace ArtToolPath
                     SettingsData.Globals.ActivateSelect.Invoke(MdiParent, null);
                     break;
                 case "RESETLEADINS":
+                case "RESETLEADINDIRECTIONS":
                     if (param.Length > 0)
                     {
                         LeadinResetDirs resetDir;

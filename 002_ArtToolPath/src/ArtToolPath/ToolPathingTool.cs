@@ -35,11 +35,11 @@ namespace ArtToolPath
         private static void StaticSetup()
         {
             if (s_setTotalProgressValueMethodInfo == null)
-                s_setTotalProgressValueMethodInfo = Globals.MainInterface.GetMethod("SetTotalProgressValue", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
+                s_setTotalProgressValueMethodInfo = Globals.MainInterface.GetMethod("UpdateProgressBar", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
             if (s_setProgressMessageMethodInfo == null)
-                s_setProgressMessageMethodInfo = Globals.MainInterface.GetMethod("SetProgressMessage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
+                s_setProgressMessageMethodInfo = Globals.MainInterface.GetMethod("ShowStatusText", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
             if (s_setTotalProgressMaximumMethodInfo == null)
-                s_setTotalProgressMaximumMethodInfo = Globals.MainInterface.GetMethod("SetTotalProgressMaximum", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
+                s_setTotalProgressMaximumMethodInfo = Globals.MainInterface.GetMethod("ShowProgressBar", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
         }
 
         public static double ToolpathingTolerance
