@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using ArtDataSet;
+using ArtGeometry;
+using SettingsData;
+using SettingsData.Toolpathing;
+
+namespace ToolShop.Tests
+{
+    /// <summary>
+    /// The toolpath module as the host makes it: FormToolPath from its parameterless constructor,
+    /// given the host's drawing and main window, next to the VIEW module. Its Load is not run: it
+    /// binds the host's methods by hidden names, which do not resolve, so the view it would fetch
+    /// through them is handed over here.
+    /// </summary>
+    public sealed class ToolPathBench : IDisposable
+    {
+        public readonly Host Host;
+        public readonly ArtToolPath.FormToolPath Form;
+
+        public ToolPathBench()
+        {
+            Host = new Host("ArtDisplay.dll");
+            Form = new ArtToolPath.FormToolPath();
+            Form.SetDataBase(Host.Database);
+            Form.MdiParent = Host.Form;
+            typeof(ArtToolPath.FormToolPath).GetField("DisplayForm", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(Form, Host.Form.GetModuleWindow("VIEW"));
+        }
+
+        public ArtTSDataBase Db
+        {
+            get { return Host.Database; }
+        }
+
+        public static List<DSegment2D> Square(double x, double y, double size)
+        {
+            return new List<DSegment2D> {
+                new DLine3D(x, y, 0, x + size, y, 0),
+                new DLine3D(x + size, y, 0, x + size, y + size, 0),
+                new DLine3D(x + size, y + size, 0, x, y + size, 0),
+                new DLine3D(x, y + size, 0, x, y, 0) };
+        }
+
+        public static List<DSegment2D> Circle(double x, double y, double radius)
+        {
+            return new List<DSegment2D> {
+                new DArc2D(new DPoint2D(x, y), radius, 0, Math.PI),
+                new DArc2D(new DPoint2D(x, y), radius, Math.PI, Math.PI) };
+        }
+
+        /// <summary>
+        /// A closed shape with the holes given, on the current sheet, in the drawing and selected.
+        /// </summary>
+        public ClosedShape Shape(List<DSegment2D> segments, params List<DSegment2D>[] holes)
+        {
+            ClosedShape shape = new ClosedShape(segments);
+            shape.Layer = "0";
+            Db.Add(shape);
+            Db.SetSheetNumber(shape, Globals.WorkSheet);
+            foreach (List<DSegment2D> hole in holes)
+            {
+                ClosedShape inner = new ClosedShape(hole);
+                inner.Layer = "0";
+                Db.Add(inner);
+                Db.AddChildElement(shape, inner);
+            }
+            Db.SelectItem(shape);
+            return shape;
+        }
+
+        /// <summary>
+        /// A tool of a generated type with the named parameters set to the values given, in pairs.
+        /// </summary>
+        public static object Tool(params object[] parametersAndValues)
+        {
+            List<ToolParameter> parameters = new List<ToolParameter> { ToolParameter.ToolNumber, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate };
+            for (int i = 0; i < parametersAndValues.Length; i += 2)
+                parameters.Add((ToolParameter)parametersAndValues[i]);
+            Type type = ToolTypeBuilder.GenerateToolType(parameters, 1);
+            object tool = Activator.CreateInstance(type);
+            for (int i = 0; i < parametersAndValues.Length; i += 2)
+                type.GetProperty(((ToolParameter)parametersAndValues[i]).Name).SetValue(tool, parametersAndValues[i + 1]);
+            return tool;
+        }
+
+        public static ToolpathingStrategy Strategy(object tool)
+        {
+            ToolpathingStrategy strategy = new ToolpathingStrategy();
+            strategy.MainTool = tool;
+            return strategy;
+        }
+
+        /// <summary>
+        /// Runs a command through the module's Execute, as the host hands typed commands on.
+        /// </summary>
+        public object Execute(string command)
+        {
+            return Form.Execute(command);
+        }
+
+        public void Dispose()
+        {
+            Form.Dispose();
+            Host.Dispose();
+        }
+    }
+}
