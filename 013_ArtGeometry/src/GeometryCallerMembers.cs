@@ -83,7 +83,7 @@ namespace ArtGeometry
                 points.Add(segment.P1);
                 points.Add(Methods.GetPoint2D(segment, Methods.Length2D(segment) / 2));
             }
-            if (points.Count < 6 || !segments[segments.Count - 1].P2.IsWithinDistance(segments[0].P1, tolerance))
+            if (points.Count < 4 || !segments[segments.Count - 1].P2.IsWithinDistance(segments[0].P1, tolerance))
                 return null;
             // Least-squares fit of x^2 + y^2 + D x + E y + F = 0, about the points' mean.
             double mx = 0, my = 0;

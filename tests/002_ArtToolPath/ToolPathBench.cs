@@ -71,7 +71,8 @@ namespace ToolShop.Tests
         }
 
         /// <summary>
-        /// A tool of a generated type with the named parameters set to the values given, in pairs.
+        /// A tool of a generated type with the named parameters set to the values given, in pairs;
+        /// a null value leaves a marker parameter (one whose presence is what counts) unset.
         /// </summary>
         public static object Tool(params object[] parametersAndValues)
         {
@@ -81,7 +82,8 @@ namespace ToolShop.Tests
             Type type = ToolTypeBuilder.GenerateToolType(parameters, 1);
             object tool = Activator.CreateInstance(type);
             for (int i = 0; i < parametersAndValues.Length; i += 2)
-                type.GetProperty(((ToolParameter)parametersAndValues[i]).Name).SetValue(tool, parametersAndValues[i + 1]);
+                if (parametersAndValues[i + 1] != null)
+                    type.GetProperty(((ToolParameter)parametersAndValues[i]).Name).SetValue(tool, parametersAndValues[i + 1]);
             return tool;
         }
 

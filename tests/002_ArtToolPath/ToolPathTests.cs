@@ -53,5 +53,90 @@ namespace ToolShop.Tests
                 Assert.Equal(59, inside.YMax, 6);
             }
         }
+
+        private static ToolpathingStrategy Router()
+        {
+            return ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 2.0));
+        }
+
+        // Drilling a round hole puts one drill point at its centre.
+        [Fact]
+        public void DrillingPutsAPointAtTheCentre()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape circle = bench.Shape(ToolPathBench.Circle(30, 20, 3));
+                ToolpathingStrategy drill = ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 3.0, ToolParameter.IsDrillingTool, null));
+                new ArtToolPath.ToolPathingTool(bench.Db).DrillToolPathSelection(drill);
+
+                Assert.Equal(1, circle.ClosedToolPathCount());
+                ClosedToolPath path = circle.GetClosedToolPath(0);
+                Assert.Single(path);
+                Assert.Equal(30, path[0].P1.X, 6);
+                Assert.Equal(20, path[0].P1.Y, 6);
+                Assert.Equal(path[0].P1, path[0].P2);
+            }
+        }
+
+        // Thread milling a round hole adds a thread mill running one tool radius inside it.
+        [Fact]
+        public void ThreadMillingARoundHole()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape circle = bench.Shape(ToolPathBench.Circle(50, 50, 10));
+                ToolpathingStrategy mill = ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 4.0, ToolParameter.IsThreadMillingTool, null, ToolParameter.ThreadPitch, 1.5));
+                List<string> notes;
+                DCircle2D hole = DCircle2D.CircleApproximation(circle.RawSegments, Globals.ToolpathingTolerance);
+                Assert.NotNull(hole);
+                new ArtToolPath.ToolPathingTool(bench.Db).ThreadMillSelection(new[] { circle }, new[] { hole }, mill, out notes);
+
+                Assert.Equal(1, circle.ThreadMillCount());
+                DArc2D arc = (DArc2D)circle.GetThreadMills()[0][0];
+                Assert.Equal(8, arc.Radius, 6);
+                Assert.Equal(50, arc.Centre.X, 6);
+            }
+        }
+
+        // A bridge added to a toolpath is kept on it, and a cut order command sorts the sheet's
+        // paths by columns: left column first.
+        [Fact]
+        public void BridgesAndCutOrderByColumns()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape right = bench.Shape(ToolPathBench.Square(200, 0, 20));
+                ClosedShape left = bench.Shape(ToolPathBench.Square(0, 0, 20));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                Assert.Equal(right, bench.Db.CutOrderOfSheet(Globals.WorkSheet)[0].Key);
+
+                Bridge bridge = new Bridge();
+                bridge.Length = 3;
+                bridge.Segment = 1;
+                bridge.StartPosition = 5;
+                int index = ArtToolPath.ToolPathingTool.AddBridge(bench.Db, left, 0, bridge);
+                Assert.Equal(3, left.GetClosedToolPath(0).Bridges[index].Length);
+
+                bench.Execute("ToolPath:CutOrderColumns 2\n");
+                IList<KeyValuePair<Entity, int>> order = bench.Db.CutOrderOfSheet(Globals.WorkSheet);
+                Assert.Equal(left, order[0].Key);
+                Assert.Equal(right, order[1].Key);
+            }
+        }
+
+        // Resetting the lead-ins to the north moves each path's start to its top.
+        [Fact]
+        public void ResettingLeadinsMovesStartsToTheTop()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                bench.Execute("ToolPath:ResetLeadinDirections N\n");
+
+                DPoint3D start = shape.GetClosedToolPath(0).StartPoint;
+                Assert.Equal(41, start.Y, 3);
+            }
+        }
     }
 }
