@@ -138,5 +138,68 @@ namespace ToolShop.Tests
                 Assert.Equal(41, start.Y, 3);
             }
         }
+
+        private static SettingsData.Engraving.EngravingStrategy Fill(SettingsData.Engraving.EngravingPattern pattern)
+        {
+            SettingsData.Engraving.EngravingStrategy strategy = new SettingsData.Engraving.EngravingStrategy();
+            strategy.Tool = ToolPathBench.Tool(ToolParameter.CutWidth, 4.0, ToolParameter.SharpCorners, false);
+            strategy.EngravingPattern = pattern;
+            strategy.Overlap = 50;
+            return strategy;
+        }
+
+        // A line fill runs parallel lines, half a cut width apart (50% overlap), across the shape
+        // and not through its hole.
+        [Fact]
+        public void LineFillCoversTheShapeAroundItsHole()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40), ToolPathBench.Square(15, 15, 10));
+                new ArtToolPath.EngravingTool(bench.Db, null).EngraveSelection(Fill(SettingsData.Engraving.EngravingPattern.Linear));
+
+                Assert.Equal(1, shape.FillCount());
+                IList<DSegment2D> lines = shape.GetFill(0).Where(s => s.P1.Y == s.P2.Y).ToList();
+                Assert.Equal(20, lines.Select(s => Math.Round(s.P1.Y, 6)).Distinct().Count());
+                foreach (DSegment2D line in lines)
+                {
+                    Assert.InRange(Math.Min(line.P1.X, line.P2.X), 0, 40);
+                    Assert.False(line.P1.Y > 15 && line.P1.Y < 25 && Math.Min(line.P1.X, line.P2.X) < 20 && Math.Max(line.P1.X, line.P2.X) > 20);
+                }
+            }
+        }
+
+        // An island fill cuts rings inward from the outline.
+        [Fact]
+        public void IslandFillCutsRingsInward()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40));
+                new ArtToolPath.EngravingTool(bench.Db, null).EngraveSelection(Fill(SettingsData.Engraving.EngravingPattern.IslandFill));
+
+                Assert.Equal(1, shape.FillCount());
+                Bounds cut = Bounds.GetBounds(shape.GetFill(0));
+                Assert.Equal(2, cut.XMin, 3);
+                Assert.Equal(38, cut.YMax, 3);
+            }
+        }
+
+        // The minimum distance cut order starts nearest the sheet origin and goes on to the
+        // nearest next shape.
+        [Fact]
+        public void MinimumDistanceCutOrder()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape far = bench.Shape(ToolPathBench.Square(300, 0, 20));
+                ClosedShape near = bench.Shape(ToolPathBench.Square(0, 0, 20));
+                ClosedShape middle = bench.Shape(ToolPathBench.Square(100, 0, 20));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                new ArtToolPath.SortingTool(bench.Db).SortMinDist(Globals.WorkSheet);
+
+                Assert.Equal(new Entity[] { near, middle, far }, bench.Db.CutOrderOfSheet(Globals.WorkSheet).Select(p => p.Key).ToArray());
+            }
+        }
     }
 }
