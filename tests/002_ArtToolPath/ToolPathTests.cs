@@ -224,5 +224,42 @@ namespace ToolShop.Tests
                 Assert.True(cut.ZMin < 0);
             }
         }
+
+        // A saved toolpathing template is applied to the selection by name, as the batch module
+        // asks for it.
+        [Fact]
+        public void ToolpathingTheSelectionWithANamedTemplate()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ToolpathingStrategyMap templates = AllTemplates.LoadToolpathingTemplates();
+                templates.AddTemplate("Router 6mm", ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 6.0)));
+                AllTemplates.SaveToolpathingTemplates(templates);
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 50));
+
+                bench.Execute("Toolpath:ToolpathSelectionByUsingTemplate Router 6mm,True\n");
+
+                Assert.Equal(1, shape.ClosedToolPathCount());
+                Assert.Equal(-3, Bounds.GetBounds(shape.GetClosedToolPath(0)).XMin, 6);
+            }
+        }
+
+        // Re-toolpathing an entity after its outline changed makes its toolpath follow the new
+        // outline with the same strategy.
+        [Fact]
+        public void RetoolpathFollowsAChangedOutline()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 50));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                bench.Db.ModifySegments(shape, ToolPathBench.Square(0, 0, 80));
+
+                bench.Execute("ToolPath:RETOOLPATH " + shape.EntityID);
+
+                Assert.Equal(1, shape.ClosedToolPathCount());
+                Assert.Equal(81, Bounds.GetBounds(shape.GetClosedToolPath(0)).XMax, 6);
+            }
+        }
     }
 }
