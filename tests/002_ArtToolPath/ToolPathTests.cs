@@ -261,5 +261,58 @@ namespace ToolShop.Tests
                 Assert.Equal(81, Bounds.GetBounds(shape.GetClosedToolPath(0)).XMax, 6);
             }
         }
+
+        private static ToolDefaults SaveRouterDefaults(string name)
+        {
+            ToolDefaults defaults = new ToolDefaults(name, new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate });
+            IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
+            all[name] = defaults;
+            ToolDefaults.SaveDefaults(all);
+            return defaults;
+        }
+
+        private static void SaveChanger(int position, string toolName, ToolDefaults defaults)
+        {
+            IDictionary<int, ToolChangerType> changer = new Dictionary<int, ToolChangerType>();
+            ToolChangerType.AddToolToChanger(changer, position, toolName, defaults);
+            ToolChangerType.SaveToolChanger(changer);
+        }
+
+        /// <summary>
+        /// Shows the dialog; once it has loaded, deletes the file, then clicks its OK button
+        /// (the okButton field).
+        /// </summary>
+        private static void OkAfterDeleting(Form dialog, string file)
+        {
+            Dialogs.Answer(() => dialog.ShowDialog(), f =>
+            {
+                if (f == dialog)
+                {
+                    File.Delete(file);
+                    ((Button)f.GetType().GetField("okButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f)).PerformClick();
+                }
+                return true;
+            });
+            dialog.Dispose();
+        }
+
+        // OK in the tool changer dialog and in the tool defaults dialog saves the changer and the
+        // defaults they hold.
+        [Fact]
+        public void ToolChangerAndToolDefaultsAreSavedOnOk()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                SaveChanger(3, "Router 6", SaveRouterDefaults("Router 6"));
+
+                OkAfterDeleting(new ArtToolPath.DynToolChanger2(bench.Db), Globals.GetFullPath("ToolChanger.soap"));
+                Assert.True(File.Exists(Globals.GetFullPath("ToolChanger.soap")));
+                Assert.Equal("Router 6", ToolChangerType.GetToolChanger()[3].ToolName);
+
+                OkAfterDeleting(new ArtToolPath.DynToolDefaultsForm2(bench.Db, (ArtDisplay.FormDisplay)bench.Host.Form.GetModuleWindow("VIEW")), Globals.GetFullPath("ToolDefaults.soap"));
+                Assert.True(File.Exists(Globals.GetFullPath("ToolDefaults.soap")));
+                Assert.True(ToolDefaults.GetDefaults().ContainsKey("Router 6"));
+            }
+        }
     }
 }

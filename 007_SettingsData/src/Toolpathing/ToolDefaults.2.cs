@@ -57,7 +57,7 @@ namespace SettingsData.Toolpathing {
                 _parameters.Add(new ToolParameter(param));
                 // The name parameter takes the given name in both lists instead of its typed
                 // default.
-                if (param.Name == "Tool Name") {
+                if (param.Name == ToolParameter.ToolName.Name) {
                     hasName = true;
                     _normalDefaults.Add(name);
                     _prepiercingDefaults.Add(name);
