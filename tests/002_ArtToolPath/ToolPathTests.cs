@@ -314,5 +314,31 @@ namespace ToolShop.Tests
                 Assert.True(ToolDefaults.GetDefaults().ContainsKey("Router 6"));
             }
         }
+
+        // Linking two toolpaths routes a link from the end of the first to the start of the
+        // second, and records the second as the first one's next path.
+        [Fact]
+        public void LinkingTwoToolpaths()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                // Inside the sheet: the route is searched only there.
+                ClosedShape first = bench.Shape(ToolPathBench.Square(50, 50, 20));
+                ClosedShape second = bench.Shape(ToolPathBench.Square(150, 50, 20));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                var from = new ArtControlLibrary.DisplayComponent.DXDisplay.StartPointData { Shape = first, ToolpathingIndex = 0 };
+                var to = new ArtControlLibrary.DisplayComponent.DXDisplay.StartPointData { Shape = second, ToolpathingIndex = 0 };
+
+                ArtToolPath.ToolPathingTool.ReplaceLink(bench.Db, from, to);
+
+                LinkData link = first.GetClosedToolPath(0).NextLink;
+                Assert.NotNull(link);
+                Assert.Same(second, link.Destination);
+                DPoint3D end = first.GetClosedToolPath(0).EndPoint;
+                Assert.Equal(end.X, link.LinkPath[0].P1.X, 3);
+                DPoint3D start = second.GetClosedToolPath(0).StartPoint;
+                Assert.Equal(start.X, link.LinkPath[link.LinkPath.Count - 1].P2.X, 3);
+            }
+        }
     }
 }
