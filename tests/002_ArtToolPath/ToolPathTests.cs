@@ -340,5 +340,54 @@ namespace ToolShop.Tests
                 Assert.Equal(start.X, link.LinkPath[link.LinkPath.Count - 1].P2.X, 3);
             }
         }
+
+        // The machine settings dialog lists the machine drivers; choosing one and OK installs it,
+        // its tool changer among its settings.
+        [Fact]
+        public void MachineSettingsInstallsTheChosenDriver()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ToolDefaults router = SaveRouterDefaults("Router 6");
+                Directory.CreateDirectory(Globals.DriversDir);
+                string postProcessor = Globals.GetFullPath("post.pp");
+                File.WriteAllText(postProcessor, "");
+                Globals.PostProcessorFile = postProcessor;
+                SaveChanger(1, "Router 6", router);
+                Assert.True(MachineConfiguration.LoadFromCurrent("Router A").SaveAs("Router A", Globals.DriversDir));
+                SaveChanger(1, "Plasma", router);
+                Assert.True(MachineConfiguration.LoadFromCurrent("Plasma B").SaveAs("Plasma B", Globals.DriversDir));
+
+                List<string> listed = null;
+                using (ArtToolPath.DynMachineSettings dialog = new ArtToolPath.DynMachineSettings())
+                {
+                    Dialogs.Answer(() => dialog.ShowDialog(), f =>
+                    {
+                        if (f == dialog)
+                        {
+                            ListBox drivers = (ListBox)Field(f, "driversListBox");
+                            listed = drivers.Items.Cast<string>().ToList();
+                            drivers.SelectedItem = "Router A";
+                            // Clicked once this answer has returned, so the questions it asks
+                            // are answered here too.
+                            f.BeginInvoke((MethodInvoker)(() => ((Button)Field(f, "okButton")).PerformClick()));
+                            return false;
+                        }
+                        // Not saving the unnamed current settings; yes to the change of driver.
+                        f.DialogResult = f.Text == "Machine Settings" ? DialogResult.Yes : DialogResult.No;
+                        f.Close();
+                        return true;
+                    });
+                    Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                }
+                Assert.Equal(new[] { "Plasma B", "Router A" }, listed.OrderBy(n => n).ToArray());
+                Assert.Equal("Router 6", ToolChangerType.GetToolChanger()[1].ToolName);
+            }
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+        }
     }
 }
