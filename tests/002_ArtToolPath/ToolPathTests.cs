@@ -284,15 +284,12 @@ namespace ToolShop.Tests
         /// </summary>
         private static void OkAfterDeleting(Form dialog, string file)
         {
-            Dialogs.Answer(() => dialog.ShowDialog(), f =>
+            dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() =>
             {
-                if (f == dialog)
-                {
-                    File.Delete(file);
-                    ((Button)f.GetType().GetField("okButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f)).PerformClick();
-                }
-                return true;
-            });
+                File.Delete(file);
+                ((Button)Field(dialog, "okButton")).PerformClick();
+            }));
+            Dialogs.Answer(() => dialog.ShowDialog(), f => false);
             dialog.Dispose();
         }
 
@@ -361,22 +358,22 @@ namespace ToolShop.Tests
                 List<string> listed = null;
                 using (ArtToolPath.DynMachineSettings dialog = new ArtToolPath.DynMachineSettings())
                 {
+                    dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        ListBox drivers = (ListBox)Field(dialog, "driversListBox");
+                        listed = drivers.Items.Cast<string>().ToList();
+                        drivers.SelectedItem = "Router A";
+                        ((Button)Field(dialog, "okButton")).PerformClick();
+                    }));
                     Dialogs.Answer(() => dialog.ShowDialog(), f =>
                     {
-                        if (f == dialog)
-                        {
-                            ListBox drivers = (ListBox)Field(f, "driversListBox");
-                            listed = drivers.Items.Cast<string>().ToList();
-                            drivers.SelectedItem = "Router A";
-                            // Clicked once this answer has returned, so the questions it asks
-                            // are answered here too.
-                            f.BeginInvoke((MethodInvoker)(() => ((Button)Field(f, "okButton")).PerformClick()));
-                            return false;
-                        }
                         // Not saving the unnamed current settings; yes to the change of driver.
-                        f.DialogResult = f.Text == "Machine Settings" ? DialogResult.Yes : DialogResult.No;
-                        f.Close();
-                        return true;
+                        if (f != dialog)
+                        {
+                            f.DialogResult = f.Text == "Machine Settings" ? DialogResult.Yes : DialogResult.No;
+                            f.Close();
+                        }
+                        return false;
                     });
                     Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 }
@@ -388,6 +385,49 @@ namespace ToolShop.Tests
         private static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        // In the toolpathing dialog, Save... stores the current settings under the name typed,
+        // and OK writes the templates.
+        [Fact]
+        public void ToolpathDialogSavesANewTemplate()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                bench.Shape(ToolPathBench.Square(50, 50, 20));
+                // The dialog offers the tools of the tool changer.
+                SaveChanger(1, "Router 6", SaveRouterDefaults("Router 6"));
+
+                DialogResult dialog_result;
+                using (ArtToolPath.DynTemplateForm2 dialog = new ArtToolPath.DynTemplateForm2(bench.Form))
+                {
+                    // Save... once the dialog has finished loading.
+                    dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() => ((Button)Field(dialog, "chooseLayerButton")).PerformClick()));
+                    Dialogs.Answer(() => dialog.ShowDialog(), f =>
+                    {
+                        if (f is ArtToolPath.DynTemplateNameInput)
+                        {
+                            ((TextBox)Field(f, "nameTextBox")).Text = "Profile 2mm";
+                            f.BeginInvoke((MethodInvoker)(() => ((Button)f.AcceptButton).PerformClick()));
+                            // Once the template is listed, OK in the toolpathing dialog.
+                            Timer listed = new Timer();
+                            listed.Interval = 100;
+                            listed.Tick += (o, e) =>
+                            {
+                                if (!dialog.templateComboBox.Items.Contains("Profile 2mm"))
+                                    return;
+                                listed.Stop();
+                                ((Button)Field(dialog, "okButton")).PerformClick();
+                            };
+                            listed.Start();
+                        }
+                        return false;
+                    });
+                    dialog_result = dialog.DialogResult;
+                }
+                Assert.Equal(DialogResult.OK, dialog_result);
+                Assert.True(AllTemplates.LoadToolpathingTemplates().Templates.ContainsKey("Profile 2mm"));
+            }
         }
     }
 }

@@ -109,6 +109,11 @@ namespace SettingsData.Toolpathing
                 _strategy = strategy;
             }
 
+            // TypeConverterAttribute makes its converter through this constructor.
+            public StartingDepthConverter()
+            {
+            }
+
             public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
             {
                 if (sourceType == typeof(string))
