@@ -527,7 +527,6 @@ public sealed class MaterialTemplatesForm : Form
         // 
         materialLibraryDataGridView.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         materialLibraryDataGridView.AutoGenerateColumns = false;
-        materialLibraryDataGridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
         materialLibraryDataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
         materialLibraryDataGridView.Columns.AddRange(new DataGridViewColumn[] {
             MaterialName,
@@ -539,6 +538,9 @@ public sealed class MaterialTemplatesForm : Form
             ThreadMillingTemplateColumn,
             CentrelineColumn,
             DiamondCutTemplateColumn});
+        // Set once the columns are in: Mono sizes every column as each is added, and fails on
+        // the new-row line that has fewer cells.
+        materialLibraryDataGridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
         materialLibraryDataGridView.DataSource = materialLibraryBindingSource;
         materialLibraryDataGridView.Location = new Point(6, 19);
         materialLibraryDataGridView.Name = StringResources.GetString(1984291394);

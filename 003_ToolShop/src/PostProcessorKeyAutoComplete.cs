@@ -1,7 +1,9 @@
+using System;
 using System.Windows.Forms;
 
 /// <summary>
-/// Text box whose suggestions are the post-processor keys listed in DataBox.
+/// Text box whose suggestions are the post-processor keys listed in DataBox. Suggestions are
+/// offered once the user is in the box, not while the form fills it.
 /// </summary>
 public sealed class PostProcessorKeyAutoComplete : TextBox
 {
@@ -20,9 +22,17 @@ public sealed class PostProcessorKeyAutoComplete : TextBox
                 {
                     AutoCompleteCustomSource.Add(item.ToString());
                 }
-                AutoCompleteSource = AutoCompleteSource.CustomSource;
-                AutoCompleteMode = AutoCompleteMode.SuggestAppend;
             }
+        }
+    }
+
+    protected override void OnEnter(EventArgs e)
+    {
+        base.OnEnter(e);
+        if (dataBox != null && AutoCompleteMode == AutoCompleteMode.None)
+        {
+            AutoCompleteSource = AutoCompleteSource.CustomSource;
+            AutoCompleteMode = AutoCompleteMode.SuggestAppend;
         }
     }
 }

@@ -21,6 +21,8 @@ namespace ToolShop.Tests
 
         public Host(params string[] modules)
         {
+            // An exception in a window's event would otherwise make Mono end the application.
+            Application.ThreadException += OnThreadException;
             // Globals keeps the main form it found; each test has a new one.
             ProgramFolder.Restart(typeof(SettingsData.Globals), "mp");
             Form = new FormMain();
@@ -54,6 +56,14 @@ namespace ToolShop.Tests
             Application.DoEvents();
         }
 
+        /// <summary>Exceptions raised in window events during the test.</summary>
+        public readonly List<Exception> Errors = new List<Exception>();
+
+        void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
+        {
+            Errors.Add(e.Exception);
+        }
+
         /// <summary>The build's output folder, where the module DLLs are.</summary>
         public static string BinFolder
         {
@@ -85,7 +95,8 @@ namespace ToolShop.Tests
             }
             catch (TargetInvocationException e)
             {
-                throw e.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
             }
         }
 
@@ -111,6 +122,7 @@ namespace ToolShop.Tests
 
         public void Dispose()
         {
+            Application.ThreadException -= OnThreadException;
             Application.RemoveMessageFilter(Form);
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
@@ -133,9 +145,10 @@ namespace ToolShop.Tests
             timer.Interval = 200;
             timer.Tick += (sender, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
                 {
-                    if (f.Modal && f.Visible && !seen.Contains(f))
+                    Form f = i < Application.OpenForms.Count ? Application.OpenForms[i] : null;
+                    if (f != null && f.Modal && f.Visible && f.IsHandleCreated && !seen.Contains(f))
                     {
                         seen.Add(f);
                         if (answer(f))
@@ -156,10 +169,10 @@ namespace ToolShop.Tests
             return seen;
         }
 
-        /// <summary>Closes every modal window the job opens with Cancel.</summary>
+        /// <summary>Closes every modal window the job opens with Cancel (setting a modal window's result ends it).</summary>
         public static List<Form> Cancel(Action job)
         {
-            return Answer(job, f => { f.DialogResult = DialogResult.Cancel; f.Close(); return true; });
+            return Answer(job, f => { f.DialogResult = DialogResult.Cancel; return true; });
         }
     }
 }
