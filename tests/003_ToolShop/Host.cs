@@ -169,6 +169,21 @@ namespace ToolShop.Tests
             return seen;
         }
 
+        /// <summary>Presses the button of that text in a message box (Mono's message box keeps to its buttons).</summary>
+        public static bool Press(Form form, string text)
+        {
+            foreach (Control c in form.Controls)
+            {
+                Button button = c as Button;
+                if (button != null && button.Text.Replace("&", string.Empty) == text)
+                {
+                    button.PerformClick();
+                    return true;
+                }
+            }
+            return false;
+        }
+
         /// <summary>Closes every modal window the job opens with Cancel (setting a modal window's result ends it).</summary>
         public static List<Form> Cancel(Action job)
         {
