@@ -123,12 +123,27 @@ namespace ToolShop.Tests
         public void Dispose()
         {
             Application.ThreadException -= OnThreadException;
-            Application.RemoveMessageFilter(Form);
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            // Closing the program is not under test: the form is closed without its closing
+            // questions, so that no window of the test stays among the open forms.
+            typeof(Form).GetEvent("FormClosing").RemoveEventHandler(Form, Delegate.CreateDelegate(typeof(FormClosingEventHandler), Form, "FormMain_FormClosing"));
+            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList())
             {
+                f.Close();
                 f.Dispose();
             }
             Folder.Dispose();
+            // The job's managers, the material library read from this test's folder and the main
+            // form go with the test, as before it.
+            SettingsData.Globals.WorksheetManager = null;
+            SettingsData.Globals.OutputOptionsManager = null;
+            Type library = typeof(SettingsData.MaterialLibrary);
+            BindingFlags statics = BindingFlags.NonPublic | BindingFlags.Static;
+            library.GetField("dataSet", statics).SetValue(null, new SettingsData.ToolShopDataSet());
+            library.GetField("tableAdapter", statics).SetValue(null, new SettingsData.ToolShopDataSetTableAdapters.MaterialLibraryTableAdapter());
+            library.GetField("allMaterialsDataView", statics).SetValue(null, null);
+            library.GetField("bindingSource", statics).SetValue(null, null);
+            ProgramFolder.Restart(typeof(SettingsData.Globals), "mp");
+            ProgramFolder.Restart(typeof(SettingsData.Globals), "mt_MdiParentType");
         }
     }
 
