@@ -21,6 +21,9 @@ namespace ToolShop.Tests
 
         public Host(params string[] modules)
         {
+            foreach (FieldInfo field in typeof(SettingsData.MaterialLibrary).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static))
+                if (!field.IsLiteral && !field.IsInitOnly)
+                    libraryState.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null)));
             // An exception in a window's event would otherwise make Mono end the application.
             Application.ThreadException += OnThreadException;
             // Globals keeps the main form it found; each test has a new one.
@@ -55,6 +58,8 @@ namespace ToolShop.Tests
             Form.ActivateSelect();
             Application.DoEvents();
         }
+
+        readonly List<KeyValuePair<FieldInfo, object>> libraryState = new List<KeyValuePair<FieldInfo, object>>();
 
         /// <summary>Exceptions raised in window events during the test.</summary>
         public readonly List<Exception> Errors = new List<Exception>();
@@ -136,12 +141,8 @@ namespace ToolShop.Tests
             // form go with the test, as before it.
             SettingsData.Globals.WorksheetManager = null;
             SettingsData.Globals.OutputOptionsManager = null;
-            Type library = typeof(SettingsData.MaterialLibrary);
-            BindingFlags statics = BindingFlags.NonPublic | BindingFlags.Static;
-            library.GetField("dataSet", statics).SetValue(null, new SettingsData.ToolShopDataSet());
-            library.GetField("tableAdapter", statics).SetValue(null, new SettingsData.ToolShopDataSetTableAdapters.MaterialLibraryTableAdapter());
-            library.GetField("allMaterialsDataView", statics).SetValue(null, null);
-            library.GetField("bindingSource", statics).SetValue(null, null);
+            foreach (KeyValuePair<FieldInfo, object> saved in libraryState)
+                saved.Key.SetValue(null, saved.Value);
             ProgramFolder.Restart(typeof(SettingsData.Globals), "mp");
             ProgramFolder.Restart(typeof(SettingsData.Globals), "mt_MdiParentType");
         }
