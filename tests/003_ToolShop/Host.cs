@@ -16,14 +16,18 @@ namespace ToolShop.Tests
     /// </summary>
     public sealed class Host : IDisposable
     {
+        static readonly FieldInfo ProgramDir = typeof(SettingsData.Globals).GetField("mt_ToolShopDir", BindingFlags.NonPublic | BindingFlags.Static);
+        readonly object programDirBefore = ProgramDir.GetValue(null);
         public readonly ProgramFolder Folder = new ProgramFolder();
+        readonly System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(SettingsData.Globals).Assembly
+            .GetType("SettingsData.Properties.Settings").GetProperty("Default", BindingFlags.Public | BindingFlags.Static).GetValue(null, null);
+        readonly Dictionary<string, object> settingsBefore = new Dictionary<string, object>();
         public readonly FormMain Form;
 
         public Host(params string[] modules)
         {
-            foreach (FieldInfo field in typeof(SettingsData.MaterialLibrary).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static))
-                if (!field.IsLiteral && !field.IsInitOnly)
-                    libraryState.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null)));
+            foreach (System.Configuration.SettingsProperty property in settings.Properties)
+                settingsBefore[property.Name] = settings[property.Name];
             // An exception in a window's event would otherwise make Mono end the application.
             Application.ThreadException += OnThreadException;
             // Globals keeps the main form it found; each test has a new one.
@@ -58,8 +62,6 @@ namespace ToolShop.Tests
             Form.ActivateSelect();
             Application.DoEvents();
         }
-
-        readonly List<KeyValuePair<FieldInfo, object>> libraryState = new List<KeyValuePair<FieldInfo, object>>();
 
         /// <summary>Exceptions raised in window events during the test.</summary>
         public readonly List<Exception> Errors = new List<Exception>();
@@ -141,8 +143,19 @@ namespace ToolShop.Tests
             // form go with the test, as before it.
             SettingsData.Globals.WorksheetManager = null;
             SettingsData.Globals.OutputOptionsManager = null;
-            foreach (KeyValuePair<FieldInfo, object> saved in libraryState)
-                saved.Key.SetValue(null, saved.Value);
+            // The library read this test's folder: it is left as at the start of a program.
+            foreach (FieldInfo field in typeof(SettingsData.MaterialLibrary).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static))
+            {
+                if (field.IsLiteral || field.IsInitOnly)
+                    continue;
+                if (field.FieldType == typeof(SettingsData.ToolShopDataSet) || field.FieldType == typeof(SettingsData.ToolShopDataSetTableAdapters.MaterialLibraryTableAdapter))
+                    field.SetValue(null, Activator.CreateInstance(field.FieldType));
+                else
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            }
+            ProgramDir.SetValue(null, programDirBefore);
+            foreach (KeyValuePair<string, object> setting in settingsBefore)
+                settings[setting.Key] = setting.Value;
             ProgramFolder.Restart(typeof(SettingsData.Globals), "mp");
             ProgramFolder.Restart(typeof(SettingsData.Globals), "mt_MdiParentType");
         }
