@@ -7,8 +7,6 @@ using DataTools;
 
 using ArtGeometry;
 using CaldaRen;
-using KernelDLLImports;
-using ManagedTrace;
 using SettingsData;
 
 using ArtDataSet;
@@ -593,6 +591,7 @@ namespace ArtCad
 
         private void FormArtCad_Shown(object sender, EventArgs e)
         {
+            forceClose = false; // each time the form opens, closing it asks again
             if(bShowTipAtStartup)
                 OnTipOfTheDay();
 
