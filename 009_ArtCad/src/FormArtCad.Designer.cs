@@ -714,9 +714,11 @@ namespace ArtCad
             this.VeCAD.MouseMoveEvent += new AxVECAD_OCXLib._DVecadEvents_MouseMoveEventHandler(this.VeCAD_MouseMoveEvent);
             this.VeCAD.MouseDblClk += new AxVECAD_OCXLib._DVecadEvents_MouseDblClkEventHandler(this.VeCAD_MouseDblClk);
             //
-            // FormArtCad: the VeCAD control fills what the bars leave
+            // FormArtCad: the VeCAD control fills what the bars leave; the main menu comes first,
+            // where an MDI parent looks for a child's menu
             //
             this.ClientSize = new System.Drawing.Size(1000, 700);
+            this.Controls.Add(this.artCadMainMenu);
             this.Controls.Add(this.VeCAD);
             this.Controls.Add(this.commandToolStrip);
             this.Controls.Add(this.acceptToolStrip);
@@ -727,7 +729,6 @@ namespace ArtCad
             this.Controls.Add(this.editToolStrip);
             this.Controls.Add(this.drawToolStrip);
             this.Controls.Add(this.cadMenuStrip);
-            this.Controls.Add(this.artCadMainMenu);
             this.MainMenuStrip = this.artCadMainMenu;
             this.Name = "FormArtCad";
             this.ShowInTaskbar = false;
