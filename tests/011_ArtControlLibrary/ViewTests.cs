@@ -36,19 +36,30 @@ namespace ToolShop.Tests
                 // so it is set to the folder the program's assemblies are built into.
                 typeof(Globals).GetField("mt_ToolShopDir", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
                     .SetValue(null, AppDomain.CurrentDomain.BaseDirectory.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar);
-                Globals.StartWorkSheetManager();
-                if (!Globals.GetWorkSheets().Contains(1))
-                    Globals.AddWorkSheet(1, new Material(new Material_Proto { Width = 1000, Height = 500 }));
                 // As the host sets them from the user settings before the modules start.
                 Globals.DisplayWorkSheetCount = 1;
                 Globals.DisplayWorkSheetGap = 100;
             }
+            Globals.StartWorkSheetManager();
+            if (!Globals.GetWorkSheets().Contains(1))
+                Globals.AddWorkSheet(1, new Material(new Material_Proto { Width = 1000, Height = 500 }));
             Globals.WorkSheet = 1;
+        }
+
+        /// <summary>Stops the sheet manager again, so tests run later find the settings as they were.</summary>
+        public static void Release()
+        {
+            Globals.WorksheetManager = null;
         }
     }
 
-    public class ViewTests
+    public class ViewTests : IDisposable
     {
+        public void Dispose()
+        {
+            ViewTestHost.Release();
+        }
+
         // The VIEW module as the host opens it, resized once so the device resets (meshes, fonts).
         static FormDisplay OpenView()
         {
