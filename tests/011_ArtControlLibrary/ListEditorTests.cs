@@ -48,6 +48,9 @@ namespace ToolShop.Tests
 
         static ToolTypes Types()
         {
+            // Tool types are generated into a dynamic assembly, which needs the current folder to
+            // exist: the program runs in its own folder.
+            System.IO.Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             var plasma = new List<ToolParameter> { new ToolParameter(ToolParameter.ToolName), new ToolParameter(ToolParameter.ToolNumber), new ToolParameter(ToolParameter.CutWidth) };
             var drill = new List<ToolParameter> { new ToolParameter(ToolParameter.ToolName), new ToolParameter(ToolParameter.ToolNumber), new ToolParameter(ToolParameter.Depth) };
             var types = new ToolTypes();

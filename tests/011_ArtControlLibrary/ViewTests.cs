@@ -24,6 +24,8 @@ namespace ToolShop.Tests
         public void ShowSelectionInfo(double x, double y, double z) { }
 
         static ViewTestHost host;
+        static bool sheetAdded;
+        static readonly System.Reflection.FieldInfo toolShopDir = typeof(Globals).GetField("mt_ToolShopDir", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 
         /// <summary>Host shown, one 1000 x 500 sheet shown in the view, sheet 1 current.</summary>
         public static void Ensure()
@@ -34,22 +36,37 @@ namespace ToolShop.Tests
                 host.Show();
                 // The program folder is the entry assembly's; the test runner's domain has none,
                 // so it is set to the folder the program's assemblies are built into.
-                typeof(Globals).GetField("mt_ToolShopDir", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-                    .SetValue(null, AppDomain.CurrentDomain.BaseDirectory.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar);
+                toolShopDir.SetValue(null, AppDomain.CurrentDomain.BaseDirectory.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar);
                 // As the host sets them from the user settings before the modules start.
                 Globals.DisplayWorkSheetCount = 1;
                 Globals.DisplayWorkSheetGap = 100;
             }
             Globals.StartWorkSheetManager();
             if (!Globals.GetWorkSheets().Contains(1))
+            {
                 Globals.AddWorkSheet(1, new Material(new Material_Proto { Width = 1000, Height = 500 }));
+                sheetAdded = true;
+            }
             Globals.WorkSheet = 1;
         }
 
-        /// <summary>Stops the sheet manager again, so tests run later find the settings as they were.</summary>
+        /// <summary>
+        /// Closes the host, deletes the sheet it added and stops the sheet manager, and lets the
+        /// settings forget the host they cached, so tests run later find the settings as before.
+        /// </summary>
         public static void Release()
         {
+            if (sheetAdded)
+                Globals.WorksheetManager.DeleteWorkSheet(1);
+            sheetAdded = false;
             Globals.WorksheetManager = null;
+            if (host != null)
+                host.Dispose();
+            host = null;
+            toolShopDir.SetValue(null, null);
+            foreach (var field in typeof(Globals).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static))
+                if (field.FieldType == typeof(Form) || field.FieldType == typeof(Type) || field.FieldType == typeof(System.Reflection.MethodInfo))
+                    field.SetValue(null, null);
         }
     }
 
