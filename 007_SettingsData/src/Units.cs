@@ -346,17 +346,17 @@ namespace SettingsData
 
         public static string GetNumberString(double mm, IFormatProvider formatter)
         {
-            return fromMM(mm).ToString("0." + SettingsData.Properties.Settings.Default.UIUnitsDecimals, formatter);
+            return fromMM(mm).ToString("0." + new string('#', SettingsData.Properties.Settings.Default.UIUnitsDecimals), formatter);
         }
 
         public static string GetNumberString(float mm, IFormatProvider formatter)
         {
-            return fromMM(mm).ToString("0." + SettingsData.Properties.Settings.Default.UIUnitsDecimals, formatter);
+            return fromMM(mm).ToString("0." + new string('#', SettingsData.Properties.Settings.Default.UIUnitsDecimals), formatter);
         }
 
         public static string GetNumberString(decimal mm, IFormatProvider formatter)
         {
-            return fromMM(mm).ToString("0." + SettingsData.Properties.Settings.Default.UIUnitsDecimals, formatter);
+            return fromMM(mm).ToString("0." + new string('#', SettingsData.Properties.Settings.Default.UIUnitsDecimals), formatter);
         }
 
         public static string GetNumberString(int mm, IFormatProvider formatter)
@@ -384,22 +384,22 @@ namespace SettingsData
 
         public static string GetNumberString(double mm, UnitType unit)
         {
-            return fromMM(mm, unit).ToString("0." + GetDefaultDecimals(unit));
+            return fromMM(mm, unit).ToString("0." + new string('#', GetDefaultDecimals(unit)));
         }
 
         public static string GetNumberString(float mm, UnitType unit)
         {
-            return fromMM(mm, unit).ToString("0." + GetDefaultDecimals(unit));
+            return fromMM(mm, unit).ToString("0." + new string('#', GetDefaultDecimals(unit)));
         }
 
         public static string GetNumberString(decimal mm, UnitType unit)
         {
-            return fromMM(mm, unit).ToString("0." + GetDefaultDecimals(unit));
+            return fromMM(mm, unit).ToString("0." + new string('#', GetDefaultDecimals(unit)));
         }
 
         public static string GetNumberString(int mm, UnitType unit)
         {
-            return fromMM(mm, unit).ToString("0." + GetDefaultDecimals(unit));
+            return fromMM(mm, unit).ToString("0." + new string('#', GetDefaultDecimals(unit)));
         }
 
         #endregion
@@ -422,22 +422,22 @@ namespace SettingsData
 
         public static string GetNumberString(double mm)
         {
-            return fromMM(mm).ToString("0." + SettingsData.Properties.Settings.Default.UIUnitsDecimals);
+            return fromMM(mm).ToString("0." + new string('#', SettingsData.Properties.Settings.Default.UIUnitsDecimals));
         }
 
         public static string GetNumberString(float mm)
         {
-            return fromMM(mm).ToString("0." + SettingsData.Properties.Settings.Default.UIUnitsDecimals);
+            return fromMM(mm).ToString("0." + new string('#', SettingsData.Properties.Settings.Default.UIUnitsDecimals));
         }
 
         public static string GetNumberString(decimal mm)
         {
-            return fromMM(mm).ToString("0." + SettingsData.Properties.Settings.Default.UIUnitsDecimals);
+            return fromMM(mm).ToString("0." + new string('#', SettingsData.Properties.Settings.Default.UIUnitsDecimals));
         }
 
         public static string GetNumberString(int mm)
         {
-            return fromMM(mm).ToString("0." + SettingsData.Properties.Settings.Default.UIUnitsDecimals);
+            return fromMM(mm).ToString("0." + new string('#', SettingsData.Properties.Settings.Default.UIUnitsDecimals));
         }
 
         #endregion

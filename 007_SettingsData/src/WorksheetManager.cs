@@ -642,7 +642,7 @@ namespace SettingsData
                             materialRequirement.Width,
                             materialRequirement.Height,
                             false,
-                            0);
+                            CurrencyOptions.All);
 
                 if (materialRows != null &&
                     materialRows.Length > 0 &&
@@ -882,7 +882,7 @@ namespace SettingsData
                                                 materialRequirement.Width,
                                                 materialRequirement.Height,
                                                 false, 
-                                                0);
+                                                CurrencyOptions.All);
 
                             if (matrows != null && matrows.Length > 0)
                             {
@@ -940,7 +940,7 @@ namespace SettingsData
                                             materialRequirement.Width,
                                             materialRequirement.Height,
                                             false,
-                                            0);
+                                            CurrencyOptions.All);
             
                             if (matrows != null && matrows.Length > 0)
                             {
@@ -998,7 +998,7 @@ namespace SettingsData
                                             materialRequirement.Width,
                                             materialRequirement.Height,
                                             false,
-                                            0);
+                                            CurrencyOptions.All);
             
                             if (matrows != null && matrows.Length > 0)
                             {
@@ -1734,12 +1734,10 @@ namespace SettingsData
                 // reloads the sheet's own properties.
                 if (lastUndoList[ctr].ChangeType == Material.ChangeType.AddSheet)
                 {
-                    addToInventory(lastUndoList[ctr].Material);
                     deleteWorkSheet(lastUndoList[ctr].WorksheetNumber, true);
                 }
                 else if (lastUndoList[ctr].ChangeType == Material.ChangeType.RemoveSheet)
                 {
-                    removeFromInventory(lastUndoList[ctr].Material);
                     AddWorkSheet(lastUndoList[ctr].WorksheetNumber,
                                  lastUndoList[ctr].Material,
                                  true);

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using SettingsData;
+using SettingsData.Toolpathing;
 
 namespace ToolShop.Tests
 {
@@ -30,6 +31,36 @@ namespace ToolShop.Tests
             typeof(Globals).GetField("mt_ToolShopDir", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path);
         }
 
+        /// <summary>
+        /// A start of the program: nothing loaded yet, then what the main form does before the
+        /// user works: the database check, the worksheets (settling a cache file left by the last
+        /// run) and the output options.
+        /// </summary>
+        public bool Start()
+        {
+            Restart(typeof(AllTemplates), "masterTemplates");
+            Restart(typeof(ToolChangerType), "currentToolChanger");
+            Restart(typeof(ToolDefaults), "currentDefaults");
+            Restart(typeof(ToolTypeBuilder), "currentToolTypes");
+            bool forceExit = false;
+            bool ok = WithoutDialog(() => MaterialLibrary.IsDatabaseOK(out forceExit)) && !forceExit;
+            typeof(WorksheetManager).GetField("worksheetMaterials", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, new CaldaRen.LinkedListDictionary<int, Material>());
+            Globals.WorksheetManager = null;
+            ok &= WithoutDialog(() => Globals.StartWorkSheetManager());
+            Globals.OutputOptionsManager = null;
+            Globals.StartOutputOptionsManager();
+            return ok;
+        }
+
+        /// <summary> The stock the user picks for the first worksheet after the start. </summary>
+        public Material SelectMaterial(string name, double width, double height, double thickness, int quantity)
+        {
+            var row = MaterialLibrary.Add(name, width, height, thickness, true, false, quantity < 0, false, Math.Max(quantity, 0), string.Empty);
+            Globals.SetWorkSheetMaterial(new Material(row));
+            return Globals.GetWorkSheetMaterial();
+        }
+
         public string File(string name)
         {
             return System.IO.Path.Combine(Path, name);
@@ -54,8 +85,7 @@ namespace ToolShop.Tests
             return result;
         }
 
-        /// <summary> Forgets what a class has loaded, as a new start of the program would. </summary>
-        public static void Restart(Type type, string field)
+        static void Restart(Type type, string field)
         {
             type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }

@@ -1074,7 +1074,7 @@ namespace SettingsData.Engraving
                     if (pInfo.PropertyType != entry.ObjectType)
                     {
                         //convert to correct property type
-                        if (!TypeDescriptor.GetConverter(pInfo.PropertyType).CanConvertFrom(entry.ObjectType))
+                        if (!TypeDescriptor.GetConverter(pInfo.PropertyType).CanConvertFrom(entry.Value == null ? entry.ObjectType : entry.Value.GetType()))
                             return false;
 
                         try { value = TypeDescriptor.GetConverter(pInfo.PropertyType).ConvertFrom(entry.Value); }

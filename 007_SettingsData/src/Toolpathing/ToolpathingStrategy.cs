@@ -2393,7 +2393,7 @@ namespace SettingsData.Toolpathing
                 value = entry.Value;
                 return true;
             }
-            if (!TypeDescriptor.GetConverter(memberType).CanConvertFrom(entry.ObjectType))
+            if (!TypeDescriptor.GetConverter(memberType).CanConvertFrom(entry.Value == null ? entry.ObjectType : entry.Value.GetType()))
             {
                 if (memberType.IsValueType || entry.Value != null) { return false; }
             }

@@ -144,7 +144,7 @@ namespace SettingsData.Toolpathing.Legacy
             toolDefs.TryAssign(ToolParameter.MaxCornerLength.Name, old.MaxCornerLength);
             toolDefs.TryAssign(ToolParameter.SharpCorners.Name, old.SharpCorners);
             toolDefs.TryAssign(ToolParameter.ToolNumber.Name, old.ToolNumber);
-            toolDefs.TryAssign(ToolParameter.XYFeedRate.Name, old.XYFeedRate);
+            toolDefs.TryAssign(ToolParameter.XYFeedRate.Name, (double)old.XYFeedRate);
 
             newStrat.MainTool = ToolTypeBuilder.GenerateTool(toolDefs, false);
             

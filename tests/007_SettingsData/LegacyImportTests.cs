@@ -1,0 +1,69 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Soap;
+using SettingsData;
+using SettingsData.Toolpathing;
+using Xunit;
+using Old = SettingsData.Toolpathing.Legacy.ToolShop_1_3_x;
+
+namespace ToolShop.Tests
+{
+    public class LegacyImportTests : IDisposable
+    {
+        readonly ProgramFolder folder = new ProgramFolder();
+
+        public LegacyImportTests()
+        {
+            Assert.True(folder.Start());
+            folder.SelectMaterial("steel", 2500, 1250, 10, -1);
+        }
+
+        public void Dispose() { folder.Dispose(); }
+
+        static object ToolValue(object tool, ToolParameter parameter)
+        {
+            return tool.GetType().GetProperty(parameter.Name).GetValue(tool, null);
+        }
+
+        // Before 1.4.0 the templates were kept in toolpathconfig.xml; without newer files the
+        // template loader converts them, tool settings included.
+        [Fact]
+        public void TemplatesOfVersion13AreImportedFromTheirXmlFile()
+        {
+            var oldTemplates = new Old.ToolpathingStrategyMap();
+            oldTemplates.Templates.Add("Steel 3mm", new Old.ToolpathingStrategy
+            {
+                ToolName = "Plasma 40A", ToolNumber = 3, CutWidth = 1.5, XYFeedRate = 2000,
+                PlasmaParameters = new Old.PlasmaParameters { Volts = 120 },
+            });
+            Old.ToolpathingStrategyMap.WriteStrategies(folder.File("toolpathconfig.xml"), oldTemplates);
+
+            folder.Start();
+            object tool = ProgramFolder.WithoutDialog(() => AllTemplates.LoadToolpathingTemplates()).Templates["Steel 3mm"].MainTool;
+
+            Assert.Equal("Plasma 40A", ToolValue(tool, ToolParameter.ToolName));
+            Assert.Equal(3, ToolValue(tool, ToolParameter.ToolNumber));
+            Assert.Equal(1.5, ToolValue(tool, ToolParameter.CutWidth));
+            Assert.Equal(2000.0, ToolValue(tool, ToolParameter.XYFeedRate));
+            Assert.Equal(120.0, ToolValue(tool, ToolParameter.ArcVolts));
+        }
+
+        // Up to 1.4.0 ToolpathingTemplates.soap held a table of strategies by name, the current
+        // one under "__CurrentStrategy"; the 1.4.1 reader turns it into a template map.
+        [Fact]
+        public void TemplatesOfVersion140AreImportedFromTheirSoapTable()
+        {
+            var strategy = new ToolpathingStrategy(TemplatesTests.Cutter(1, 400));
+            var table = new Hashtable { { "Steel 10mm", strategy }, { "__CurrentStrategy", strategy } };
+            using (var file = File.Create(folder.File(Globals.Filename_Pre_1_6_4_ToolpathingTemplates)))
+                new SoapFormatter().Serialize(file, table);
+
+            folder.Start();
+            var templates = ProgramFolder.WithoutDialog(() => AllTemplates.LoadToolpathingTemplates());
+
+            Assert.Equal(400.0, ToolValue(templates.Templates["Steel 10mm"].MainTool, ToolParameter.XYFeedRate));
+            Assert.Equal(400.0, ToolValue(templates.CurrentStrategy.MainTool, ToolParameter.XYFeedRate));
+        }
+    }
+}

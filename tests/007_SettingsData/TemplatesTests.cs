@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using SettingsData;
+using SettingsData.Engraving;
+using SettingsData.Toolpathing;
+using Xunit;
+
+namespace ToolShop.Tests
+{
+    public class TemplatesTests : IDisposable
+    {
+        readonly ProgramFolder folder = new ProgramFolder();
+
+        public TemplatesTests()
+        {
+            Assert.True(folder.Start());
+            folder.SelectMaterial("steel", 2500, 1250, 10, -1);
+        }
+
+        public void Dispose() { folder.Dispose(); }
+
+        /// <summary> A cutter as the template forms take it, from its place in the tool changer. </summary>
+        internal static ToolDefaults Cutter(int place, double feedRate)
+        {
+            var defaults = new ToolDefaults("Cutter 6mm", new List<ToolParameter>
+            {
+                new ToolParameter(ToolParameter.ToolName),
+                new ToolParameter(ToolParameter.ToolNumber),
+                new ToolParameter(ToolParameter.Depth),
+                new ToolParameter(ToolParameter.XYFeedRate),
+                new ToolParameter(ToolParameter.HasLeadin),
+            });
+            Assert.True(defaults.TryAssign(ToolParameter.XYFeedRate.Name, feedRate));
+            var changer = ToolChangerType.GetToolChanger();
+            ToolChangerType.AddToolToChanger(changer, place, defaults.Name, defaults);
+            ToolChangerType.SaveToolChanger(changer);
+            return changer[place].ToolDefaults;
+        }
+
+        static object ToolValue(object tool, ToolParameter parameter)
+        {
+            return tool.GetType().GetProperty(parameter.Name).GetValue(tool, null);
+        }
+
+        static PropertyDescriptorCollection GridProperties(object strategy)
+        {
+            return TypeDescriptor.GetProperties(strategy, new Attribute[] { BrowsableAttribute.Yes });
+        }
+
+        // Toolpathing and fills templates go into the master file Templates.soap and come back,
+        // with their tools, at the next start.
+        [Fact]
+        public void MasterTemplatesAreSavedAndLoadedAgain()
+        {
+            var toolpathing = AllTemplates.LoadToolpathingTemplates();
+            var steel = new ToolpathingStrategy(Cutter(1, 400));
+            steel.MainTool.GetType().GetProperty(ToolParameter.Depth.Name).SetValue(steel.MainTool, 4.0, null);
+            toolpathing.AddTemplate("Steel 10mm", steel);
+            AllTemplates.SaveToolpathingTemplates(toolpathing);
+            var fills = AllTemplates.LoadFillsTemplates();
+            fills.AddTemplate("Hatch", new EngravingStrategy(Cutter(2, 150)));
+            AllTemplates.SaveFillsTemplates(fills);
+
+            folder.Start();
+            AllTemplates loaded = ProgramFolder.WithoutDialog(() => AllTemplates.LoadMasterTemplates());
+
+            Assert.Equal(4.0, ToolValue(loaded.ToolpathingTemplates.Templates["Steel 10mm"].MainTool, ToolParameter.Depth));
+            Assert.Equal(400.0, ToolValue(loaded.ToolpathingTemplates.Templates["Steel 10mm"].MainTool, ToolParameter.XYFeedRate));
+            Assert.Equal(150.0, ToolValue(loaded.FillsTemplates.Templates["Hatch"].Tool, ToolParameter.XYFeedRate));
+        }
+
+        // The template forms show a strategy in a property grid: the tool's parameters stand
+        // among the strategy's own, an edit there reaches the tool, and what a mode cannot use
+        // is not offered.
+        [Fact]
+        public void StrategiesAreEditedThroughTheirTypeDescriptors()
+        {
+            var toolpathing = new ToolpathingStrategy(Cutter(1, 400));
+            GridProperties(toolpathing)[ToolParameter.XYFeedRate.Name].SetValue(toolpathing, 250.0);
+            Assert.Equal(250.0, ToolValue(toolpathing.MainTool, ToolParameter.XYFeedRate));
+            toolpathing.DrillPointToolPathing = true;
+            Assert.Null(GridProperties(toolpathing)[ToolParameter.XYFeedRate.Name]);
+
+            var engraving = new EngravingStrategy(Cutter(2, 150));
+            GridProperties(engraving)[ToolParameter.XYFeedRate.Name].SetValue(engraving, 120.0);
+            Assert.Equal(120.0, ToolValue(engraving.Tool, ToolParameter.XYFeedRate));
+        }
+    }
+}

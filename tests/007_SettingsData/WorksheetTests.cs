@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using SettingsData;
+using Xunit;
+
+namespace ToolShop.Tests
+{
+    public class WorksheetTests : IDisposable
+    {
+        readonly ProgramFolder folder = new ProgramFolder();
+
+        public WorksheetTests() { Assert.True(folder.Start()); }
+
+        public void Dispose() { folder.Dispose(); }
+
+        static int Stock(Material material)
+        {
+            return MaterialLibrary.FindByMaterialID(material.Id).Quantity;
+        }
+
+        // Job sheets take stock from the library and give it back when deleted; the cache file
+        // lets the next start give back the sheets the last run still held.
+        [Fact]
+        public void SheetsAreAddedFoundAndDeletedWithTheirStock()
+        {
+            Material oak = folder.SelectMaterial("oak", 2440, 1220, 18, 5);
+            WorksheetManager sheets = Globals.WorksheetManager;
+            Assert.Equal(4, Stock(oak));
+
+            int second = sheets.AddWorkSheet(oak);
+            Assert.Equal(new[] { 1, 2 }, sheets.GetWorkSheets().OrderBy(n => n));
+            Assert.Equal(3, Stock(oak));
+            Assert.Equal(1, sheets.FindWorkSheetByMaterialAndThickness("oak", 18));
+            Assert.True(System.IO.File.Exists(folder.File(Globals.MaterialCacheFilename)));
+
+            sheets.DeleteWorkSheet(second);
+            Assert.Equal(new[] { 1 }, sheets.GetWorkSheets());
+            Assert.Equal(4, Stock(oak));
+
+            Assert.True(folder.Start());
+            Assert.Equal(5, Stock(oak));
+        }
+    
+
+        // Undo takes back a change of a sheet's size, a deleted sheet and an added sheet, each
+        // time with the stock as it was; the sheet list names each sheet with its material.
+        [Fact]
+        public void UndoTakesBackSheetChangesDeletionsAndAdditions()
+        {
+            Material pine = folder.SelectMaterial("pine", 2440.5, 1220, 18, 5);
+            WorksheetManager sheets = Globals.WorksheetManager;
+            sheets.ClearUndoBuffers();
+            int second = sheets.AddWorkSheet(pine);
+            Assert.Equal("2: PINE-18mm-2440.5 x 1220", sheets.GetWorkSheetNameWithMaterialInfo(second));
+
+            sheets.GetWorkSheetMaterial(second).Width = 1000;
+            sheets.Undo();
+            Assert.Equal(2440.5, sheets.GetWorkSheetMaterial(second).Width);
+
+            sheets.DeleteWorkSheet(second);
+            Assert.Equal(4, Stock(pine));
+            sheets.Undo();
+            Assert.Equal(new[] { 1, 2 }, sheets.GetWorkSheets().OrderBy(n => n));
+            Assert.Equal(3, Stock(pine));
+
+            sheets.Undo();
+            Assert.Equal(new[] { 1 }, sheets.GetWorkSheets());
+            Assert.Equal(4, Stock(pine));
+        }
+    }
+}
