@@ -1027,6 +1027,11 @@ namespace SettingsData
                 this.columnRemnantShape = new DataColumn("RemnantShape", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnRemnantShape);
                 this.PrimaryKey = new DataColumn[] { this.columnMaterialID };
+                // The database numbers new materials (AutoNumber); rows added here count down
+                // from -1 until it does.
+                this.columnMaterialID.AutoIncrement = true;
+                this.columnMaterialID.AutoIncrementSeed = -1;
+                this.columnMaterialID.AutoIncrementStep = -1;
             }
 
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new MaterialLibraryRow(builder); }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Text;
 using System.Runtime.Serialization.Formatters.Soap;
 using SettingsData;
 using SettingsData.Toolpathing;
@@ -56,8 +57,12 @@ namespace ToolShop.Tests
         {
             var strategy = new ToolpathingStrategy(TemplatesTests.Cutter(1, 400));
             var table = new Hashtable { { "Steel 10mm", strategy }, { "__CurrentStrategy", strategy } };
-            using (var file = File.Create(folder.File(Globals.Filename_Pre_1_6_4_ToolpathingTemplates)))
-                new SoapFormatter().Serialize(file, table);
+            var soap = new MemoryStream();
+            new SoapFormatter().Serialize(soap, table);
+            // as version 1.4.0 named its assembly
+            File.WriteAllText(folder.File(Globals.Filename_Pre_1_6_4_ToolpathingTemplates), Encoding.UTF8.GetString(soap.ToArray()).Replace(
+                "SettingsData%2C%20Version%3D1.0.0.0%2C%20Culture%3Dneutral%2C%20PublicKeyToken%3Dnull",
+                "SettingsData%2C%20Version%3D1.4.0.12%2C%20Culture%3Dneutral%2C%20PublicKeyToken%3De09ef948b944d54f"));
 
             folder.Start();
             var templates = ProgramFolder.WithoutDialog(() => AllTemplates.LoadToolpathingTemplates());

@@ -86,5 +86,26 @@ namespace ToolShop.Tests
             GridProperties(engraving)[ToolParameter.XYFeedRate.Name].SetValue(engraving, 120.0);
             Assert.Equal(120.0, ToolValue(engraving.Tool, ToolParameter.XYFeedRate));
         }
+    
+
+        // Names saved with spaces around them are trimmed when the templates are loaded, and an
+        // older per-category file naming classes that are gone gives an empty category.
+        [Fact]
+        public void LoadingTrimsTemplateNamesAndSkipsDamagedOldFiles()
+        {
+            var toolpathing = AllTemplates.LoadToolpathingTemplates();
+            toolpathing.AddTemplate(" Pine ", new ToolpathingStrategy(Cutter(1, 400)));
+            AllTemplates.SaveToolpathingTemplates(toolpathing);
+            folder.Start();
+            Assert.Contains("Pine", ProgramFolder.WithoutDialog(() => AllTemplates.LoadToolpathingTemplates()).Templates.Keys);
+
+            System.IO.File.Delete(folder.File(Globals.TemplateFile));
+            var soap = new System.IO.MemoryStream();
+            new System.Runtime.Serialization.Formatters.Soap.SoapFormatter().Serialize(soap, new ToolpathingStrategyMap());
+            System.IO.File.WriteAllText(folder.File(Globals.Filename_Pre_1_6_4_ToolpathingTemplates),
+                System.Text.Encoding.UTF8.GetString(soap.ToArray()).Replace("SettingsData.Toolpathing/SettingsData", "SettingsData.Toolpathing/Gone"));
+            folder.Start();
+            Assert.Empty(ProgramFolder.WithoutDialog(() => AllTemplates.LoadToolpathingTemplates()).Templates);
+        }
     }
 }

@@ -67,5 +67,37 @@ namespace ToolShop.Tests
             Assert.Equal(3.0, tool.GetType().GetProperty(ToolParameter.Depth.Name).GetValue(tool, null));
             Assert.Equal(2, tool.GetType().GetProperty(ToolParameter.ToolNumber.Name).GetValue(tool, null));
         }
+    
+
+        // Damaged tool files do not stop the program: the defaults and the changer come back
+        // empty, and a tool types file of another kind is refused for the form to start empty.
+        [Fact]
+        public void DamagedToolFilesGiveEmptyTables()
+        {
+            System.IO.File.WriteAllText(folder.File("ToolDefaults.soap"), "<SOAP-ENV:Envelope>no end");
+            System.IO.File.WriteAllText(folder.File("ToolChanger.soap"), "not soap at all");
+            using (var file = System.IO.File.Create(folder.File("ToolTypes.soap")))
+                new System.Runtime.Serialization.Formatters.Soap.SoapFormatter().Serialize(file, "a text");
+            folder.Start();
+
+            Assert.Empty(ToolDefaults.GetDefaults());
+            Assert.Empty(ToolChangerType.GetToolChanger());
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => ToolTypeBuilder.GetToolTypes());
+        }
+
+        // A changer place is taken once; places left without tool defaults are not saved.
+        [Fact]
+        public void ChangerPlacesAreTakenOnceAndEmptyPlacesAreNotSaved()
+        {
+            var defaults = new ToolDefaults("Drill 8mm", RouterParameters());
+            var changer = new Dictionary<int, ToolChangerType>();
+            ToolChangerType.AddToolToChanger(changer, 1, defaults.Name, defaults);
+            Assert.Throws<ArgumentException>(() => ToolChangerType.AddToolToChanger(changer, 1, "Other", defaults));
+            changer.Add(5, new ToolChangerType(5, "Nothing", null));
+            ToolChangerType.SaveToolChanger(changer);
+
+            folder.Start();
+            Assert.Equal(new[] { 1 }, ToolChangerType.GetToolChanger().Keys);
+        }
     }
 }

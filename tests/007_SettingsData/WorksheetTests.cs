@@ -67,5 +67,23 @@ namespace ToolShop.Tests
             Assert.Equal(new[] { 1 }, sheets.GetWorkSheets());
             Assert.Equal(4, Stock(pine));
         }
+    
+
+        // A new sheet takes the current sheet's stock while some is left, then another sheet of
+        // that material and thickness, and when none is left the current sheet's material again.
+        [Fact]
+        public void NewSheetsTakeStockThatIsLeft()
+        {
+            Material birch = folder.SelectMaterial("birch", 2500, 1250, 12, 1);
+            var other = MaterialLibrary.Add("birch", 1250, 1250, 12, false, false, false, false, 1, string.Empty);
+            WorksheetManager sheets = Globals.WorksheetManager;
+
+            int second = sheets.AddWorkSheet(birch);
+            Assert.Equal(other.MaterialID, sheets.GetWorkSheetMaterial(second).Id);
+            Assert.Equal(0, MaterialLibrary.FindByMaterialID(other.MaterialID).Quantity);
+            int third = sheets.AddWorkSheet(birch);
+            Assert.Equal(birch.Id, sheets.GetWorkSheetMaterial(third).Id);
+            Assert.Equal(-1, Stock(birch));
+        }
     }
 }
