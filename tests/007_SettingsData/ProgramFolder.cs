@@ -8,19 +8,12 @@ namespace ToolShop.Tests
 {
     /// <summary>
     /// The program takes its folder from the entry assembly (ToolShop.exe), which the test runner
-    /// does not have; each test class gets a new temporary program folder instead, holding the
+    /// does not have; each test gets a new temporary program folder instead, holding the
     /// database the build ships.
     /// </summary>
     public sealed class ProgramFolder : IDisposable
     {
         public readonly string Path;
-
-        // The user settings of this run go to a folder of their own (Mono keeps them under
-        // XDG_DATA_HOME), so what an earlier run saved does not count.
-        static ProgramFolder()
-        {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "toolshop-settings-" + Guid.NewGuid().ToString("N")));
-        }
 
         public ProgramFolder()
         {
@@ -38,17 +31,10 @@ namespace ToolShop.Tests
         /// </summary>
         public bool Start()
         {
-            Restart(typeof(AllTemplates), "masterTemplates");
-            Restart(typeof(ToolChangerType), "currentToolChanger");
-            Restart(typeof(ToolDefaults), "currentDefaults");
-            Restart(typeof(ToolTypeBuilder), "currentToolTypes");
+            Forget();
             bool forceExit = false;
             bool ok = WithoutDialog(() => MaterialLibrary.IsDatabaseOK(out forceExit)) && !forceExit;
-            typeof(WorksheetManager).GetField("worksheetMaterials", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, new CaldaRen.LinkedListDictionary<int, Material>());
-            Globals.WorksheetManager = null;
             ok &= WithoutDialog(() => Globals.StartWorkSheetManager());
-            Globals.OutputOptionsManager = null;
             Globals.StartOutputOptionsManager();
             return ok;
         }
@@ -85,6 +71,19 @@ namespace ToolShop.Tests
             return result;
         }
 
+        /// <summary> Nothing loaded and no worksheets, as before a start of the program. </summary>
+        static void Forget()
+        {
+            Restart(typeof(AllTemplates), "masterTemplates");
+            Restart(typeof(ToolChangerType), "currentToolChanger");
+            Restart(typeof(ToolDefaults), "currentDefaults");
+            Restart(typeof(ToolTypeBuilder), "currentToolTypes");
+            typeof(WorksheetManager).GetField("worksheetMaterials", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, new CaldaRen.LinkedListDictionary<int, Material>());
+            Globals.WorksheetManager = null;
+            Globals.OutputOptionsManager = null;
+        }
+
         static void Restart(Type type, string field)
         {
             type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -92,8 +91,35 @@ namespace ToolShop.Tests
 
         public void Dispose()
         {
+            Forget();
             Directory.SetCurrentDirectory(System.IO.Path.GetTempPath());
             try { Directory.Delete(Path, true); } catch (IOException) { }
         }
     }
+}
+
+namespace ToolShop.Tests
+{
+    static class SettingsFolder
+    {
+        // The user settings of this run go to a folder of their own (Mono keeps them under
+        // XDG_DATA_HOME), set before any test reads a setting: what an earlier run saved does
+        // not count, and the user's own folder is left alone.
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Use()
+        {
+            string settings = Path.Combine(Path.GetTempPath(), "toolshop-settings-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", settings);
+            EventHandler remove = (s, e) => { try { Directory.Delete(settings, true); } catch (IOException) { } };
+            AppDomain.CurrentDomain.DomainUnload += remove;
+            AppDomain.CurrentDomain.ProcessExit += remove;
+        }
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    // The attribute the compiler looks for; net48 does not have it.
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    sealed class ModuleInitializerAttribute : Attribute { }
 }
