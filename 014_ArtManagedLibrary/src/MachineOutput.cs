@@ -16,13 +16,15 @@ namespace ArtManagedLibrary {
     using SettingsData.Engraving;
     using SettingsData.Toolpathing;
 
-    public class MachineOutput {
+    public class MachineOutput : IDisposable {
         private ProgressChangedEventHandler progressChanged;
         private RunWorkerCompletedEventHandler runWorkerCompleted;
 
 
         private BackgroundWorker backgroundWorker; // To facilitate the use of the background worker
         private ArtTSDataBase dataSet;
+        private Form exportDialog;
+        private List<string> exportedFilenames = new List<string>();
 
 
         // Constructor
@@ -31,6 +33,33 @@ namespace ArtManagedLibrary {
             backgroundWorker = null;
             runWorkerCompleted = null;
             progressChanged = null;
+        }
+
+        /// <summary>
+        /// The export options dialog goes back to the completion handlers in the result.
+        /// </summary>
+        public MachineOutput(ArtTSDataBase dataSet, Form exportDialog)
+            : this(dataSet) {
+            this.exportDialog = exportDialog;
+        }
+
+        /// <summary>
+        /// Set by the host from the export dialog's preview option.
+        /// </summary>
+        public bool PreviewOnExport { get; set; }
+
+        /// <summary>
+        /// Files written by the last run, one per sheet.
+        /// </summary>
+        public IList<string> ExportedFilenames {
+            get { return exportedFilenames; }
+        }
+
+        public void Dispose() {
+            if (backgroundWorker != null) {
+                backgroundWorker.Dispose();
+                backgroundWorker = null;
+            }
         }
 
 
@@ -79,7 +108,7 @@ namespace ArtManagedLibrary {
         [Category("Machine Output"), Bindable(true), Description("Incremental radius from previous x,y coordinate (default FALSE)")]
         private void BackGroundWorker_DoWork(object sender, DoWorkEventArgs e) {
             ExportParameters parameters = (ExportParameters)e.Argument;
-            e.Result = WriteMachFile2(parameters.FileName, parameters.ExportMode);
+            e.Result = new ResultParameters(WriteMachFile2(parameters.FileName, parameters.ExportMode), exportDialog);
         }
 
         // Private function to take care of the actual writing of files
@@ -88,6 +117,7 @@ namespace ArtManagedLibrary {
 
 
             Boolean resultOkay = true;
+            exportedFilenames.Clear();
 
             // A missing dataset returns true without writing any file.
             if (dataSet == null) {
@@ -119,6 +149,7 @@ namespace ArtManagedLibrary {
                             file = folder + Path.GetFileNameWithoutExtension(cncFileName) + sheet.ToString() + Path.GetExtension(cncFileName);
                         }
                         outputStream = new System.IO.StreamWriter(file);
+                        exportedFilenames.Add(file);
 
                         // Generate the header information
                         outputStream.WriteLine("(MATERIAL = " + SettingsData.Globals.CurrentMaterial.Name + ")");
@@ -219,7 +250,7 @@ namespace ArtManagedLibrary {
 
         /// <summary>
         /// Starts from one list holding everything and splits each group by tool number or shape,
-        /// level by level. The default order begins with Clockwiseness, which ends the loop at
+        /// level by level. The default order begins with CutOrder, which ends the loop at
         /// once, so without an override the data keeps its cut order.
         /// </summary>
         private static IEnumerable<AnnotatedGeometricData> SortData(IEnumerable<AnnotatedGeometricData> data) {
@@ -232,13 +263,13 @@ namespace ArtManagedLibrary {
                 orderingPreferences = SettingsData.Ordering.OuputOrderingPreferences;
             }
             else {
-                orderingPreferences = new OutputOrderingEnum[] { OutputOrderingEnum.Clockwiseness, OutputOrderingEnum.ToolNumber, OutputOrderingEnum.ShapeID };
+                orderingPreferences = new OutputOrderingEnum[] { OutputOrderingEnum.CutOrder, OutputOrderingEnum.ToolNumber, OutputOrderingEnum.ShapeNumber };
             }
             // Each level replaces every current group with its subgroups. The walk runs backwards
             // so that InsertRange does not move groups still to be visited.
             for (int currentHierarchyLevel = 0; currentHierarchyLevel < orderingPreferences.Length; currentHierarchyLevel++) {
-                // Ordering by clockwiseness ends the sorting
-                if (orderingPreferences[currentHierarchyLevel] == OutputOrderingEnum.Clockwiseness) {
+                // Ordering by cut order ends the sorting
+                if (orderingPreferences[currentHierarchyLevel] == OutputOrderingEnum.CutOrder) {
                     break;
                 }
 
@@ -251,7 +282,7 @@ namespace ArtManagedLibrary {
                     }
                     break;
 
-                    case OutputOrderingEnum.ShapeID:
+                    case OutputOrderingEnum.ShapeNumber:
                     for (int c = separatedLists.Count - 1; c >= 0; c--) {
                         List<AnnotatedGeometricData> currentList = separatedLists[c];
                         separatedLists.RemoveAt(c);
@@ -458,7 +489,7 @@ namespace ArtManagedLibrary {
             }
         }
 
-        private class AnnotatedGeometricData {
+        public class AnnotatedGeometricData {
 
             static private int counter;
             private int _id;
@@ -520,6 +551,20 @@ namespace ArtManagedLibrary {
             public bool IsPrepiercingToolpath {
                 [DebuggerStepThrough] get { return isPrepiercingToolpath; }
                 [DebuggerStepThrough] set { isPrepiercingToolpath = value; }
+            }
+
+            /// <summary>
+            /// The tool that cuts this entry: the pre-piercing tool for a pre-pierce entry.
+            /// </summary>
+            public object Tool {
+                get { return GetToolObject(this); }
+            }
+
+            /// <summary>
+            /// Number of the tool that cuts this entry, -1 when it has none.
+            /// </summary>
+            public int ToolNumber {
+                get { return GetToolNumber(Tool); }
             }
 
             /// <summary>
@@ -653,10 +698,10 @@ namespace ArtManagedLibrary {
             // off.
             string speedCase = (
                 maxPlunge != null &&
-                segment.Length2D() < Math.Abs(segment.Z2 - segment.Z1) ?
+                ArtGeometry.Methods.Length2D(segment) < Math.Abs(segment.Z2 - segment.Z1) ?
                 maxPlunge : maxXYFeed).HasValue
                 ? string.Concat(" F", (maxPlunge != null &&
-                segment.Length2D() < Math.Abs(segment.Z2 - segment.Z1) ?
+                ArtGeometry.Methods.Length2D(segment) < Math.Abs(segment.Z2 - segment.Z1) ?
                 maxPlunge : maxXYFeed).Value) : "";
 
             // An arc whose bulge is below the precision tolerance is written as a straight G1
@@ -752,7 +797,7 @@ namespace ArtManagedLibrary {
                     continue;
                 }
 
-                foreach (string s in GenerateParameters(agd, SequenceLocations.BeforeCut)) {
+                foreach (string s in GenerateParameters(agd, SequenceLocations.WhileTravelling)) {
                     yield return s;
                 }
 
@@ -760,7 +805,7 @@ namespace ArtManagedLibrary {
                     yield return s;
                 }
 
-                foreach (string s in GenerateParameters(agd, SequenceLocations.ReadyToCut)) {
+                foreach (string s in GenerateParameters(agd, SequenceLocations.StartCut)) {
                     yield return s;
                 }
 
@@ -775,17 +820,17 @@ namespace ArtManagedLibrary {
                     // to do a Z move
                     if (previousSegment != null && !previousSegment.P2.IsWithinDistance(s.P1, checkTolerance)) {
                         double neededZ = Math.Max(0, previousSegment.Z2);
-                        foreach (string str in GenerateRaiseCutter(travHeight, zFeedRate, maxZFeedRate, GenerateParameters(agd, SequenceLocations.DuringTravel), neededZ, setExplicitCornerMovements)) {
+                        foreach (string str in GenerateRaiseCutter(travHeight, zFeedRate, maxZFeedRate, GenerateParameters(agd, SequenceLocations.EndCut), neededZ, setExplicitCornerMovements)) {
                             yield return str;
                         }
-                        foreach (string str in GenerateParameters(agd, SequenceLocations.BeforeCut)) {
+                        foreach (string str in GenerateParameters(agd, SequenceLocations.WhileTravelling)) {
                             yield return str;
                         }
 
                         foreach (string str in GenerateRapid(s.P1, maxZFeedRate, travSpeed, travHeight, s.Z1, setExplicitCornerMovements)) {
                             yield return str;
                         }
-                        foreach (string str in GenerateParameters(agd, SequenceLocations.ReadyToCut)) {
+                        foreach (string str in GenerateParameters(agd, SequenceLocations.StartCut)) {
                             yield return str;
                         }
 
@@ -806,7 +851,7 @@ namespace ArtManagedLibrary {
                 // above, so a value is always present here.
                 double? zOne = (previousSegment == null) ? null : (double?)Math.Max(0, previousSegment.Z2);
 
-                foreach (string str in GenerateRaiseCutter(travHeight, zFeedRate, maxZFeedRate, GenerateParameters(agd, SequenceLocations.DuringTravel), zOne, setExplicitCornerMovements)) {
+                foreach (string str in GenerateRaiseCutter(travHeight, zFeedRate, maxZFeedRate, GenerateParameters(agd, SequenceLocations.EndCut), zOne, setExplicitCornerMovements)) {
                     yield return str;
                 }
 
@@ -819,7 +864,7 @@ namespace ArtManagedLibrary {
 
             // Start and end sequences collect the parameters of every tool in the data once each,
             // in first-seen order.
-            foreach (string s in GenerateParameters(data, SequenceLocations.ReadyToBegin)) {
+            foreach (string s in GenerateParameters(data, SequenceLocations.JobStart)) {
                 yield return s;
             }
 
@@ -836,10 +881,10 @@ namespace ArtManagedLibrary {
                 // last entry. Pre-pierce entries are compared using the pre-piercing tool.
                 if (!toolNumber.HasValue || newToolNumber != toolNumber.Value) {
                     toolNumber = newToolNumber;
-                    foreach (string s in GenerateParameters(agd, SequenceLocations.BeforeBegin)) {
+                    foreach (string s in GenerateParameters(agd, SequenceLocations.NewTool)) {
                         yield return s;
                     }
-                    foreach (string s in GenerateParameters(agd, SequenceLocations.BeginMachining)) {
+                    foreach (string s in GenerateParameters(agd, SequenceLocations.AfterToolChanged)) {
                         yield return s;
                     }
                 }
@@ -848,7 +893,7 @@ namespace ArtManagedLibrary {
                 }
             }
 
-            foreach (string s in GenerateParameters(data, SequenceLocations.EndMachining)) {
+            foreach (string s in GenerateParameters(data, SequenceLocations.JobEnd)) {
                 yield return s;
             }
             yield break;
@@ -866,6 +911,14 @@ namespace ArtManagedLibrary {
             return GenerateNCCode(gCodeData);
         }
 
+
+        /// <summary>
+        /// The cut order's toolpaths as output data, in the order NC output writes them. The
+        /// sheet number is not needed for this.
+        /// </summary>
+        public static IList<AnnotatedGeometricData> SortAndProcessCutOrder(IList<KeyValuePair<Entity, int>> cutOrderList, int sheet) {
+            return new List<AnnotatedGeometricData>(SortData(GenerateGeometricData(ExtractOutputData(cutOrderList))));
+        }
 
         private static IEnumerable<AnnotatedToolpath> ExtractOutputData(IList<KeyValuePair<Entity, int>> cutOrderList) {
             foreach (KeyValuePair<Entity, int> cutOrderEntry in cutOrderList) {
@@ -894,8 +947,8 @@ namespace ArtManagedLibrary {
              */
 
             switch (sequenceLocation) {
-                case SequenceLocations.ReadyToBegin:
-                case SequenceLocations.EndMachining:
+                case SequenceLocations.JobStart:
+                case SequenceLocations.JobEnd:
                 // This means they get together all the tools in the data
                 IEnumerable<AnnotatedGeometricData> agdData = inputObject as IEnumerable<AnnotatedGeometricData>;
                 if (agdData == null) {
