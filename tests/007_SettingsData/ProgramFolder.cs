@@ -93,7 +93,8 @@ namespace ToolShop.Tests
         {
             Forget();
             Directory.SetCurrentDirectory(System.IO.Path.GetTempPath());
-            try { Directory.Delete(Path, true); } catch (IOException) { }
+            for (int attempt = 0; attempt < 3 && Directory.Exists(Path); attempt++)
+                try { Directory.Delete(Path, true); } catch (IOException) { System.Threading.Thread.Sleep(100); }
         }
     }
 }
