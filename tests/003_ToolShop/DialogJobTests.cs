@@ -59,7 +59,7 @@ namespace ToolShop.Tests
             {
                 // The editor lists the tool types of the program folder.
                 SettingsData.Toolpathing.ToolTypeBuilder.SaveToolTypes(host.Folder.File("ToolTypes.soap"), new SettingsData.Toolpathing.ToolTypes());
-                ProgramFolder.Restart(typeof(SettingsData.Toolpathing.ToolTypeBuilder), "currentToolTypes");
+                Host.Forget(typeof(SettingsData.Toolpathing.ToolTypeBuilder), "currentToolTypes");
                 Assert.True(File.Exists(host.Folder.File("ToolTypes.soap")));
                 string file = host.Folder.File("machine.ngc");
                 new PostProcessorSettings().SaveToFile(ref file);

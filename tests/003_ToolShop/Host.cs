@@ -31,7 +31,7 @@ namespace ToolShop.Tests
             // An exception in a window's event would otherwise make Mono end the application.
             Application.ThreadException += OnThreadException;
             // Globals keeps the main form it found; each test has a new one.
-            ProgramFolder.Restart(typeof(SettingsData.Globals), "mp");
+            Host.Forget(typeof(SettingsData.Globals), "mp");
             Form = new FormMain();
             typeof(Form).GetEvent("Load").RemoveEventHandler(Form, Delegate.CreateDelegate(typeof(EventHandler), Form, "FormMain_Load"));
             // Before the check, Load hides the ribbon and the tool strip panels.
@@ -107,6 +107,12 @@ namespace ToolShop.Tests
             }
         }
 
+        /// <summary>Forgets what a class keeps in a static field, as a new start of the program would.</summary>
+        public static void Forget(Type type, string field)
+        {
+            type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
         static void Assert(bool condition, string what)
         {
             if (!condition)
@@ -156,8 +162,8 @@ namespace ToolShop.Tests
             ProgramDir.SetValue(null, programDirBefore);
             foreach (KeyValuePair<string, object> setting in settingsBefore)
                 settings[setting.Key] = setting.Value;
-            ProgramFolder.Restart(typeof(SettingsData.Globals), "mp");
-            ProgramFolder.Restart(typeof(SettingsData.Globals), "mt_MdiParentType");
+            Host.Forget(typeof(SettingsData.Globals), "mp");
+            Host.Forget(typeof(SettingsData.Globals), "mt_MdiParentType");
         }
     }
 
