@@ -44,5 +44,25 @@ namespace ToolShop.Tests
                 Assert.False((bool)suspend.GetValue(art3D, null));
             }
         }
+
+        // ArtCAD is a modal dialog: the host keeps it out of the MDI children, and its Create
+        // Shapes item, merged into the host's Edit menu, opens it over the main window.
+        [Fact]
+        public void ArtCadOpensAsADialogFromTheMergedMenu()
+        {
+            using (Host host = new Host("ArtDisplay.dll", "ArtCad.dll"))
+            {
+                Form artCad = (Form)host.Form.GetModuleWindow("SYSARTCAD");
+                Assert.False(artCad.IsMdiChild);
+                ToolStripItem create = host.Form.MainMenuStrip.Items.OfType<ToolStripMenuItem>()
+                    .SelectMany(menu => menu.DropDownItems.OfType<ToolStripItem>())
+                    .First(item => item.Name == "createShapesToolStripMenuItem");
+                bool wasModal = false;
+                artCad.Shown += (sender, e) => { wasModal = artCad.Modal; artCad.BeginInvoke((Action)artCad.Hide); };
+                create.PerformClick();
+                Assert.True(wasModal);
+                Assert.Empty(host.Errors);
+            }
+        }
     }
 }

@@ -268,7 +268,8 @@ namespace ToolShop
 				{
 					Type type = enumerator.Value.GetType();
 					Type typeFromHandle = typeof(Form);
-					if (string.Compare(enumerator.Key.ToString(), 0, "Art", 0, 3, true) != 0)
+					// ArtCAD shows itself as a modal dialog, which an MDI child cannot be.
+					if (string.Compare(enumerator.Key.ToString(), 0, "Art", 0, 3, true) != 0 && enumerator.Key.ToString() != "SYSARTCAD")
 					{
 						if (type.BaseType.FullName == typeFromHandle.FullName)
 						{
