@@ -252,14 +252,14 @@ namespace ArtSelect {
                     bindingListTemplateMapItemWithStyle.EndNew(bindingListTemplateMapItemWithStyle.IndexOf((TemplateMapItemWithStyle)templateMapItemWithStyleBindingSource.AddNew()));
 
                     // Adding Tempalates for drop down list
-                    addNewTemplateMapItemWithStyle = new TemplateMapItemWithStyle(null, CaldaRen.Enum<SettingsData.TemplateCategory>.Description(SettingsData.TemplateCategory.UNTIL_USER_CHANGES).ToUpper(), "",
-                                                                                   SettingsData.TemplateCategory.UNTIL_USER_CHANGES, new ArtControlLibrary.ItemCustomStyle(this.templateItemCategoryStyle));
+                    addNewTemplateMapItemWithStyle = new TemplateMapItemWithStyle(null, CaldaRen.Enum<SettingsData.TemplateCategory>.Description(SettingsData.TemplateCategory.Unknown).ToUpper(), "",
+                                                                                   SettingsData.TemplateCategory.Unknown, new ArtControlLibrary.ItemCustomStyle(this.templateItemCategoryStyle));
                     bindingListTemplateMapItemWithStyle.EndNew(bindingListTemplateMapItemWithStyle.IndexOf((TemplateMapItemWithStyle)templateMapItemWithStyleBindingSource.AddNew()));
-                    // This blank UNTIL_IMPORT_CHANGES row keeps that category present even when no
+                    // This blank Unknown row keeps that category present even when no
                     // layer names an unknown template. It is removed again once a real entry of
                     // that category is added below.
                     addNewTemplateMapItemWithStyle = new TemplateMapItemWithStyle(null, "", "", 
-                                                                                   SettingsData.TemplateCategory.UNTIL_IMPORT_CHANGES, new ArtControlLibrary.ItemCustomStyle(this.templateItemStyle));
+                                                                                   SettingsData.TemplateCategory.Unknown, new ArtControlLibrary.ItemCustomStyle(this.templateItemStyle));
                     bindingListTemplateMapItemWithStyle.EndNew(bindingListTemplateMapItemWithStyle.IndexOf((TemplateMapItemWithStyle)templateMapItemWithStyleBindingSource.AddNew()));
                     
                     // Entries with a null Name are category headers. state is 1 right after a
@@ -287,16 +287,16 @@ namespace ArtSelect {
                             // material category. The header row therefore carries the material
                             // category, and CellValidating rejects it as a choice. A category
                             // outside these five keeps the heading chosen for the previous one.
-                            if (t.Category == SettingsData.TemplateCategory.UNTIL_USER_CHANGES_MACHINE) {
-                                currentCategory = SettingsData.TemplateCategory.UNTIL_USER_CHANGES_MATERIAL;
-                            } else if (t.Category == SettingsData.TemplateCategory.UNTIL_FREESTYLE_MACHINE) {
-                                currentCategory = SettingsData.TemplateCategory.UNTIL_FREESTYLE_MATERIAL;
-                            } else if (t.Category == SettingsData.TemplateCategory.UNTIL_POST_MACHINE) {
-                                currentCategory = SettingsData.TemplateCategory.UNTIL_POST_MATERIAL;
-                            } else if (t.Category == SettingsData.TemplateCategory.UNTIL_ROLLOVER_MACHINE) {
-                                currentCategory = SettingsData.TemplateCategory.UNTIL_ROLLOVER_MATERIAL;
-                            } else if (t.Category == SettingsData.TemplateCategory.UNTIL_TOOLS_MACHINE) {
-                                currentCategory = SettingsData.TemplateCategory.UNTIL_TOOLS_MATERIAL;
+                            if (t.Category == SettingsData.TemplateCategory.Drills) {
+                                currentCategory = SettingsData.TemplateCategory.Drills;
+                            } else if (t.Category == SettingsData.TemplateCategory.PlasmaOrRouting) {
+                                currentCategory = SettingsData.TemplateCategory.PlasmaOrRouting;
+                            } else if (t.Category == SettingsData.TemplateCategory.Centreline) {
+                                currentCategory = SettingsData.TemplateCategory.Centreline;
+                            } else if (t.Category == SettingsData.TemplateCategory.Fills) {
+                                currentCategory = SettingsData.TemplateCategory.Fills;
+                            } else if (t.Category == SettingsData.TemplateCategory.Text) {
+                                currentCategory = SettingsData.TemplateCategory.Text;
                             }
 
                             addNewTemplateMapItemWithStyle = new TemplateMapItemWithStyle(null, CaldaRen.Enum<SettingsData.TemplateCategory>.Description(currentCategory).ToUpper(), "", currentCategory, new ArtControlLibrary.ItemCustomStyle(this.templateItemCategoryStyle));
@@ -328,12 +328,12 @@ namespace ArtSelect {
 
                             if (title.Value.ToolpathingTemplate != null) {
                                 // A template name that is not in the master list is still added to
-                                // the drop-down, under UNTIL_IMPORT_CHANGES. Without it the combo
+                                // the drop-down, under Unknown. Without it the combo
                                 // column would raise a DataError for the layer's value. Each name
                                 // is added at most once, because Find checks for it first.
                                 if (templateMapItemWithStyleBindingSource.Find("Name", title.Value.ToolpathingTemplate) == -1) {
                                     title.Value.ToolpathingTemplate.ToLower();
-                                    SettingsData.TemplateCategory category = SettingsData.TemplateCategory.UNTIL_IMPORT_CHANGES;
+                                    SettingsData.TemplateCategory category = SettingsData.TemplateCategory.Unknown;
                                     string categorizedName = SettingsData.AllTemplates.CategoryName(category) + ": " + title.Value.ToolpathingTemplate;
 
                                     int i = templateMapItemWithStyleBindingSource.Find("Category", category);
@@ -385,7 +385,7 @@ namespace ArtSelect {
                             if (e.Current.Value.ToolpathingTemplate != null) {
                                 if (templateMapItemWithStyleBindingSource.Find("Name", e.Current.Value.ToolpathingTemplate) == -1) {
                                     e.Current.Value.ToolpathingTemplate.ToLower();
-                                    SettingsData.TemplateCategory category = SettingsData.TemplateCategory.UNTIL_IMPORT_CHANGES;
+                                    SettingsData.TemplateCategory category = SettingsData.TemplateCategory.Unknown;
                                     string categorizedName = SettingsData.AllTemplates.CategoryName(category) + ": " + e.Current.Value.ToolpathingTemplate;
 
                                     int i = templateMapItemWithStyleBindingSource.Find("Category", category);
@@ -728,9 +728,9 @@ namespace ArtSelect {
                             // A selected row with no Template in a material category is a header.
                             // Choosing it is refused, and the editor text is reset to the cell's
                             // current value.
-                            if (t.Category == SettingsData.TemplateCategory.UNTIL_USER_CHANGES_MATERIAL || t.Category == SettingsData.TemplateCategory.UNTIL_POST_MATERIAL ||
-                                t.Category == SettingsData.TemplateCategory.UNTIL_FREESTYLE_MATERIAL || t.Category == SettingsData.TemplateCategory.UNTIL_TOOLS_MATERIAL ||
-                                t.Category == SettingsData.TemplateCategory.UNTIL_ROLLOVER_MATERIAL) {
+                            if (t.Category == SettingsData.TemplateCategory.Drills || t.Category == SettingsData.TemplateCategory.Centreline ||
+                                t.Category == SettingsData.TemplateCategory.PlasmaOrRouting || t.Category == SettingsData.TemplateCategory.Text ||
+                                t.Category == SettingsData.TemplateCategory.Fills) {
                                     e.Cancel = true;
                                     templateName = this.layersDataGridView[e.ColumnIndex, e.RowIndex].Value.ToString();
                                     this.layersDataGridView.EditingControl.Text = templateName;
@@ -828,7 +828,7 @@ namespace ArtSelect {
                     if (this.layersDataGridView.Columns[e.ColumnIndex].Name == "layerTemplate") {
                         // A non-empty template that is not in the master list is flagged on the
                         // cell. The dialog still allows it, and such names are kept in the
-                        // drop-down under UNTIL_IMPORT_CHANGES.
+                        // drop-down under Unknown.
                         string templateName = layersDataGridView[e.ColumnIndex, e.RowIndex].Value != null ? layersDataGridView[e.ColumnIndex, e.RowIndex].Value.ToString().Trim() : "";
                         if (templateName.Length > 0) {
                             SettingsData.TemplateMapItem foundTemplate = FindTemplateDefinition(templates, templateName);

@@ -1336,7 +1336,7 @@ public FormSelect()
 				// Parsed params accumulate in @params across calls. Multi-step commands such as
 				// WINDOW read earlier values, so each branch must clear the list once it is
 				// finished.
-				Methods.ProcessCommand(cmd, out restOfCommand, out function, out p);
+				DataTools.Methods.ProcessCommand(cmd, out restOfCommand, out function, out p);
 				for (int i = 0; i < p.Length; i++)
 				{
 					@params.Add(p[i]);
@@ -2106,7 +2106,7 @@ public FormSelect()
 			Globals.AddWorkSheet();
 			// The new sheet becomes active before material selection. Cancelling deletes it and
 			// restores the previous sheet.
-			object result = _SelectMaterial.Invoke(this.MdiParent, null);
+			object result = _SelectMaterial.Invoke(this.MdiParent, new object[] { true });
 			if ((DialogResult)result == DialogResult.Cancel)
 			{
 				Globals.DeleteWorkSheet();
@@ -2375,7 +2375,7 @@ public FormSelect()
 			this.buttonSelect.Image = ((System.Drawing.Image)(resources.GetObject("buttonSelect.Image")));
 			this.buttonSelect.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
 			this.buttonSelect.ImageTransparentColor = System.Drawing.Color.Magenta;
-			this.buttonSelect.Name = "buttonSelect";
+			this.buttonSelect.Name = "btnSelectMode";
 			this.buttonSelect.Size = new System.Drawing.Size(21, 20);
 			this.buttonSelect.Text = "Select";
 			this.buttonSelect.CheckedChanged += new System.EventHandler(this.buttonSelect_CheckedChanged);

@@ -4,7 +4,7 @@ namespace ArtTransform
     using System.ComponentModel;
     using System;
     using System.Drawing;
-    using CaldaRen.DataTools;
+    using DataTools;
 
     public class DynRotate : System.Windows.Forms.Form
     {
