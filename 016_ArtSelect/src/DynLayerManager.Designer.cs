@@ -191,7 +191,9 @@ namespace ArtSelect {
             this.templateMapItemWithStyleBindingSource.AllowNew = true;
             this.templateMapItemWithStyleBindingSource.DataSource = typeof(ArtSelect.TemplateMapItemWithStyle);
             this.templateMapItemWithStyleBindingSource.Filter = "";
-            this.templateMapItemWithStyleBindingSource.Sort = "Category ASC, Name ASC";
+            // The list is not sortable yet (no data source): .NET skips such a sort, Mono throws.
+            if (this.templateMapItemWithStyleBindingSource.SupportsSorting)
+                this.templateMapItemWithStyleBindingSource.Sort = "Category ASC, Name ASC";
             this.templateMapItemWithStyleBindingSource.AddingNew += new System.ComponentModel.AddingNewEventHandler(this.templateMapItemWithStyleBindingSource_AddingNew);
             // 
             // layerInfoBindingSource

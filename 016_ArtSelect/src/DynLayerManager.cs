@@ -142,7 +142,11 @@ namespace ArtSelect {
                 templates = new List<SettingsData.TemplateMapItem>();
             }
 
+            // The grid is bound again once filled: Mono's grid would move its current cell onto
+            // the new-row placeholder at the first added row and add rows of its own.
+            layersDataGridView.DataSource = null;
             PopulateDataGridView(true);
+            layersDataGridView.DataSource = layerInfoBindingSource;
         }
 
         private void SetupLayout() {

@@ -36,6 +36,7 @@ namespace ToolShop.Tests
 
         readonly OrderedDictionary mainObjects = new OrderedDictionary();
         readonly ToolStrip modulesToolbar = new ToolStrip();
+        readonly ToolStripPanel toolbars = new ToolStripPanel { Dock = DockStyle.Top };
         object mainActiveModule;
         public readonly StringBuilder CommandInfo = new StringBuilder();
         public readonly List<string> Routed = new List<string>();
@@ -43,6 +44,7 @@ namespace ToolShop.Tests
         /// <summary>What the material picker answers (the host's own picker is a dialog).</summary>
         public DialogResult MaterialAnswer = DialogResult.OK;
         public readonly ArtTSDataBase Database;
+        readonly ProgramFolder folder = new ProgramFolder();
 
         public FormDisplay View { get { return (FormDisplay)mainObjects["VIEW"]; } }
         public FormSelect Select { get { return (FormSelect)mainObjects["SELECT"]; } }
@@ -57,6 +59,11 @@ namespace ToolShop.Tests
             ClientSize = new Size(1000, 700);
             modulesToolbar.Name = "modulesToolbar";
             Controls.Add(modulesToolbar);
+            Controls.Add(toolbars);
+            // As the host at its start: the database check (it brings the shipped database up to date).
+            bool forceExit = false;
+            if (!ProgramFolder.WithoutDialog(() => MaterialLibrary.IsDatabaseOK(out forceExit)) || forceExit)
+                throw new InvalidOperationException("database check failed");
             Sheets();
             // Globals keeps the main window and its methods it found first; this host is the one now.
             foreach (FieldInfo f in typeof(Globals).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
@@ -89,8 +96,6 @@ namespace ToolShop.Tests
         /// <summary>Sheets 1 and 2 (1000 x 500), sheet 1 current.</summary>
         static void Sheets()
         {
-            typeof(Globals).GetField("mt_ToolShopDir", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, AppDomain.CurrentDomain.BaseDirectory.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar);
             Globals.StartWorkSheetManager();
             foreach (int sheet in Globals.GetWorkSheets().ToList())
                 if (sheet > 2)
@@ -98,9 +103,13 @@ namespace ToolShop.Tests
                     Globals.WorkSheet = sheet;
                     Globals.DeleteWorkSheet();
                 }
+            // The sheets' material is a stock material of this program folder's library.
+            var stock = MaterialLibrary.Add("MDF", 1000, 500, 18, true, false, false, false, 10, string.Empty);
             for (int sheet = 1; sheet <= 2; sheet++)
-                if (!Globals.GetWorkSheets().Contains(sheet))
-                    Globals.AddWorkSheet(sheet, new Material(new Material_Proto { Width = 1000, Height = 500 }));
+                if (Globals.GetWorkSheets().Contains(sheet))
+                    Globals.SetWorkSheetMaterial(sheet, new Material(stock));
+                else
+                    Globals.AddWorkSheet(sheet, new Material(stock));
             Globals.DisplayWorkSheetCount = 1;
             Globals.DisplayWorkSheetGap = 100;
             Globals.WorkSheet = 1;
@@ -127,7 +136,8 @@ namespace ToolShop.Tests
         }
 
         public void ShowCommandInfo(string msg) { CommandInfo.Append(msg); }
-        public void AddNewToolbar(ToolStrip toolbar) { }
+        /// <summary>The host joins the modules' toolbars into its own tool strip panels.</summary>
+        public void AddNewToolbar(ToolStrip toolbar) { toolbars.Join(toolbar); }
         public void AddModulesToolbarButton(ToolStrip buttonToolStrip) { ToolStripManager.Merge(buttonToolStrip, modulesToolbar); }
 
         public Form GetModuleWindow(string moduleName)
@@ -187,8 +197,11 @@ namespace ToolShop.Tests
         protected override void Dispose(bool disposing)
         {
             if (disposing)
+            {
                 foreach (Form form in mainObjects.Values)
                     form.Dispose();
+                folder.Dispose();
+            }
             base.Dispose(disposing);
         }
     }
@@ -202,6 +215,7 @@ namespace ToolShop.Tests
         public static List<Form> Run(Action job, Action<Form> answer)
         {
             var seen = new List<Form>();
+            Exception failed = null;
             var timer = new Timer { Interval = 150 };
             timer.Tick += (sender, e) =>
             {
@@ -209,7 +223,17 @@ namespace ToolShop.Tests
                     if (f.Modal && f.Visible && !seen.Contains(f))
                     {
                         seen.Add(f);
-                        answer(f);
+                        try
+                        {
+                            answer(f);
+                        }
+                        catch (Exception x)
+                        {
+                            // The window is closed so the job ends; the test fails after it.
+                            failed = x;
+                            f.DialogResult = DialogResult.Cancel;
+                            f.Dispose();
+                        }
                         return;
                     }
             };
@@ -223,6 +247,8 @@ namespace ToolShop.Tests
                 timer.Stop();
                 timer.Dispose();
             }
+            if (failed != null)
+                throw new InvalidOperationException("answering the dialog failed", failed);
             return seen;
         }
 

@@ -98,5 +98,185 @@ namespace ToolShop.Tests
                 Assert.Equal(new Entity[] { cut }, host.Database.Selection.ToArray());
             }
         }
+
+        [Fact]
+        public void SelectByEntityIds()
+        {
+            ClosedShape cut, engrave;
+            using (ModuleHost host = Open(out cut, out engrave))
+            {
+                host.Execute("SELECT:ENTITYID " + cut.EntityID + "\r\n");
+                Assert.Equal(new Entity[] { cut }, host.Database.Selection.ToArray());
+                host.Execute("SELECT:ADDENTITYID " + engrave.EntityID + "\r\n");
+                Assert.Equal(2, host.Database.SelectedCount);
+                host.Execute("SELECT:SUBTRACTENTITYID " + cut.EntityID + "\r\n");
+                Assert.Equal(new Entity[] { engrave }, host.Database.Selection.ToArray());
+                // ENTITYID replaces the selection.
+                host.Execute("SELECT:ENTITYID " + cut.EntityID + "\r\n");
+                Assert.Equal(new Entity[] { cut }, host.Database.Selection.ToArray());
+            }
+        }
+
+        [Fact]
+        public void DragCommandsMoveTheSelectionThroughTheTransformModule()
+        {
+            ClosedShape cut, engrave;
+            using (ModuleHost host = Open(out cut, out engrave))
+            {
+                host.Execute("SELECT:ENTITYID " + cut.EntityID + "\r\n");
+                Point from = host.Screen(50, 25), to = host.Screen(150, 125);
+                host.Execute(string.Format("SELECT:STARTMOVING {0},{1}\r\n", from.X, from.Y));
+                host.Execute(string.Format("SELECT:MOVEMOVING {0},{1}\r\n", to.X, to.Y));
+                host.Execute("SELECT:FINISHMOVING\r\n");
+                Assert.Contains(host.Routed, c => c.StartsWith("TRANSFORM:MOVE "));
+                // Moved by the drawing distance between the two view points (100, 100) within a pixel.
+                double pixel = 300.0 / (host.Screen(300, 0).X - host.Screen(0, 0).X);
+                Assert.Equal(100, cut.Bounds.XMin, pixel);
+                Assert.Equal(100, cut.Bounds.YMin, pixel);
+                Assert.Equal(100, cut.Bounds.XMax - cut.Bounds.XMin, 6);
+                Assert.Equal(200, engrave.Bounds.XMin, 6);
+            }
+        }
+
+        [Fact]
+        public void DragCommandsRotateTheSelectionAboutItsCentre()
+        {
+            ClosedShape cut, engrave;
+            using (ModuleHost host = Open(out cut, out engrave))
+            {
+                host.Execute("SELECT:ENTITYID " + cut.EntityID + "\r\n");
+                // From the right of the centre (50, 25) to above it: a quarter turn.
+                Point from = host.Screen(100, 25), to = host.Screen(50, 75);
+                host.Execute(string.Format("SELECT:STARTROTATION {0},{1}\r\n", from.X, from.Y));
+                host.Execute(string.Format("SELECT:ROTATIONMOVING {0},{1}\r\n", to.X, to.Y));
+                host.Execute("SELECT:FINISHROTATION\r\n");
+                Assert.Contains(host.Routed, c => c.StartsWith("TRANSFORM:ROTATE 50.000,25.000,"));
+                Assert.Equal(25, cut.Bounds.XMin, 0);
+                Assert.Equal(75, cut.Bounds.XMax, 0);
+                Assert.Equal(-25, cut.Bounds.YMin, 0);
+                Assert.Equal(75, cut.Bounds.YMax, 0);
+            }
+        }
+
+        static void RightClick(ModuleHost host)
+        {
+            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(host.View.Art3D, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0) });
+        }
+
+        static void Click(object module, string item)
+        {
+            ToolStripItem button = ModuleHost.Field<ToolStripItem>(module, item);
+            Assert.True(button.Enabled, item + " is enabled");
+            button.PerformClick();
+        }
+
+        [Fact]
+        public void LayerManagerHidesALayer()
+        {
+            ClosedShape cut, engrave;
+            using (ModuleHost host = Open(out cut, out engrave))
+            {
+                Assert.True(host.Database.LayerSet["Cut"].Visible);
+                ModalAnswer.Run(() => host.Execute("SELECT:SHOWLAYERMANAGER 0\r\n"), dialog =>
+                {
+                    DataGridView grid = ModalAnswer.Control<DataGridView>(dialog, "layersDataGridView");
+                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem is LayerInfo && ((LayerInfo)r.DataBoundItem).Name == "Cut");
+                    row.Cells["layerVisible"].Value = false;
+                    ModalAnswer.Control<Button>(dialog, "okButton").PerformClick();
+                });
+                Assert.False(host.Database.LayerSet["Cut"].Visible);
+                Assert.True(host.Database.LayerSet["Engrave"].Visible);
+            }
+        }
+
+        [Fact]
+        public void SelectByLayerDialogAndMoveToLayer()
+        {
+            ClosedShape cut, engrave;
+            using (ModuleHost host = Open(out cut, out engrave))
+            {
+                ModalAnswer.Run(() => Click(host.Select, "selectByLayerToolStripButton"), dialog =>
+                {
+                    CheckedListBox layers = ModalAnswer.Control<CheckedListBox>(dialog, "layerCheckedListBox");
+                    layers.SetItemChecked(layers.Items.IndexOf("Cut"), true);
+                    ModalAnswer.Control<Button>(dialog, "okButton").PerformClick();
+                });
+                Assert.Equal(new Entity[] { cut }, host.Database.Selection.ToArray());
+
+                RightClick(host);
+                ModalAnswer.Run(() => Click(host.Select, "moveToLayerToolStripMenuItem"), dialog =>
+                {
+                    ComboBox layers = ModalAnswer.Control<ComboBox>(dialog, "layerComboBox");
+                    layers.SelectedItem = "Engrave";
+                    ModalAnswer.Control<Button>(dialog, "okButton").PerformClick();
+                });
+                Assert.Equal("Engrave", cut.Layer);
+            }
+        }
+
+        [Fact]
+        public void NegateAndMoveToSheetFromTheViewsMenu()
+        {
+            ClosedShape cut, engrave;
+            using (ModuleHost host = Open(out cut, out engrave))
+            {
+                host.Execute("SELECT:ENTITYID " + cut.EntityID + "\r\n");
+                RightClick(host);
+                Click(host.Select, "negateShapesToolStripMenuItem");
+                Assert.False(cut.IsOutsideShape);
+                Assert.True(engrave.IsOutsideShape);
+                host.Execute("SELECT:INVERTSHAPES\r\n");
+                Assert.True(cut.IsOutsideShape);
+
+                ToolStripMenuItem toSheet = ModuleHost.Field<ToolStripMenuItem>(host.Select, "moveToSheetToolStripMenuItem");
+                Assert.Equal(new[] { Globals.GetWorkSheetName(2) }, toSheet.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray());
+                toSheet.DropDownItems[0].PerformClick();
+                Assert.Equal(2, cut.SheetNumber);
+                Assert.Equal(1, engrave.SheetNumber);
+                Assert.Equal(0, host.Database.SelectedCount);
+            }
+        }
+
+        [Fact]
+        public void AddSheetAsksForItsMaterialAndIsTakenBackOnCancel()
+        {
+            ClosedShape cut, engrave;
+            using (ModuleHost host = Open(out cut, out engrave))
+            {
+                Click(host.Select, "addSheetToolStripButton");
+                Assert.Equal(new[] { true }, host.MaterialRequests.ToArray());
+                Assert.Equal(new[] { 1, 2, 3 }, Globals.GetWorkSheets().OrderBy(n => n).ToArray());
+                Assert.Equal(3, Globals.WorkSheet);
+                ToolStripComboBox sheets = ModuleHost.Field<ToolStripComboBox>(host.Select, "sheetComboBox");
+                Assert.Equal(Globals.GetWorkSheetName(3), sheets.SelectedItem);
+
+                host.MaterialAnswer = DialogResult.Cancel;
+                Click(host.Select, "addSheetToolStripButton");
+                Assert.Equal(new[] { 1, 2, 3 }, Globals.GetWorkSheets().OrderBy(n => n).ToArray());
+                Assert.Equal(3, Globals.WorkSheet);
+            }
+        }
+
+        [Fact]
+        public void DeleteSheetMovesItsShapesToTheChosenSheet()
+        {
+            ClosedShape cut, engrave;
+            using (ModuleHost host = Open(out cut, out engrave))
+            {
+                host.Database.SetSheetNumber(engrave, 2);
+                Globals.WorkSheet = 2;
+                host.Execute("SELECT:UPDATESHEETCOMBOBOX\r\n");
+                ModalAnswer.Run(() => Click(host.Select, "deleteSheetToolStripButton"), dialog =>
+                {
+                    ModalAnswer.Control<RadioButton>(dialog, "radioButtonMove").Checked = true;
+                    ModalAnswer.Control<ComboBox>(dialog, "sheetComboBox").SelectedItem = Globals.GetWorkSheetName(1);
+                    ModalAnswer.Control<Button>(dialog, "okButton").PerformClick();
+                });
+                Assert.Equal(new[] { 1 }, Globals.GetWorkSheets().ToArray());
+                Assert.Equal(1, engrave.SheetNumber);
+                Assert.Equal(2, host.Database.Count);
+            }
+        }
     }
 }
