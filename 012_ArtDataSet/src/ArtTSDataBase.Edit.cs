@@ -111,9 +111,10 @@ namespace ArtDataSet
             joined.SheetNumber = first.SheetNumber;
 
             Snapshot before = TakeSnapshot();
+            // second goes first, so the index is where first stands once second is gone.
+            entities.Remove(second);
             int index = entities.IndexOf(first);
             entities.Remove(first);
-            entities.Remove(second);
             cutOrder.RemoveAll(delegate(KeyValuePair<Entity, int> item) { return item.Key == first || item.Key == second; });
             selection.Remove(first);
             selection.Remove(second);

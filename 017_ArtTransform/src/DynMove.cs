@@ -655,6 +655,9 @@ namespace ArtTransform
 
         private void OkButton_Click(object sender, EventArgs e)
         {
+            // Closed first: Mono validates every box again on closing, which would undo the
+            // conversion below.
+            Close();
             // Runs the Validating handlers so the field text is parsed into XOffset/YOffset before
             // any conversion.
             this.ValidateChildren();
@@ -667,7 +670,6 @@ namespace ArtTransform
                 // Z is never read from the form, so an absolute move has no Z component.
                 ZOffset = 0;
             }
-            Close();
         }
 
         private void XPositionMaskedTextBox_Enter(object sender, EventArgs e)

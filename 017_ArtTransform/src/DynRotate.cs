@@ -159,6 +159,9 @@ namespace ArtTransform
         {
             // OkButton is also wired to the form's own Click event, so a click on the form
             // background closes the dialog in the same way.
+            // Closed first: Mono validates every box again on closing, which would undo the
+            // conversion below.
+            Close();
             if (!AbsoluteRadioButton.Checked)
             {
                 // In offset mode the typed values are relative to the centre r1, so they are
@@ -167,7 +170,6 @@ namespace ArtTransform
                 XOffset = r1.X + XOffset;
                 YOffset = r1.Y + YOffset;
             }
-            Close();
         }
 
         private void AbsoluteRadioButton_CheckedChanged(object sender, System.EventArgs e)

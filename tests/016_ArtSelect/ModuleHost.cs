@@ -44,6 +44,10 @@ namespace ToolShop.Tests
         /// <summary>What the material picker answers (the host's own picker is a dialog).</summary>
         public DialogResult MaterialAnswer = DialogResult.OK;
         public readonly ArtTSDataBase Database;
+        // What Globals knew of the program before this host (restored when it goes).
+        readonly Dictionary<FieldInfo, object> before = typeof(Globals).GetFields(BindingFlags.NonPublic | BindingFlags.Static)
+            .Where(f => f.FieldType == typeof(MethodInfo) || f.Name == "mp" || f.Name == "mt_MdiParentType" || f.Name == "mi_MainInterface" || f.Name == "mt_ToolShopDir")
+            .ToDictionary(f => f, f => f.GetValue(null));
         readonly ProgramFolder folder = new ProgramFolder();
 
         public FormDisplay View { get { return (FormDisplay)mainObjects["VIEW"]; } }
@@ -66,8 +70,8 @@ namespace ToolShop.Tests
                 throw new InvalidOperationException("database check failed");
             Sheets();
             // Globals keeps the main window and its methods it found first; this host is the one now.
-            foreach (FieldInfo f in typeof(Globals).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
-                if (f.FieldType == typeof(MethodInfo) || f.Name == "mp" || f.Name == "mt_MdiParentType" || f.Name == "mi_MainInterface")
+            foreach (FieldInfo f in before.Keys)
+                if (f.Name != "mt_ToolShopDir")
                     f.SetValue(null, null);
             typeof(Globals).GetField("mp", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, this);
             Show();
@@ -201,6 +205,8 @@ namespace ToolShop.Tests
                 foreach (Form form in mainObjects.Values)
                     form.Dispose();
                 folder.Dispose();
+                foreach (KeyValuePair<FieldInfo, object> f in before)
+                    f.Key.SetValue(null, f.Value);
             }
             base.Dispose(disposing);
         }
