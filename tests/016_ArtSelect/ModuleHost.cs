@@ -64,11 +64,15 @@ namespace ToolShop.Tests
             modulesToolbar.Name = "modulesToolbar";
             Controls.Add(modulesToolbar);
             Controls.Add(toolbars);
-            // As the host at its start: the database check (it brings the shipped database up to date).
-            bool forceExit = false;
-            if (!ProgramFolder.WithoutDialog(() => MaterialLibrary.IsDatabaseOK(out forceExit)) || forceExit)
-                throw new InvalidOperationException("database check failed");
-            Sheets();
+            // The program started (database check, sheet manager) and the stock picked for sheet
+            // 1; a second sheet of it; sheet 1 shown.
+            if (!folder.Start())
+                throw new InvalidOperationException("the program did not start");
+            Material stock = folder.SelectMaterial("MDF", 1000, 500, 18, 10);
+            Globals.WorksheetManager.AddWorkSheet(stock);
+            Globals.DisplayWorkSheetCount = 1;
+            Globals.DisplayWorkSheetGap = 100;
+            Globals.WorkSheet = 1;
             // Globals keeps the main window and its methods it found first; this host is the one now.
             foreach (FieldInfo f in before.Keys)
                 if (f.Name != "mt_ToolShopDir")
@@ -95,28 +99,6 @@ namespace ToolShop.Tests
             ActivateSelect();
             Execute("VIEW:ZoomExtents\r\n");
             Application.DoEvents();
-        }
-
-        /// <summary>Sheets 1 and 2 (1000 x 500), sheet 1 current.</summary>
-        static void Sheets()
-        {
-            Globals.StartWorkSheetManager();
-            foreach (int sheet in Globals.GetWorkSheets().ToList())
-                if (sheet > 2)
-                {
-                    Globals.WorkSheet = sheet;
-                    Globals.DeleteWorkSheet();
-                }
-            // The sheets' material is a stock material of this program folder's library.
-            var stock = MaterialLibrary.Add("MDF", 1000, 500, 18, true, false, false, false, 10, string.Empty);
-            for (int sheet = 1; sheet <= 2; sheet++)
-                if (Globals.GetWorkSheets().Contains(sheet))
-                    Globals.SetWorkSheetMaterial(sheet, new Material(stock));
-                else
-                    Globals.AddWorkSheet(sheet, new Material(stock));
-            Globals.DisplayWorkSheetCount = 1;
-            Globals.DisplayWorkSheetGap = 100;
-            Globals.WorkSheet = 1;
         }
 
         /// <summary>A typed command, as the command prompt hands it on.</summary>
