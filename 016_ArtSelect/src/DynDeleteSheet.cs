@@ -318,7 +318,7 @@ namespace ArtSelect
 			// cancel the new sheet is deleted before the original is made current again. The
 			// reverse order would delete the original sheet.
 			SettingsData.Globals.AddWorkSheet();
-			object result = _SelectMaterial.Invoke(SettingsData.Globals.MdiParent, new object[] { true });
+			object result = _SelectMaterial.Invoke(SettingsData.Globals.MdiParent, new object[] { false });
 	        if ((DialogResult)result == DialogResult.OK)
 	        {
 	            // add the new sheet into the list, and make that the currently selected one

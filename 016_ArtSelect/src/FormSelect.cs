@@ -2106,7 +2106,7 @@ public FormSelect()
 			Globals.AddWorkSheet();
 			// The new sheet becomes active before material selection. Cancelling deletes it and
 			// restores the previous sheet.
-			object result = _SelectMaterial.Invoke(this.MdiParent, new object[] { true });
+			object result = _SelectMaterial.Invoke(this.MdiParent, new object[] { false });
 			if ((DialogResult)result == DialogResult.Cancel)
 			{
 				Globals.DeleteWorkSheet();

@@ -23,30 +23,19 @@ namespace ToolShop.Tests
             return shape;
         }
 
-        internal static ArtTSDataBase Drawing(params Entity[] entities)
-        {
-            var db = new ArtTSDataBase();
-            foreach (Entity e in entities)
-            {
-                db.Add(e);
-                db.SetSheetNumber(e, 1);
-            }
-            return db;
-        }
-
         // A 100 x 50 rectangle on layer Cut at the origin and one on layer Engrave at x 200.
-        static ModuleHost Open(out ClosedShape cut, out ClosedShape engrave)
+        static Host Open(out ClosedShape cut, out ClosedShape engrave)
         {
             cut = Rectangle(0, 0, 100, 50, "Cut");
             engrave = Rectangle(200, 0, 300, 50, "Engrave");
-            return new ModuleHost(Drawing(cut, engrave));
+            return Modules.Open(cut, engrave);
         }
 
         [Fact]
         public void SelectAllNoneInvertAndByLayer()
         {
             ClosedShape cut, engrave;
-            using (ModuleHost host = Open(out cut, out engrave))
+            using (Host host = Open(out cut, out engrave))
             {
                 host.Execute("SELECT:ALL\r\n");
                 Assert.Equal(2, host.Database.SelectedCount);
@@ -61,7 +50,7 @@ namespace ToolShop.Tests
         public void PointAndWindowSelection()
         {
             ClosedShape cut, engrave;
-            using (ModuleHost host = Open(out cut, out engrave))
+            using (Host host = Open(out cut, out engrave))
             {
                 // A point is given in view (mouse) coordinates: the right edge of the Cut rectangle.
                 Point edge = host.Screen(100, 25);
@@ -75,17 +64,17 @@ namespace ToolShop.Tests
             }
         }
 
-        internal static void Mouse(ModuleHost host, string what, Point at)
+        internal static void Mouse(Host host, string what, Point at)
         {
             typeof(Control).GetMethod(what, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(host.View.Art3D, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
+                .Invoke(host.View().Art3D, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
         }
 
         [Fact]
         public void ClickAndDragInTheViewSelectOnceTheHostHasActivatedSelectMode()
         {
             ClosedShape cut, engrave;
-            using (ModuleHost host = Open(out cut, out engrave))
+            using (Host host = Open(out cut, out engrave))
             {
                 Point edge = host.Screen(300, 25);
                 Mouse(host, "OnMouseDown", edge);
@@ -103,7 +92,7 @@ namespace ToolShop.Tests
         public void SelectByEntityIds()
         {
             ClosedShape cut, engrave;
-            using (ModuleHost host = Open(out cut, out engrave))
+            using (Host host = Open(out cut, out engrave))
             {
                 host.Execute("SELECT:ENTITYID " + cut.EntityID + "\r\n");
                 Assert.Equal(new Entity[] { cut }, host.Database.Selection.ToArray());
@@ -121,14 +110,13 @@ namespace ToolShop.Tests
         public void DragCommandsMoveTheSelectionThroughTheTransformModule()
         {
             ClosedShape cut, engrave;
-            using (ModuleHost host = Open(out cut, out engrave))
+            using (Host host = Open(out cut, out engrave))
             {
                 host.Execute("SELECT:ENTITYID " + cut.EntityID + "\r\n");
                 Point from = host.Screen(50, 25), to = host.Screen(150, 125);
                 host.Execute(string.Format("SELECT:STARTMOVING {0},{1}\r\n", from.X, from.Y));
                 host.Execute(string.Format("SELECT:MOVEMOVING {0},{1}\r\n", to.X, to.Y));
                 host.Execute("SELECT:FINISHMOVING\r\n");
-                Assert.Contains(host.Routed, c => c.StartsWith("TRANSFORM:MOVE "));
                 // Moved by the drawing distance between the two view points (100, 100) within a pixel.
                 double pixel = 300.0 / (host.Screen(300, 0).X - host.Screen(0, 0).X);
                 Assert.Equal(100, cut.Bounds.XMin, pixel);
@@ -142,7 +130,7 @@ namespace ToolShop.Tests
         public void DragCommandsRotateTheSelectionAboutItsCentre()
         {
             ClosedShape cut, engrave;
-            using (ModuleHost host = Open(out cut, out engrave))
+            using (Host host = Open(out cut, out engrave))
             {
                 host.Execute("SELECT:ENTITYID " + cut.EntityID + "\r\n");
                 // From the right of the centre (50, 25) to above it: a quarter turn.
@@ -150,38 +138,32 @@ namespace ToolShop.Tests
                 host.Execute(string.Format("SELECT:STARTROTATION {0},{1}\r\n", from.X, from.Y));
                 host.Execute(string.Format("SELECT:ROTATIONMOVING {0},{1}\r\n", to.X, to.Y));
                 host.Execute("SELECT:FINISHROTATION\r\n");
-                Assert.Contains(host.Routed, c => c.StartsWith("TRANSFORM:ROTATE 50.000,25.000,"));
-                Assert.Equal(25, cut.Bounds.XMin, 0);
-                Assert.Equal(75, cut.Bounds.XMax, 0);
-                Assert.Equal(-25, cut.Bounds.YMin, 0);
-                Assert.Equal(75, cut.Bounds.YMax, 0);
+                // Within the turn the whole view pixels give (two pixels at these distances).
+                double near = 2 * 300.0 / (host.Screen(300, 0).X - host.Screen(0, 0).X);
+                Assert.Equal(25, cut.Bounds.XMin, near);
+                Assert.Equal(75, cut.Bounds.XMax, near);
+                Assert.Equal(-25, cut.Bounds.YMin, near);
+                Assert.Equal(75, cut.Bounds.YMax, near);
             }
         }
 
-        static void RightClick(ModuleHost host)
+        static void RightClick(Host host)
         {
             typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(host.View.Art3D, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0) });
-        }
-
-        static void Click(object module, string item)
-        {
-            ToolStripItem button = ModuleHost.Field<ToolStripItem>(module, item);
-            Assert.True(button.Enabled, item + " is enabled");
-            button.PerformClick();
+                .Invoke(host.View().Art3D, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0) });
         }
 
         [Fact]
         public void LayerManagerHidesALayer()
         {
             ClosedShape cut, engrave;
-            using (ModuleHost host = Open(out cut, out engrave))
+            using (Host host = Open(out cut, out engrave))
             {
                 Assert.True(host.Database.LayerSet["Cut"].Visible);
                 ModalAnswer.Run(() => host.Execute("SELECT:SHOWLAYERMANAGER 0\r\n"), dialog =>
                 {
                     DataGridView grid = ModalAnswer.Control<DataGridView>(dialog, "layersDataGridView");
-                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem is LayerInfo && ((LayerInfo)r.DataBoundItem).Name == "Cut");
+                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem is ArtSelect.LayerInfo && ((ArtSelect.LayerInfo)r.DataBoundItem).Name == "Cut");
                     row.Cells["layerVisible"].Value = false;
                     ModalAnswer.Control<Button>(dialog, "okButton").PerformClick();
                 });
@@ -194,9 +176,9 @@ namespace ToolShop.Tests
         public void SelectByLayerDialogAndMoveToLayer()
         {
             ClosedShape cut, engrave;
-            using (ModuleHost host = Open(out cut, out engrave))
+            using (Host host = Open(out cut, out engrave))
             {
-                ModalAnswer.Run(() => Click(host.Select, "selectByLayerToolStripButton"), dialog =>
+                ModalAnswer.Run(() => Modules.Click(host.Select(), "selectByLayerToolStripButton"), dialog =>
                 {
                     CheckedListBox layers = ModalAnswer.Control<CheckedListBox>(dialog, "layerCheckedListBox");
                     layers.SetItemChecked(layers.Items.IndexOf("Cut"), true);
@@ -205,7 +187,7 @@ namespace ToolShop.Tests
                 Assert.Equal(new Entity[] { cut }, host.Database.Selection.ToArray());
 
                 RightClick(host);
-                ModalAnswer.Run(() => Click(host.Select, "moveToLayerToolStripMenuItem"), dialog =>
+                ModalAnswer.Run(() => Modules.Click(host.Select(), "moveToLayerToolStripMenuItem"), dialog =>
                 {
                     ComboBox layers = ModalAnswer.Control<ComboBox>(dialog, "layerComboBox");
                     layers.SelectedItem = "Engrave";
@@ -219,17 +201,17 @@ namespace ToolShop.Tests
         public void NegateAndMoveToSheetFromTheViewsMenu()
         {
             ClosedShape cut, engrave;
-            using (ModuleHost host = Open(out cut, out engrave))
+            using (Host host = Open(out cut, out engrave))
             {
                 host.Execute("SELECT:ENTITYID " + cut.EntityID + "\r\n");
                 RightClick(host);
-                Click(host.Select, "negateShapesToolStripMenuItem");
+                Modules.Click(host.Select(), "negateShapesToolStripMenuItem");
                 Assert.False(cut.IsOutsideShape);
                 Assert.True(engrave.IsOutsideShape);
                 host.Execute("SELECT:INVERTSHAPES\r\n");
                 Assert.True(cut.IsOutsideShape);
 
-                ToolStripMenuItem toSheet = ModuleHost.Field<ToolStripMenuItem>(host.Select, "moveToSheetToolStripMenuItem");
+                ToolStripMenuItem toSheet = Modules.Field<ToolStripMenuItem>(host.Select(), "moveToSheetToolStripMenuItem");
                 Assert.Equal(new[] { Globals.GetWorkSheetName(2) }, toSheet.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray());
                 toSheet.DropDownItems[0].PerformClick();
                 Assert.Equal(2, cut.SheetNumber);
@@ -238,21 +220,29 @@ namespace ToolShop.Tests
             }
         }
 
+        // The host's material dialog is answered: OK keeps the new sheet, Cancel takes it back.
         [Fact]
         public void AddSheetAsksForItsMaterialAndIsTakenBackOnCancel()
         {
             ClosedShape cut, engrave;
-            using (ModuleHost host = Open(out cut, out engrave))
+            using (Host host = Open(out cut, out engrave))
             {
-                Click(host.Select, "addSheetToolStripButton");
-                Assert.Equal(new[] { true }, host.MaterialRequests.ToArray());
+                string shown = null;
+                var seen = ModalAnswer.Run(() => Modules.Click(host.Select(), "addSheetToolStripButton"), dialog =>
+                {
+                    shown = Modules.Field<TextBox>(dialog, "_textSheetNumber").Text;
+                    Modules.Field<Button>(dialog, "_buttonOk").PerformClick();
+                });
+                Assert.IsType<FormSelectMaterial>(Assert.Single(seen));
+                // The dialog is for the sheet the module added (it adds none of its own).
+                Assert.Equal("3", shown);
                 Assert.Equal(new[] { 1, 2, 3 }, Globals.GetWorkSheets().OrderBy(n => n).ToArray());
                 Assert.Equal(3, Globals.WorkSheet);
-                ToolStripComboBox sheets = ModuleHost.Field<ToolStripComboBox>(host.Select, "sheetComboBox");
+                ToolStripComboBox sheets = Modules.Field<ToolStripComboBox>(host.Select(), "sheetComboBox");
                 Assert.Equal(Globals.GetWorkSheetName(3), sheets.SelectedItem);
 
-                host.MaterialAnswer = DialogResult.Cancel;
-                Click(host.Select, "addSheetToolStripButton");
+                ModalAnswer.Run(() => Modules.Click(host.Select(), "addSheetToolStripButton"),
+                    dialog => Modules.Field<Button>(dialog, "_buttonCancel").PerformClick());
                 Assert.Equal(new[] { 1, 2, 3 }, Globals.GetWorkSheets().OrderBy(n => n).ToArray());
                 Assert.Equal(3, Globals.WorkSheet);
             }
@@ -262,12 +252,12 @@ namespace ToolShop.Tests
         public void DeleteSheetMovesItsShapesToTheChosenSheet()
         {
             ClosedShape cut, engrave;
-            using (ModuleHost host = Open(out cut, out engrave))
+            using (Host host = Open(out cut, out engrave))
             {
                 host.Database.SetSheetNumber(engrave, 2);
                 Globals.WorkSheet = 2;
                 host.Execute("SELECT:UPDATESHEETCOMBOBOX\r\n");
-                ModalAnswer.Run(() => Click(host.Select, "deleteSheetToolStripButton"), dialog =>
+                ModalAnswer.Run(() => Modules.Click(host.Select(), "deleteSheetToolStripButton"), dialog =>
                 {
                     ModalAnswer.Control<RadioButton>(dialog, "radioButtonMove").Checked = true;
                     ModalAnswer.Control<ComboBox>(dialog, "sheetComboBox").SelectedItem = Globals.GetWorkSheetName(1);

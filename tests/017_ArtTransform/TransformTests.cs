@@ -28,18 +28,11 @@ namespace ToolShop.Tests
             Assert.Equal(yMax, e.Bounds.YMax, 6);
         }
 
-        static void Click(ModuleHost host, string item)
-        {
-            ToolStripItem button = ModuleHost.Field<ToolStripItem>(host.Transform, item);
-            Assert.True(button.Enabled, item + " is enabled");
-            button.PerformClick();
-        }
-
         [Fact]
         public void MoveMoveToRotateAndCopyCommands()
         {
             ClosedShape shape = Rectangle(0, 0, 100, 50, "Cut");
-            using (var host = new ModuleHost(Drawing(shape)))
+            using (var host = Modules.Open(shape))
             {
                 host.Execute("SELECT:ALL\r\n");
                 host.Execute("TRANSFORM:MOVE 10,20,0\r\n");
@@ -63,7 +56,7 @@ namespace ToolShop.Tests
         public void ArrayCopyWithGapFillsColumnsAndRows()
         {
             ClosedShape shape = Rectangle(0, 0, 100, 50, "Cut");
-            using (var host = new ModuleHost(Drawing(shape)))
+            using (var host = Modules.Open(shape))
             {
                 host.Execute("SELECT:ALL\r\n");
                 // Two columns, three rows, a gap of 10 between the copies.
@@ -79,7 +72,7 @@ namespace ToolShop.Tests
         [Fact]
         public void CleanupJoinsOpenContoursIntoAShape()
         {
-            using (var host = new ModuleHost(Drawing(Line(0, 0, 100, 0), Line(100, 0, 100, 50), Line(100, 50, 0, 50), Line(0, 50, 0, 0))))
+            using (var host = Modules.Open(Line(0, 0, 100, 0), Line(100, 0, 100, 50), Line(100, 50, 0, 50), Line(0, 50, 0, 0)))
             {
                 host.Execute("SELECT:ALL\r\n");
                 host.Execute("TRANSFORM:CLEANUP\r\n");
@@ -93,7 +86,7 @@ namespace ToolShop.Tests
         public void ArrangeAndRemoveHierarchy()
         {
             ClosedShape outer = Rectangle(0, 0, 100, 100, "Cut"), inner = Rectangle(20, 20, 40, 40, "Cut");
-            using (var host = new ModuleHost(Drawing(outer, inner)))
+            using (var host = Modules.Open(outer, inner))
             {
                 host.Execute("SELECT:ALL\r\n");
                 host.Execute("TRANSFORM:ARRANGEHIERARCHY\r\n");
@@ -116,7 +109,7 @@ namespace ToolShop.Tests
             var label = new SimpleText("o", "Arial", FontStyle.Regular, "Text", new List<DSegment2D> {
                 new DLine2D(40, 20, 50, 20), new DLine2D(50, 20, 50, 30), new DLine2D(50, 30, 40, 30), new DLine2D(40, 30, 40, 20) },
                 0, 0, 1, 10, 10, new DPoint2D(40, 20));
-            using (var host = new ModuleHost(Drawing(a, b, label)))
+            using (var host = Modules.Open(a, b, label))
             {
                 host.Execute("SELECT:ALL\r\n");
                 host.Execute("TRANSFORM:ASSOCIATELABELS\r\n");
@@ -137,15 +130,15 @@ namespace ToolShop.Tests
         {
             ClosedShape shape = Rectangle(0, 0, 100, 50, "Cut");
             OpenContour line = Line(0, 100, 100, 100);
-            using (var host = new ModuleHost(Drawing(shape, line)))
+            using (var host = Modules.Open(shape, line))
             {
                 host.Execute("SELECT:ENTITYID " + line.EntityID + "\r\n");
-                Click(host, "reverseOCDirectionToolStripButton");
+                Modules.Click(host.Transform(), "reverseOCDirectionToolStripButton");
                 Assert.Equal(100, line.P1.X, 6);
                 Assert.Equal(0, line.P2.X, 6);
 
                 host.Execute("SELECT:ENTITYID " + shape.EntityID + "\r\n");
-                Click(host, "deleteButton");
+                Modules.Click(host.Transform(), "deleteButton");
                 Assert.Equal(new Entity[] { line }, host.Database.Entities.ToArray());
                 Assert.Equal(0, host.Database.SelectedCount);
             }
@@ -167,13 +160,13 @@ namespace ToolShop.Tests
         public void MoveAndRotateDialogs()
         {
             ClosedShape shape = Rectangle(0, 0, 100, 50, "Cut");
-            using (var host = new ModuleHost(Drawing(shape)))
+            using (var host = Modules.Open(shape))
             {
                 host.Execute("SELECT:ALL\r\n");
-                ModalAnswer.Run(() => Click(host, "buttonMove"), Fill("XPositionMaskedTextBox", "10", "YPositionMaskedTextBox", "-5"));
+                ModalAnswer.Run(() => Modules.Click(host.Transform(), "buttonMove"), Fill("XPositionMaskedTextBox", "10", "YPositionMaskedTextBox", "-5"));
                 AssertBounds(shape, 10, -5, 110, 45);
                 // Absolute: the selection's top right corner (reference point 3) to (300, 300).
-                ModalAnswer.Run(() => Click(host, "buttonMove"), dialog =>
+                ModalAnswer.Run(() => Modules.Click(host.Transform(), "buttonMove"), dialog =>
                 {
                     ModalAnswer.Control<RadioButton>(dialog, "AbsoluteRadioButton").Checked = true;
                     ModalAnswer.Control<Button>(dialog, "r3Button").PerformClick();
@@ -181,7 +174,7 @@ namespace ToolShop.Tests
                 });
                 AssertBounds(shape, 200, 250, 300, 300);
                 // A quarter turn about the selection's centre (250, 275).
-                ModalAnswer.Run(() => Click(host, "rotateSelectedButton"), Fill("AngleTextBox", "90"));
+                ModalAnswer.Run(() => Modules.Click(host.Transform(), "rotateSelectedButton"), Fill("AngleTextBox", "90"));
                 AssertBounds(shape, 225, 225, 275, 325);
             }
         }
@@ -190,14 +183,14 @@ namespace ToolShop.Tests
         public void LinearAndArrayCopyDialogs()
         {
             ClosedShape shape = Rectangle(0, 0, 100, 50, "Cut");
-            using (var host = new ModuleHost(Drawing(shape)))
+            using (var host = Modules.Open(shape))
             {
                 host.Execute("SELECT:ALL\r\n");
-                ModalAnswer.Run(() => Click(host, "buttonCopy"), Fill("XPositionMaskedTextBox", "150", "YPositionMaskedTextBox", "0", "QuantityTextBox", "3"));
+                ModalAnswer.Run(() => Modules.Click(host.Transform(), "buttonCopy"), Fill("XPositionMaskedTextBox", "150", "YPositionMaskedTextBox", "0", "QuantityTextBox", "3"));
                 Assert.Equal(new[] { 0.0, 150, 300, 450 }, host.Database.Entities.Select(e => Math.Round(e.Bounds.XMin, 6)).OrderBy(x => x).ToArray());
 
                 host.Execute("SELECT:ENTITYID " + shape.EntityID + "\r\n");
-                ModalAnswer.Run(() => Click(host, "buttonArray"), dialog =>
+                ModalAnswer.Run(() => Modules.Click(host.Transform(), "buttonArray"), dialog =>
                 {
                     ModalAnswer.Control<RadioButton>(dialog, "GapRadioButton").Checked = true;
                     Fill("XPositionMaskedTextBox", "0", "YPositionMaskedTextBox", "20", "ColumnsTextBox", "1", "RowsTextBox", "3")(dialog);
