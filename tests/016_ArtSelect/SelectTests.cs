@@ -32,7 +32,7 @@ namespace ToolShop.Tests
         }
 
         [Fact]
-        public void SelectAllNoneInvertAndByLayer()
+        public void SelectAllNoneAndByLayer()
         {
             ClosedShape cut, engrave;
             using (Host host = Open(out cut, out engrave))
