@@ -152,7 +152,7 @@ namespace DalveRen
             // may keep the dialog open.
             Properties.Settings.Default.Save();
 
-            this.Close();
+            this.DialogResult = DialogResult.OK;
         }
 
         private void cancelButton_Click(object sender, EventArgs e)
@@ -446,15 +446,15 @@ namespace DalveRen
 
         /// <summary>
         /// Runs as the dialog closes and keeps it open (e.Cancel) when automatic toolpathing cannot
-        /// go ahead. The OK button's DialogResult closes the form, so this is the last point where
-        /// the choice can be stopped; Cancel clears isOKClicked, so those checks are skipped and
+        /// go ahead. The OK button's handler sets DialogResult OK after its work, so this is the last
+        /// point where the choice can be stopped; with any other result the checks are skipped and
         /// the dialog always closes.
         /// </summary>
         private void DynQuantityForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Checks apply only when OK was pressed and both ATP and Toolpath are on. Any other
             // combination closes without looking at templates or tools.
-            if (isOKClicked && enableATPCheckBox.Checked && toolpathCheckBox.Checked)
+            if (DialogResult == DialogResult.OK && enableATPCheckBox.Checked && toolpathCheckBox.Checked)
             {
                 // Check with the selected machining templates, if a suitable
                 // tool can be generated from the templates later on when the
@@ -481,7 +481,7 @@ namespace DalveRen
                 // the dialog open, so the user can assign templates through the Layers button.
                 if (foundMachiningTemplate)
                 {
-                    List<SettingsData.TemplateMapItem> machiningTemplates = SettingsData.AllTemplates.LoadMasterTemplates().GetMachiningTemplates();
+                    List<SettingsData.TemplateMapItem> machiningTemplates = (List<SettingsData.TemplateMapItem>)SettingsData.AllTemplates.LoadMasterTemplates().GetMachiningTemplates();
                     // Keyed by tool changer number, so each number is reported once and the list
                     // is shown in ascending order. Only the first name found for a number is kept.
                     SortedDictionary<int, String> toolsToGenerate = new SortedDictionary<int, string>();
@@ -511,12 +511,12 @@ namespace DalveRen
                                 FieldInfo strategyFieldInfo = null;
                                 SerializationInfo strategySerInfo = null;
 
-                                // Cut, Punch and VectorStroking templates are read as
-                                // ToolpathingStrategy, and Engrave as EngravingStrategy. Any other
+                                // Offset, drilling and centreline templates are read as
+                                // ToolpathingStrategy, and fills as EngravingStrategy. Any other
                                 // category adds no tools to check.
-                                if (foundTemplateItem.Category == TemplateCategory.Cut ||
-                                    foundTemplateItem.Category == TemplateCategory.Punch ||
-                                    foundTemplateItem.Category == TemplateCategory.VectorStroking)
+                                if (foundTemplateItem.Category == TemplateCategory.PlasmaOrRouting ||
+                                    foundTemplateItem.Category == TemplateCategory.Drills ||
+                                    foundTemplateItem.Category == TemplateCategory.Centreline)
                                 {
                                     // Prefixes of the keys in the strategy's serialization info. A
                                     // full key is the prefix plus the ToolName parameter name, so
@@ -611,7 +611,7 @@ namespace DalveRen
                                     }
 
                                 }
-                                else if (foundTemplateItem.Category == TemplateCategory.Engrave)
+                                else if (foundTemplateItem.Category == TemplateCategory.Fills)
                                 {
                                     String toolName = "`tool`";
 
