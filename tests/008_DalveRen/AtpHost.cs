@@ -32,6 +32,8 @@ namespace ToolShop.Tests
             IsMdiContainer = true;
             ShowInTaskbar = false;
             ForgetHost();
+            // Found by its name as the main window; set outright, as other open test hosts bear the same name.
+            typeof(Globals).GetField("mp", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, this);
             Show();
             new Form { MdiParent = this, Text = "View" }.Show();
             Application.DoEvents();
