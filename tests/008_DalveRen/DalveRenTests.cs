@@ -22,7 +22,7 @@ namespace ToolShop.Tests
         public DalveRenTests(ProgramFolder folder)
         {
             this.folder = folder;
-            Globals.StartWorkSheetManager();
+            Assert.True(folder.Start());
         }
 
         /// <summary> A DXF file with one closed rectangle on the layer. </summary>
@@ -209,8 +209,8 @@ namespace ToolShop.Tests
                 finally
                 {
                     // The module found is kept for the rest of the run; a new start forgets it.
-                    ProgramFolder.Restart(typeof(Globals_ATP), "nestingModule");
-                    ProgramFolder.Restart(typeof(Globals_ATP), "_GetNestingTemplates");
+                    foreach (string field in new[] { "nestingModule", "_GetNestingTemplates" })
+                        typeof(Globals_ATP).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 }
             }
         }
