@@ -31,7 +31,7 @@ namespace ToolShop.Tests
             // An exception in a window's event would otherwise make Mono end the application.
             Application.ThreadException += OnThreadException;
             // Globals keeps the main form it found; each test has a new one.
-            Host.Forget(typeof(SettingsData.Globals), "mp");
+            ForgetMainWindow();
             Form = new FormMain();
             typeof(Form).GetEvent("Load").RemoveEventHandler(Form, Delegate.CreateDelegate(typeof(EventHandler), Form, "FormMain_Load"));
             // Before the check, Load hides the ribbon and the tool strip panels.
@@ -113,6 +113,20 @@ namespace ToolShop.Tests
             type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
+        /// <summary>
+        /// Globals keeps the main form it found, its type and the methods it looked up on it
+        /// (mp, mt_MdiParentType, mi_*); they are forgotten, so that the next test's main window,
+        /// of whatever type, is found afresh.
+        /// </summary>
+        public static void ForgetMainWindow()
+        {
+            foreach (FieldInfo field in typeof(SettingsData.Globals).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+            {
+                if (field.Name == "mp" || field.Name == "mt_MdiParentType" || field.Name.StartsWith("mi_"))
+                    field.SetValue(null, null);
+            }
+        }
+
         static void Assert(bool condition, string what)
         {
             if (!condition)
@@ -149,21 +163,13 @@ namespace ToolShop.Tests
             // form go with the test, as before it.
             SettingsData.Globals.WorksheetManager = null;
             SettingsData.Globals.OutputOptionsManager = null;
-            // The library read this test's folder: it is left as at the start of a program.
-            foreach (FieldInfo field in typeof(SettingsData.MaterialLibrary).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static))
-            {
-                if (field.IsLiteral || field.IsInitOnly)
-                    continue;
-                if (field.FieldType == typeof(SettingsData.ToolShopDataSet) || field.FieldType == typeof(SettingsData.ToolShopDataSetTableAdapters.MaterialLibraryTableAdapter))
-                    field.SetValue(null, Activator.CreateInstance(field.FieldType));
-                else
-                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-            }
+            // The library read this test's folder: it is left as at the start of a program, its
+            // static constructor run again (a new data set, binding source and view on it).
+            typeof(SettingsData.MaterialLibrary).TypeInitializer.Invoke(null, null);
             ProgramDir.SetValue(null, programDirBefore);
             foreach (KeyValuePair<string, object> setting in settingsBefore)
                 settings[setting.Key] = setting.Value;
-            Host.Forget(typeof(SettingsData.Globals), "mp");
-            Host.Forget(typeof(SettingsData.Globals), "mt_MdiParentType");
+            ForgetMainWindow();
         }
     }
 
