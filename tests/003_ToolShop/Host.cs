@@ -19,15 +19,20 @@ namespace ToolShop.Tests
         static readonly FieldInfo ProgramDir = typeof(SettingsData.Globals).GetField("mt_ToolShopDir", BindingFlags.NonPublic | BindingFlags.Static);
         readonly object programDirBefore = ProgramDir.GetValue(null);
         public readonly ProgramFolder Folder = new ProgramFolder();
-        readonly System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(SettingsData.Globals).Assembly
-            .GetType("SettingsData.Properties.Settings").GetProperty("Default", BindingFlags.Public | BindingFlags.Static).GetValue(null, null);
-        readonly Dictionary<string, object> settingsBefore = new Dictionary<string, object>();
+        readonly Dictionary<System.Configuration.ApplicationSettingsBase, Dictionary<string, object>> settingsBefore =
+            new Dictionary<System.Configuration.ApplicationSettingsBase, Dictionary<string, object>>();
         public readonly FormMain Form;
 
         public Host(params string[] modules)
         {
-            foreach (System.Configuration.SettingsProperty property in settings.Properties)
-                settingsBefore[property.Name] = settings[property.Name];
+            // The user settings of SettingsData, the host and the modules as the test found them; Dispose puts them back.
+            foreach (Assembly assembly in new[] { typeof(SettingsData.Globals).Assembly, typeof(FormMain).Assembly }
+                .Concat(modules.Select(m => Assembly.LoadFile(Path.Combine(BinFolder, m)))))
+            {
+                System.Configuration.ApplicationSettingsBase settings = Settings(assembly);
+                if (settings != null && !settingsBefore.ContainsKey(settings))
+                    settingsBefore[settings] = settings.Properties.Cast<System.Configuration.SettingsProperty>().ToDictionary(p => p.Name, p => settings[p.Name]);
+            }
             // An exception in a window's event would otherwise make Mono end the application.
             Application.ThreadException += OnThreadException;
             // Globals keeps the main form it found; each test has a new one.
@@ -113,6 +118,13 @@ namespace ToolShop.Tests
             type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
+        /// <summary>The user settings (Properties.Settings.Default) of the program's assembly, null if it has none.</summary>
+        public static System.Configuration.ApplicationSettingsBase Settings(Assembly assembly)
+        {
+            Type type = assembly.GetTypes().FirstOrDefault(t => t.FullName.EndsWith(".Properties.Settings") && typeof(System.Configuration.ApplicationSettingsBase).IsAssignableFrom(t));
+            return type == null ? null : (System.Configuration.ApplicationSettingsBase)type.GetProperty("Default", BindingFlags.Public | BindingFlags.Static).GetValue(null, null);
+        }
+
         /// <summary>
         /// Globals keeps the main form it found, its type and the methods it looked up on it
         /// (mp, mt_MdiParentType, mi_*); they are forgotten, so that the next test's main window,
@@ -167,8 +179,9 @@ namespace ToolShop.Tests
             // static constructor run again (a new data set, binding source and view on it).
             typeof(SettingsData.MaterialLibrary).TypeInitializer.Invoke(null, null);
             ProgramDir.SetValue(null, programDirBefore);
-            foreach (KeyValuePair<string, object> setting in settingsBefore)
-                settings[setting.Key] = setting.Value;
+            foreach (KeyValuePair<System.Configuration.ApplicationSettingsBase, Dictionary<string, object>> settings in settingsBefore)
+                foreach (KeyValuePair<string, object> setting in settings.Value)
+                    settings.Key[setting.Key] = setting.Value;
             ForgetMainWindow();
         }
     }

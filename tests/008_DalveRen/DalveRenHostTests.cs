@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Specialized;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using SettingsData;
@@ -32,6 +34,55 @@ namespace ToolShop.Tests
                     Assert.Single(import.Controls.Find("atpGroupBox", false));
                 }
             }
+        }
+
+        // File > Import with the ATP module loaded: the module shows the open dialog, takes the
+        // copies of each picked DXF file and imports them into the host's drawing, stacked in Y
+        // with the copies side by side; the host leaves the files to it and reads none again.
+        [Fact]
+        public void ImportThroughTheAtpModuleReadsEachDxfOncePerCopyStacked()
+        {
+            using (Host host = new Host("ArtDisplay.dll", "ArtSelect.dll", "ArtTransform.dll", "DalveRen.dll"))
+            {
+                File.WriteAllLines(host.Folder.File("a.dxf"), Rectangle("Cut", 100, 40));
+                File.WriteAllLines(host.Folder.File("b.dxf"), Rectangle("Cut", 50, 20));
+                Host.Settings(typeof(FormMain).Assembly)["ImportDocumentDirectory"] = host.Folder.Path;
+                Globals.RepositionOnImport = true;
+                Globals_ATP.EnableATP = true;
+                Globals_ATP.Toolpath = false;
+                Globals_ATP.Group = true;
+                Globals_ATP.Nest = false;
+                using (DialogAnswers answers = new DialogAnswers(form =>
+                {
+                    if (form is DalveRen.DynQuantityForm)
+                        return () =>
+                        {
+                            NumericUpDown[] copies = DialogAnswers.Find<TableLayoutPanel>(form, "quantityTableLayoutPanel").Controls.OfType<NumericUpDown>().ToArray();
+                            copies[0].Value = 3;
+                            copies[1].Value = 2;
+                            DialogAnswers.Find<Button>(form, "okButton").PerformClick();
+                        };
+                    return DialogAnswers.PickFiles(form, "a.dxf", "b.dxf");
+                }))
+                {
+                    ((ToolStripMenuItem)host.Get("importToolStripMenuItem")).PerformClick();
+                    Assert.True(Host.WaitFor(() => !((ToolStripProgressBar)host.Get("progressBar")).Visible));
+                    Application.DoEvents();
+                    Assert.Empty(answers.Messages);
+                }
+                Assert.Empty(host.Errors);
+                // Three copies of the first drawing in a row, two of the second 45 above them.
+                var bounds = host.Database.Entities.Select(e => DataTools.Methods.GetBounds(new[] { e }))
+                    .Select(b => Math.Round(b.XMin, 6) + "," + Math.Round(b.YMin, 6)).OrderBy(p => p).ToArray();
+                Assert.Equal(new[] { "0,0", "0,45", "105,0", "210,0", "55,45" }.OrderBy(p => p), bounds);
+            }
+        }
+
+        /// <summary> A DXF drawing of one closed rectangle on the layer. </summary>
+        private static string[] Rectangle(string layer, double width, double height)
+        {
+            return ("0 SECTION 2 ENTITIES 0 LWPOLYLINE 8 " + layer + " 90 4 70 1 10 0 20 0 10 " + width + " 20 0 10 " + width +
+                " 20 " + height + " 10 0 20 " + height + " 0 ENDSEC 0 EOF").Split(' ');
         }
     }
 }

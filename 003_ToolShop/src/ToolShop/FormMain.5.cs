@@ -514,8 +514,7 @@ namespace ToolShop
                 #region Touch
                 // The ATP shell's open method is looked up by reflection. When it is absent,
                 // result stays Abort.
-                if (!IsFromRecentFileList ||
-				    IsFromRecentFileList && recentFilterIndex == ExportFormat.DXT)
+                if (!IsFromRecentFileList)
 				{
 					object newModuleForm = Globals.ModuleForm(ATP.ATPSHELL_NAME);
 					if (newModuleForm != null)
@@ -525,8 +524,7 @@ namespace ToolShop
 							BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.Public);
 						if (m != null)
 						{
-							result = (DialogResult)m.Invoke(newModuleForm, new object[] { openDialog, 
-                                importJob, IsFromRecentFileList, recentFilterIndex, recentFileName });
+							result = (DialogResult)m.Invoke(newModuleForm, new object[] { openDialog.Dialog, importJob });
 						}
 					}
 				}
@@ -540,7 +538,8 @@ namespace ToolShop
             //'result' is 'Abort' if ATP not loaded or if open cancelled from ATP Invoke. 
             if ((IsFromRecentFileList && result == DialogResult.OK && 
 				openDialog.FilterIndex != (int)ExportFormat.DXT) || (!IsFromRecentFileList && result == DialogResult.OK && 
-				openDialog.FilterIndex != (int)ExportFormat.TSNEST && openDialog.FilterIndex != (int)ExportFormat.DXT))
+				openDialog.FilterIndex != (int)ExportFormat.TSNEST && openDialog.FilterIndex != (int)ExportFormat.DXT &&
+				openDialog.FilterIndex != (int)ExportFormat.DXF))
 			{
 				if (IsFromRecentFileList)
 				{

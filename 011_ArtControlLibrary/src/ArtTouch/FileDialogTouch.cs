@@ -68,9 +68,19 @@ namespace ArtTouch
 
     public sealed class OpenFileDialogTouch : FileDialogTouch
     {
-        public OpenFileDialogTouch() : base(new OpenFileDialog())
+        private readonly OpenFileDialog openDialog;
+
+        public OpenFileDialogTouch() : this(new OpenFileDialog())
         {
         }
+
+        private OpenFileDialogTouch(OpenFileDialog dialog) : base(dialog)
+        {
+            openDialog = dialog;
+        }
+
+        /// <summary>The dialog itself, for the ATP module's open, which shows it (FormDalveRen.ATPStart).</summary>
+        public OpenFileDialog Dialog { get { return openDialog; } }
     }
 
     public sealed class SaveFileDialogTouch : FileDialogTouch
