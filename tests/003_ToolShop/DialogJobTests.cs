@@ -25,6 +25,7 @@ namespace ToolShop.Tests
                 Assert.Equal(typeof(MaterialLibraryForm), Shown(host, () => host.Form.Execute("ToolShop:ARTANCHORMATERIALSHOW")));
                 Assert.Equal(typeof(MaterialTemplatesForm), Shown(host, () => host.Form.Execute("ToolShop:ARTANCHORTOOLSELECT")));
                 Assert.Equal(typeof(PostProcessorPickerForm), Shown(host, () => host.Form.Execute("ToolShop:ARTTOOLSHOPLOGIN")));
+                Assert.Empty(host.Errors);
                 Assert.Equal("InfoDialog", Shown(host, () => host.Call("aboutToolStripMenuItem_Click", null, EventArgs.Empty)).Name);
             }
         }
@@ -57,10 +58,8 @@ namespace ToolShop.Tests
         {
             using (Host host = new Host("ArtDisplay.dll"))
             {
-                // The editor lists the tool types of the program folder.
-                SettingsData.Toolpathing.ToolTypeBuilder.SaveToolTypes(host.Folder.File("ToolTypes.soap"), new SettingsData.Toolpathing.ToolTypes());
+                // The editor lists the tool types of the program folder, from the ToolTypes.soap it ships.
                 Host.Forget(typeof(SettingsData.Toolpathing.ToolTypeBuilder), "currentToolTypes");
-                Assert.True(File.Exists(host.Folder.File("ToolTypes.soap")));
                 string file = host.Folder.File("machine.ngc");
                 new PostProcessorSettings().SaveToFile(ref file);
                 object opened = null;

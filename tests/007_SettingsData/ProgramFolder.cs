@@ -9,7 +9,7 @@ namespace ToolShop.Tests
     /// <summary>
     /// The program takes its folder from the entry assembly (ToolShop.exe), which the test runner
     /// does not have; each test gets a new temporary program folder instead, holding the
-    /// database the build ships, as shipped.
+    /// database and tool types the build ships, as shipped.
     /// </summary>
     public sealed class ProgramFolder : IDisposable
     {
@@ -19,11 +19,12 @@ namespace ToolShop.Tests
         {
             Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "toolshop-" + Guid.NewGuid().ToString("N")) + System.IO.Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Path);
-            // The database as the part ships it (built into the tests): the copy in the output
-            // folder is the program's own, which a start of ToolShop.exe there fills with materials.
-            using (Stream shipped = typeof(ProgramFolder).Assembly.GetManifestResourceStream("ToolShop.mdb"))
-            using (Stream copy = System.IO.File.Create(System.IO.Path.Combine(Path, "ToolShop.mdb")))
-                shipped.CopyTo(copy);
+            // The data files as the part ships them (built into the tests): the copies in the output
+            // folder are the program's own, which a start of ToolShop.exe there changes.
+            foreach (string name in new[] { "ToolShop.mdb", "ToolTypes.soap" })
+                using (Stream shipped = typeof(ProgramFolder).Assembly.GetManifestResourceStream(name))
+                using (Stream copy = System.IO.File.Create(System.IO.Path.Combine(Path, name)))
+                    shipped.CopyTo(copy);
             typeof(Globals).GetField("mt_ToolShopDir", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path);
         }
 

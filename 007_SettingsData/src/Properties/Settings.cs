@@ -490,7 +490,7 @@ namespace SettingsData.Properties
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("")]
+        [DefaultSettingValue("External_Drivers/Post_Processors/")]
         public string PostProcessorFile
         {
             get { return (string)this["PostProcessorFile"]; }
