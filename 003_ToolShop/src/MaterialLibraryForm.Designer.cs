@@ -322,10 +322,18 @@ partial class MaterialLibraryForm
         {
             BindingSource bs = (BindingSource)s;
             if (bs.List.GetType() == typeof(BindingSource))
+                this._isNewRow = true;
+        });
+        // The binding source adds the row itself (under Mono a row handed back from AddingNew is added
+        // to the list a second time, which the data view refuses); it gets its first values as it
+        // becomes current.
+        this._matLibBindingSource.CurrentChanged += new EventHandler((s, e) =>
+        {
+            DataRowView row = ((BindingSource)s).Current as DataRowView;
+            if (this._isNewRow && row != null && row.IsNew && row["MaterialName"] is DBNull)
             {
                 this.unsubscribeFromEvents();
-                this._isNewRow = true;
-                e.NewObject = MaterialLibrary.NewRow();
+                MaterialLibrary.NewRow(row);
                 this.subscribeToEvents();
             }
         });

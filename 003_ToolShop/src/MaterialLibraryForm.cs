@@ -146,7 +146,12 @@ public sealed partial class MaterialLibraryForm : Form
     private void updateMatLibrary(object sender, EventArgs e)
     {
         this.unsubscribeFromEvents();
+        // No more rows are added: under Mono the grid drops the row being added (and adds another)
+        // when it is reset or unbound. The grid's binding source commits its current row, the row
+        // being added, which the library's binding source and Validate leave pending under Mono.
+        this._matLibDataGrid.AllowUserToAddRows = false;
         MaterialLibrary.CommitChangesToDataset(this);
+        this._matLibBindingSource.EndEdit();
         this._matLibDataGrid.DataSource = null;
         this.EnableSorting(false);
         // Load converts every row from mm into display units, so this loop must stay its exact

@@ -83,19 +83,16 @@ namespace SettingsData
 		}
 
 		/// <summary>
-		/// Creates a new <c>MaterialLibraryRow</c> row object and adds it to the backing material library array.  Also updats
-		/// the dataview for good measure.
+		/// Gives a new <c>MaterialLibraryRow</c> row object, just added to the backing material library through a binding
+		/// source, its first values.
 		/// </summary>
 		/// <returns>The new DataSet row representing a <c>Material</c> instance.</returns>
-		public static DataRowView NewRow()
+		public static DataRowView NewRow(DataRowView newDataRowView)
 		{
 			// BindingSource.AddNew hands back a pending DataRowView. Under standard ADO.NET
 			// behaviour the row joins dataSet.MaterialLibrary only when the edit ends, through
 			// EndEdit or by moving the binding position. CancelEdit discards it. Until then it is
 			// invisible to the Select calls in this class.
-			DataRowView newDataRowView = (DataRowView)bindingSource.AddNew();		// This effectively calls dataSet.MaterialLibrary.RowNew() and adds a new row to the
-			// bindingSource and trha should yield a dataSet.MaterialLibrary.AddMaterialLibraryRow() call too.
-
 			newDataRowView["MaterialName"] = String.Empty;
 			// Every column is given a value so that the DBNull guards in the Check methods do not
 			// skip the row. InfiniteQuantity true with Quantity 0 and NegativeQuantity false

@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ArtManagedLibrary;
 using Qios.DevSuite.Components;
@@ -27,6 +29,65 @@ namespace ToolShop.Tests
                 Assert.Equal(typeof(PostProcessorPickerForm), Shown(host, () => host.Form.Execute("ToolShop:ARTTOOLSHOPLOGIN")));
                 Assert.Empty(host.Errors);
                 Assert.Equal("InfoDialog", Shown(host, () => host.Call("aboutToolStripMenuItem_Click", null, EventArgs.Empty)).Name);
+            }
+        }
+
+        // In the material library a user deletes a material, changes another, adds one in the
+        // grid's new row and saves with OK: the database holds the result. The grid's columns are
+        // bound through hidden names, so the values go where the grid puts them, into its current row.
+        [Fact]
+        public void MaterialLibraryKeepsAddedChangedAndDeletedMaterials()
+        {
+            using (Host host = new Host("ArtDisplay.dll"))
+            {
+                bool forceExit;
+                Assert.True(ProgramFolder.WithoutDialog(() => SettingsData.MaterialLibrary.IsDatabaseOK(out forceExit)));
+                var oak = SettingsData.MaterialLibrary.Add("oak", 2440, 1220, 18, true, false, false, false, 5, string.Empty);
+                var pine = SettingsData.MaterialLibrary.Add("pine", 2500, 1250, 12, true, false, false, false, 3, string.Empty);
+                // Walnut keeps oak off the last row: entering the new row from the last one upsets Mono's grid.
+                SettingsData.MaterialLibrary.Add("walnut", 2500, 1250, 20, true, false, false, false, 1, string.Empty);
+                var kept = SettingsData.MaterialLibrary.GetRows().Where(r => r.MaterialID != pine.MaterialID).Select(r => r.MaterialID).ToList();
+                var seen = Dialogs.Answer(() => host.Form.Execute("ToolShop:ARTANCHORMATERIALSHOW"), f =>
+                {
+                    try
+                    {
+                        Func<string, object> field = name => typeof(MaterialLibraryForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                        var grid = (DataGridView)field("_matLibDataGrid");
+                        var rows = (BindingSource)field("_matLibBindingSource");
+                        int column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index;
+                        Func<int, int> rowOf = id => grid.Rows.Cast<DataGridViewRow>().First(r => r.DataBoundItem != null && (int)((DataRowView)r.DataBoundItem)["MaterialID"] == id).Index;
+                        grid.CurrentCell = grid[column, rowOf(pine.MaterialID)];
+                        grid.Rows[grid.CurrentCell.RowIndex].Selected = true;
+                        typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                        grid.CurrentCell = grid[column, rowOf(oak.MaterialID)];
+                        ((DataRowView)rows.Current)["Quantity"] = 7;
+                        grid.CurrentCell = grid[column, grid.NewRowIndex];
+                        var added = (DataRowView)rows.Current;
+                        added["MaterialName"] = "ALU";
+                        added["MaterialWidth"] = SettingsData.Units.fromMM(2000.0);
+                        added["MaterialHeight"] = SettingsData.Units.fromMM(1000.0);
+                        added["MaterialThickness"] = SettingsData.Units.fromMM(3.0);
+                        added["InfiniteQuantity"] = false;
+                        added["Quantity"] = 4;
+                        ((Button)field("btnOk")).PerformClick();
+                    }
+                    finally
+                    {
+                        // A step that fails leaves the dialog open; it is closed so that the test ends.
+                        if (f.Visible)
+                            f.DialogResult = DialogResult.Cancel;
+                    }
+                    return true;
+                });
+                Assert.IsType<MaterialLibraryForm>(Assert.Single(seen));
+                Assert.Empty(host.Errors);
+                Assert.Equal(7, SettingsData.MaterialLibrary.FindByMaterialID(oak.MaterialID).Quantity);
+                var alu = Assert.Single(SettingsData.MaterialLibrary.GetRows("alu"));
+                Assert.Equal(kept.Concat(new[] { alu.MaterialID }).OrderBy(id => id), SettingsData.MaterialLibrary.GetRows().Select(r => r.MaterialID).OrderBy(id => id));
+                Assert.Equal(new[] { 2000.0, 1000.0, 3.0 }, new[] { alu.MaterialWidth, alu.MaterialHeight, alu.MaterialThickness });
+                Assert.Equal(4, alu.Quantity);
+                Assert.False(alu.InfiniteQuantity);
+                Assert.False(alu.Remnant);
             }
         }
 

@@ -54,7 +54,7 @@ namespace ToolShop.Tests
         {
             Assert.True(DatabaseOK());
             MaterialLibrary.DatasetFill();
-            var view = MaterialLibrary.NewRow();
+            var view = MaterialLibrary.NewRow((System.Data.DataRowView)MaterialLibrary.BindingSource.AddNew());
             view["MaterialName"] = "ALU";
             view["MaterialWidth"] = 2000.0;
             view["MaterialHeight"] = 1000.0;
