@@ -79,7 +79,7 @@ partial class MaterialLibraryForm
         | System.Windows.Forms.AnchorStyles.Left) 
         | System.Windows.Forms.AnchorStyles.Right)));
         this._matLibDataGrid.AutoGenerateColumns = false;
-        this._matLibDataGrid.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCellsExceptHeaders;
+        this._matLibDataGrid.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.None;
         dataGridViewCellStyle4.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
         dataGridViewCellStyle4.BackColor = System.Drawing.SystemColors.Control;
         dataGridViewCellStyle4.Font = new System.Drawing.Font(StringResources.GetString(1984262136), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -322,10 +322,18 @@ partial class MaterialLibraryForm
         {
             BindingSource bs = (BindingSource)s;
             if (bs.List.GetType() == typeof(BindingSource))
+                this._isNewRow = true;
+        });
+        // The binding source adds the row itself (under Mono a row handed back from AddingNew is added
+        // to the list a second time, which the data view refuses); it gets its first values as it
+        // becomes current.
+        this._matLibBindingSource.CurrentChanged += new EventHandler((s, e) =>
+        {
+            DataRowView row = ((BindingSource)s).Current as DataRowView;
+            if (this._isNewRow && row != null && row.IsNew && row["MaterialName"] is DBNull)
             {
                 this.unsubscribeFromEvents();
-                this._isNewRow = true;
-                e.NewObject = MaterialLibrary.NewRow();
+                MaterialLibrary.NewRow(row);
                 this.subscribeToEvents();
             }
         });
