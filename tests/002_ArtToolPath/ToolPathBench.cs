@@ -5,6 +5,7 @@ using ArtDataSet;
 using ArtGeometry;
 using SettingsData;
 using SettingsData.Toolpathing;
+using ToolShop;
 
 namespace ToolShop.Tests
 {
@@ -27,6 +28,38 @@ namespace ToolShop.Tests
             Form.MdiParent = Host.Form;
             typeof(ArtToolPath.FormToolPath).GetField("DisplayForm", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(Form, Host.Form.GetModuleWindow("VIEW"));
+        }
+
+        /// <summary>
+        /// Gives the module the two host methods its menu commands call, as its Load would bind
+        /// them if their names (hidden) resolved: activating the module's button (the host's
+        /// ActivateModule) and passing a command on (the host's Execute).
+        /// </summary>
+        public void BindHostMethods()
+        {
+            SetField("ActivateFormButton", typeof(FormMain).GetMethod("ActivateModule"));
+            SetField("HostGetMethodFive", typeof(FormMain).GetMethod("Execute"));
+        }
+
+        private void SetField(string name, object value)
+        {
+            typeof(ArtToolPath.FormToolPath).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Form, value);
+        }
+
+        /// <summary>
+        /// Calls one of the module's private event handlers, as its button or menu item would.
+        /// </summary>
+        public void Click(string handler)
+        {
+            try
+            {
+                typeof(ArtToolPath.FormToolPath).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(Form, new object[] { null, EventArgs.Empty });
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
         }
 
         public ArtTSDataBase Db

@@ -429,5 +429,184 @@ namespace ToolShop.Tests
                 Assert.True(AllTemplates.LoadToolpathingTemplates().Templates.ContainsKey("Profile 2mm"));
             }
         }
+
+        // Editing the toolpaths of the selection (the module's edit button) opens the toolpathing
+        // dialog on the strategy they were made with; OK re-toolpaths them with what it holds.
+        [Fact]
+        public void EditingToolpathsRetoolpathsWithTheEditedStrategy()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(10, 10, 50));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                Assert.Equal(9, Bounds.GetBounds(shape.GetClosedToolPath(0)).XMin, 6);
+                bench.Db.SelectItem(shape);
+                // The dialog works with the tools of the tool changer.
+                SaveChanger(1, "Router 6", SaveRouterDefaults("Router 6"));
+
+                List<Form> shown = OkInTheToolpathingDialog(() => bench.Click("OnToolpathingRequested"), dialog =>
+                {
+                    object tool = dialog.CurrentStrategy.MainTool;
+                    tool.GetType().GetProperty(ToolParameter.CutWidth.Name).SetValue(tool, 6.0);
+                });
+
+                Assert.Contains(shown, f => f is ArtToolPath.DynTemplateForm2);
+                Assert.Equal(1, shape.ClosedToolPathCount());
+                Assert.Equal(7, Bounds.GetBounds(shape.GetClosedToolPath(0)).XMin, 6);
+            }
+        }
+
+        // With drilled and routed shapes selected, editing asks which kind to edit; the drill
+        // points picked are re-drilled with the tool set in the dialog and the routed outline
+        // stays as it was.
+        [Fact]
+        public void EditingAMixedSelectionAsksWhichKindToEdit()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape circle = bench.Shape(ToolPathBench.Circle(30, 30, 3));
+                // The drilling dialog marks its strategies as drill point toolpathing.
+                ToolpathingStrategy drilling = ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 3.0, ToolParameter.IsDrillingTool, null));
+                drilling.DrillPointToolPathing = true;
+                new ArtToolPath.ToolPathingTool(bench.Db).DrillToolPathSelection(drilling);
+                bench.Db.UnSelectAll();
+                ClosedShape square = bench.Shape(ToolPathBench.Square(60, 10, 40));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                bench.Db.SelectItem(circle);
+                ToolDefaults drill = new ToolDefaults("Drill 3", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.IsDrillingTool });
+                IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
+                all["Drill 3"] = drill;
+                ToolDefaults.SaveDefaults(all);
+                SaveChanger(1, "Drill 3", drill);
+
+                List<Form> shown = OkInTheToolpathingDialog(() => bench.Click("OnToolpathingRequested"), dialog =>
+                {
+                    object tool = dialog.CurrentStrategy.MainTool;
+                    tool.GetType().GetProperty(ToolParameter.CutWidth.Name).SetValue(tool, 5.0);
+                }, f =>
+                {
+                    ListBox kinds = f.Controls.OfType<ListBox>().Single();
+                    Assert.Equal(new object[] { ArtToolPath.ToolpathSelectionType.Normal, ArtToolPath.ToolpathSelectionType.Drill }, kinds.Items.Cast<object>().ToArray());
+                    kinds.SelectedItem = ArtToolPath.ToolpathSelectionType.Drill;
+                    ((Button)f.AcceptButton).PerformClick();
+                    return false;
+                });
+
+                Assert.Contains(shown, f => f is ArtToolPath.DynTemplateForm2);
+                Assert.Equal(5.0, ToolParameter.GetPropertyValue(circle.GetClosedToolPath(0).Strategy.MainTool, ToolParameter.CutWidth.Name, typeof(double)));
+                Assert.Equal(30, circle.GetClosedToolPath(0)[0].P1.X, 6);
+                Assert.Equal(59, Bounds.GetBounds(square.GetClosedToolPath(0)).XMin, 6);
+                Assert.Equal(2.0, ToolParameter.GetPropertyValue(square.GetClosedToolPath(0).Strategy.MainTool, ToolParameter.CutWidth.Name, typeof(double)));
+            }
+        }
+
+        /// <summary>
+        /// Gives the toolpathing dialog the settings and clicks its OK once it has loaded (its Load
+        /// pumps messages while it reads the templates, so the dialog is visible before then);
+        /// other windows go to the answer given, or are closed, so the test fails instead of
+        /// waiting.
+        /// </summary>
+        private static List<Form> OkInTheToolpathingDialog(Action job, Action<ArtToolPath.DynTemplateForm2> settings, Func<Form, bool> other = null)
+        {
+            return Dialogs.Answer(job, f =>
+            {
+                ArtToolPath.DynTemplateForm2 dialog = f as ArtToolPath.DynTemplateForm2;
+                if (dialog == null)
+                {
+                    if (other != null)
+                        return other(f);
+                    f.Close();
+                    return false;
+                }
+                Timer loaded = new Timer();
+                loaded.Interval = 100;
+                loaded.Tick += (o, e) =>
+                {
+                    if (new System.Diagnostics.StackTrace().GetFrames().Any(frame => frame.GetMethod().Name == "OnLoad"))
+                        return;
+                    loaded.Stop();
+                    loaded.Dispose();
+                    settings(dialog);
+                    ((Button)Field(dialog, "okButton")).PerformClick();
+                };
+                loaded.Start();
+                return true;
+            });
+        }
+
+        // The toolpath command (TOOLPATHSELECTEDENTITIES, as the host's ribbon sends it) shows the
+        // toolpathing dialog with the tool changer's tool; OK toolpaths the selection with it and
+        // puts the starts at the south-west.
+        [Fact]
+        public void ToolpathCommandToolpathsTheSelectionWithTheDialogsTool()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                bench.BindHostMethods();
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(10, 10, 50));
+                SaveChanger(1, "Router 6", SaveRouterDefaults("Router 6"));
+
+                List<Form> shown = OkInTheToolpathingDialog(() => bench.Execute("ToolPath:ToolpathSelectedEntities"), dialog =>
+                {
+                    object tool = dialog.CurrentStrategy.MainTool;
+                    tool.GetType().GetProperty(ToolParameter.CutWidth.Name).SetValue(tool, 4.0);
+                });
+
+                Assert.Single(shown);
+                Assert.Equal(1, shape.ClosedToolPathCount());
+                Bounds around = Bounds.GetBounds(shape.GetClosedToolPath(0));
+                Assert.Equal(8, around.XMin, 6);
+                Assert.Equal(62, around.YMax, 6);
+            }
+        }
+
+        // The thread command (TOOLPATHTHREAD) shows the dialog for thread milling; OK mills the
+        // round holes of the selection with the thread milling tool of the changer.
+        [Fact]
+        public void ThreadCommandMillsTheRoundHoles()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                bench.BindHostMethods();
+                ClosedShape circle = bench.Shape(ToolPathBench.Circle(50, 50, 10));
+                ToolDefaults mill = new ToolDefaults("Thread mill", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.IsThreadMillingTool, ToolParameter.ThreadPitch });
+                IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
+                all["Thread mill"] = mill;
+                ToolDefaults.SaveDefaults(all);
+                SaveChanger(1, "Thread mill", mill);
+
+                List<Form> shown = OkInTheToolpathingDialog(() => bench.Execute("ToolPath:ToolpathThread"), dialog =>
+                {
+                    Assert.True(dialog.ThreadMilling);
+                    object tool = dialog.CurrentStrategy.MainTool;
+                    tool.GetType().GetProperty(ToolParameter.CutWidth.Name).SetValue(tool, 4.0);
+                    tool.GetType().GetProperty(ToolParameter.ThreadPitch.Name).SetValue(tool, 1.5);
+                });
+
+                Assert.Contains(shown, f => f is ArtToolPath.DynTemplateForm2);
+                Assert.Equal(1, circle.ThreadMillCount());
+                Assert.Equal(8, ((DArc2D)circle.GetThreadMills()[0][0]).Radius, 6);
+            }
+        }
+
+        // Removing toolpaths (the module's remove button) takes them off the selected shapes only.
+        [Fact]
+        public void RemovingToolpathsTakesThemOffTheSelection()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                bench.BindHostMethods();
+                ClosedShape kept = bench.Shape(ToolPathBench.Square(0, 0, 20));
+                ClosedShape removed = bench.Shape(ToolPathBench.Square(50, 0, 20));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                bench.Db.UnSelectAll();
+                bench.Db.SelectItem(removed);
+
+                bench.Click("OnSheetOperationClick");
+
+                Assert.Equal(0, removed.ClosedToolPathCount());
+                Assert.Equal(1, kept.ClosedToolPathCount());
+            }
+        }
     }
 }
