@@ -26,6 +26,10 @@ namespace ToolShop.Tests
                 using (Stream copy = System.IO.File.Create(System.IO.Path.Combine(Path, name)))
                     shipped.CopyTo(copy);
             typeof(Globals).GetField("mt_ToolShopDir", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path);
+            // A new installation: the first load of the templates has not yet written them with
+            // their upgrades (the user setting says it has, once any earlier test loaded them).
+            var settings = (System.Configuration.ApplicationSettingsBase)typeof(Globals).Assembly.GetType("SettingsData.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["Upgrade2014_09_16Installed_RailCutPathClearance"] = false;
         }
 
         /// <summary>
