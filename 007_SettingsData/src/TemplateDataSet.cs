@@ -34,6 +34,7 @@ namespace SettingsData
             private DataColumn columnCentrelineTemplate;
             private DataColumn columnDiamondcutTemplate;
             private DataColumn columnThreadMillTemplate;
+            private DataColumn columnID;
 
             public MaterialTemplatesDataTable()
             {
@@ -47,6 +48,9 @@ namespace SettingsData
                 this.columnCentrelineTemplate = Add("CentrelineTemplate", typeof(string));
                 this.columnDiamondcutTemplate = Add("DiamondcutTemplate", typeof(string));
                 this.columnThreadMillTemplate = Add("ThreadMillTemplate", typeof(string));
+                this.columnID = Add("ID", typeof(int));
+                this.columnID.AutoIncrement = true;
+                this.columnID.AutoIncrementSeed = 1;
             }
 
             private DataColumn Add(string name, Type type)
@@ -65,6 +69,7 @@ namespace SettingsData
             public DataColumn CentrelineTemplateColumn { get { return this.columnCentrelineTemplate; } }
             public DataColumn DiamondcutTemplateColumn { get { return this.columnDiamondcutTemplate; } }
             public DataColumn ThreadMillTemplateColumn { get { return this.columnThreadMillTemplate; } }
+            public DataColumn IDColumn { get { return this.columnID; } }
 
             public MaterialTemplatesRow AddMaterialTemplatesRow(string MaterialName, double MaterialThickness, string DrillsTemplate,
                 string OffsetTemplate, string FillsTemplate, string TextTemplate, string CentrelineTemplate,
@@ -91,6 +96,11 @@ namespace SettingsData
             internal MaterialTemplatesRow(DataRowBuilder rb) : base(rb)
             {
                 this.tableMaterialTemplates = (MaterialTemplatesDataTable)this.Table;
+            }
+
+            public int ID
+            {
+                get { return (int)this[this.tableMaterialTemplates.IDColumn]; }
             }
 
             public string MaterialName

@@ -8,7 +8,7 @@ namespace CaldaRen
     /// Mark [CLSCompliant (false)] to define a method correspondence to this class
     /// </summary>
     [CLSCompliant(false)]
-    public sealed class Win32
+    public sealed partial class Win32
     {
         /// <summary>
         /// Return int type.

@@ -23,6 +23,22 @@ namespace ArtDataSet
                 return properties;
             }
         }
+
+        /// <summary>The named value attached to the entity, or the default when it has none.</summary>
+        public object PropertyGetValIfExist(string name, object defaultValue)
+        {
+            object value;
+            return properties != null && properties.TryGetValue(name, out value) ? value : defaultValue;
+        }
+    }
+
+    public abstract partial class ToolPath
+    {
+        /// <summary>The box around the path's moves.</summary>
+        public Bounds Bounds
+        {
+            get { return Bounds.GetBounds(this); }
+        }
     }
 
     public partial class ClosedToolPath

@@ -10,7 +10,7 @@ namespace ArtDataSet
     /// figure out how it might need to be compensated (for cam) or offset (for
     /// cam-less compensation)
     /// </summary>
-    public abstract class ToolPath : List<DSegment2D>
+    public abstract partial class ToolPath : List<DSegment2D>
     {
         private ToolPath cleanupPass;
         private bool isCleanupPass = false;

@@ -65,6 +65,31 @@ namespace ArtGeometry
             return new Bounds(Math.Min(XMin, point.X), Math.Min(YMin, point.Y), Math.Min(ZMin, point.Z),
                 Math.Max(XMax, point.X), Math.Max(YMax, point.Y), Math.Max(ZMax, point.Z));
         }
+
+        /// <summary>The middle of the box (2D).</summary>
+        public DPoint2D Center
+        {
+            get { return new DPoint2D((XMin + XMax) / 2, (YMin + YMax) / 2); }
+        }
+
+        /// <summary>The box grown to take in the point.</summary>
+        public Bounds Combine(DPoint2D point)
+        {
+            return new Bounds(Math.Min(XMin, point.X), Math.Min(YMin, point.Y), ZMin,
+                Math.Max(XMax, point.X), Math.Max(YMax, point.Y), ZMax);
+        }
+
+        /// <summary>The overlap of two boxes; an empty box (no area) when they do not meet.</summary>
+        public Bounds GetIntersection(Bounds other)
+        {
+            double xmin = Math.Max(XMin, other.XMin), xmax = Math.Min(XMax, other.XMax);
+            double ymin = Math.Max(YMin, other.YMin), ymax = Math.Min(YMax, other.YMax);
+            if (xmin > xmax || ymin > ymax)
+            {
+                return new Bounds(xmin, ymin, 0, xmin, ymin, 0);
+            }
+            return new Bounds(xmin, ymin, Math.Max(ZMin, other.ZMin), xmax, ymax, Math.Min(ZMax, other.ZMax));
+        }
     }
 
     public partial class DCircle2D
@@ -129,6 +154,31 @@ namespace ArtGeometry
 
     public static partial class Methods
     {
+        /// <summary>Straight-line length of a segment between its 3D end points.</summary>
+        public static double Length3D(DSegment2D segment)
+        {
+            return segment.P23D.ToVector3D().Minus(segment.P13D.ToVector3D()).Length;
+        }
+
+        /// <summary>A path as straight lines: arcs are split within the error and angle given.</summary>
+        public static IList<DLine2D> ToLines(IEnumerable<DSegment2D> path, double maxError, double maxAngleRadians)
+        {
+            List<DLine2D> lines = new List<DLine2D>();
+            foreach (DSegment2D segment in path)
+            {
+                DArc2D arc = segment as DArc2D;
+                if (arc != null)
+                {
+                    lines.AddRange(ToLines(arc, maxError, maxAngleRadians));
+                }
+                else
+                {
+                    lines.Add(new DLine2D(segment.P1, segment.P2));
+                }
+            }
+            return lines;
+        }
+
         /// <summary>
         /// The part of the segment up to the given length along it (see GetUntil).
         /// </summary>
