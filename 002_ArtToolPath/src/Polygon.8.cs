@@ -5,14 +5,9 @@ using System.Text;
 using System.Windows.Forms;
 using ArtGeometry;
 using CaldaRen.Collections.Generic;
-using T = ArtTouch.Entities.Surface.T;
-using TouchLine = ArtTouch.Entities.Surface.Line;
-using TouchArc = ArtTouch.Entities.Surface.Arc;
 using Microsoft.DirectX.Direct3D;
 using System.Collections;
-using DataTools.Classes;
 using D3DDevice = Microsoft.DirectX.Direct3D.Device;
-using Line = ArtTouch.Entities.Surface.Line;
 using Enumerable = System.Linq.Enumerable;
 using Math = System.Math;
 
@@ -426,7 +421,7 @@ sealed partial class Polygon
             // Clean the data.
             RemoveDegenerateVertices(move);
 
-            if (check) Check(move);
+            if (check) CollapseLoops(move);
         }
 
         private static void RemoveDegenerateVertices(Polygon move)
@@ -526,7 +521,7 @@ sealed partial class Polygon
                 arrList[i] = eachArr;
             }
 
-            Check(eachMove);
+            CollapseLoops(eachMove);
 
             eachMove.CursorIndex = null;
         }
@@ -742,7 +737,7 @@ sealed partial class Polygon
 
             // After a successful Check the run is resolved again to pick up points raised during
             // attachment.
-            if (Check(move))
+            if (CollapseLoops(move))
                 ResolveAll(arrlist);
         }
 

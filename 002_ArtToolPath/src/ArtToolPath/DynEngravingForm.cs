@@ -46,7 +46,7 @@ namespace ArtToolPath
 
         private bool accepted;
 
-        private TemplateCategory templateCategory = TemplateCategory.Engraving;
+        private TemplateCategory templateCategory = TemplateCategory.Fills;
 
         private bool updating;
 
@@ -526,7 +526,7 @@ namespace ArtToolPath
 
                         // Carved uses the CarvedEngraving2D category, and every other engraving
                         // type uses EngravingCutter2D. Save As reads this category.
-                        bool flag11 = this.EngravingType == SettingsData.Engraving.EngravingType.Standard;
+                        bool flag11 = this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary;
 
                         if (flag11)
 
@@ -534,7 +534,7 @@ namespace ArtToolPath
 
                             this.Text = "新建雕刻";
 
-                            this.templateCategory = TemplateCategory.EngravingCutter2D;
+                            this.templateCategory = TemplateCategory.Fills;
 
                         }
 
@@ -542,7 +542,7 @@ namespace ArtToolPath
 
                         {
 
-                            bool flag12 = this.EngravingType == SettingsData.Engraving.EngravingType.Carved;
+                            bool flag12 = this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut;
 
                             if (flag12)
 
@@ -550,7 +550,7 @@ namespace ArtToolPath
 
                                 this.Text = "新建雕刻浮雕";
 
-                                this.templateCategory = TemplateCategory.CarvedEngraving2D;
+                                this.templateCategory = TemplateCategory.DiamondCut;
 
                             }
 
@@ -560,7 +560,7 @@ namespace ArtToolPath
 
                                 this.Text = "新建高级/通用";
 
-                                this.templateCategory = TemplateCategory.EngravingCutter2D;
+                                this.templateCategory = TemplateCategory.Fills;
 
                             }
 
@@ -572,7 +572,7 @@ namespace ArtToolPath
 
                     {
 
-                        bool flag13 = this.EngravingType == SettingsData.Engraving.EngravingType.Standard;
+                        bool flag13 = this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary;
 
                         if (flag13)
 
@@ -596,14 +596,14 @@ namespace ArtToolPath
 
                             }
 
-                            this.templateCategory = TemplateCategory.EngravingCutter2D;
+                            this.templateCategory = TemplateCategory.Fills;
 
                         }
 
                         else
                         {
 
-                            bool flag14 = this.EngravingType == SettingsData.Engraving.EngravingType.Carved;
+                            bool flag14 = this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut;
 
                             if (flag14)
 
@@ -625,7 +625,7 @@ namespace ArtToolPath
 
                                 }
 
-                                this.templateCategory = TemplateCategory.CarvedEngraving2D;
+                                this.templateCategory = TemplateCategory.DiamondCut;
 
                             }
 
@@ -648,7 +648,7 @@ namespace ArtToolPath
 
                                 }
 
-                                this.templateCategory = TemplateCategory.EngravingCutter2D;
+                                this.templateCategory = TemplateCategory.Fills;
 
                             }
 
@@ -661,7 +661,7 @@ namespace ArtToolPath
                 else
                 {
 
-                    bool flag15 = this.EngravingType == SettingsData.Engraving.EngravingType.Standard;
+                    bool flag15 = this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary;
 
                     if (flag15)
 
@@ -669,14 +669,14 @@ namespace ArtToolPath
 
                         this.Text = "选择雕刻";
 
-                        this.templateCategory = TemplateCategory.EngravingCutter2D;
+                        this.templateCategory = TemplateCategory.Fills;
 
                     }
 
                     else
                     {
 
-                        bool flag16 = this.EngravingType == SettingsData.Engraving.EngravingType.Carved;
+                        bool flag16 = this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut;
 
                         if (flag16)
 
@@ -684,7 +684,7 @@ namespace ArtToolPath
 
                             this.Text = "选择雕刻浮雕";
 
-                            this.templateCategory = TemplateCategory.CarvedEngraving2D;
+                            this.templateCategory = TemplateCategory.DiamondCut;
 
                         }
 
@@ -693,7 +693,7 @@ namespace ArtToolPath
 
                             this.Text = "选择高级/通用";
 
-                            this.templateCategory = TemplateCategory.EngravingCutter2D;
+                            this.templateCategory = TemplateCategory.Fills;
 
                         }
 
@@ -1055,14 +1055,14 @@ namespace ArtToolPath
                 }
                 else
                 {
-                    bool flag = this.EngravingType == SettingsData.Engraving.EngravingType.Standard;
+                    bool flag = this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary;
                     if (flag)
                     {
                         Help.ShowHelp(this, Application.ExecutablePath, HelpNavigator.KeywordIndex, "QuickReference/Toolpaths/Engraving_Cutter_Dialog_Boxes/Engrave_Strategy_Dialog_Box.htm");
                     }
                     else
                     {
-                        bool flag2 = this.EngravingType == SettingsData.Engraving.EngravingType.Carved;
+                        bool flag2 = this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut;
                         if (flag2)
                         {
                             Help.ShowHelp(this, Application.ExecutablePath, HelpNavigator.KeywordIndex, "QuickReference/Toolpaths/Engraving_Cutter_Dialog_Boxes/Engrave_Carved_Dialog_Box.htm");

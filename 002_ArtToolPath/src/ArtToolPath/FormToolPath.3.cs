@@ -6,7 +6,6 @@ using System.ComponentModel;
 using Microsoft.DirectX;
 using Qios.DevSuite.Components;
 using Qios.DevSuite.Components.Ribbon;
-using Qios.DevSuite.Lib;
 using CaldaRen;
 using ArtDataSet;
 using ArtDisplay;
@@ -49,7 +48,7 @@ namespace ArtToolPath
             // reload.
             if (templateMap == null || flipSafetyValues)
             {
-                templateMap = AllTemplates.LoadMasterTemplates().GetMachiningTemplates();
+                templateMap = new List<TemplateMapItem>(AllTemplates.LoadMasterTemplates().GetMachiningTemplates());
             }
 
             if (templateMap != null)
@@ -65,7 +64,7 @@ namespace ArtToolPath
                     if (tm != null)
                     {
                         using (DynTemplateForm2 dynForm = new DynTemplateForm2(this,
-                                                                    ToolpathDialogType.ToolpathText,
+                                                                    ToolpathDialogType.EditTemplate,
                                                                     null,
                                                                     geometryNameToOverwrite != null ? new List<string>
                                                                                                           {
@@ -75,17 +74,17 @@ namespace ArtToolPath
                                                                     maxStepOverride))
                         {
                             ToolpathingStrategy ts = (ToolpathingStrategy) tm.Template;
-                            ToolpathingTool mainTool = ts.MainTool;
+                            object mainTool = ts.MainTool;
 
                             dynForm.CurrentStrategy = new ToolpathingStrategy(ts);
                             dynForm.CurrentStrategy.TextToolPathing = tm.Category == TemplateCategory.Text;
-                            dynForm.CurrentStrategy.DrillPointToolPathing = tm.Category == TemplateCategory.Drilling;
-                            dynForm.CurrentStrategy.CentreLineEngraving = tm.Category == TemplateCategory.CentreLineEngraving;
-                            dynForm.CurrentStrategy.ThreadMilling = (tm.Category == TemplateCategory.Threading);
+                            dynForm.CurrentStrategy.DrillPointToolPathing = tm.Category == TemplateCategory.Drills;
+                            dynForm.CurrentStrategy.CentreLineEngraving = tm.Category == TemplateCategory.Centreline;
+                            dynForm.CurrentStrategy.ThreadMilling = (tm.Category == TemplateCategory.ThreadMilling);
                             dynForm.TextToolPathing = tm.Category == TemplateCategory.Text;
-                            dynForm.DrillToolPathing = tm.Category == TemplateCategory.Drilling;
-                            dynForm.CentrelineEngraving = tm.Category == TemplateCategory.CentreLineEngraving;
-                            dynForm.ThreadMilling = (tm.Category == TemplateCategory.Threading);
+                            dynForm.DrillToolPathing = tm.Category == TemplateCategory.Drills;
+                            dynForm.CentrelineEngraving = tm.Category == TemplateCategory.Centreline;
+                            dynForm.ThreadMilling = (tm.Category == TemplateCategory.ThreadMilling);
 
                             dynForm.Opacity = 0;
                             DialogResult dr = dynForm.ShowDialog(ActiveForm);
@@ -99,7 +98,7 @@ namespace ArtToolPath
                         // Machining is exempt from this message. When no template of that category
                         // exists, the code silently falls through to the lookup by name below,
                         // which then searches for the literal "<None>".
-                        if (category != TemplateCategory.Machining)
+                        if (category != TemplateCategory.PlasmaOrRouting)
                         {
                             MessageBoxEx.Show(string.Format("No {0} template found",
                                                             Enum<TemplateCategoryDisplay>.Description(
@@ -118,13 +117,13 @@ namespace ArtToolPath
                 {
                     // Only these categories set the return value, and they set it whatever button
                     // closed the dialog. Engraving templates and every other category return null.
-                    if (tm2.Category == TemplateCategory.Spiral || tm2.Category == TemplateCategory.Drilling ||
-                        tm2.Category == TemplateCategory.Text || tm2.Category == TemplateCategory.Threading ||
-                        tm2.Category == TemplateCategory.CentreLineEngraving)
+                    if (tm2.Category == TemplateCategory.PlasmaOrRouting || tm2.Category == TemplateCategory.Drills ||
+                        tm2.Category == TemplateCategory.Text || tm2.Category == TemplateCategory.ThreadMilling ||
+                        tm2.Category == TemplateCategory.Centreline)
                     {
 
                         using (DynTemplateForm2 dynForm = new DynTemplateForm2(this,
-                                                                    ToolpathDialogType.ToolpathText,
+                                                                    ToolpathDialogType.EditTemplate,
                                                                     name,
                                                                     geometryNameToOverwrite != null ? new List<string>
                                                                                                           {
@@ -144,19 +143,19 @@ namespace ArtToolPath
                             {
                                 dynForm.CurrentStrategy = new ToolpathingStrategy(ts);
                                 dynForm.TextToolPathing = tm2.Category == TemplateCategory.Text;
-                                dynForm.DrillToolPathing = tm2.Category == TemplateCategory.Drilling;
-                                dynForm.CentrelineEngraving = tm2.Category == TemplateCategory.CentreLineEngraving;
-                                dynForm.ThreadMilling = (tm2.Category == TemplateCategory.Threading);
+                                dynForm.DrillToolPathing = tm2.Category == TemplateCategory.Drills;
+                                dynForm.CentrelineEngraving = tm2.Category == TemplateCategory.Centreline;
+                                dynForm.ThreadMilling = (tm2.Category == TemplateCategory.ThreadMilling);
                                 dynForm.ShowDialog(ActiveForm);
                                 returnVal = dynForm.EditedTemplateName;
                             }
                         }
                     }
-                    else if (tm2.Category == TemplateCategory.Engraving || tm2.Category == TemplateCategory.ThreadEngraving)
+                    else if (tm2.Category == TemplateCategory.Fills || tm2.Category == TemplateCategory.DiamondCut)
                     {
                         using (DynEngravingForm dynForm = new DynEngravingForm(this,
-                                                          tm2.Category == TemplateCategory.Engraving ? EngravingType.Standard : EngravingType.ThreadMilling,
-                                                           ToolpathDialogType.ToolpathText,
+                                                          tm2.Category == TemplateCategory.Fills ? EngravingType.Ordinary : EngravingType.DiamondCut,
+                                                           ToolpathDialogType.EditTemplate,
                                                            name,
                                                            geometryNameToOverwrite != null ? new List<string>{
                                                                                      geometryNameToOverwrite}:null,
@@ -193,30 +192,30 @@ namespace ArtToolPath
         private void ShowTemplateForm(TemplateCategory category, string name, string machineConfigurationName, double? maxStepOverride)
         {
             // Categories not listed in either branch open no dialog.
-            if (category == TemplateCategory.CentreLineEngraving || category == TemplateCategory.Drilling ||
-                category == TemplateCategory.Text || category == TemplateCategory.Spiral || category == TemplateCategory.Threading)
+            if (category == TemplateCategory.Centreline || category == TemplateCategory.Drills ||
+                category == TemplateCategory.Text || category == TemplateCategory.PlasmaOrRouting || category == TemplateCategory.ThreadMilling)
             {
                 // name is passed as the geometry name to overwrite, not as a template name. The
                 // dialog starts without a template.
                 using (DynTemplateForm2 dynForm = new DynTemplateForm2(this,
-                                                                 ToolpathDialogType.AddNewGeometry, null, name != null ? new List<string>{
+                                                                 ToolpathDialogType.NewTemplate, null, name != null ? new List<string>{
                                                                                          name}:null,
                                                                  machineConfigurationName,
                                                                  maxStepOverride))
                 {
                     dynForm.TextToolPathing = category == TemplateCategory.Text;
-                    dynForm.DrillToolPathing = category == TemplateCategory.Drilling;
-                    dynForm.CentrelineEngraving = category == TemplateCategory.CentreLineEngraving;
-                    dynForm.ThreadMilling=(category==TemplateCategory.Threading);
+                    dynForm.DrillToolPathing = category == TemplateCategory.Drills;
+                    dynForm.CentrelineEngraving = category == TemplateCategory.Centreline;
+                    dynForm.ThreadMilling=(category==TemplateCategory.ThreadMilling);
 
                     dynForm.ShowDialog(ActiveForm);
                 }
             }
-            else if (category == TemplateCategory.Engraving || category == TemplateCategory.ThreadEngraving)
+            else if (category == TemplateCategory.Fills || category == TemplateCategory.DiamondCut)
             {
                 using (DynEngravingForm dynForm = new DynEngravingForm(this,
-                                                                       category == TemplateCategory.Engraving ? EngravingType.Standard : EngravingType.ThreadMilling,
-                                                                 ToolpathDialogType.AddNewGeometry, null, name != null ? new List<string>{
+                                                                       category == TemplateCategory.Fills ? EngravingType.Ordinary : EngravingType.DiamondCut,
+                                                                 ToolpathDialogType.NewTemplate, null, name != null ? new List<string>{
                                                                                          name}:null,
                                                                  machineConfigurationName,
                                                                  maxStepOverride))
@@ -247,6 +246,7 @@ namespace ArtToolPath
             switch (Cmd)
             {
                 case "RESETGEOCHK":
+                case "TOOLPATHGEOOFF":
                     ClearMode();
                     cutOrderMenuItem.Checked = false;
                     cutOrderRibbonItem.Checked = false;
@@ -258,6 +258,7 @@ namespace ArtToolPath
                     ToggleLinkMode();
                     break;
                 case "LAUNCHTOOLPATH":
+                case "TOOLPATHSELECTIONBYUSINGTEMPLATE":
                     // Each case checks its parameter count and does nothing if the count is wrong.
                     // bool.Parse, int.Parse and double.Parse throw on text they cannot parse.
                     // double.Parse uses the current culture, so "1.5" and "1,5" are read according
@@ -308,7 +309,7 @@ namespace ArtToolPath
                         }
                         // This always uses the Machining category, so the "<None>" path here never
                         // shows the "no template found" message.
-                        return EditTemplate(TemplateCategory.Machining, nameOrOverwrite, flipSafetyValues, geometryNameToOverwrite, 
+                        return EditTemplate(TemplateCategory.PlasmaOrRouting, nameOrOverwrite, flipSafetyValues, geometryNameToOverwrite, 
                             machineName, maxStepOverride);
                     }
                     break;
@@ -328,6 +329,7 @@ namespace ArtToolPath
                     }
                     break;
                 case "TOOLPATHSELECTEDENTITIES":
+                case "MNUDRAWTOOLPATHING_CLICK()":
                     ActivateHostForm();
                     ApplyToolPathing(false);
                     SettingsData.Globals.ActivateSelect.Invoke(MdiParent, null);
@@ -367,6 +369,7 @@ namespace ArtToolPath
                     SettingsData.Globals.ActivateSelect.Invoke(MdiParent, null);
                     break;
                 case "TOOLPATHDRAFT":
+                case "MNUADDTOTOOLPATHING_CLICK()":
                     ActivateHostForm();
                     // The camera is frozen before the toolpaths are removed and released only
                     // after the display update, with a delay.
@@ -388,6 +391,7 @@ namespace ArtToolPath
                     SettingsData.Globals.ActivateSelect.Invoke(MdiParent, null);
                     break;
                 case "ADD_LEADIN":
+                case "CUTORDERCOLUMNS":
                     if (param.Length == 1)
                     {
                         int g = int.Parse(param[0]);
@@ -395,6 +399,7 @@ namespace ArtToolPath
                     }
                     break;
                 case "ADD_LEADOUT":
+                case "CUTORDERROWS":
                     if (param.Length == 1)
                     {
                         int h = int.Parse(param[0]);
@@ -412,6 +417,7 @@ namespace ArtToolPath
                     SettingsData.Globals.ActivateSelect.Invoke(MdiParent, null);
                     break;
                 case "RESETLEADINS":
+                case "RESETLEADINDIRECTIONS":
                     if (param.Length > 0)
                     {
                         LeadinResetDirs resetDir;
@@ -513,29 +519,29 @@ namespace ArtToolPath
         {
             switch (dir)
             {
-                case LeadinResetDirs.Top:
-                    return LeadinResetDirs.Bottom;
+                case LeadinResetDirs.N:
+                    return LeadinResetDirs.S;
 
-                case LeadinResetDirs.Bottom:
-                    return LeadinResetDirs.Top;
+                case LeadinResetDirs.S:
+                    return LeadinResetDirs.N;
 
-                case LeadinResetDirs.Right:
-                    return LeadinResetDirs.Left;
+                case LeadinResetDirs.E:
+                    return LeadinResetDirs.W;
 
-                case LeadinResetDirs.Left:
-                    return LeadinResetDirs.Right;
+                case LeadinResetDirs.W:
+                    return LeadinResetDirs.E;
 
-                case LeadinResetDirs.TopRight:
-                    return LeadinResetDirs.BottomLeft;
+                case LeadinResetDirs.NE:
+                    return LeadinResetDirs.SW;
 
-                case LeadinResetDirs.TopLeft:
-                    return LeadinResetDirs.BottomRight;
+                case LeadinResetDirs.NW:
+                    return LeadinResetDirs.SE;
 
-                case LeadinResetDirs.BottomRight:
-                    return LeadinResetDirs.TopLeft;
+                case LeadinResetDirs.SE:
+                    return LeadinResetDirs.NW;
 
-                case LeadinResetDirs.BottomLeft:
-                    return LeadinResetDirs.TopRight;
+                case LeadinResetDirs.SW:
+                    return LeadinResetDirs.NE;
             }
             // Reached only for a value that none of the eight named directions match, such as a
             // number cast to the enum.
@@ -581,35 +587,35 @@ namespace ArtToolPath
             Vector2D normal;
             switch (dir)
             {
-                case LeadinResetDirs.Top:
+                case LeadinResetDirs.N:
                     normal = new Vector2D(0, 1);
                     break;
 
-                case LeadinResetDirs.Bottom:
+                case LeadinResetDirs.S:
                     normal = new Vector2D(0, -1);
                     break;
 
-                case LeadinResetDirs.Right:
+                case LeadinResetDirs.E:
                     normal = new Vector2D(1, 0);
                     break;
 
-                case LeadinResetDirs.Left:
+                case LeadinResetDirs.W:
                     normal = new Vector2D(-1, 0);
                     break;
 
-                case LeadinResetDirs.TopRight:
+                case LeadinResetDirs.NE:
                     normal = new Vector2D(1, 1);
                     break;
 
-                case LeadinResetDirs.TopLeft:
+                case LeadinResetDirs.NW:
                     normal = new Vector2D(-1, 1);
                     break;
 
-                case LeadinResetDirs.BottomRight:
+                case LeadinResetDirs.SE:
                     normal = new Vector2D(1, -1);
                     break;
 
-                case LeadinResetDirs.BottomLeft:
+                case LeadinResetDirs.SW:
                     normal = new Vector2D(-1, -1);
                     break;
 
@@ -714,7 +720,7 @@ namespace ArtToolPath
                         m_pdataSet.EnableMutipleUndo();
                         tool.ToolPathSelection(TS);
                         //reset all leadins after the toolpath is done
-                        ResetLeadinDirections(LeadinResetDirs.BottomLeft);
+                        ResetLeadinDirections(LeadinResetDirs.SW);
                         m_pdataSet.DisableMutipleUndo();
 
                         Execute("TOOLPATHGEOOFF");

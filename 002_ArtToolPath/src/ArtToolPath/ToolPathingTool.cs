@@ -15,7 +15,6 @@ using DataTools;
 using SettingsData;
 using SettingsData.Toolpathing;
 using CaldaRen;
-using DataTools.Assembling;
 using System.Reflection;
 using ArtMessageBox;
 using SettingsData.Engraving;
@@ -36,11 +35,11 @@ namespace ArtToolPath
         private static void StaticSetup()
         {
             if (s_setTotalProgressValueMethodInfo == null)
-                s_setTotalProgressValueMethodInfo = Globals.MainInterface.GetMethod("SetTotalProgressValue", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
+                s_setTotalProgressValueMethodInfo = Globals.MainInterface.GetMethod("UpdateProgressBar", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
             if (s_setProgressMessageMethodInfo == null)
-                s_setProgressMessageMethodInfo = Globals.MainInterface.GetMethod("SetProgressMessage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
+                s_setProgressMessageMethodInfo = Globals.MainInterface.GetMethod("ShowStatusText", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
             if (s_setTotalProgressMaximumMethodInfo == null)
-                s_setTotalProgressMaximumMethodInfo = Globals.MainInterface.GetMethod("SetTotalProgressMaximum", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
+                s_setTotalProgressMaximumMethodInfo = Globals.MainInterface.GetMethod("ShowProgressBar", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
         }
 
         public static double ToolpathingTolerance
@@ -441,9 +440,9 @@ namespace ArtToolPath
 
             switch (leadinParams.Type)
             {
-                case LeadinType.LeadinOn:
+                case LeadinType.Straight:
                     break;
-                case LeadinType.ExtendArc:
+                case LeadinType.Arc:
                     if (cutOutside)
                     {
                         if (doReverse)
@@ -519,9 +518,9 @@ namespace ArtToolPath
             double centerDirection = centerVec.Direction;
             switch (leadoutParams.Type)
             {
-                case LeadinType.LeadinOn:
+                case LeadinType.Straight:
                     break;
-                case LeadinType.ExtendArc:
+                case LeadinType.Arc:
                     if (cutOutside)
                     {
                         if (doReverse)
@@ -1244,8 +1243,8 @@ namespace ArtToolPath
                         VCutMultipleSteps = (bool)vCutObject;
                 }
 
-                IList<SegmentPath.SegmentLiftRange> mangledReportedLocations = null;
-                SegmentPath.AddSharpKnifeInsideAndOutsideCorners2(path.Routes[0], entity.RawSegments, entity.IsOutsideShape, entity is OpenContour, offsetLead, offsetTrail, minCornerAngle, ToolpathingTolerance, reverse, false, ref mangledReportedLocations);
+                IList<Bridge> mangledReportedLocations;
+                SegmentPath.AddSharpKnifeInsideCorners(path.Routes[0], entity.RawSegments, entity.IsOutsideShape, entity is OpenContour, offsetLead, offsetTrail, minCornerAngle, ToolpathingTolerance, reverse, false, true, out mangledReportedLocations);
                 bridges = new List<IList<Bridge>>();
                 bridges.Add(SegmentPathHandler.Convert(mangledReportedLocations));
                 // A V-cut adds a second route over the same geometry in the opposite direction,
@@ -1256,7 +1255,7 @@ namespace ArtToolPath
                     IList<DSegment2D> route2 = DSegment2D.Duplicate(p);
                     DSegment2D.Swap(route2);
                     path.Routes.Add(route2);
-                    SegmentPath.AddSharpKnifeInsideAndOutsideCorners2(path.Routes[1], entity.RawSegments, entity.IsOutsideShape, entity is OpenContour, offsetLead, offsetTrail, minCornerAngle, ToolpathingTolerance, !reverse, true, ref mangledReportedLocations);
+                    SegmentPath.AddSharpKnifeInsideCorners(path.Routes[1], entity.RawSegments, entity.IsOutsideShape, entity is OpenContour, offsetLead, offsetTrail, minCornerAngle, ToolpathingTolerance, !reverse, true, false, out mangledReportedLocations);
                     bridges.Add(SegmentPathHandler.Convert(mangledReportedLocations));
 
                     path.Reverse = new List<bool>();
@@ -1286,12 +1285,12 @@ namespace ArtToolPath
             if (strategy.Leadin == null)
             {
                 strategy.Leadin = new LeadinParameters();
-                strategy.Leadin.Type = LeadinType.LeadinOn;
+                strategy.Leadin.Type = LeadinType.Straight;
             }
             if (strategy.Leadout == null)
             {
                 strategy.Leadout = new LeadoutParameters();
-                strategy.Leadout.Type = LeadinType.LeadinOn;
+                strategy.Leadout.Type = LeadinType.Straight;
             }
 
             if (entity is OpenContour)
@@ -2191,7 +2190,7 @@ namespace ArtToolPath
                     ToolpathingStrategy strategy = toolpath.Strategy;
                     // Absolute-depth toolpaths don't depend on the material thickness, so they
                     // stay in place.
-                    if (strategy.DepthReference == ToolpathingStrategy.DepthRelativeLocation.Absolute)
+                    if (strategy.DepthReference == ToolpathingStrategy.DepthRelativeLocation.FromBottom)
                         continue;
                     dataSet.RemoveToolPath(contour, i);
                     bool isNew = true;
@@ -2230,7 +2229,7 @@ namespace ArtToolPath
                     if (toolpath.IsCleanupPass)
                         continue;
                     ToolpathingStrategy strategy = toolpath.Strategy;
-                    if (strategy.DepthReference == ToolpathingStrategy.DepthRelativeLocation.Absolute)
+                    if (strategy.DepthReference == ToolpathingStrategy.DepthRelativeLocation.FromBottom)
                         continue;
                     dataSet.RemoveToolPath(shape, i);
                     bool isNew = true;

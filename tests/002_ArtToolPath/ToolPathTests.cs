@@ -1,0 +1,612 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ArtDataSet;
+using ArtGeometry;
+using SettingsData;
+using SettingsData.Toolpathing;
+using ToolShop;
+using Xunit;
+
+namespace ToolShop.Tests
+{
+    public class ToolPathTests
+    {
+        // The host's loader creates the module's one public form and keys it by the assembly's
+        // title.
+        [Fact]
+        public void LoaderKeysTheModuleAsToolPath()
+        {
+            using (Form main = new Form())
+            {
+                AssemblyLoader loader = new AssemblyLoader(main);
+                Assert.True(loader.LoadAssembly(Path.Combine(Host.BinFolder, "ArtToolPath.dll")));
+                OrderedDictionary modules = loader.LOADLIBRARY(null);
+                Assert.IsType<ArtToolPath.FormToolPath>(modules["TOOLPATH"]);
+                ((Form)modules["TOOLPATH"]).Dispose();
+            }
+        }
+
+        // Toolpathing the selection offsets an outside shape outwards by half the cut width, with
+        // round corners, and a hole inwards.
+        [Fact]
+        public void ToolpathingTheSelectionOffsetsOutlineAndHole()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape outer = bench.Shape(ToolPathBench.Square(0, 0, 100), ToolPathBench.Square(40, 40, 20));
+                ClosedShape hole = outer.Holes[0];
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 2.0)));
+
+                Assert.Equal(1, outer.ClosedToolPathCount());
+                Bounds around = Bounds.GetBounds(outer.GetClosedToolPath(0));
+                Assert.Equal(-1, around.XMin, 6);
+                Assert.Equal(101, around.YMax, 6);
+                Assert.Contains(outer.GetClosedToolPath(0), s => s is DArc2D);
+                Assert.Equal(1, hole.ClosedToolPathCount());
+                Bounds inside = Bounds.GetBounds(hole.GetClosedToolPath(0));
+                Assert.Equal(41, inside.XMin, 6);
+                Assert.Equal(59, inside.YMax, 6);
+            }
+        }
+
+        private static ToolpathingStrategy Router()
+        {
+            return ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 2.0));
+        }
+
+        // Drilling a round hole puts one drill point at its centre.
+        [Fact]
+        public void DrillingPutsAPointAtTheCentre()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape circle = bench.Shape(ToolPathBench.Circle(30, 20, 3));
+                ToolpathingStrategy drill = ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 3.0, ToolParameter.IsDrillingTool, null));
+                new ArtToolPath.ToolPathingTool(bench.Db).DrillToolPathSelection(drill);
+
+                Assert.Equal(1, circle.ClosedToolPathCount());
+                ClosedToolPath path = circle.GetClosedToolPath(0);
+                Assert.Single(path);
+                Assert.Equal(30, path[0].P1.X, 6);
+                Assert.Equal(20, path[0].P1.Y, 6);
+                Assert.Equal(path[0].P1, path[0].P2);
+            }
+        }
+
+        // Thread milling a round hole adds a thread mill running one tool radius inside it.
+        [Fact]
+        public void ThreadMillingARoundHole()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape circle = bench.Shape(ToolPathBench.Circle(50, 50, 10));
+                ToolpathingStrategy mill = ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 4.0, ToolParameter.IsThreadMillingTool, null, ToolParameter.ThreadPitch, 1.5));
+                List<string> notes;
+                DCircle2D hole = DCircle2D.CircleApproximation(circle.RawSegments, Globals.ToolpathingTolerance);
+                Assert.NotNull(hole);
+                new ArtToolPath.ToolPathingTool(bench.Db).ThreadMillSelection(new[] { circle }, new[] { hole }, mill, out notes);
+
+                Assert.Equal(1, circle.ThreadMillCount());
+                DArc2D arc = (DArc2D)circle.GetThreadMills()[0][0];
+                Assert.Equal(8, arc.Radius, 6);
+                Assert.Equal(50, arc.Centre.X, 6);
+            }
+        }
+
+        // A bridge added to a toolpath is kept on it, and a cut order command sorts the sheet's
+        // paths by columns: left column first.
+        [Fact]
+        public void BridgesAndCutOrderByColumns()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape right = bench.Shape(ToolPathBench.Square(200, 0, 20));
+                ClosedShape left = bench.Shape(ToolPathBench.Square(0, 0, 20));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                Assert.Equal(right, bench.Db.CutOrderOfSheet(Globals.WorkSheet)[0].Key);
+
+                Bridge bridge = new Bridge();
+                bridge.Length = 3;
+                bridge.Segment = 1;
+                bridge.StartPosition = 5;
+                int index = ArtToolPath.ToolPathingTool.AddBridge(bench.Db, left, 0, bridge);
+                Assert.Equal(3, left.GetClosedToolPath(0).Bridges[index].Length);
+
+                bench.Execute("ToolPath:CutOrderColumns 2\n");
+                IList<KeyValuePair<Entity, int>> order = bench.Db.CutOrderOfSheet(Globals.WorkSheet);
+                Assert.Equal(left, order[0].Key);
+                Assert.Equal(right, order[1].Key);
+            }
+        }
+
+        // Resetting the lead-ins to the north moves each path's start to its top.
+        [Fact]
+        public void ResettingLeadinsMovesStartsToTheTop()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                bench.Execute("ToolPath:ResetLeadinDirections N\n");
+
+                DPoint3D start = shape.GetClosedToolPath(0).StartPoint;
+                Assert.Equal(41, start.Y, 3);
+            }
+        }
+
+        private static SettingsData.Engraving.EngravingStrategy Fill(SettingsData.Engraving.EngravingPattern pattern)
+        {
+            SettingsData.Engraving.EngravingStrategy strategy = new SettingsData.Engraving.EngravingStrategy();
+            strategy.Tool = ToolPathBench.Tool(ToolParameter.CutWidth, 4.0, ToolParameter.SharpCorners, false);
+            strategy.EngravingPattern = pattern;
+            strategy.Overlap = 50;
+            return strategy;
+        }
+
+        // A line fill runs parallel lines, half a cut width apart (50% overlap), across the shape
+        // and not through its hole.
+        [Fact]
+        public void LineFillCoversTheShapeAroundItsHole()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40), ToolPathBench.Square(15, 15, 10));
+                new ArtToolPath.EngravingTool(bench.Db, null).EngraveSelection(Fill(SettingsData.Engraving.EngravingPattern.Linear));
+
+                Assert.Equal(1, shape.FillCount());
+                IList<DSegment2D> lines = shape.GetFill(0).Where(s => s.P1.Y == s.P2.Y).ToList();
+                Assert.Equal(20, lines.Select(s => Math.Round(s.P1.Y, 6)).Distinct().Count());
+                foreach (DSegment2D line in lines)
+                {
+                    Assert.InRange(Math.Min(line.P1.X, line.P2.X), 0, 40);
+                    Assert.False(line.P1.Y > 15 && line.P1.Y < 25 && Math.Min(line.P1.X, line.P2.X) < 20 && Math.Max(line.P1.X, line.P2.X) > 20);
+                }
+            }
+        }
+
+        // An island fill cuts rings inward from the outline.
+        [Fact]
+        public void IslandFillCutsRingsInward()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40));
+                new ArtToolPath.EngravingTool(bench.Db, null).EngraveSelection(Fill(SettingsData.Engraving.EngravingPattern.IslandFill));
+
+                Assert.Equal(1, shape.FillCount());
+                Bounds cut = Bounds.GetBounds(shape.GetFill(0));
+                Assert.Equal(2, cut.XMin, 3);
+                Assert.Equal(38, cut.YMax, 3);
+            }
+        }
+
+        // The minimum distance cut order starts nearest the sheet origin and goes on to the
+        // nearest next shape.
+        [Fact]
+        public void MinimumDistanceCutOrder()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape far = bench.Shape(ToolPathBench.Square(300, 0, 20));
+                ClosedShape near = bench.Shape(ToolPathBench.Square(0, 0, 20));
+                ClosedShape middle = bench.Shape(ToolPathBench.Square(100, 0, 20));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                new ArtToolPath.SortingTool(bench.Db).SortMinDist(Globals.WorkSheet);
+
+                Assert.Equal(new Entity[] { near, middle, far }, bench.Db.CutOrderOfSheet(Globals.WorkSheet).Select(p => p.Key).ToArray());
+            }
+        }
+
+        // A diamond cut ramps from the outline down into the shape (2 deep, measured from the
+        // surface): its path stays inside the outline and goes below the surface.
+        [Fact]
+        public void DiamondCutRampsIntoTheShape()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40));
+                SettingsData.Engraving.EngravingStrategy strategy = new SettingsData.Engraving.EngravingStrategy();
+                strategy.Tool = ToolPathBench.Tool(ToolParameter.CutWidth, 4.0, ToolParameter.Depth, 0.0);
+                // A new tool takes the strategy's depth, so the depth is set once it is in place.
+                strategy.Tool.GetType().GetProperty(ToolParameter.Depth.Name).SetValue(strategy.Tool, 2.0);
+                strategy.DepthReference = ToolpathingStrategy.DepthRelativeLocation.FromSurface;
+                new ArtToolPath.DiamondCut(bench.Db, null).EngraveSelection(strategy);
+
+                Assert.Equal(1, shape.FillCount());
+                Bounds cut = Bounds.GetBounds(shape.GetFill(0));
+                Assert.InRange(cut.XMin, -0.001, 20);
+                Assert.InRange(cut.XMax, 20, 40.001);
+                Assert.True(cut.ZMin < 0);
+            }
+        }
+
+        // A saved toolpathing template is applied to the selection by name, as the batch module
+        // asks for it.
+        [Fact]
+        public void ToolpathingTheSelectionWithANamedTemplate()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ToolpathingStrategyMap templates = AllTemplates.LoadToolpathingTemplates();
+                templates.AddTemplate("Router 6mm", ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 6.0)));
+                AllTemplates.SaveToolpathingTemplates(templates);
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 50));
+
+                bench.Execute("Toolpath:ToolpathSelectionByUsingTemplate Router 6mm,True\n");
+
+                Assert.Equal(1, shape.ClosedToolPathCount());
+                Assert.Equal(-3, Bounds.GetBounds(shape.GetClosedToolPath(0)).XMin, 6);
+            }
+        }
+
+        // Re-toolpathing an entity after its outline changed makes its toolpath follow the new
+        // outline with the same strategy.
+        [Fact]
+        public void RetoolpathFollowsAChangedOutline()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 50));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                bench.Db.ModifySegments(shape, ToolPathBench.Square(0, 0, 80));
+
+                bench.Execute("ToolPath:RETOOLPATH " + shape.EntityID);
+
+                Assert.Equal(1, shape.ClosedToolPathCount());
+                Assert.Equal(81, Bounds.GetBounds(shape.GetClosedToolPath(0)).XMax, 6);
+            }
+        }
+
+        private static ToolDefaults SaveRouterDefaults(string name)
+        {
+            ToolDefaults defaults = new ToolDefaults(name, new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate });
+            IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
+            all[name] = defaults;
+            ToolDefaults.SaveDefaults(all);
+            return defaults;
+        }
+
+        private static void SaveChanger(int position, string toolName, ToolDefaults defaults)
+        {
+            IDictionary<int, ToolChangerType> changer = new Dictionary<int, ToolChangerType>();
+            ToolChangerType.AddToolToChanger(changer, position, toolName, defaults);
+            ToolChangerType.SaveToolChanger(changer);
+        }
+
+        /// <summary>
+        /// Shows the dialog; once it has loaded, deletes the file, then clicks its OK button
+        /// (the okButton field).
+        /// </summary>
+        private static void OkAfterDeleting(Form dialog, string file)
+        {
+            dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() =>
+            {
+                File.Delete(file);
+                ((Button)Field(dialog, "okButton")).PerformClick();
+            }));
+            Dialogs.Answer(() => dialog.ShowDialog(), f => false);
+            dialog.Dispose();
+        }
+
+        // OK in the tool changer dialog and in the tool defaults dialog saves the changer and the
+        // defaults they hold.
+        [Fact]
+        public void ToolChangerAndToolDefaultsAreSavedOnOk()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                SaveChanger(3, "Router 6", SaveRouterDefaults("Router 6"));
+
+                OkAfterDeleting(new ArtToolPath.DynToolChanger2(bench.Db), Globals.GetFullPath("ToolChanger.soap"));
+                Assert.True(File.Exists(Globals.GetFullPath("ToolChanger.soap")));
+                Assert.Equal("Router 6", ToolChangerType.GetToolChanger()[3].ToolName);
+
+                OkAfterDeleting(new ArtToolPath.DynToolDefaultsForm2(bench.Db, (ArtDisplay.FormDisplay)bench.Host.Form.GetModuleWindow("VIEW")), Globals.GetFullPath("ToolDefaults.soap"));
+                Assert.True(File.Exists(Globals.GetFullPath("ToolDefaults.soap")));
+                Assert.True(ToolDefaults.GetDefaults().ContainsKey("Router 6"));
+            }
+        }
+
+        // Linking two toolpaths routes a link from the end of the first to the start of the
+        // second, and records the second as the first one's next path.
+        [Fact]
+        public void LinkingTwoToolpaths()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                // Inside the sheet: the route is searched only there.
+                ClosedShape first = bench.Shape(ToolPathBench.Square(50, 50, 20));
+                ClosedShape second = bench.Shape(ToolPathBench.Square(150, 50, 20));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                var from = new ArtControlLibrary.DisplayComponent.DXDisplay.StartPointData { Shape = first, ToolpathingIndex = 0 };
+                var to = new ArtControlLibrary.DisplayComponent.DXDisplay.StartPointData { Shape = second, ToolpathingIndex = 0 };
+
+                ArtToolPath.ToolPathingTool.ReplaceLink(bench.Db, from, to);
+
+                LinkData link = first.GetClosedToolPath(0).NextLink;
+                Assert.NotNull(link);
+                Assert.Same(second, link.Destination);
+                DPoint3D end = first.GetClosedToolPath(0).EndPoint;
+                Assert.Equal(end.X, link.LinkPath[0].P1.X, 3);
+                DPoint3D start = second.GetClosedToolPath(0).StartPoint;
+                Assert.Equal(start.X, link.LinkPath[link.LinkPath.Count - 1].P2.X, 3);
+            }
+        }
+
+        // The machine settings dialog lists the machine drivers; choosing one and OK installs it,
+        // its tool changer among its settings.
+        [Fact]
+        public void MachineSettingsInstallsTheChosenDriver()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ToolDefaults router = SaveRouterDefaults("Router 6");
+                Directory.CreateDirectory(Globals.DriversDir);
+                string postProcessor = Globals.GetFullPath("post.pp");
+                File.WriteAllText(postProcessor, "");
+                Globals.PostProcessorFile = postProcessor;
+                SaveChanger(1, "Router 6", router);
+                Assert.True(MachineConfiguration.LoadFromCurrent("Router A").SaveAs("Router A", Globals.DriversDir));
+                SaveChanger(1, "Plasma", router);
+                Assert.True(MachineConfiguration.LoadFromCurrent("Plasma B").SaveAs("Plasma B", Globals.DriversDir));
+
+                List<string> listed = null;
+                using (ArtToolPath.DynMachineSettings dialog = new ArtToolPath.DynMachineSettings())
+                {
+                    dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        ListBox drivers = (ListBox)Field(dialog, "driversListBox");
+                        listed = drivers.Items.Cast<string>().ToList();
+                        drivers.SelectedItem = "Router A";
+                        ((Button)Field(dialog, "okButton")).PerformClick();
+                    }));
+                    Dialogs.Answer(() => dialog.ShowDialog(), f =>
+                    {
+                        // Not saving the unnamed current settings; yes to the change of driver.
+                        if (f != dialog)
+                        {
+                            f.DialogResult = f.Text == "Machine Settings" ? DialogResult.Yes : DialogResult.No;
+                            f.Close();
+                        }
+                        return false;
+                    });
+                    Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                }
+                Assert.Equal(new[] { "Plasma B", "Router A" }, listed.OrderBy(n => n).ToArray());
+                Assert.Equal("Router 6", ToolChangerType.GetToolChanger()[1].ToolName);
+            }
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        // In the toolpathing dialog, Save... stores the current settings under the name typed,
+        // and OK writes the templates.
+        [Fact]
+        public void ToolpathDialogSavesANewTemplate()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                bench.Shape(ToolPathBench.Square(50, 50, 20));
+                // The dialog offers the tools of the tool changer.
+                SaveChanger(1, "Router 6", SaveRouterDefaults("Router 6"));
+
+                DialogResult dialog_result;
+                using (ArtToolPath.DynTemplateForm2 dialog = new ArtToolPath.DynTemplateForm2(bench.Form))
+                {
+                    // Save... once the dialog has finished loading.
+                    dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() => ((Button)Field(dialog, "chooseLayerButton")).PerformClick()));
+                    Dialogs.Answer(() => dialog.ShowDialog(), f =>
+                    {
+                        if (f is ArtToolPath.DynTemplateNameInput)
+                        {
+                            ((TextBox)Field(f, "nameTextBox")).Text = "Profile 2mm";
+                            f.BeginInvoke((MethodInvoker)(() => ((Button)f.AcceptButton).PerformClick()));
+                            // Once the template is listed, OK in the toolpathing dialog.
+                            Timer listed = new Timer();
+                            listed.Interval = 100;
+                            listed.Tick += (o, e) =>
+                            {
+                                if (!dialog.templateComboBox.Items.Contains("Profile 2mm"))
+                                    return;
+                                listed.Stop();
+                                ((Button)Field(dialog, "okButton")).PerformClick();
+                            };
+                            listed.Start();
+                        }
+                        return false;
+                    });
+                    dialog_result = dialog.DialogResult;
+                }
+                Assert.Equal(DialogResult.OK, dialog_result);
+                Assert.True(AllTemplates.LoadToolpathingTemplates().Templates.ContainsKey("Profile 2mm"));
+            }
+        }
+
+        // Editing the toolpaths of the selection (the module's edit button) opens the toolpathing
+        // dialog on the strategy they were made with; OK re-toolpaths them with what it holds.
+        [Fact]
+        public void EditingToolpathsRetoolpathsWithTheEditedStrategy()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(10, 10, 50));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                Assert.Equal(9, Bounds.GetBounds(shape.GetClosedToolPath(0)).XMin, 6);
+                bench.Db.SelectItem(shape);
+                // The dialog works with the tools of the tool changer.
+                SaveChanger(1, "Router 6", SaveRouterDefaults("Router 6"));
+
+                List<Form> shown = OkInTheToolpathingDialog(() => bench.Click("OnToolpathingRequested"), dialog =>
+                {
+                    object tool = dialog.CurrentStrategy.MainTool;
+                    tool.GetType().GetProperty(ToolParameter.CutWidth.Name).SetValue(tool, 6.0);
+                });
+
+                Assert.Contains(shown, f => f is ArtToolPath.DynTemplateForm2);
+                Assert.Equal(1, shape.ClosedToolPathCount());
+                Assert.Equal(7, Bounds.GetBounds(shape.GetClosedToolPath(0)).XMin, 6);
+            }
+        }
+
+        // With drilled and routed shapes selected, editing asks which kind to edit; the drill
+        // points picked are re-drilled with the tool set in the dialog and the routed outline
+        // stays as it was.
+        [Fact]
+        public void EditingAMixedSelectionAsksWhichKindToEdit()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape circle = bench.Shape(ToolPathBench.Circle(30, 30, 3));
+                // The drilling dialog marks its strategies as drill point toolpathing.
+                ToolpathingStrategy drilling = ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 3.0, ToolParameter.IsDrillingTool, null));
+                drilling.DrillPointToolPathing = true;
+                new ArtToolPath.ToolPathingTool(bench.Db).DrillToolPathSelection(drilling);
+                bench.Db.UnSelectAll();
+                ClosedShape square = bench.Shape(ToolPathBench.Square(60, 10, 40));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                bench.Db.SelectItem(circle);
+                ToolDefaults drill = new ToolDefaults("Drill 3", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.IsDrillingTool });
+                IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
+                all["Drill 3"] = drill;
+                ToolDefaults.SaveDefaults(all);
+                SaveChanger(1, "Drill 3", drill);
+
+                List<Form> shown = OkInTheToolpathingDialog(() => bench.Click("OnToolpathingRequested"), dialog =>
+                {
+                    object tool = dialog.CurrentStrategy.MainTool;
+                    tool.GetType().GetProperty(ToolParameter.CutWidth.Name).SetValue(tool, 5.0);
+                }, f =>
+                {
+                    ListBox kinds = f.Controls.OfType<ListBox>().Single();
+                    Assert.Equal(new object[] { ArtToolPath.ToolpathSelectionType.Normal, ArtToolPath.ToolpathSelectionType.Drill }, kinds.Items.Cast<object>().ToArray());
+                    kinds.SelectedItem = ArtToolPath.ToolpathSelectionType.Drill;
+                    ((Button)f.AcceptButton).PerformClick();
+                    return false;
+                });
+
+                Assert.Contains(shown, f => f is ArtToolPath.DynTemplateForm2);
+                Assert.Equal(5.0, ToolParameter.GetPropertyValue(circle.GetClosedToolPath(0).Strategy.MainTool, ToolParameter.CutWidth.Name, typeof(double)));
+                Assert.Equal(30, circle.GetClosedToolPath(0)[0].P1.X, 6);
+                Assert.Equal(59, Bounds.GetBounds(square.GetClosedToolPath(0)).XMin, 6);
+                Assert.Equal(2.0, ToolParameter.GetPropertyValue(square.GetClosedToolPath(0).Strategy.MainTool, ToolParameter.CutWidth.Name, typeof(double)));
+            }
+        }
+
+        /// <summary>
+        /// Gives the toolpathing dialog the settings and clicks its OK once it has loaded (its Load
+        /// pumps messages while it reads the templates, so the dialog is visible before then);
+        /// other windows go to the answer given, or are closed, so the test fails instead of
+        /// waiting.
+        /// </summary>
+        private static List<Form> OkInTheToolpathingDialog(Action job, Action<ArtToolPath.DynTemplateForm2> settings, Func<Form, bool> other = null)
+        {
+            return Dialogs.Answer(job, f =>
+            {
+                ArtToolPath.DynTemplateForm2 dialog = f as ArtToolPath.DynTemplateForm2;
+                if (dialog == null)
+                {
+                    if (other != null)
+                        return other(f);
+                    f.Close();
+                    return false;
+                }
+                Timer loaded = new Timer();
+                loaded.Interval = 100;
+                loaded.Tick += (o, e) =>
+                {
+                    if (new System.Diagnostics.StackTrace().GetFrames().Any(frame => frame.GetMethod().Name == "OnLoad"))
+                        return;
+                    loaded.Stop();
+                    loaded.Dispose();
+                    settings(dialog);
+                    ((Button)Field(dialog, "okButton")).PerformClick();
+                };
+                loaded.Start();
+                return true;
+            });
+        }
+
+        // The toolpath command (TOOLPATHSELECTEDENTITIES, as the host's ribbon sends it) shows the
+        // toolpathing dialog with the tool changer's tool; OK toolpaths the selection with it and
+        // puts the starts at the south-west.
+        [Fact]
+        public void ToolpathCommandToolpathsTheSelectionWithTheDialogsTool()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                bench.BindHostMethods();
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(10, 10, 50));
+                SaveChanger(1, "Router 6", SaveRouterDefaults("Router 6"));
+
+                List<Form> shown = OkInTheToolpathingDialog(() => bench.Execute("ToolPath:ToolpathSelectedEntities"), dialog =>
+                {
+                    object tool = dialog.CurrentStrategy.MainTool;
+                    tool.GetType().GetProperty(ToolParameter.CutWidth.Name).SetValue(tool, 4.0);
+                });
+
+                Assert.Single(shown);
+                Assert.Equal(1, shape.ClosedToolPathCount());
+                Bounds around = Bounds.GetBounds(shape.GetClosedToolPath(0));
+                Assert.Equal(8, around.XMin, 6);
+                Assert.Equal(62, around.YMax, 6);
+            }
+        }
+
+        // The thread command (TOOLPATHTHREAD) shows the dialog for thread milling; OK mills the
+        // round holes of the selection with the thread milling tool of the changer.
+        [Fact]
+        public void ThreadCommandMillsTheRoundHoles()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                bench.BindHostMethods();
+                ClosedShape circle = bench.Shape(ToolPathBench.Circle(50, 50, 10));
+                ToolDefaults mill = new ToolDefaults("Thread mill", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.IsThreadMillingTool, ToolParameter.ThreadPitch });
+                IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
+                all["Thread mill"] = mill;
+                ToolDefaults.SaveDefaults(all);
+                SaveChanger(1, "Thread mill", mill);
+
+                List<Form> shown = OkInTheToolpathingDialog(() => bench.Execute("ToolPath:ToolpathThread"), dialog =>
+                {
+                    Assert.True(dialog.ThreadMilling);
+                    object tool = dialog.CurrentStrategy.MainTool;
+                    tool.GetType().GetProperty(ToolParameter.CutWidth.Name).SetValue(tool, 4.0);
+                    tool.GetType().GetProperty(ToolParameter.ThreadPitch.Name).SetValue(tool, 1.5);
+                });
+
+                Assert.Contains(shown, f => f is ArtToolPath.DynTemplateForm2);
+                Assert.Equal(1, circle.ThreadMillCount());
+                Assert.Equal(8, ((DArc2D)circle.GetThreadMills()[0][0]).Radius, 6);
+            }
+        }
+
+        // Removing toolpaths (the module's remove button) takes them off the selected shapes only.
+        [Fact]
+        public void RemovingToolpathsTakesThemOffTheSelection()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                bench.BindHostMethods();
+                ClosedShape kept = bench.Shape(ToolPathBench.Square(0, 0, 20));
+                ClosedShape removed = bench.Shape(ToolPathBench.Square(50, 0, 20));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
+                bench.Db.UnSelectAll();
+                bench.Db.SelectItem(removed);
+
+                bench.Click("OnSheetOperationClick");
+
+                Assert.Equal(0, removed.ClosedToolPathCount());
+                Assert.Equal(1, kept.ClosedToolPathCount());
+            }
+        }
+    }
+}
