@@ -23,7 +23,7 @@ namespace ArtToolPath
     public partial class FormToolPath : Form
     {
         /// <summary>
-        /// Turns start-point editing on or off. Turning it on with an empty data set unchecks the
+        /// Turns link mode on or off. Turning it on with an empty data set unchecks the
         /// buttons and returns early, leaving isPathingActive false. Turning it off does the
         /// teardown only when the mode was active.
         /// </summary>
@@ -31,7 +31,7 @@ namespace ArtToolPath
         {
             if (value)
             {
-                ApplyMode(ToolPathMode.StartPoints);
+                ApplyMode(ToolPathMode.Pathing);
                 if (m_pdataSet.Count > 0)
                 {
                     ActivateHostForm();

@@ -200,6 +200,11 @@ namespace ArtToolPath
             if (e.Error == null)
             {
                 BridgeFinderResult findResult = (BridgeFinderResult)e.Result;
+                this.entity = findResult.Entity;
+                this.selectedToolPathIndex = findResult.ToolPathIndex;
+                this.segmentIndex = findResult.SegmentIndex;
+                this.bridgeOffset = findResult.PointPosition;
+                this.bridgeIndex = findResult.BridgeIndex;
                 if (findResult.MouseButton == MouseButtons.Right)
                 {
                     // fill the context menu

@@ -591,9 +591,9 @@ namespace ArtToolPath
 
                     // The same handler methods are removed on exit. Delegates made from the same
                     // method and instance compare equal, so each -= removes its matching +=.
-                    DisplayForm.Art3D.MouseDown += new MouseEventHandler(OnMouseMoveEvent);
+                    DisplayForm.Art3D.MouseDown += new MouseEventHandler(OnMouseDownEvent);
                     DisplayForm.Art3D.MouseUp += new MouseEventHandler(OnBridgeRelocateClick);
-                    DisplayForm.Art3D.MouseMove += new MouseEventHandler(OnMouseDownEvent);
+                    DisplayForm.Art3D.MouseMove += new MouseEventHandler(OnMouseMoveEvent);
                     // Snapping is off while bridges are placed and turned back on when the mode
                     // ends.
                     DisplayForm.Art3D.snapFinder.Enabled = false;
@@ -635,9 +635,9 @@ namespace ArtToolPath
                 contextItems[3] = contextSeparator;
                 SettingsData.Globals.RemoveContextMenuItems(contextItems);
 
-                DisplayForm.Art3D.MouseDown -= new MouseEventHandler(OnMouseMoveEvent);
+                DisplayForm.Art3D.MouseDown -= new MouseEventHandler(OnMouseDownEvent);
                 DisplayForm.Art3D.MouseUp -= new MouseEventHandler(OnBridgeRelocateClick);
-                DisplayForm.Art3D.MouseMove -= new MouseEventHandler(OnMouseDownEvent);
+                DisplayForm.Art3D.MouseMove -= new MouseEventHandler(OnMouseMoveEvent);
 
                 // Make sure the background workers are disposed of.
                 if (ToolpathWorker != null)
