@@ -33,7 +33,8 @@ namespace ArtToolPath
 		/// <summary>
 		/// Whether a cutter of the given radius, on the left of the path, follows the corner from
 		/// s1 into s2 as an ordinary corner: both segments still exist once offset by the radius,
-		/// and the offsets do not loop past each other.
+		/// the offsets do not loop past each other, and where the path turns towards the cutter
+		/// (left) they meet.
 		/// </summary>
 		public static bool IsRegularCorner( DSegment2D s1, DSegment2D s2, double radius, double tolerance )
 		{
@@ -51,7 +52,9 @@ namespace ArtToolPath
 			{
 				return true;
 			}
-			return Intersections.Intersect( sh1, sh2 ).Count < 2;
+			int crossings = Intersections.Intersect( sh1, sh2 ).Count;
+			Vector2D d1 = s1.Tangent2(), back2 = s2.Tangent1();
+			return crossings == 1 || ( crossings == 0 && d1.X * back2.Y - d1.Y * back2.X >= 0 );
 		}
 	}
 }
