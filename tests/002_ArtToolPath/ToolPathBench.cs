@@ -41,7 +41,7 @@ namespace ToolShop.Tests
             SetField("HostGetMethodFive", typeof(FormMain).GetMethod("Execute"));
         }
 
-        private void SetField(string name, object value)
+        internal void SetField(string name, object value)
         {
             typeof(ArtToolPath.FormToolPath).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Form, value);
         }

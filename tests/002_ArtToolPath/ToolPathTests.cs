@@ -262,7 +262,7 @@ namespace ToolShop.Tests
             }
         }
 
-        private static ToolDefaults SaveRouterDefaults(string name)
+        internal static ToolDefaults SaveRouterDefaults(string name)
         {
             ToolDefaults defaults = new ToolDefaults(name, new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate });
             IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
@@ -271,7 +271,7 @@ namespace ToolShop.Tests
             return defaults;
         }
 
-        private static void SaveChanger(int position, string toolName, ToolDefaults defaults)
+        internal static void SaveChanger(int position, string toolName, ToolDefaults defaults)
         {
             IDictionary<int, ToolChangerType> changer = new Dictionary<int, ToolChangerType>();
             ToolChangerType.AddToolToChanger(changer, position, toolName, defaults);
@@ -382,7 +382,7 @@ namespace ToolShop.Tests
             }
         }
 
-        private static object Field(object owner, string name)
+        internal static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
         }
@@ -506,7 +506,7 @@ namespace ToolShop.Tests
         /// other windows go to the answer given, or are closed, so the test fails instead of
         /// waiting.
         /// </summary>
-        private static List<Form> OkInTheToolpathingDialog(Action job, Action<ArtToolPath.DynTemplateForm2> settings, Func<Form, bool> other = null)
+        internal static List<Form> OkInTheToolpathingDialog(Action job, Action<ArtToolPath.DynTemplateForm2> settings, Func<Form, bool> other = null)
         {
             return Dialogs.Answer(job, f =>
             {

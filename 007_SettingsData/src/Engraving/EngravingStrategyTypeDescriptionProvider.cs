@@ -77,6 +77,11 @@ namespace SettingsData.Engraving
 				engravingStrategy = strategy;
 			}
 
+			// TypeConverterAttribute makes its converter through this constructor.
+			public StartingDepthConverter()
+			{
+			}
+
 			public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
 			{
 				if (sourceType == typeof(string))

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using ArtDataSet;
+using ArtGeometry;
+using SettingsData;
+using SettingsData.Engraving;
+using SettingsData.Toolpathing;
+using ToolShop;
+using Xunit;
+
+namespace ToolShop.Tests
+{
+    public class EngravingJobTests
+    {
+        /// <summary>
+        /// The module with the host methods its jobs call bound as its Load would bind them if
+        /// their names (hidden) resolved: besides ActivateModule and Execute, the busy state,
+        /// progress and status text of the host's status bar.
+        /// </summary>
+        private static ToolPathBench Bench()
+        {
+            ToolPathBench bench = new ToolPathBench();
+            bench.BindHostMethods();
+            bench.SetField("BusyStateMethod", typeof(FormMain).GetMethod("ShowProgressBar"));
+            bench.SetField("HostGetMethodEleven", typeof(FormMain).GetMethod("UpdateProgressBar"));
+            bench.SetField("HostGetMethodTwelve", typeof(FormMain).GetMethod("ShowStatusText"));
+            return bench;
+        }
+
+        /// <summary>
+        /// Runs the job behind the button and answers the engraving dialog: once its Load (which
+        /// pumps messages while it reads the templates) has given it a strategy, the strategy is
+        /// set and OK clicked; other windows are closed, so the test fails instead of waiting.
+        /// Then waits for the background work, which gives the view its input back when it ends.
+        /// </summary>
+        private static List<Form> OkInTheEngravingDialog(ToolPathBench bench, string handler, Action<EngravingStrategy> settings)
+        {
+            List<Form> shown = Dialogs.Answer(() => bench.Click(handler), f =>
+            {
+                ArtToolPath.DynEngravingForm dialog = f as ArtToolPath.DynEngravingForm;
+                if (dialog == null)
+                {
+                    f.Close();
+                    return false;
+                }
+                Timer loaded = new Timer();
+                loaded.Interval = 100;
+                loaded.Tick += (o, e) =>
+                {
+                    if (dialog.CurrentStrategy == null)
+                        return;
+                    loaded.Dispose();
+                    settings(dialog.CurrentStrategy);
+                    ((Button)ToolPathTests.Field(dialog, "okButton")).PerformClick();
+                };
+                loaded.Start();
+                return true;
+            });
+            ArtDisplay.FormDisplay view = (ArtDisplay.FormDisplay)bench.Host.Form.GetModuleWindow("VIEW");
+            Assert.True(Host.WaitFor(() => view.Art3D.Enabled));
+            Assert.Empty(bench.Host.Errors);
+            return shown;
+        }
+
+        private static void Set(object tool, ToolParameter parameter, double value)
+        {
+            tool.GetType().GetProperty(parameter.Name).SetValue(tool, value);
+        }
+
+        // Engraving (the module's engrave button) shows the engraving dialog with the tool
+        // changer's tool; OK fills the selected shape in the background: a line fill of lines
+        // half a cut width apart (50% overlap), inside the outline.
+        [Fact]
+        public void EngravingFillsTheSelectedShape()
+        {
+            using (ToolPathBench bench = Bench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40));
+                ToolPathTests.SaveChanger(1, "Router 6", ToolPathTests.SaveRouterDefaults("Router 6"));
+
+                List<Form> shown = OkInTheEngravingDialog(bench, "StartEngraving", strategy =>
+                {
+                    strategy.EngravingPattern = EngravingPattern.Linear;
+                    strategy.Overlap = 50;
+                    Set(strategy.Tool, ToolParameter.CutWidth, 4.0);
+                });
+
+                Assert.IsType<ArtToolPath.DynEngravingForm>(Assert.Single(shown));
+                Assert.Equal(1, shape.FillCount());
+                IList<DSegment2D> lines = shape.GetFill(0).Where(s => s.P1.Y == s.P2.Y).ToList();
+                Assert.Equal(20, lines.Select(s => Math.Round(s.P1.Y, 6)).Distinct().Count());
+                Bounds cut = Bounds.GetBounds(shape.GetFill(0));
+                Assert.InRange(cut.XMin, 0, 20);
+                Assert.InRange(cut.XMax, 20, 40);
+            }
+        }
+
+        // A diamond cut (the module's diamond cut button) shows the engraving dialog for diamond
+        // cuts; OK ramps the cut from the outline down into the selected shape in the background.
+        [Fact]
+        public void DiamondCutRampsIntoTheSelectedShape()
+        {
+            using (ToolPathBench bench = Bench())
+            {
+                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40));
+                ToolDefaults vbit = new ToolDefaults("V-bit", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.Depth });
+                IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
+                all["V-bit"] = vbit;
+                ToolDefaults.SaveDefaults(all);
+                ToolPathTests.SaveChanger(1, "V-bit", vbit);
+
+                List<Form> shown = OkInTheEngravingDialog(bench, "StartDiamondCut", strategy =>
+                {
+                    Assert.Equal(EngravingType.DiamondCut, strategy.EngravingType);
+                    strategy.DepthReference = ToolpathingStrategy.DepthRelativeLocation.FromSurface;
+                    Set(strategy.Tool, ToolParameter.CutWidth, 4.0);
+                    Set(strategy.Tool, ToolParameter.Depth, 2.0);
+                });
+
+                Assert.IsType<ArtToolPath.DynEngravingForm>(Assert.Single(shown));
+                Assert.Equal(1, shape.FillCount());
+                Bounds cut = Bounds.GetBounds(shape.GetFill(0));
+                Assert.InRange(cut.XMin, -0.001, 20);
+                Assert.InRange(cut.XMax, 20, 40.001);
+                Assert.True(cut.ZMin < 0);
+            }
+        }
+
+        // Text toolpathing (TOOLPATHGEOMETRY, as the host's ribbon sends it) shows the
+        // toolpathing dialog with the changer's printing tool; OK lays one line along each
+        // selected text, from its base point, as long as the text printed with that tool.
+        [Fact]
+        public void TextToolpathingLaysALineAlongTheText()
+        {
+            using (ToolPathBench bench = Bench())
+            {
+                SimpleText text = new SimpleText("AB", "Arial", System.Drawing.FontStyle.Regular, "Text",
+                    ToolPathBench.Square(10, 20, 8).Concat(ToolPathBench.Square(20, 20, 8)).ToList(), 0, 0, 1, 8, 18, new DPoint2D(10, 20));
+                bench.Db.Add(text);
+                bench.Db.SetSheetNumber(text, Globals.WorkSheet);
+                bench.Db.SelectItem(text);
+                ToolDefaults printer = new ToolDefaults("Printer", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.PrinterText, ToolParameter.TextWidthRatio });
+                IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
+                all["Printer"] = printer;
+                ToolDefaults.SaveDefaults(all);
+                ToolPathTests.SaveChanger(1, "Printer", printer);
+
+                List<Form> shown = ToolPathTests.OkInTheToolpathingDialog(() => bench.Execute("ToolPath:ToolpathGeometry"), dialog =>
+                {
+                    Assert.True(dialog.TextToolPathing);
+                    object tool = dialog.CurrentStrategy.MainTool;
+                    Set(tool, ToolParameter.CutWidth, 5.0);
+                    Set(tool, ToolParameter.TextWidthRatio, 0.6);
+                });
+
+                Assert.IsType<ArtToolPath.DynTemplateForm2>(Assert.Single(shown));
+                DSegment2D line = Assert.Single(Assert.Single(text.TextToolPaths));
+                Assert.Equal(10, line.P1.X, 6);
+                Assert.Equal(20, line.P1.Y, 6);
+                Assert.Equal(16, line.P2.X, 6);
+                Assert.Equal(20, line.P2.Y, 6);
+            }
+        }
+    }
+}
