@@ -262,7 +262,7 @@ namespace ToolShop.Tests
             }
         }
 
-        private static ToolDefaults SaveRouterDefaults(string name)
+        internal static ToolDefaults SaveRouterDefaults(string name)
         {
             ToolDefaults defaults = new ToolDefaults(name, new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate });
             IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
