@@ -94,7 +94,7 @@ namespace ArtToolPath
         /// Counts closed shapes at any depth of complex shapes. Entities of any other kind are not
         /// counted.
         /// </summary>
-        private int CountPaths(List<Entity> All)
+        internal static int CountPaths(List<Entity> All)
         {
             int i = 0;
             // Works on a copy because PlanEngraving empties the list it is given.

@@ -33,17 +33,7 @@ namespace ArtToolPath
         public IList<KeyValuePair<Entity, int>> EngraveSelection(EngravingStrategy strategy)
         {
             List<Entity> pending = new List<Entity>(database.Selection);
-            total = 0;
-            List<Entity> counting = new List<Entity>(pending);
-            while (counting.Count > 0)
-            {
-                Entity entity = counting[0];
-                counting.RemoveAt(0);
-                if (entity is ClosedShape)
-                    total++;
-                else if (entity is IComplexShape)
-                    counting.AddRange(((IComplexShape)entity).ComponentShapes);
-            }
+            total = EngravingPlanner.CountPaths(pending);
             done = 1;
             List<KeyValuePair<Entity, int>> result = new List<KeyValuePair<Entity, int>>();
             while (pending.Count > 0)
