@@ -89,46 +89,28 @@ namespace ToolShop.Tests
     }
 
     /// <summary>
-    /// Answers the modal window a job opens: a timer running in the window's own message loop
-    /// finds it among the open forms and hands it to the answer.
+    /// Answers each modal window a job opens (through Dialogs.Answer); when the answer fails, the
+    /// window is closed so the job ends, and the run fails after it.
     /// </summary>
     public static class ModalAnswer
     {
         public static List<Form> Run(Action job, Action<Form> answer)
         {
-            var seen = new List<Form>();
             Exception failed = null;
-            var timer = new Timer { Interval = 150 };
-            timer.Tick += (sender, e) =>
+            List<Form> seen = Dialogs.Answer(job, f =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f.Modal && f.Visible && !seen.Contains(f))
-                    {
-                        seen.Add(f);
-                        try
-                        {
-                            answer(f);
-                        }
-                        catch (Exception x)
-                        {
-                            // The window is closed so the job ends; the test fails after it.
-                            failed = x;
-                            f.DialogResult = DialogResult.Cancel;
-                            f.Dispose();
-                        }
-                        return;
-                    }
-            };
-            timer.Start();
-            try
-            {
-                job();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
+                try
+                {
+                    answer(f);
+                }
+                catch (Exception x)
+                {
+                    failed = x;
+                    f.DialogResult = DialogResult.Cancel;
+                    f.Dispose();
+                }
+                return true;
+            });
             if (failed != null)
                 throw new InvalidOperationException("answering the dialog failed", failed);
             return seen;
