@@ -65,7 +65,7 @@ namespace ToolShop.Tests
                 Globals.AddWorkSheet(new Material(MaterialLibrary.Add("MDF", 1000, 500, 20, true, false, false, false, 10, string.Empty)));
                 int thicker = Globals.GetWorkSheets().Single(n => Globals.GetWorkSheetMaterial(n).Thickness == 20);
                 Globals.WorkSheet = Globals.GetWorkSheets().Single(n => n != thicker);
-                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 50));
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 50));
                 ToolpathingStrategy strategy = ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 2.0, ToolParameter.Depth, 0.0));
                 strategy.MainTool.GetType().GetProperty(ToolParameter.Depth.Name).SetValue(strategy.MainTool, 15.0);
                 strategy.DepthReference = ToolpathingStrategy.DepthRelativeLocation.AboveBottom;
@@ -89,7 +89,7 @@ namespace ToolShop.Tests
             using (ToolPathBench bench = new ToolPathBench())
             {
                 bench.BindHostMethods();
-                ClosedShape sheet = bench.Shape(ToolPathBench.Square(0, 0, 100));
+                ClosedShape sheet = bench.Shape(Shapes.Square(0, 0, 100));
                 bench.Db.UnSelectAll();
                 bench.Host.View().WindowState = FormWindowState.Maximized;
                 Application.DoEvents();

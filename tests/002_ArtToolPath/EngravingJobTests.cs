@@ -77,7 +77,7 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = Bench())
             {
-                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40));
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
                 ToolPathTests.SaveChanger(1, "Router 6", ToolPathTests.SaveRouterDefaults("Router 6"));
 
                 List<Form> shown = OkInTheEngravingDialog(bench, "StartEngraving", strategy =>
@@ -104,7 +104,7 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = Bench())
             {
-                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40));
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
                 ToolDefaults vbit = new ToolDefaults("V-bit", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.Depth });
                 IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
                 all["V-bit"] = vbit;
@@ -137,7 +137,7 @@ namespace ToolShop.Tests
             using (ToolPathBench bench = Bench())
             {
                 SimpleText text = new SimpleText("AB", "Arial", System.Drawing.FontStyle.Regular, "Text",
-                    ToolPathBench.Square(10, 20, 8).Concat(ToolPathBench.Square(20, 20, 8)).ToList(), 0, 0, 1, 8, 18, new DPoint2D(10, 20));
+                    Shapes.Square(10, 20, 8).Concat(Shapes.Square(20, 20, 8)).ToList(), 0, 0, 1, 8, 18, new DPoint2D(10, 20));
                 bench.Db.Add(text);
                 bench.Db.SetSheetNumber(text, Globals.WorkSheet);
                 bench.Db.SelectItem(text);

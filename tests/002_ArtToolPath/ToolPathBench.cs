@@ -67,15 +67,6 @@ namespace ToolShop.Tests
             get { return Host.Database; }
         }
 
-        public static List<DSegment2D> Square(double x, double y, double size)
-        {
-            return new List<DSegment2D> {
-                new DLine3D(x, y, 0, x + size, y, 0),
-                new DLine3D(x + size, y, 0, x + size, y + size, 0),
-                new DLine3D(x + size, y + size, 0, x, y + size, 0),
-                new DLine3D(x, y + size, 0, x, y, 0) };
-        }
-
         public static List<DSegment2D> Circle(double x, double y, double radius)
         {
             return new List<DSegment2D> {

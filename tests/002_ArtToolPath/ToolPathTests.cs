@@ -38,7 +38,7 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = new ToolPathBench())
             {
-                ClosedShape outer = bench.Shape(ToolPathBench.Square(0, 0, 100), ToolPathBench.Square(40, 40, 20));
+                ClosedShape outer = bench.Shape(Shapes.Square(0, 0, 100), Shapes.Square(40, 40, 20));
                 ClosedShape hole = outer.Holes[0];
                 new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 2.0)));
 
@@ -105,8 +105,8 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = new ToolPathBench())
             {
-                ClosedShape right = bench.Shape(ToolPathBench.Square(200, 0, 20));
-                ClosedShape left = bench.Shape(ToolPathBench.Square(0, 0, 20));
+                ClosedShape right = bench.Shape(Shapes.Square(200, 0, 20));
+                ClosedShape left = bench.Shape(Shapes.Square(0, 0, 20));
                 new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
                 Assert.Equal(right, bench.Db.CutOrderOfSheet(Globals.WorkSheet)[0].Key);
 
@@ -130,7 +130,7 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = new ToolPathBench())
             {
-                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40));
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
                 new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
                 bench.Execute("ToolPath:ResetLeadinDirections N\n");
 
@@ -155,7 +155,7 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = new ToolPathBench())
             {
-                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40), ToolPathBench.Square(15, 15, 10));
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40), Shapes.Square(15, 15, 10));
                 new ArtToolPath.EngravingTool(bench.Db, null).EngraveSelection(Fill(SettingsData.Engraving.EngravingPattern.Linear));
 
                 Assert.Equal(1, shape.FillCount());
@@ -175,7 +175,7 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = new ToolPathBench())
             {
-                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40));
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
                 new ArtToolPath.EngravingTool(bench.Db, null).EngraveSelection(Fill(SettingsData.Engraving.EngravingPattern.IslandFill));
 
                 Assert.Equal(1, shape.FillCount());
@@ -192,9 +192,9 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = new ToolPathBench())
             {
-                ClosedShape far = bench.Shape(ToolPathBench.Square(300, 0, 20));
-                ClosedShape near = bench.Shape(ToolPathBench.Square(0, 0, 20));
-                ClosedShape middle = bench.Shape(ToolPathBench.Square(100, 0, 20));
+                ClosedShape far = bench.Shape(Shapes.Square(300, 0, 20));
+                ClosedShape near = bench.Shape(Shapes.Square(0, 0, 20));
+                ClosedShape middle = bench.Shape(Shapes.Square(100, 0, 20));
                 new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
                 new ArtToolPath.SortingTool(bench.Db).SortMinDist(Globals.WorkSheet);
 
@@ -209,7 +209,7 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = new ToolPathBench())
             {
-                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 40));
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
                 SettingsData.Engraving.EngravingStrategy strategy = new SettingsData.Engraving.EngravingStrategy();
                 strategy.Tool = ToolPathBench.Tool(ToolParameter.CutWidth, 4.0, ToolParameter.Depth, 0.0);
                 // A new tool takes the strategy's depth, so the depth is set once it is in place.
@@ -235,7 +235,7 @@ namespace ToolShop.Tests
                 ToolpathingStrategyMap templates = AllTemplates.LoadToolpathingTemplates();
                 templates.AddTemplate("Router 6mm", ToolPathBench.Strategy(ToolPathBench.Tool(ToolParameter.CutWidth, 6.0)));
                 AllTemplates.SaveToolpathingTemplates(templates);
-                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 50));
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 50));
 
                 bench.Execute("Toolpath:ToolpathSelectionByUsingTemplate Router 6mm,True\n");
 
@@ -251,9 +251,9 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = new ToolPathBench())
             {
-                ClosedShape shape = bench.Shape(ToolPathBench.Square(0, 0, 50));
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 50));
                 new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
-                bench.Db.ModifySegments(shape, ToolPathBench.Square(0, 0, 80));
+                bench.Db.ModifySegments(shape, Shapes.Square(0, 0, 80));
 
                 bench.Execute("ToolPath:RETOOLPATH " + shape.EntityID);
 
@@ -320,8 +320,8 @@ namespace ToolShop.Tests
             using (ToolPathBench bench = new ToolPathBench())
             {
                 // Inside the sheet: the route is searched only there.
-                ClosedShape first = bench.Shape(ToolPathBench.Square(50, 50, 20));
-                ClosedShape second = bench.Shape(ToolPathBench.Square(150, 50, 20));
+                ClosedShape first = bench.Shape(Shapes.Square(50, 50, 20));
+                ClosedShape second = bench.Shape(Shapes.Square(150, 50, 20));
                 new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
                 var from = new ArtControlLibrary.DisplayComponent.DXDisplay.StartPointData { Shape = first, ToolpathingIndex = 0 };
                 var to = new ArtControlLibrary.DisplayComponent.DXDisplay.StartPointData { Shape = second, ToolpathingIndex = 0 };
@@ -394,7 +394,7 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = new ToolPathBench())
             {
-                bench.Shape(ToolPathBench.Square(50, 50, 20));
+                bench.Shape(Shapes.Square(50, 50, 20));
                 // The dialog offers the tools of the tool changer.
                 SaveChanger(1, "Router 6", SaveRouterDefaults("Router 6"));
 
@@ -437,7 +437,7 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = new ToolPathBench())
             {
-                ClosedShape shape = bench.Shape(ToolPathBench.Square(10, 10, 50));
+                ClosedShape shape = bench.Shape(Shapes.Square(10, 10, 50));
                 new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
                 Assert.Equal(9, Bounds.GetBounds(shape.GetClosedToolPath(0)).XMin, 6);
                 bench.Db.SelectItem(shape);
@@ -470,7 +470,7 @@ namespace ToolShop.Tests
                 drilling.DrillPointToolPathing = true;
                 new ArtToolPath.ToolPathingTool(bench.Db).DrillToolPathSelection(drilling);
                 bench.Db.UnSelectAll();
-                ClosedShape square = bench.Shape(ToolPathBench.Square(60, 10, 40));
+                ClosedShape square = bench.Shape(Shapes.Square(60, 10, 40));
                 new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
                 bench.Db.SelectItem(circle);
                 ToolDefaults drill = new ToolDefaults("Drill 3", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.IsDrillingTool });
@@ -543,7 +543,7 @@ namespace ToolShop.Tests
             using (ToolPathBench bench = new ToolPathBench())
             {
                 bench.BindHostMethods();
-                ClosedShape shape = bench.Shape(ToolPathBench.Square(10, 10, 50));
+                ClosedShape shape = bench.Shape(Shapes.Square(10, 10, 50));
                 SaveChanger(1, "Router 6", SaveRouterDefaults("Router 6"));
 
                 List<Form> shown = OkInTheToolpathingDialog(() => bench.Execute("ToolPath:ToolpathSelectedEntities"), dialog =>
@@ -596,8 +596,8 @@ namespace ToolShop.Tests
             using (ToolPathBench bench = new ToolPathBench())
             {
                 bench.BindHostMethods();
-                ClosedShape kept = bench.Shape(ToolPathBench.Square(0, 0, 20));
-                ClosedShape removed = bench.Shape(ToolPathBench.Square(50, 0, 20));
+                ClosedShape kept = bench.Shape(Shapes.Square(0, 0, 20));
+                ClosedShape removed = bench.Shape(Shapes.Square(50, 0, 20));
                 new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(Router());
                 bench.Db.UnSelectAll();
                 bench.Db.SelectItem(removed);

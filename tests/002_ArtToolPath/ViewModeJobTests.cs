@@ -56,7 +56,7 @@ namespace ToolShop.Tests
         [Fact]
         public void DraggingAStartPointMovesTheLeadin()
         {
-            using (ToolPathBench bench = Open(ToolPathBench.Square(0, 0, 100)))
+            using (ToolPathBench bench = Open(Shapes.Square(0, 0, 100)))
             {
                 ClosedShape shape = Shape(bench, 0);
                 bench.Click("OnSheetLayoutClick");
@@ -74,7 +74,7 @@ namespace ToolShop.Tests
         [Fact]
         public void StartPointModeComesBackAfterTheLinkMode()
         {
-            using (ToolPathBench bench = Open(ToolPathBench.Square(0, 0, 100)))
+            using (ToolPathBench bench = Open(Shapes.Square(0, 0, 100)))
             {
                 ClosedShape shape = Shape(bench, 0);
                 bench.Click("OnSheetLayoutClick");
@@ -103,7 +103,7 @@ namespace ToolShop.Tests
         [Fact]
         public void BridgesAreAddedEditedAndRemovedOnTheView()
         {
-            using (ToolPathBench bench = Open(ToolPathBench.Square(0, 0, 100)))
+            using (ToolPathBench bench = Open(Shapes.Square(0, 0, 100)))
             {
                 ClosedShape shape = Shape(bench, 0);
                 Dialogs.Answer(() => bench.Click("OnEntitySelectClick"), f => { AnswerBridge(f, 4); return true; });
@@ -137,7 +137,7 @@ namespace ToolShop.Tests
         [Fact]
         public void ClickingShapesInTurnSetsTheCutOrder()
         {
-            using (ToolPathBench bench = Open(ToolPathBench.Square(0, 0, 20), ToolPathBench.Square(200, 0, 20), ToolPathBench.Square(100, 200, 20)))
+            using (ToolPathBench bench = Open(Shapes.Square(0, 0, 20), Shapes.Square(200, 0, 20), Shapes.Square(100, 200, 20)))
             {
                 ClosedShape a = Shape(bench, 0), b = Shape(bench, 1), c = Shape(bench, 2);
                 bench.Click("OnSheetOrderClick");
@@ -158,7 +158,7 @@ namespace ToolShop.Tests
         [Fact]
         public void CutOrderByRowsAsksForTheRows()
         {
-            using (ToolPathBench bench = Open(ToolPathBench.Square(200, 200, 20), ToolPathBench.Square(0, 200, 20), ToolPathBench.Square(200, 0, 20), ToolPathBench.Square(0, 0, 20)))
+            using (ToolPathBench bench = Open(Shapes.Square(200, 200, 20), Shapes.Square(0, 200, 20), Shapes.Square(200, 0, 20), Shapes.Square(0, 0, 20)))
             {
                 Dialogs.Answer(() => bench.Click("OnSheetColumnCutOrderClick"), f =>
                 {

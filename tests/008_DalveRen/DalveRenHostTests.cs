@@ -79,7 +79,7 @@ namespace ToolShop.Tests
         }
 
         /// <summary> A DXF drawing of one closed rectangle on the layer. </summary>
-        private static string[] Rectangle(string layer, double width, double height)
+        internal static string[] Rectangle(string layer, double width, double height)
         {
             return ("0 SECTION 2 ENTITIES 0 LWPOLYLINE 8 " + layer + " 90 4 70 1 10 0 20 0 10 " + width + " 20 0 10 " + width +
                 " 20 " + height + " 10 0 20 " + height + " 0 ENDSEC 0 EOF").Split(' ');

@@ -29,8 +29,7 @@ namespace ToolShop.Tests
         private string Rectangle(string name, string layer, double width, double height)
         {
             string file = folder.File(name);
-            File.WriteAllLines(file, ("0 SECTION 2 ENTITIES 0 LWPOLYLINE 8 " + layer + " 90 4 70 1 10 0 20 0 10 " + width + " 20 0 10 " + width +
-                " 20 " + height + " 10 0 20 " + height + " 0 ENDSEC 0 EOF").Split(' '));
+            File.WriteAllLines(file, DalveRenHostTests.Rectangle(layer, width, height));
             return file;
         }
 

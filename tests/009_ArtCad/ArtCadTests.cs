@@ -10,6 +10,7 @@ using ArtGeometry;
 using AxVECAD_OCXLib;
 using SettingsData;
 using Xunit;
+using static ToolShop.Tests.Shapes;
 
 namespace ToolShop.Tests.ArtCadHost
 {
@@ -92,23 +93,11 @@ namespace ToolShop.Tests
 
         static ClosedShape Square(double x, double y, double size, string layer)
         {
-            var shape = new ClosedShape(new List<DSegment2D> {
-                new DLine3D(x, y, 0, x + size, y, 0), new DLine3D(x + size, y, 0, x + size, y + size, 0),
-                new DLine3D(x + size, y + size, 0, x, y + size, 0), new DLine3D(x, y + size, 0, x, y, 0) });
+            var shape = new ClosedShape(Shapes.Square(x, y, size));
             shape.Layer = layer;
             return shape;
         }
 
-        static ArtTSDataBase Drawing(params Entity[] entities)
-        {
-            var db = new ArtTSDataBase();
-            foreach (Entity e in entities)
-            {
-                db.Add(e);
-                db.SetSheetNumber(e, 1);
-            }
-            return db;
-        }
 
         /// <summary>
         /// Opens the module's dialog through one of its menu items, as the user does, runs

@@ -8,6 +8,7 @@ using ArtDisplay;
 using ArtGeometry;
 using SettingsData;
 using Xunit;
+using static ToolShop.Tests.Shapes;
 using DXVector3 = Microsoft.DirectX.Vector3;
 
 namespace ToolShop.Tests
@@ -88,25 +89,7 @@ namespace ToolShop.Tests
             return view;
         }
 
-        static ClosedShape Rectangle(double x0, double y0, double x1, double y1, string layer)
-        {
-            var shape = new ClosedShape(new List<DSegment2D> {
-                new DLine2D(x0, y0, x1, y0), new DLine2D(x1, y0, x1, y1),
-                new DLine2D(x1, y1, x0, y1), new DLine2D(x0, y1, x0, y0) });
-            shape.Layer = layer;
-            return shape;
-        }
 
-        static ArtTSDataBase Drawing(params Entity[] entities)
-        {
-            var db = new ArtTSDataBase();
-            foreach (Entity e in entities)
-            {
-                db.Add(e);
-                db.SetSheetNumber(e, 1);
-            }
-            return db;
-        }
 
         static PointF Screen(FormDisplay view, double x, double y, double z = 0)
         {

@@ -48,18 +48,9 @@ namespace ToolShop.Tests
 
         #region Drawing helpers
 
-        private static List<DSegment2D> SquareSegments(double x, double y, double size)
-        {
-            return new List<DSegment2D> {
-                new DLine3D(x, y, 0, x + size, y, 0),
-                new DLine3D(x + size, y, 0, x + size, y + size, 0),
-                new DLine3D(x + size, y + size, 0, x, y + size, 0),
-                new DLine3D(x, y + size, 0, x, y, 0) };
-        }
-
         private static ClosedShape Square(double x, double y, double size, string layer = "Cut", int sheet = 1)
         {
-            ClosedShape shape = new ClosedShape(SquareSegments(x, y, size));
+            ClosedShape shape = new ClosedShape(Shapes.Square(x, y, size));
             shape.Layer = layer;
             return shape;
         }
@@ -73,19 +64,14 @@ namespace ToolShop.Tests
 
         private static ArtTSDataBase Drawing(params Entity[] entities)
         {
-            ArtTSDataBase db = new ArtTSDataBase();
-            foreach (Entity entity in entities)
-            {
-                db.Add(entity);
-                db.SetSheetNumber(entity, 1);
-            }
+            ArtTSDataBase db = Shapes.Drawing(entities);
             db.ClearUndoBuffer(false);
             return db;
         }
 
         private static ClosedToolPath Outline(double x, double y, double size)
         {
-            ClosedToolPath path = new ClosedToolPath(SquareSegments(x, y, size), null, 0, 0);
+            ClosedToolPath path = new ClosedToolPath(Shapes.Square(x, y, size), null, 0, 0);
             path.Strategy = new ToolpathingStrategy();
             return path;
         }
@@ -106,7 +92,7 @@ namespace ToolShop.Tests
             List<ChangeRecord> changes = Changes(db);
             ClosedShape outer = Square(0, 0, 100);
             db.Add(outer);
-            var segments = SquareSegments(200, 0, 50).Select(s => new KeyValuePair<DSegment2D, string>(s, "Import")).ToList();
+            var segments = Shapes.Square(200, 0, 50).Select(s => new KeyValuePair<DSegment2D, string>(s, "Import")).ToList();
             segments.Add(new KeyValuePair<DSegment2D, string>(new DLine3D(300, 0, 0, 400, 0, 0), "Mark"));
             IList<Entity> made = db.Add(segments, 0.01);
             ClosedShape inner = Square(10, 10, 20);
@@ -114,7 +100,7 @@ namespace ToolShop.Tests
             db.AddChildElement(outer, inner);
             Group group = db.Group(made);
             SimpleText text = new SimpleText("O", "Arial", System.Drawing.FontStyle.Regular, "Text",
-                SquareSegments(0, 300, 10).Concat(SquareSegments(3, 303, 4)).ToList(), 0, 0, 1, 10, 10, new DPoint2D(0, 300));
+                Shapes.Square(0, 300, 10).Concat(Shapes.Square(3, 303, 4)).ToList(), 0, 0, 1, 10, 10, new DPoint2D(0, 300));
             db.Add(text);
             foreach (Entity entity in db)
                 db.SetSheetNumber(entity, entity == outer ? 1 : 2);
@@ -229,7 +215,7 @@ namespace ToolShop.Tests
             ArtTSDataBase db = Drawing(a, b);
             ClosedToolPath main = Outline(0, 0, 10);
             db.AddToolPath(main, a);
-            KeyValuePair<Entity, int> fill = db.AddFill(a, new Engraving(SquareSegments(2, 2, 6)));
+            KeyValuePair<Entity, int> fill = db.AddFill(a, new Engraving(Shapes.Square(2, 2, 6)));
             ThreadMill mill = new ThreadMill();
             mill.Add(new DLine3D(1, 1, 0, 2, 2, 0));
             db.AddThreadMill(a, mill);
@@ -238,7 +224,7 @@ namespace ToolShop.Tests
             db.AddCleanupPassToolPath(a, cleanup, main);
             db.AddToolPath(Outline(50, 0, 10), b);
             SimpleText text = new SimpleText("I", "Arial", System.Drawing.FontStyle.Regular, "Text",
-                SquareSegments(0, 100, 10), 0, 0, 1, 10, 10, new DPoint2D(0, 100));
+                Shapes.Square(0, 100, 10), 0, 0, 1, 10, 10, new DPoint2D(0, 100));
             db.Add(text);
             db.SetSheetNumber(text, 1);
             db.AddToolPath(Outline(0, 100, 10), (ClosedShape)((IComplexShape)text).ComponentShapes[0]);
@@ -491,7 +477,7 @@ namespace ToolShop.Tests
             ClosedShape shape = Square(0, 0, 10);
             ArtTSDataBase db = Drawing(shape);
             db.AddToolPath(Outline(0, 0, 10), shape);
-            db.AddFill(shape, new Engraving(SquareSegments(2, 2, 6)));
+            db.AddFill(shape, new Engraving(Shapes.Square(2, 2, 6)));
             List<ChangeRecord> changes = Changes(db);
 
             db.EnactChange(new ChangeRequest { Entity = shape, ToolpathIndex = 0, Type = ChangeType.GeometryOnlyTool_Modified });
@@ -594,7 +580,7 @@ namespace ToolShop.Tests
             // 1.5.0 (and 1.4.1, which the binder maps to it): a shape, and an open contour stored
             // apart that names the shape as its container.
             object outer = Make("Legacy.EntityData_1_4_1", "id", 9001, "isClosedShape", true, "isOutsideShape", true, "layer", "Legacy", "sheetNumber", 1,
-                "segments", List(SquareSegments(0, 0, 100).ToArray()), "closedShapeData", Make("Legacy.ClosedShapeData_1_4_1"));
+                "segments", List(Shapes.Square(0, 0, 100).ToArray()), "closedShapeData", Make("Legacy.ClosedShapeData_1_4_1"));
             object inner = Make("Legacy.EntityData_1_4_1", "id", 9002, "isClosedShape", false, "layer", "Legacy", "sheetNumber", 1,
                 "hasContainingShape", true, "containingShape", 9001,
                 "segments", List(new DLine3D(10, 10, 0, 20, 20, 0)), "openContourData", Make("Legacy.OpenContourData_1_4_1"));

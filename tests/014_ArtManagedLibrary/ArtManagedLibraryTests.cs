@@ -12,6 +12,7 @@ using CaldaRen.Dxf;
 using SettingsData;
 using SettingsData.Toolpathing;
 using Xunit;
+using static ToolShop.Tests.Shapes;
 
 namespace ToolShop.Tests
 {
@@ -42,15 +43,6 @@ namespace ToolShop.Tests
             string file = folder.File(name);
             File.WriteAllLines(file, lines);
             return file;
-        }
-
-        private static List<DSegment2D> Square(double x, double y, double size)
-        {
-            return new List<DSegment2D> {
-                new DLine3D(x, y, 0, x + size, y, 0),
-                new DLine3D(x + size, y, 0, x + size, y + size, 0),
-                new DLine3D(x + size, y + size, 0, x, y + size, 0),
-                new DLine3D(x, y + size, 0, x, y, 0) };
         }
 
         private static double Area(Entity e)

@@ -8,21 +8,13 @@ using ArtGeometry;
 using ArtSelect;
 using SettingsData;
 using Xunit;
+using static ToolShop.Tests.Shapes;
 
 namespace ToolShop.Tests
 {
     /// <summary>The SELECT module in the host with VIEW and TRANSFORM, driven by its commands.</summary>
     public class SelectTests
     {
-        internal static ClosedShape Rectangle(double x0, double y0, double x1, double y1, string layer)
-        {
-            var shape = new ClosedShape(new List<DSegment2D> {
-                new DLine2D(x0, y0, x1, y0), new DLine2D(x1, y0, x1, y1),
-                new DLine2D(x1, y1, x0, y1), new DLine2D(x0, y1, x0, y0) });
-            shape.Layer = layer;
-            return shape;
-        }
-
         // A 100 x 50 rectangle on layer Cut at the origin and one on layer Engrave at x 200.
         static Host Open(out ClosedShape cut, out ClosedShape engrave)
         {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using ArtDataSet;
 using ArtGeometry;
 using Xunit;
-using static ToolShop.Tests.SelectTests;
+using static ToolShop.Tests.Shapes;
 
 namespace ToolShop.Tests
 {

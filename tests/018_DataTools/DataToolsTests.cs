@@ -7,20 +7,12 @@ using ArtDataSet;
 using ArtGeometry;
 using DataTools;
 using Xunit;
+using static ToolShop.Tests.Shapes;
 
 namespace ToolShop.Tests
 {
     public class DataToolsTests
     {
-        private static List<DSegment2D> Square(double x, double y, double size)
-        {
-            return new List<DSegment2D> {
-                new DLine3D(x, y, 0, x + size, y, 0),
-                new DLine3D(x + size, y, 0, x + size, y + size, 0),
-                new DLine3D(x + size, y + size, 0, x, y + size, 0),
-                new DLine3D(x, y + size, 0, x, y, 0) };
-        }
-
         private static OpenContour Contour(string layer, params double[] xy)
         {
             List<DSegment2D> segments = new List<DSegment2D>();
