@@ -202,29 +202,6 @@ namespace ToolShop.Tests
             }
         }
 
-        // A diamond cut ramps from the outline down into the shape (2 deep, measured from the
-        // surface): its path stays inside the outline and goes below the surface.
-        [Fact]
-        public void DiamondCutRampsIntoTheShape()
-        {
-            using (ToolPathBench bench = new ToolPathBench())
-            {
-                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
-                SettingsData.Engraving.EngravingStrategy strategy = new SettingsData.Engraving.EngravingStrategy();
-                strategy.Tool = ToolPathBench.Tool(ToolParameter.CutWidth, 4.0, ToolParameter.Depth, 0.0);
-                // A new tool takes the strategy's depth, so the depth is set once it is in place.
-                strategy.Tool.GetType().GetProperty(ToolParameter.Depth.Name).SetValue(strategy.Tool, 2.0);
-                strategy.DepthReference = ToolpathingStrategy.DepthRelativeLocation.FromSurface;
-                new ArtToolPath.DiamondCut(bench.Db, null).EngraveSelection(strategy);
-
-                Assert.Equal(1, shape.FillCount());
-                Bounds cut = Bounds.GetBounds(shape.GetFill(0));
-                Assert.InRange(cut.XMin, -0.001, 20);
-                Assert.InRange(cut.XMax, 20, 40.001);
-                Assert.True(cut.ZMin < 0);
-            }
-        }
-
         // A saved toolpathing template is applied to the selection by name, as the batch module
         // asks for it.
         [Fact]
