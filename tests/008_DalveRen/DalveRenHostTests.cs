@@ -52,18 +52,7 @@ namespace ToolShop.Tests
                 Globals_ATP.Toolpath = false;
                 Globals_ATP.Group = true;
                 Globals_ATP.Nest = false;
-                using (DialogAnswers answers = new DialogAnswers(form =>
-                {
-                    if (form is DalveRen.DynQuantityForm)
-                        return () =>
-                        {
-                            NumericUpDown[] copies = DialogAnswers.Find<TableLayoutPanel>(form, "quantityTableLayoutPanel").Controls.OfType<NumericUpDown>().ToArray();
-                            copies[0].Value = 3;
-                            copies[1].Value = 2;
-                            DialogAnswers.Find<Button>(form, "okButton").PerformClick();
-                        };
-                    return DialogAnswers.PickFiles(form, "a.dxf", "b.dxf");
-                }))
+                using (DialogAnswers answers = ImportAAndB())
                 {
                     ((ToolStripMenuItem)host.Get("importToolStripMenuItem")).PerformClick();
                     Assert.True(Host.WaitFor(() => !((ToolStripProgressBar)host.Get("progressBar")).Visible));
@@ -76,6 +65,26 @@ namespace ToolShop.Tests
                     .Select(b => Math.Round(b.XMin, 6) + "," + Math.Round(b.YMin, 6)).OrderBy(p => p).ToArray();
                 Assert.Equal(new[] { "0,0", "0,45", "105,0", "210,0", "55,45" }.OrderBy(p => p), bounds);
             }
+        }
+
+        /// <summary>
+        /// Answers an import: a.dxf and b.dxf picked in the open dialog, 3 copies of the first and 2
+        /// of the second in the quantity form.
+        /// </summary>
+        internal static DialogAnswers ImportAAndB()
+        {
+            return new DialogAnswers(form =>
+            {
+                if (form is DalveRen.DynQuantityForm)
+                    return () =>
+                    {
+                        NumericUpDown[] copies = DialogAnswers.Find<TableLayoutPanel>(form, "quantityTableLayoutPanel").Controls.OfType<NumericUpDown>().ToArray();
+                        copies[0].Value = 3;
+                        copies[1].Value = 2;
+                        DialogAnswers.Find<Button>(form, "okButton").PerformClick();
+                    };
+                return DialogAnswers.PickFiles(form, "a.dxf", "b.dxf");
+            });
         }
 
         /// <summary> A DXF drawing of one closed rectangle on the layer. </summary>

@@ -74,18 +74,7 @@ namespace ToolShop.Tests
             Globals_ATP.Nest = false;
             using (AtpHost host = new AtpHost())
             using (FormDalveRen atp = Module(host))
-            using (DialogAnswers answers = new DialogAnswers(form =>
-            {
-                if (form is DynQuantityForm)
-                    return () =>
-                    {
-                        NumericUpDown[] copies = DialogAnswers.Find<TableLayoutPanel>(form, "quantityTableLayoutPanel").Controls.OfType<NumericUpDown>().ToArray();
-                        copies[0].Value = 3;
-                        copies[1].Value = 2;
-                        DialogAnswers.Find<Button>(form, "okButton").PerformClick();
-                    };
-                return DialogAnswers.PickFiles(form, "a.dxf", "b.dxf");
-            }))
+            using (DialogAnswers answers = DalveRenHostTests.ImportAAndB())
             using (OpenFileDialog dialog = new OpenFileDialog { Filter = "Jobs|*.ats|DXF|*.dxf", FilterIndex = 2, InitialDirectory = folder.Path })
             {
                 ArtTSDataBase db = new ArtTSDataBase();
