@@ -23,21 +23,9 @@ namespace DataTools
             out int segmentIndex, out double positionOnSegment,
             out IList<DSegment2D> leadinSegments, out IList<DSegment2D> leadoutSegments, double tolerance)
         {
-            double distance = double.MaxValue;
-            segmentIndex = 0;
-            positionOnSegment = 0;
-            for (int i = 0; i < tp.Count; i++)
-            {
-                double d;
-                double position;
-                ArtGeometry.Methods.FindNearestPoint2D(tp[i], x, y, out d, out position);
-                if (d < distance)
-                {
-                    distance = d;
-                    segmentIndex = i;
-                    positionOnSegment = position;
-                }
-            }
+            DPoint2D location = new DPoint2D(x, y);
+            DPoint2D nearest = ArtGeometry.Methods.FindNearestPoint2D(tp, location, out segmentIndex, out positionOnSegment);
+            double distance = nearest == null ? double.MaxValue : DPoint2D.Distance(nearest, location);
             leadin = tp.Leadin == null ? null : new LeadinParameters(tp.Leadin);
             if (leadin != null && !preserveLength)
                 leadin.Length = distance;
