@@ -59,24 +59,8 @@ namespace DataTools
         public static IEnumerable<Entity> AllIndividualEntities(this IEnumerable<Entity> entities)
         {
             foreach (Entity entity in entities)
-            {
-                IComplexShape complex = entity as IComplexShape;
-                if (complex != null)
-                {
-                    foreach (Entity component in AllIndividualEntities(complex.ComponentShapes))
-                        yield return component;
-                    continue;
-                }
-                yield return entity;
-                ClosedShape shape = entity as ClosedShape;
-                if (shape != null)
-                {
-                    foreach (Entity hole in AllIndividualEntities(shape.Holes))
-                        yield return hole;
-                    foreach (Entity contour in shape.OpenContours)
-                        yield return contour;
-                }
-            }
+                foreach (EntityWithIDSequence individual in entity.AllIndividualEntitiesWithIDSequence())
+                    yield return individual.Entity;
         }
     }
 }
