@@ -9,7 +9,8 @@ namespace ArtDataSet
 {
     /// <summary>
     /// Selection, groups and shape hierarchy. Only top-level entities are selected, and a group is
-    /// always selected or unselected as a whole. Selecting raises no DataChanged event.
+    /// always selected or unselected as a whole. Each public selection change raises one DataChanged
+    /// with ChangeType.SelectionChanged, which is no undo step.
     /// </summary>
     public partial class ArtTSDataBase
     {
@@ -115,33 +116,39 @@ namespace ArtDataSet
         public void SelectItem(Entity entity)
         {
             SelectRoot(entity);
+            OnSelectionChangedForLayerListComboBox();
         }
 
         public void SelectItem(int entityID)
         {
             SelectRoot(this[entityID]);
+            OnSelectionChangedForLayerListComboBox();
         }
 
         public void SelectItem(Group group)
         {
             foreach (Entity entity in group)
                 SelectRoot(entity);
+            OnSelectionChangedForLayerListComboBox();
         }
 
         public void UnSelectItem(int entityID)
         {
             UnSelectRoot(this[entityID]);
+            OnSelectionChangedForLayerListComboBox();
         }
 
         public void UnSelectAll()
         {
             selection.Clear();
+            OnSelectionChangedForLayerListComboBox();
         }
 
         public void SelectAllOnSheet(int sheetNumber)
         {
             foreach (Entity entity in EntitiesOnSheetNumber(sheetNumber))
                 SelectRoot(entity);
+            OnSelectionChangedForLayerListComboBox();
         }
 
         /// <summary>
@@ -152,6 +159,7 @@ namespace ArtDataSet
             foreach (Entity entity in candidates)
                 if (entity.Layer == layer)
                     SelectRoot(entity);
+            OnSelectionChangedForLayerListComboBox();
         }
 
         /// <summary>
@@ -168,6 +176,7 @@ namespace ArtDataSet
             foreach (Entity top in entities)
                 if (top.Layer == layer)
                     SelectRoot(top);
+            OnSelectionChangedForLayerListComboBox();
         }
 
         private bool IsVisible(Entity entity)
@@ -216,6 +225,7 @@ namespace ArtDataSet
                 else
                     SelectRoot(nearest);
             }
+            OnSelectionChangedForLayerListComboBox();
             return nearest;
         }
 
@@ -244,6 +254,7 @@ namespace ArtDataSet
                 if (bounds != null && bounds.XMin >= xMin && bounds.XMax <= xMax && bounds.YMin >= yMin && bounds.YMax <= yMax)
                     SelectRoot(top);
             }
+            OnSelectionChangedForLayerListComboBox();
         }
 
         /// <summary>

@@ -81,6 +81,22 @@ namespace ToolShop.Tests
         }
 
         [Fact]
+        public void AClickShowsTheSelectionSizeInTheHostsStatusBar()
+        {
+            ClosedShape cut, engrave;
+            using (Host host = Open(out cut, out engrave))
+            {
+                var size = (ToolStripStatusLabel)host.Get("sizeToolStripStatusLabel");
+                Mouse(host, "OnMouseDown", host.Screen(100, 25));
+                Mouse(host, "OnMouseUp", host.Screen(100, 25));
+                Assert.Equal("100 x 50 x 0", size.Text);
+                Mouse(host, "OnMouseDown", host.Screen(150, 200));
+                Mouse(host, "OnMouseUp", host.Screen(150, 200));
+                Assert.Equal("0 x 0 x 0", size.Text);
+            }
+        }
+
+        [Fact]
         public void SelectByEntityIds()
         {
             ClosedShape cut, engrave;
