@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using ArtDataSet;
 using ArtControlLibrary.DisplayComponent.DXDisplay;
@@ -37,6 +38,7 @@ namespace ArtDisplay
             this.Art3D.Name = "Art3D";
             this.Art3D.Size = new System.Drawing.Size(792, 566);
             this.Art3D.TabIndex = 0;
+            this.Art3D.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Art3D_MouseMove);
             // 
             // FormDisplay
             // 
@@ -65,6 +67,22 @@ namespace ArtDisplay
                 Art3D.SuspendDisplayUpdate = false;
                 Art3D.UpdateDisplay = true;
             }
+        }
+
+        /// <summary>
+        /// The host shows the drawing point under the mouse in its X / Y / Z labels; a view shown
+        /// on its own has no host to tell.
+        /// </summary>
+        private void Art3D_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (MdiParent == null)
+                return;
+            MousePoint point;
+            point.screenX = e.X;
+            point.screenY = e.Y;
+            VectorPair real = Art3D.ConvertMouseCoordinates(point);
+            MdiParent.GetType().GetMethod("ShowMouseCoordinates", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod)
+                .Invoke(MdiParent, new object[] { (double)real.xreal, (double)real.yreal, (double)real.zreal });
         }
 
         /// <summary>

@@ -97,6 +97,20 @@ namespace ToolShop.Tests
         }
 
         [Fact]
+        public void TheMouseOverTheViewShowsItsDrawingPointInTheHostsStatusBar()
+        {
+            ClosedShape cut, engrave;
+            using (Host host = Open(out cut, out engrave))
+            {
+                // Whole millimetres shown, as the mouse lands on the nearest pixel to (100, 25).
+                Host.Settings(typeof(Globals).Assembly)["UIUnitsDecimals"] = 0;
+                Mouse(host, "OnMouseMove", host.Screen(100, 25));
+                Assert.EndsWith("100", ((ToolStripStatusLabel)host.Get("xCoordinate")).Text);
+                Assert.EndsWith("25", ((ToolStripStatusLabel)host.Get("yCoordinate")).Text);
+            }
+        }
+
+        [Fact]
         public void SelectByEntityIds()
         {
             ClosedShape cut, engrave;
