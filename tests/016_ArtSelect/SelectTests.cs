@@ -81,6 +81,36 @@ namespace ToolShop.Tests
         }
 
         [Fact]
+        public void AClickShowsTheSelectionSizeInTheHostsStatusBar()
+        {
+            ClosedShape cut, engrave;
+            using (Host host = Open(out cut, out engrave))
+            {
+                var size = (ToolStripStatusLabel)host.Get("sizeToolStripStatusLabel");
+                Mouse(host, "OnMouseDown", host.Screen(100, 25));
+                Mouse(host, "OnMouseUp", host.Screen(100, 25));
+                Assert.Equal("100 x 50 x 0", size.Text);
+                Mouse(host, "OnMouseDown", host.Screen(150, 200));
+                Mouse(host, "OnMouseUp", host.Screen(150, 200));
+                Assert.Equal("0 x 0 x 0", size.Text);
+            }
+        }
+
+        [Fact]
+        public void TheMouseOverTheViewShowsItsDrawingPointInTheHostsStatusBar()
+        {
+            ClosedShape cut, engrave;
+            using (Host host = Open(out cut, out engrave))
+            {
+                // Whole millimetres shown, as the mouse lands on the nearest pixel to (100, 25).
+                Host.Settings(typeof(Globals).Assembly)["UIUnitsDecimals"] = 0;
+                Mouse(host, "OnMouseMove", host.Screen(100, 25));
+                Assert.EndsWith("100", ((ToolStripStatusLabel)host.Get("xCoordinate")).Text);
+                Assert.EndsWith("25", ((ToolStripStatusLabel)host.Get("yCoordinate")).Text);
+            }
+        }
+
+        [Fact]
         public void SelectByEntityIds()
         {
             ClosedShape cut, engrave;
