@@ -10,6 +10,8 @@ using SettingsData;
 using Xunit;
 using static ToolShop.Tests.Shapes;
 using DXVector3 = Microsoft.DirectX.Vector3;
+using BufferedData = Microsoft.DirectX.DirectInput.BufferedData;
+using Key = Microsoft.DirectX.DirectInput.Key;
 
 namespace ToolShop.Tests
 {
@@ -221,6 +223,29 @@ namespace ToolShop.Tests
                 camera.OrthoZoomFactor = 0.5f;
                 view.Art3D.UpdateDisplay = true;
                 Assert.Equal(2 * width, Screen(view, 100, 25).X - Screen(view, 0, 25).X, 1);
+            }
+        }
+
+        // The program's start gives the view its keyboard and mouse; F3 on the keyboard turns the
+        // camera to the front: in front of the drawing (-Y of its centre), looking along +Y.
+        [Fact]
+        public void F3OnTheViewsKeyboardLooksAtTheDrawingFromTheFront()
+        {
+            using (Host host = Modules.Open(Rectangle(0, 0, 100, 50, "Cut")))
+            {
+                FormDisplay view = host.View();
+                Assert.NotNull(view.Art3D.m_pMouse);
+                view.Art3D.m_pKeyboard.ProcessKey(new BufferedData { Offset = (int)Key.F3, Data = 0x80 });
+                view.Art3D.UpdateDisplay = true;
+
+                DXVector3 eye = view.Art3D.m_CurrentView.CameraPosition - view.Art3D.WorkBoxCentreCoordinate;
+                Assert.Equal(0f, eye.X, 3);
+                Assert.Equal(0f, eye.Z, 3);
+                Assert.True(eye.Y < -50, eye.ToString());
+                // Looking along +Y with Z up: a raised point shows higher, depth along Y is not seen.
+                Assert.True(Screen(view, 50, 25, 30).Y < Screen(view, 50, 25, 0).Y - 10);
+                Assert.Equal(Screen(view, 0, 0).X, Screen(view, 0, 50).X, 1);
+                Assert.Equal(Screen(view, 0, 0).Y, Screen(view, 0, 50).Y, 1);
             }
         }
 

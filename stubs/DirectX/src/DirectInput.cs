@@ -1,4 +1,5 @@
-// Stand-in for Managed DirectX 1.1 DirectInput (Microsoft.DirectX.DirectInput.dll): no input device is found.
+// Stand-in for Managed DirectX 1.1 DirectInput (Microsoft.DirectX.DirectInput.dll): the keyboard and mouse devices are
+// created, acquired and polled, and deliver no input.
 using System;
 using System.Threading;
 
@@ -14,7 +15,6 @@ namespace Microsoft.DirectX.DirectInput
     {
         public const int NotAcquired = unchecked((int)0x8007000C);
         public const int InputLost = unchecked((int)0x8007001E);
-        public const int DeviceNotRegistered = unchecked((int)0x80040154);
     }
 
     public class InputException : DirectXException
@@ -63,15 +63,12 @@ namespace Microsoft.DirectX.DirectInput
         public BufferedData this[int index] { get { return items[index]; } }
     }
 
-    /// <summary>No DirectInput device exists on this platform: creating one fails as for an unregistered device.</summary>
+    /// <summary>A keyboard or mouse with no input: it is created, acquired and polled, its buffer holds no key events and its mouse state is zero.</summary>
     public class Device : IDisposable
     {
         public DeviceProperties Properties = new DeviceProperties();
 
-        public Device(Guid deviceGuid)
-        {
-            throw new InputException("No DirectInput device " + deviceGuid + " on this platform.", ErrorCode.DeviceNotRegistered);
-        }
+        public Device(Guid deviceGuid) { }
 
         public void SetDataFormat(DeviceDataFormat format) { }
         public void SetCooperativeLevel(IntPtr hwnd, CooperativeLevelFlags flags) { }

@@ -1180,6 +1180,13 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 			if (m_CurrentView == null)
 				return (false);
 			m_CurrentView.CameraPosition = new Vector3(CameraPositionX, CameraPositionY, CameraPositionZ);
+			// The keyboard and the mouse steer the view; they read DirectInput on the owner window.
+			m_pKeyboard = new ARTKeybrd(m_CurrentView, m_pDirectInputParent);
+			m_pKeyboard.Initialize();
+			m_pMouse = new ARTMouse(m_CurrentView, m_pDirectInputParent);
+			// ProcessMouse needs the device that a successful Initialize makes.
+			if (!m_pMouse.Initialize())
+				m_pMouse = null;
 			// Fonts and fixed vertex buffers are built only once the device and the view both
 			// exist, because the handler uses m_CurrentView.
 			if (InitializeGraphics != null)
@@ -3630,6 +3637,9 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 		/// </summary>
 		private void RenderInternal(object sender, RenderingEventArgs e)
 		{
+			m_pKeyboard.ProcessKeys();
+			if (m_pMouse != null)
+				m_pMouse.ProcessMouse();
 			ClearDevice(BackgroundColor);
 			if (BeginDrawingScene())
 			{
@@ -4080,6 +4090,10 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 				{
 					components.Dispose();
 				}
+				if (m_pKeyboard != null)
+					m_pKeyboard.Dispose();
+				if (m_pMouse != null)
+					m_pMouse.Dispose();
 			}
 			base.Dispose(disposing);
 		} // function Dispose
