@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace ToolShop.Tests
@@ -66,6 +68,28 @@ namespace ToolShop.Tests
                 Open(host, ExportFormat.ATS, job);
                 Assert.Equal(1, host.Database.Count);
                 Assert.Equal(job, host.Form.SaveFileName);
+            }
+        }
+
+        // File > New, the new job confirmed, ALUMINUM picked in the material dialog and OK: sheet 1
+        // of the new job is the stock aluminium sheet, no longer the stainless steel it was.
+        [Fact]
+        public void NewJobTakesTheMaterialPickedInItsDialog()
+        {
+            using (Host host = new Host("ArtDisplay.dll"))
+            {
+                Assert.StartsWith("1: STAINLESS STEEL-", SettingsData.Globals.GetWorkSheetNameWithMaterialInfo(1));
+                var seen = Dialogs.Answer(() => ((ToolStripMenuItem)host.Get("newToolStripMenuItem")).PerformClick(), f =>
+                {
+                    if (!(f is FormSelectMaterial))
+                        return !Dialogs.Press(f, "Yes");
+                    Modules.Field<ComboBox>(f, "_comboMaterial").SelectedItem = "ALUMINUM";
+                    Modules.Field<Button>(f, "_buttonOk").PerformClick();
+                    return true;
+                });
+                Assert.IsType<FormSelectMaterial>(seen.Last());
+                Assert.Empty(host.Errors);
+                Assert.Equal("1: ALUMINUM-1mm-2440 x 1220", SettingsData.Globals.GetWorkSheetNameWithMaterialInfo(1));
             }
         }
     }

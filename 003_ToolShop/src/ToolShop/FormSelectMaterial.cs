@@ -161,7 +161,7 @@ namespace ToolShop
     }
     void OnClosing(object sender, FormClosingEventArgs e)
     {
-      if (_updateOk)
+      if (_updateOk || DialogResult == DialogResult.OK)
       {
         // See if we have a valid material
         if (_selectedRow != null)
