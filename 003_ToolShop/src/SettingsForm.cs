@@ -406,11 +406,11 @@ public sealed class SettingsForm : Form
     }
 
     /// <summary>
-    /// Any close other than through Cancel saves, including Close from btnOK_Click.
+    /// Any close other than through Cancel saves, including the one btnOK_Click starts.
     /// </summary>
     private void OptionsForm_FormClosed(object sender, FormClosedEventArgs e)
     {
-        if (CancelRequested == false)
+        if (CancelRequested == false && DialogResult != DialogResult.Cancel)
         {
             SaveControls();
         }
@@ -1109,14 +1109,14 @@ public sealed class SettingsForm : Form
     }
 
     /// <summary>
-    /// Closes only when every validating child accepts its text; Close then triggers SaveControls
-    /// through FormClosed.
+    /// Closes only when every validating child accepts its text; DialogResult OK closes the form,
+    /// and FormClosed then runs SaveControls.
     /// </summary>
     private void btnOK_Click(object sender, EventArgs e)
     {
         if (ValidateChildren())
         {
-            Close();
+            DialogResult = DialogResult.OK;
         }
     }
 
