@@ -410,7 +410,7 @@ public sealed class ExportOptionsForm : Form
 
 	private void Form_FormClosing(object sender, FormClosingEventArgs e)
 	{
-		if (this.accepted)
+		if (this.accepted || DialogResult == DialogResult.OK)
 		{
 			// Cancelling the close keeps the dialog open and skips every save below.
 			if (this.selectedRadio.Checked && this.dataBase.Selection.Count == 0)

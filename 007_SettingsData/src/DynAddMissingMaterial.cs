@@ -388,7 +388,7 @@ namespace SettingsData
 			this.Load += new System.EventHandler(this.DynAddMissingMaterial_Load);
 			this.FormClosing += delegate(object sender, FormClosingEventArgs e)
 			{
-				if (this.doClose)
+				if (this.doClose || DialogResult == DialogResult.OK)
 				{
 					int row = 0;
 					bool errors = false;

@@ -13,8 +13,8 @@ namespace ArtSelect
     {
         ArtTSDataBase m_dataset;
         /// <summary>
-        /// Starts false, and FormClosing cancels any close while it is false. Only a passing
-        /// validation or the Cancel button sets it true.
+        /// Starts false, and FormClosing cancels any close but Cancel's while it is false. Only a
+        /// passing validation or the Cancel button sets it true.
         /// </summary>
         bool isOKtoClose;
 
@@ -112,7 +112,7 @@ namespace ArtSelect
         /// </summary>
         private void DynMoveToLayer_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (!this.isOKtoClose)
+            if (!this.isOKtoClose && DialogResult != DialogResult.Cancel)
             {
                 e.Cancel = true;
             }

@@ -1023,7 +1023,7 @@ namespace ArtToolPath
             bool editTemplate = this.EditTemplate;
                 if (editTemplate)
                 {
-                    bool flag = this.accepted && this.strategyMap.Templates.ContainsKey(this.editedTemplate);
+                    bool flag = (this.accepted || DialogResult == DialogResult.OK) && this.strategyMap.Templates.ContainsKey(this.editedTemplate);
                     if (flag)
                     {
                         this.strategyMap.Templates[this.editedTemplate] = new SettingsData.Engraving.EngravingStrategy(this.strategyMap.CurrentStrategy);
@@ -1034,7 +1034,7 @@ namespace ArtToolPath
                 {
                     this.DetachStrategyEvents();
                 }
-                bool flag3 = this.accepted;
+                bool flag3 = this.accepted || DialogResult == DialogResult.OK;
                 if (flag3)
                 {
                     bool flag4 = this.strategyMap.CurrentStrategy != null;

@@ -192,7 +192,7 @@ namespace ArtToolPath
 			// FormClosing blocks closing only for OK. Cancel always closes, even without a post
 			// processor.
 			e.Cancel = false;
-			if (dresult == DialogResult.OK
+			if (dresult == DialogResult.OK && DialogResult != DialogResult.Cancel
 				&& !File.Exists(Globals.PostProcessorFile))
 			{
 				MessageBoxEx.Show(Resources.DynMachineErrorPostProcessorIsMissing, Resources.DynMachineOpenPostProcessorDialogCaption);
