@@ -710,7 +710,7 @@ namespace SettingsData
         /// <param name="showImportOnly">true to show layers with entities on them only</param>
         public static void ShowLayerManager(bool showImportOnly)
 		{
-            Execute.Invoke(MdiParent, new object[] { String.Format("ATP {0}", (showImportOnly ? 1 : 0)) });
+            Execute.Invoke(MdiParent, new object[] { String.Format("SELECT:SHOWLAYERMANAGER {0}", (showImportOnly ? 1 : 0)) });
         }
         #endregion
         

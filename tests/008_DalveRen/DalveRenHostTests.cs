@@ -67,6 +67,51 @@ namespace ToolShop.Tests
             }
         }
 
+        // Layers... in the quantity form opens the SELECT module's layer manager on the layers of
+        // the DXF file being imported.
+        [Fact]
+        public void QuantityFormLayersButtonShowsTheFilesLayers()
+        {
+            using (Host host = new Host("ArtDisplay.dll", "ArtSelect.dll", "ArtTransform.dll", "DalveRen.dll"))
+            {
+                string[] cut = Rectangle("Cut", 100, 40), mark = Rectangle("Mark", 50, 20);
+                File.WriteAllLines(host.Folder.File("a.dxf"), cut.Take(cut.Length - 4).Concat(mark.Skip(4)));
+                Host.Settings(typeof(FormMain).Assembly)["ImportDocumentDirectory"] = host.Folder.Path;
+                Globals_ATP.EnableATP = true;
+                Globals_ATP.Toolpath = false;
+                string[] shown = null;
+                using (new DialogAnswers(form =>
+                {
+                    if (form is DalveRen.DynQuantityForm)
+                        return () =>
+                        {
+                            DialogAnswers.Find<Button>(form, "layersButton").PerformClick();
+                            DialogAnswers.Find<Button>(form, "okButton").PerformClick();
+                        };
+                    if (form is ArtSelect.DynLayerManager)
+                    {
+                        // Its Load pumps messages while it reads the templates; the rows come at its end.
+                        string[] layers = DialogAnswers.Find<DataGridView>(form, "layersDataGridView").Rows.Cast<DataGridViewRow>()
+                            .Where(r => !r.IsNewRow).Select(r => (string)r.Cells["layerName"].Value).ToArray();
+                        if (layers.Length == 0)
+                            return null;
+                        return () =>
+                        {
+                            shown = new[] { DialogAnswers.Find<TabControl>(form, "layersTabControl").SelectedTab.Text }.Concat(layers).ToArray();
+                            form.Close();
+                        };
+                    }
+                    return DialogAnswers.PickFiles(form, "a.dxf");
+                }))
+                {
+                    ((ToolStripMenuItem)host.Get("importToolStripMenuItem")).PerformClick();
+                    Assert.True(Host.WaitFor(() => !((ToolStripProgressBar)host.Get("progressBar")).Visible));
+                }
+                Assert.Empty(host.Errors);
+                Assert.Equal(new[] { "Layers to be imported", "Cut", "Mark" }, shown);
+            }
+        }
+
         /// <summary>
         /// Answers an import: a.dxf and b.dxf picked in the open dialog, 3 copies of the first and 2
         /// of the second in the quantity form.
