@@ -3525,6 +3525,13 @@ public sealed partial class PostProcessorForm : Form
         };
         this.saveButton.Click += new EventHandler(this.SaveSettings);
         this.applyButton.Click += new EventHandler(this.SaveSettingsAs);
+        this.exportButton.Click += (sender, e) =>
+        {
+            this.exportButton.Enabled = false;
+            this.machineOutput = new ArtManagedLibrary.MachineOutput(this.dataBase);
+            this.machineOutput.RunWorkerCompleted += this.output_RunWorkerCompleted;
+            this.machineOutput.WriteMachineOutput(System.IO.Path.GetTempFileName(), ArtManagedLibrary.ExportModeEnum.CurrentSheet);
+        };
         this.keysButton.Click += new EventHandler(this.ResetDefaultBlocks);
         this.keysButtonB.Click += new EventHandler(this.ResetDefaultBlocks);
         this.reportButton.Click += new EventHandler(this.ResetDefaultBlocks);

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -143,6 +145,42 @@ namespace ToolShop.Tests
                 Assert.Equal("tap", PostProcessorSettings.FromFile(file).OutputFileExt);
                 Assert.Equal("tap", SettingsData.Globals.PostProcessorExportExt);
                 Assert.Empty(host.Errors);
+            }
+        }
+
+        // Export in the post-processor editor writes the current sheet's NC code to a temporary
+        // file and hands it to the text editor; the file goes once the editor is closed.
+        [Fact]
+        public void PostProcessorEditorExportsTheSheetToTheTextEditor()
+        {
+            using (Host host = Modules.Open(Shapes.Rectangle(0, 0, 100, 40, "0")))
+            {
+                host.Database.SelectItem(host.Database.Entities.Single());
+                new ArtToolPath.ToolPathingTool(host.Database).ToolPathSelection(ToolPathBench.Strategy(ToolPathBench.Tool(SettingsData.Toolpathing.ToolParameter.CutWidth, 2.0)));
+                string file = host.Folder.File("machine.ngc");
+                new PostProcessorSettings().SaveToFile(ref file);
+                // The program works in its folder, where the build puts the editor's stand-in; Mono starts notepad.exe from there.
+                File.Copy(Path.Combine(Host.BinFolder, "notepad.exe"), host.Folder.File("notepad.exe"));
+                string[] code = null;
+                bool deleted = false;
+                Dialogs.Answer(() => host.Form.Execute("ToolShop:ARTPOSTPROCESSORSETTINGSEDIT " + file), f =>
+                {
+                    ((Button)f.Controls.Find("exportButton", true).Single()).PerformClick();
+                    Func<Dictionary<Process, string>> editors = () => (Dictionary<Process, string>)ToolPathTests.Field(f, "exportedProcesses");
+                    if (Host.WaitFor(() => editors() != null && editors().Count == 1))
+                    {
+                        KeyValuePair<Process, string> editor = editors().Single();
+                        code = editor.Key.HasExited ? null : File.ReadAllLines(editor.Value);
+                        editor.Key.Kill();
+                        deleted = Host.WaitFor(() => !File.Exists(editor.Value));
+                    }
+                    f.DialogResult = DialogResult.Cancel;
+                    return true;
+                });
+                Assert.Empty(host.Errors);
+                Assert.Equal("(MATERIAL = MDF)", code[0]);
+                Assert.Contains("G1 X101.00 Y0.00 Z0.00 F0", code);
+                Assert.True(deleted);
             }
         }
 
