@@ -53,6 +53,9 @@ namespace ArtDisplay
         }
         #endregion
 
+        /// <summary>The host's method that shows the drawing point under the mouse, bound by its plain name.</summary>
+        private MethodInfo _ShowMouseCoordinates;
+
         public FormDisplay()
         {
             InitializeComponent();
@@ -67,6 +70,8 @@ namespace ArtDisplay
                 Art3D.SuspendDisplayUpdate = false;
                 Art3D.UpdateDisplay = true;
             }
+            if (MdiParent != null)
+                _ShowMouseCoordinates = MdiParent.GetType().GetMethod("ShowMouseCoordinates", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod);
         }
 
         /// <summary>
@@ -75,14 +80,13 @@ namespace ArtDisplay
         /// </summary>
         private void Art3D_MouseMove(object sender, MouseEventArgs e)
         {
-            if (MdiParent == null)
+            if (_ShowMouseCoordinates == null)
                 return;
             MousePoint point;
             point.screenX = e.X;
             point.screenY = e.Y;
             VectorPair real = Art3D.ConvertMouseCoordinates(point);
-            MdiParent.GetType().GetMethod("ShowMouseCoordinates", BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod)
-                .Invoke(MdiParent, new object[] { (double)real.xreal, (double)real.yreal, (double)real.zreal });
+            _ShowMouseCoordinates.Invoke(MdiParent, new object[] { (double)real.xreal, (double)real.yreal, (double)real.zreal });
         }
 
         /// <summary>
