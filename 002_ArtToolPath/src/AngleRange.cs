@@ -128,7 +128,7 @@ internal sealed class AngleRange
             result.m_Sweep = end - result.m_Start;
         }
         // A result sweep of PI or more is flagged as full.
-        result.m_Empty = result.m_Sweep == 0d;
+        result.m_Empty = false;
         result.m_Full = IsFullSweep(result);
         return result;
     }

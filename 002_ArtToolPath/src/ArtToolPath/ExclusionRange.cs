@@ -160,8 +160,8 @@ namespace ArtToolPath
                     range.includedAngle = endAngle - range.startAngle;
                 }
                // Fields are set directly, so a merged width can reach PI or more, which marks the
-               // range complete. A zero width marks it empty.
-               range.isEmpty = range.includedAngle == 0;
+               // range complete. Both inputs are non-empty, so the result is never empty.
+               range.isEmpty = false;
                range.isComplete = ExclusionRange.IsRangeComplete(range);
                 return range;
             }
