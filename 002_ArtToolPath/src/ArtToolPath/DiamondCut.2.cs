@@ -233,7 +233,7 @@ namespace ArtToolPath
             int numPasses;
             if (isCleanupPass)
             {
-                matDepthPerPass = double.PositiveInfinity;
+                matDepthPerPass = double.NegativeInfinity;
                 numPasses = 1;
             }
             else

@@ -255,7 +255,7 @@ namespace ArtToolPath
 			
 			if (isCleanupPass)
 			{
-				engraveDepth = double.PositiveInfinity;
+				engraveDepth = double.NegativeInfinity;
 				numberOfPasses = 1;
 			}
 			else
