@@ -945,7 +945,7 @@ namespace ArtToolPath
                     this.AttachStrategyEvents();
                     this.RefreshStrategy();
                 }});
-            this.templateComboBox.KeyDown += new System.Windows.Forms.KeyEventHandler((object sender, System.Windows.Forms.KeyEventArgs e) =>{bool flag = e.KeyCode == Keys.Delete;
+            this.templateComboBox.KeyDown += new System.Windows.Forms.KeyEventHandler((object sender, System.Windows.Forms.KeyEventArgs e) =>{bool flag = e.KeyCode == Keys.Delete && this.templateComboBox.SelectedIndex >= 0;
             if (flag)
             {
                 this.DeleteTemplate();
