@@ -128,7 +128,8 @@ namespace ArtToolPath
             this.savePostProcessorButton.UseVisualStyleBackColor = true;
             this.savePostProcessorButton.Click += delegate(object sender, EventArgs e)
             {
-                Path.GetFullPath(this.postProcessorInput.Text);
+                if (!string.IsNullOrEmpty(this.postProcessorInput.Text))
+                    Path.GetFullPath(this.postProcessorInput.Text);
                 if (!File.Exists(global::SettingsData.Globals.PostProcessorFile))
                 {
                     ArtMessageBox.MessageBoxEx.Show("Post Processor file is missing:" + Environment.NewLine + global::StringLookup.fl(1654167060), "Save Post Processor", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
