@@ -605,7 +605,7 @@ namespace ArtToolPath
 			postProcessorCopyButton.UseVisualStyleBackColor = true;
 			postProcessorCopyButton.Click += delegate(object sender, EventArgs e)
 			{	// Copy file?
-				string sf = Path.GetFullPath(postProcessorTextBox.Text);
+				string sf = string.IsNullOrEmpty(postProcessorTextBox.Text) ? null : Path.GetFullPath(postProcessorTextBox.Text);
 				if (File.Exists(Globals.PostProcessorFile))
 				{
 					string msg = LicenceSecurity.DescrambleSecureCommand(" OEXEC ") + " ";
@@ -684,7 +684,7 @@ namespace ArtToolPath
 			saveDriverButton.TabIndex = 2;
 			saveDriverButton.Text = "Save current as...";
 			saveDriverButton.UseVisualStyleBackColor = true;
-			saveDriverButton.Click += new System.EventHandler(deleteButton_Click);
+			saveDriverButton.Click += new System.EventHandler(SaveDriverButton_Click);
 			
 			driversListBox.FormattingEnabled = true;
 			driversListBox.Location = new System.Drawing.Point(9, 34);
