@@ -425,9 +425,9 @@ namespace ArtToolPath
                 var incoming = FocusRange.FocusEntity.Segments[previous].Tangent2();
                 var outgoing = FocusRange.FocusEntity.Segments[current].Tangent1();
                 var cross = incoming.ToVector3D().Cross(outgoing.ToVector3D()).Dot(Vector3D.K);
-                // Here the joint's angle comes from Asin of the cross term, so its sign follows
-                // the turn direction.
-                var turn = Math.Asin(cross);
+                // Here the joint's angle comes from Acos of the dot term, signed by the cross term
+                // so its sign follows the turn direction.
+                var turn = cross >= 0.0 ? Math.Acos(incoming.Dot(outgoing)) : -Math.Acos(incoming.Dot(outgoing));
                 if (Math.Abs(turn) / 3.1415926535897931 * 180.0 <= 120.0)
                 {
                     if (turn > 0.0)
