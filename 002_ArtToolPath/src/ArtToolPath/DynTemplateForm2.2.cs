@@ -1340,6 +1340,16 @@ namespace ArtToolPath
             }
         }
 
+        private void Art3D_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Delete)
+            {
+                _dataSet.EnableMutipleUndo();
+                _dataSet.DeleteSelection();
+                _dataSet.DisableMutipleUndo();
+            }
+        }
+
         public void Art3D_MouseDown(object sender, MouseEventArgs e)
         {
             // The camera is frozen while the click is handled, so view changes cannot move the
@@ -1593,7 +1603,7 @@ namespace ArtToolPath
             _artDisplay.Art3D.MouseDown += Art3D_MouseDown;
             _artDisplay.Art3D.MouseMove += Art3D_MouseMove;
             _artDisplay.Art3D.MouseUp += Art3D_MouseUp;
-            _artDisplay.Art3D.KeyPress += Art3D_KeyPress;
+            _artDisplay.Art3D.KeyDown += Art3D_KeyDown;
             Globals.ContextMenuFinishText = "Done laying out drill points...";
             Globals.ContextMenuFinishCommand = "/FY";
             Globals.ContextMenuCancelCommand = "/GF";
@@ -1614,7 +1624,7 @@ namespace ArtToolPath
             _artDisplay.Art3D.MouseDown -= Art3D_MouseDown;
             _artDisplay.Art3D.MouseMove -= Art3D_MouseMove;
             _artDisplay.Art3D.MouseUp -= Art3D_MouseUp;
-            _artDisplay.Art3D.KeyPress -= Art3D_KeyPress;
+            _artDisplay.Art3D.KeyDown -= Art3D_KeyDown;
             _artDisplay.Art3D.Cursor = Cursors.Default;
             _parentForm.drillsToolStripButton.Checked = false;
             _parentForm.drillsToolStripMenuItem.Checked = false;
