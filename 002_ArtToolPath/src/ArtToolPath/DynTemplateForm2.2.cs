@@ -295,7 +295,7 @@ namespace ArtToolPath
         #region Implementation
 
         /// <summary>
-        /// Opens the template name dialog, wired to the button labelled "Delete Template". On OK it
+        /// Opens the template name dialog, wired to the button labelled "Edit Template...". On OK it
         /// stores the current strategy under the chosen name and may make that name the default in
         /// the material templates and layer library tables.
         /// </summary>
@@ -739,8 +739,8 @@ namespace ArtToolPath
         }
 
         /// <summary>
-        /// Deletes the selected template after confirmation. Both the Delete key and the "Edit
-        /// Template..." button reach here. It needs a selected item, because RemoveAt(-1) throws.
+        /// Deletes the selected template after confirmation. Both the Delete key and the "Delete
+        /// Template" button reach here. It needs a selected item, because RemoveAt(-1) throws.
         /// </summary>
         private void deleteTemplate()
         {

@@ -60,7 +60,7 @@ namespace ArtToolPath
             this.templateNameButton.Name = "templateNameButton";
             this.templateNameButton.Size = new System.Drawing.Size(100, 22);
             this.templateNameButton.TabIndex = 3;
-            this.templateNameButton.Text = "Edit Template...";
+            this.templateNameButton.Text = "Delete Template";
             this.templateNameButton.UseVisualStyleBackColor = true;
             this.templateNameButton.Click += (sender, e) => deleteTemplate();
             // 
@@ -88,7 +88,7 @@ namespace ArtToolPath
             this.deleteNameButton.Name = "deleteNameButton";
             this.deleteNameButton.Size = new System.Drawing.Size(100, 22);
             this.deleteNameButton.TabIndex = 2;
-            this.deleteNameButton.Text = "Delete Template";
+            this.deleteNameButton.Text = "Edit Template...";
             this.deleteNameButton.UseVisualStyleBackColor = true;
             this.deleteNameButton.Click += new EventHandler(this.templateButton_Click);
             // 
