@@ -77,7 +77,7 @@ namespace ArtToolPath
             this.templateComboBox.SelectedIndexChanged += new EventHandler(this.templateComboBox_SelectedIndexChanged);
             this.templateComboBox.KeyDown += (sender, e) =>
                 {
-                    if (e.KeyCode == Keys.Delete)
+                    if (e.KeyCode == Keys.Delete && templateNameButton.Enabled)
                         deleteTemplate();
                 };
             // 

@@ -1138,7 +1138,8 @@ namespace ArtToolPath
                 m_Cancel = MessageBoxEx.Show(error + Environment.NewLine + ArtSEPLocalization.Properties.Resources.SaveGeneratedPattern,
                   ArtSEPLocalization.Properties.Resources.TitleToolPath, MessageBoxButtons.YesNo) == DialogResult.No;
 
-                return;
+                if (m_Cancel)
+                    return;
             }
 
             m_CloseOkay = true;
@@ -1156,7 +1157,7 @@ namespace ArtToolPath
 
         private void DynTemplateForm2_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && this.buttonDelete.Enabled)
             {
                 this.buttonDelete_Click(null, null);
             }
@@ -1627,10 +1628,10 @@ namespace ArtToolPath
             return true;
         }
 
-        public void Art3D_KeyPress(object sender, KeyPressEventArgs e)
+        public void Art3D_KeyDown(object sender, KeyEventArgs e)
         {
-            //Use the 'bit-and'
-            if ((e.KeyChar & '.') != 0)
+            //Delete the selection on the Delete key
+            if (e.KeyCode == Keys.Delete)
             {
                 this.m_DataBase.EnableMutipleUndo();
 
@@ -2024,7 +2025,7 @@ namespace ArtToolPath
             this.m_Display.Art3D.MouseDown += Art3D_MouseDown;
             this.m_Display.Art3D.MouseMove += Art3D_MouseMove;
             this.m_Display.Art3D.MouseUp += Art3D_MouseUp;
-            this.m_Display.Art3D.KeyPress += Art3D_KeyPress;
+            this.m_Display.Art3D.KeyDown += Art3D_KeyDown;
 
             SettingsData.Globals.ContextMenuFinishText = "Finish";
             SettingsData.Globals.ContextMenuFinishCommand =
@@ -2056,7 +2057,7 @@ namespace ArtToolPath
             this.m_Display.Art3D.MouseDown -= Art3D_MouseDown;
             this.m_Display.Art3D.MouseMove -= Art3D_MouseMove;
             this.m_Display.Art3D.MouseUp -= Art3D_MouseUp;
-            this.m_Display.Art3D.KeyPress -= Art3D_KeyPress;
+            this.m_Display.Art3D.KeyDown -= Art3D_KeyDown;
             m_Display.Art3D.Cursor = Cursors.Default;
 
             m_Parent.drillsToolStripButton.Checked = false;
