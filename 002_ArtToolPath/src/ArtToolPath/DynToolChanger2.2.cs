@@ -390,6 +390,11 @@ namespace ArtToolPath
                         return true;
                     }
                 case ChangeMode.Add:
+                    // Requests left by an earlier delete of this number no longer apply once the
+                    // slot exists again.
+                    lstChangeRequests.RemoveAll(delegate(PendingChange p) { return p.GetNumber() == p_nToolNumber; });
+                    m_lstChangeRequests = lstChangeRequests;
+                    break;
                 default:
                     break;
             }
@@ -569,12 +574,12 @@ namespace ArtToolPath
                     for (int i = 0; i < listRequests.Count; i++)
                         if (listRequests[i].Type == ChangeType.Tool)
                         {
-                            // Within one tool path, a Tool request supersedes all others: this
-                            // keeps only that entry. For [Strategy, Tool, X] the list becomes
-                            // [Tool]. Requests before the first Tool entry are dropped by
-                            // RemoveRange(0, i) after the tail is cut.
-                            listRequests.RemoveRange(i + 1, listRequests.Count - i - 1);
-                            listRequests.RemoveRange(0, i);
+                            // Within one tool path, a Tool request supersedes all others except
+                            // engraving requests, which share the index but refer to a different
+                            // path. For [Strategy, Tool, X] the list becomes [Tool].
+                            for (int j = listRequests.Count - 1; j >= 0; j--)
+                                if (j != i && listRequests[j].Type != ChangeType.NotWithSelectedToolChanger)
+                                    listRequests.RemoveAt(j);
                             break;
                         }
                 }
