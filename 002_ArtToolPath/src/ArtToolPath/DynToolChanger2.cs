@@ -269,6 +269,13 @@ namespace ArtToolPath
                         return true;
                     }
                     break;
+                //Tool added...
+                case ChangeKind.Add:
+                    // Requests left by an earlier delete of this number no longer apply once the
+                    // tool exists again.
+                    newList.RemoveAll(item => item.GetToolNumber() == toolNumber);
+                    changeItems = newList;
+                    break;
             }
 
             // With nothing to confirm, the change proceeds and changeItems is not reassigned.
@@ -457,16 +464,20 @@ namespace ArtToolPath
                 }
 
                 // When an index holds a Delete, only the first Delete survives and every other
-                // request for that index is dropped. For example, [Edit, Delete, Edit, Delete]
-                // becomes [Delete]. The tail is removed before the head so that i stays valid.
+                // toolpath request for that index is dropped. Fill and thread-mill requests at the
+                // same index refer to other lists and are kept. For example, [Edit, Delete, Edit,
+                // Delete] becomes [Delete]. Removal runs from the tail so that i stays valid.
                 foreach (var requests in separatedBatches.Values)
                 {
                     for (int i = 0; i < requests.Count; i++)
                     {
                         if (requests[i].Type == ChangeType.Delete)
                         {
-                            requests.RemoveRange(i + 1, requests.Count - i - 1);
-                            requests.RemoveRange(0, i);
+                            for (int j = requests.Count - 1; j >= 0; j--)
+                                if (j != i &&
+                                    requests[j].Type != ChangeType.ReplaceEngraving &&
+                                    requests[j].Type != ChangeType.ModifyThreadMill)
+                                    requests.RemoveAt(j);
                             break;
                         }
                     }
