@@ -733,7 +733,7 @@ namespace ArtToolPath
         /// <summary>
         /// Stage one applies a known upgrade path to every tool whose parameters match that path's
         /// source template; only the first matching path is used. Stage two converts each remaining
-        /// tool to a type it can convert to. Every converted tool goes into dctEnactedItems, so no
+        /// tool of unknown type to a type it can convert to. Every converted tool goes into dctEnactedItems, so no
         /// tool is converted twice.
         /// </summary>
         void UpgradeRouteWork(object sender, DoWorkEventArgs e)
@@ -743,12 +743,17 @@ namespace ArtToolPath
             int intCurrProgress = 0;
             //approximately even workload split
             m_intProgress = 0;
-            string strUnknown = m_svccPropertyGrid.UnknownCategoryName;
-            int intNumTools = m_dctGdToolDefaults.Count;
+            string strUnknown = null;
+            int intNumTools = 0;
             int intToolsEnacted = 0;
 
             //upgrade known types
             Dictionary<string, string> dctEnactedItems = new Dictionary<string, string>();
+            // The list control, the dialogs and the working set are touched only on the UI thread.
+            Invoke(new MethodInvoker(delegate
+            {
+            strUnknown = m_svccPropertyGrid.UnknownCategoryName;
+            intNumTools = m_dctGdToolDefaults.Count;
             // The keys are copied first because ApplyUpgradePath removes and re-adds entries in
             // the dictionary being scanned.
             List<string> lstToolNames = new List<string>(m_dctGdToolDefaults.Keys);
@@ -766,12 +771,15 @@ namespace ArtToolPath
                     }
                 }
             }
+            }));
             worker.ReportProgress(0, StringLookup.fl(1654176809));
 
             //convert the remaining tools to the categories they can be converted to
             Dictionary<string, List<string>> dctAssignments = new Dictionary<string, List<string>>();
             // Tools are grouped by target type, in the dictionary's order. A tool that fits
             // several types is converted to the first group that reaches it.
+            Invoke(new MethodInvoker(delegate
+            {
             foreach (KeyValuePair<string, IList<ToolParameter>> kvp in m_dctTools.CurrentToolTypes)
             {
                 if (kvp.Key == strUnknown)
@@ -779,12 +787,13 @@ namespace ArtToolPath
                 List<string> lstVals = new List<string>();
                 foreach (KeyValuePair<string, ToolDefaults> kvp2 in m_dctGdToolDefaults)
                 {
-                    if (!dctEnactedItems.ContainsKey(kvp2.Key) && ToolTypeBuilder.CanConvertTo(kvp2.Value.Parameters, kvp.Value))
+                    if (!dctEnactedItems.ContainsKey(kvp2.Key) && GetCategoryFor(kvp2.Key) == string.Empty && ToolTypeBuilder.CanConvertTo(kvp2.Value.Parameters, kvp.Value))
                         lstVals.Add(kvp2.Key);
                 }
                 if (lstVals.Count > 0)
                     dctAssignments.Add(kvp.Key, lstVals);
             }
+            }));
 
             if (dctAssignments.Count > 0)
             {
@@ -800,7 +809,9 @@ namespace ArtToolPath
                         if (dctEnactedItems.ContainsKey(strTool))
                             continue;
 
-                        if (ConvertToolToCategory(strTool, strCategory))
+                        bool bConverted = false;
+                        Invoke(new MethodInvoker(delegate { bConverted = ConvertToolToCategory(strTool, strCategory); }));
+                        if (bConverted)
                             dctEnactedItems.Add(strTool, null);
 
                         // Progress counts stage-one upgrades plus every stage-two attempt,
@@ -822,8 +833,11 @@ namespace ArtToolPath
             }
             else if (intToolsEnacted == 0)
             {
+                Invoke(new MethodInvoker(delegate
+                {
                 ArtMessageBox.MessageBoxEx.Show(StringLookup.fl(1654177729) + Environment.NewLine + StringLookup.fl(1654177692)
                     + Environment.NewLine + Environment.NewLine + StringLookup.fl(1654177656), StringLookup.fl(1654177181));
+                }));
             }
             worker.ReportProgress(100, StringLookup.fl(1654177585));
         }

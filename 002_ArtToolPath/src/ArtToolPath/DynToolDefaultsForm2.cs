@@ -631,6 +631,9 @@ namespace ArtToolPath
             // The keys are copied because entries of mSaveOut are replaced inside the loop, and
             // changing a dictionary while enumerating it throws.
             List<string> rebuild = new List<string>( mSaveOut.Keys );
+            // The list control, the dialogs and the working set are touched only on the UI thread.
+            Invoke( new MethodInvoker( delegate
+            {
             foreach ( string iter in rebuild )
             {
                 if ( sortedListControl1.ItemAndCategoryTable.ContainsKey( iter ) )
@@ -660,6 +663,7 @@ namespace ArtToolPath
                     removeParams.Add( iter, null );
                 }
             }
+            } ) );
             (sender as BackgroundWorker).ReportProgress(0, "Searching...");
             {
                 Dictionary<string, List<string>> matchingParams = new Dictionary<string, List<string>>();
@@ -705,7 +709,9 @@ namespace ArtToolPath
                                 // An accepted conversion marks the name handled so later tool
                                 // types skip it. A refused one stays open for the next type it
                                 // converts to.
-                                if ( this.PerformUpdateDefaults( atResponse, key ) )
+                                bool converted = false;
+                                Invoke( new MethodInvoker( delegate { converted = this.PerformUpdateDefaults( atResponse, key ); } ) );
+                                if ( converted )
                                 {
                                     removeParams.Add( atResponse, null );
                                 }
@@ -730,7 +736,10 @@ namespace ArtToolPath
                     // Nothing was upgraded and nothing convertible remains.
                     if ( actualCount == 0 )
                     {
+                        Invoke( new MethodInvoker( delegate
+                        {
                         ArtMessageBox.MessageBoxEx.Show( "ToolDefaultsUpgradeIllegalTool" + System.Environment.NewLine + "ToolDefaultsDeleteTool" + System.Environment.NewLine + System.Environment.NewLine + "ToolDefaultsTitle", "ToolDefaultsClaimTitle" );
+                        } ) );
                     }
                 }
                 ( sender as BackgroundWorker ).ReportProgress( 100, "ToolDefaultsComplete" );
