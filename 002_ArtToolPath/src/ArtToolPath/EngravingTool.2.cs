@@ -286,11 +286,11 @@ namespace ArtToolPath
 
             List<DSegment2D> nextLevel = new List<DSegment2D>();
 
-            // If the ramp would be shorter than xyLimit, a plain vertical plunge at the last
-            // reached point is used instead.
+            // If the ramp would be shorter than xyLimit, a plain vertical plunge at the shape's
+            // start is used instead.
             if (traveled < xyLimit)
             {
-                nextLevel.Add(new DLine3D(refPoint.X, refPoint.Y, 0, refPoint.X, refPoint.Y, zFinal));
+                nextLevel.Add(new DLine3D(shape[0].P1.X, shape[0].P1.Y, 0, shape[0].P1.X, shape[0].P1.Y, zFinal));
                 return nextLevel;
             }
             
