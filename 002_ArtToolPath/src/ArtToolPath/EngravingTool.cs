@@ -116,9 +116,9 @@ namespace ArtToolPath
             for (int i = closed.FillCount() - 1; i >= 0; i--)
             {
               Engraving engraving = closed.GetFill(i) as Engraving;
-              // Cleanup passes and thread-mill prefills survive; every other fill at this index is
+              // Cleanup passes and thread-mill prefills survive; every other engraving at this index is
               // removed.
-              if (!engraving.IsCleanupPass && !prefillIndices.Contains(i))
+              if (engraving != null && !engraving.IsCleanupPass && !prefillIndices.Contains(i))
               {
                 m_database.RemoveFill(closed, i);
               }
