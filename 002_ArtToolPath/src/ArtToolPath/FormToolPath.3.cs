@@ -115,8 +115,8 @@ namespace ArtToolPath
 
                 if (tm2 != null)
                 {
-                    // Only these categories set the return value, and they set it whatever button
-                    // closed the dialog. Engraving templates and every other category return null.
+                    // Only these categories set the return value, and only when the dialog closes
+                    // with OK. Engraving templates and every other category return null.
                     if (tm2.Category == TemplateCategory.PlasmaOrRouting || tm2.Category == TemplateCategory.Drills ||
                         tm2.Category == TemplateCategory.Text || tm2.Category == TemplateCategory.ThreadMilling ||
                         tm2.Category == TemplateCategory.Centreline)
@@ -146,8 +146,8 @@ namespace ArtToolPath
                                 dynForm.DrillToolPathing = tm2.Category == TemplateCategory.Drills;
                                 dynForm.CentrelineEngraving = tm2.Category == TemplateCategory.Centreline;
                                 dynForm.ThreadMilling = (tm2.Category == TemplateCategory.ThreadMilling);
-                                dynForm.ShowDialog(ActiveForm);
-                                returnVal = dynForm.EditedTemplateName;
+                                if (dynForm.ShowDialog(ActiveForm) == DialogResult.OK)
+                                    returnVal = dynForm.EditedTemplateName;
                             }
                         }
                     }
