@@ -453,11 +453,11 @@ namespace ArtToolPath
         }
 
         /// <summary>
-        /// This only passes the click to the sheet start-point handler and does not sort.
+        /// This passes the click to the sort-and-refresh handler.
         /// </summary>
         private void OnSortMinDistClick(object sender, EventArgs e)
         {
-            OnSheetActionClick(sender, e);
+            OnSortAndRefreshClick(sender, e);
         }
 
         #region ---- Bridges ----
