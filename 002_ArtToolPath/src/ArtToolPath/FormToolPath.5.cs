@@ -712,7 +712,7 @@ namespace ArtToolPath
                         spd.Y = dsp.GetEndCoords()[1];
                         spd.Z = dsp.GetEndCoords()[2];
                         spd.Shape = dsp.GetLastShape();
-                        spd.ToolpathingIndex = dsp.GetFirstToolPathIndex();
+                        spd.ToolpathingIndex = dsp.GetLastToolPathIndex();
                         spd.Layer = ((Entity)dsp.GetLastShape()).Layer;
                         startPointsForCurLayer.Add(spd);
                     }
