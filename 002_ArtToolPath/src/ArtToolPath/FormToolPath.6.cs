@@ -524,7 +524,7 @@ namespace ArtToolPath
 							int num = closedShape.FillCount();
 							if (num == 0)
 							{
-								break;
+								continue;
 							}
 							// Without thread mills, any fill counts as pending.
 							if (closedShape.ThreadMillCount() == 0)
