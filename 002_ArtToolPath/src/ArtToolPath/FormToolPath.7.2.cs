@@ -393,7 +393,7 @@ namespace ArtToolPath
             return false;
         }
         private bool IsSelectionNested() {
-            return HasEngravings(m_pdataSet.Selection);
+            return HasNestedShapes();
         }
         private bool HasEngravings(ClosedShape shape) {
             return shape.Engravings.Count > 0;
