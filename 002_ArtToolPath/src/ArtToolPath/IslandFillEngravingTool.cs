@@ -189,7 +189,8 @@ namespace ArtToolPath
 
             if (route.Count > 0)
             {
-                if (strategy.CleanupPassParameters.HasCleanupPass)
+                if (strategy.CleanupPassParameters != null
+                    && strategy.CleanupPassParameters.HasCleanupPass)
                 {
                     cleanupPath = CalculateCleanupPath(cs, reverseDirection);
                 }
