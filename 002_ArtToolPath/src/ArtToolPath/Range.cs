@@ -115,9 +115,11 @@ namespace ArtToolPath
             }
             else
             {
-                if (this.startSegment < this.endSegment)
+                if (segment < this.endSegment && this.endSegment < this.startSegment)
                     return true;
-                else if (this.endSegment == this.startSegment && positionOnSegment <= this.endPosition)
+                else if (this.endSegment == this.startSegment && this.startPosition > this.endPosition)
+                    return true;
+                else if (this.endSegment == segment && positionOnSegment <= this.endPosition)
                     return true;
                 else
                     return false;
@@ -164,9 +166,11 @@ namespace ArtToolPath
             }
             else
             {
-                if (this.startSegment < this.endSegment)
+                if (segment < this.endSegment && this.endSegment < this.startSegment)
                     return true;
-                else if (this.endSegment == this.startSegment && positionOnSegment < this.endPosition)
+                else if (this.endSegment == this.startSegment && this.startPosition > this.endPosition)
+                    return true;
+                else if (this.endSegment == segment && positionOnSegment < this.endPosition)
                     return true;
                 else
                     return false;
@@ -216,7 +220,7 @@ namespace ArtToolPath
                     outerPath.Add(DSegment2D.Duplicate(this.path[this.endSegment]));
             }
             // now add in whole segments
-            int i = this.startSegment + 1;
+            int i = this.endSegment + 1;
             if (i == this.path.Count) i = 0;
             while (i != this.startSegment)
             {
