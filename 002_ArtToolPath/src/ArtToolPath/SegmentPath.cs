@@ -734,7 +734,7 @@ namespace ArtToolPath
 								paths.RemoveAt( n );
 								break;
 							}
-							else if( paths[m][numPath1].P2.IsWithinDistance( paths[n][0].P1, tolerance / 2 ) )
+							else if( paths[n][numPath].P2.IsWithinDistance( paths[m][0].P1, tolerance / 2 ) )
 							{
 								for( int p = paths[n].Count - 1; p >= 0; --p )
 								{
@@ -1228,9 +1228,9 @@ namespace ArtToolPath
 			if( strategy.HasInlay && !(entity is ArtDataSet.OpenContour) )
 			{
 				double gapSize = Math.Max( strategy.InlayChamferRadius,
-											(double)SettingsData.Toolpathing.ToolParameter.GetPropertyValue( strategy.MainTool,
+											(double)( SettingsData.Toolpathing.ToolParameter.GetPropertyValue( strategy.MainTool,
 																			   SettingsData.Toolpathing.ToolParameter.CutWidth.Name,
-																			   typeof( double ) ) / 2 );
+																			   typeof( double ) ) ?? 0.0 ) / 2 );
 				list = Chamfer.ChamferPath( list, gapSize, tolerance / 2 );
 			}
 			bool isOutsideShape = entity.IsOutsideShape;
