@@ -251,10 +251,10 @@ namespace ArtToolPath
                         {
                             // Inserts cleanUpList entries i, i+1, ... in order right after the
                             // owning path; the loop runs while ctp.CleanupPass is not null, and
-                            // since ctp is set to tp on every pass, it ends after one insert when
-                            // tp has no further finishing pass.
+                            // since ctp is set to the pass just inserted, it ends once that pass
+                            // has no further finishing pass.
                             mergedPathList.Insert(j + 1 + count, cleanUpList[i + count]);
-                            ctp = tp;
+                            ctp = cleanUpList[i + count].Key.GetRawToolPath(cleanUpList[i + count].Value);
                             count++;
                         }
                         while (ctp.CleanupPass != null);
