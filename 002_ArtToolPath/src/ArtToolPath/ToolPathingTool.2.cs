@@ -284,17 +284,17 @@ namespace ArtToolPath
                         {
                             // The leftover space is so negative that the whole bridge would fall
                             // before the start of the reversed path, so this bridge is skipped.
-                            if (additionalSpace <= -bridge.Length)
+                            if (d + additionalSpace <= -bridge.Length)
                                 continue;
 
                             // Part of the bridge falls before the path start, so it is pinned at 0
                             // and shortened by the overhang. A bridge of 5 with additionalSpace -2
                             // becomes 3 long.
-                            if (additionalSpace < 0)
+                            if (d + additionalSpace < 0)
                             {
                                 newBridge.Segment = 0;
                                 newBridge.StartPosition = 0d;
-                                newBridge.Length = bridge.Length + additionalSpace;
+                                newBridge.Length = bridge.Length + d + additionalSpace;
                             }
                             else
                             {
@@ -1172,7 +1172,7 @@ namespace ArtToolPath
             }
 
             bool VCutVariant = false;
-            if (generatedPath.Routes.Count == 2 || (strategy.MainTool.GetType().GetProperty(ToolParameter.VCut.Name) != null))
+            if (generatedPath.Routes.Count == 2 && (strategy.MainTool.GetType().GetProperty(ToolParameter.VCut.Name) != null))
             {
                 prop = ToolParameter.GetPropertyValue(strategy.MainTool, ToolParameter.VCut.Name, typeof(bool));
                 if (prop != null)
@@ -1381,33 +1381,33 @@ namespace ArtToolPath
 
                 List<Bridge> bridges = new List<Bridge>();
 
-                // Only the bridge end is near the pass, so one bridge starts at the projected
-                // start point. If neither end is within tolerance, no bridge is added.
+                // Only the bridge end is near the pass, so one bridge ends at the projected end
+                // point. If neither end is within tolerance, no bridge is added.
                 if (length1 > allowableOffset)
                 {
                     if (length2 <= allowableOffset)
                     {
+                        DataTools.Methods.GetNextPoint(cleanupPass, nearestSegment2, nearestPosition2, -bridge.Length,
+                                                        out int segment, out double position);
                         Bridge newBridge = new Bridge();
                         newBridge.Height = bridge.Height;
                         newBridge.Is2D = bridge.Is2D;
                         newBridge.Length = bridge.Length;
-                        newBridge.Segment = nearestSegment1;
+                        newBridge.Segment = segment;
                         newBridge.Slope = bridge.Slope;
-                        newBridge.StartPosition = nearestPosition1;
+                        newBridge.StartPosition = position;
                         bridges.Add(newBridge);
                     }
                 }
                 else if (length2 > allowableOffset)
                 {
-                    DataTools.Methods.GetNextPoint(cleanupPass, nearestSegment2, nearestPosition2, -bridge.Length,
-                                                    out int segment, out double position);
                     Bridge newBridge = new Bridge();
                     newBridge.Height = bridge.Height;
                     newBridge.Is2D = bridge.Is2D;
                     newBridge.Length = bridge.Length;
-                    newBridge.Segment = segment;
+                    newBridge.Segment = nearestSegment1;
                     newBridge.Slope = bridge.Slope;
-                    newBridge.StartPosition = position;
+                    newBridge.StartPosition = nearestPosition1;
                     bridges.Add(newBridge);
                 }
                 else
@@ -1806,9 +1806,12 @@ namespace ArtToolPath
                 m_pdataSet.RemoveToolPaths(entity, false);
                 foreach (ClosedToolPath closedToolPath in tempCollectionOfToolpaths)
                 {
+                    // Cleanup passes and V-cut reverse paths are recreated with their main path.
+                    if (closedToolPath.IsCleanupPass || closedToolPath.IsVCutReversePath)
+                        continue;
                     ToolPathingTool retool = new ToolPathingTool(m_pdataSet);
-                    // Each old path's strategy produces a whole set of routes, so a strategy used
-                    // by several old paths is generated once per path.
+                    // Each main path's strategy produces a whole set of routes, including its
+                    // V-cut reverse path and cleanup passes.
                     operationsSinceLastMerge.AddRange(retool.toolpathEntity(entity, closedToolPath.Strategy, false));
                 }
                 foreach (Engraving eng in tempCollectionOfEngravings)
@@ -1835,6 +1838,8 @@ namespace ArtToolPath
                     m_pdataSet.RemoveToolPaths(entity);
                     foreach (LinearToolPath openToolPath in tempCollectionOfToolpaths)
                     {
+                        if (openToolPath.IsCleanupPass)
+                            continue;
                         ToolPathingTool retool = new ToolPathingTool(m_pdataSet);
                         operationsSinceLastMerge.AddRange(retool.toolpathEntity(entity, openToolPath.Strategy, false));
                     }
@@ -2041,7 +2046,7 @@ namespace ArtToolPath
                     {
                         theListReProcessBridges.RemoveAt(i);
 
-                        double maxLength = MaxBridgeLength(kvp.Target, kvp.Index);
+                        double maxLength = MaxBridgeLength(kvp.Target, cleanupIndex);
                         // A bridge longer than the whole new path is shortened to the path length.
                         if (maxLength < kvp.Bridge.Length)
                             kvp.Bridge.Length = maxLength;
