@@ -724,16 +724,16 @@ namespace ArtToolPath
                         {
                             if (toolpath.IsVCutReversePath)
                             {
-                                if (offset <= -bridgesSettings.Length)
+                                if (position + offset <= -bridgesSettings.Length)
                                 {
                                     // this bridge wouldn't be on the Vcut path
                                     continue;
                                 }
-                                else if (offset < 0)
+                                else if (position + offset < 0)
                                 {
                                     bridge.Segment = 0;
                                     bridge.StartPosition = 0;
-                                    bridge.Length = bridgesSettings.Length + offset;
+                                    bridge.Length = bridgesSettings.Length + position + offset;
                                 }
                                 else
                                 {
@@ -1829,7 +1829,7 @@ namespace ArtToolPath
                     bool multipassVCut = false;
 
                     // The V-cut branch reads Routes[1], so it needs at least two routes.
-                    if (path.Routes.Count == 2 || strategy.MainTool.GetType().GetProperty(ToolParameter.VCut.Name) != null)
+                    if (path.Routes.Count == 2 && strategy.MainTool.GetType().GetProperty(ToolParameter.VCut.Name) != null)
                     {
                         object vCutObject = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool, SettingsData.Toolpathing.ToolParameter.VCut.Name, typeof(bool));
                         if (vCutObject != null)
@@ -1995,13 +1995,13 @@ namespace ArtToolPath
                 {
                     if (!(endDistance > maxDistance))
                     {
-                        newBridges.Add(new Bridge { Height = bridge.Height, Is2D = bridge.Is2D, Length = bridge.Length, Segment = startSegmentOnPass, Slope = bridge.Slope, StartPosition = startPositionOnPass });
+                        DataTools.Methods.GetNextPoint(pass, endSegmentOnPass, endPositionOnPass, -bridge.Length, out int segment, out double position);
+                        newBridges.Add(new Bridge { Height = bridge.Height, Is2D = bridge.Is2D, Length = bridge.Length, Segment = segment, Slope = bridge.Slope, StartPosition = position });
                     }
                 }
                 else if (endDistance > maxDistance)
                 {
-                    DataTools.Methods.GetNextPoint(pass, endSegmentOnPass, endPositionOnPass, -bridge.Length, out int segment, out double position);
-                    newBridges.Add(new Bridge { Height = bridge.Height, Is2D = bridge.Is2D, Length = bridge.Length, Segment = segment, Slope = bridge.Slope, StartPosition = position });
+                    newBridges.Add(new Bridge { Height = bridge.Height, Is2D = bridge.Is2D, Length = bridge.Length, Segment = startSegmentOnPass, Slope = bridge.Slope, StartPosition = startPositionOnPass });
                 }
                 else
                 {
@@ -2388,6 +2388,8 @@ namespace ArtToolPath
                     m_pdataSet.RemoveToolPaths(entity, true);
                     foreach (LinearToolPath tp in toolpaths)
                     {
+                        if (tp.IsCleanupPass)
+                            continue;
                         ToolPathingTool tool = new ToolPathingTool(m_pdataSet);
                         toupdate.AddRange(tool.ToolPathEntity(entity, tp.Strategy, false));
                     }
@@ -2680,7 +2682,7 @@ namespace ArtToolPath
                     bindings.RemoveAt(i);
                     // The length is capped at the total length of the toolpath. Example: a bridge
                     // of length 12 on a toolpath of total length 10 is restored with length 10.
-                    double maxLength = MaxBridgeLength(binding.Source, binding.Id);
+                    double maxLength = MaxBridgeLength(binding.Source, targetIndex);
                     if (maxLength < binding.Connection.Length)
                         binding.Connection.Length = maxLength;
                     Methods.FindNearestPoint2D(target, binding.Position, out int segment, out double position);
