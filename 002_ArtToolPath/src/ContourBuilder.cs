@@ -199,7 +199,7 @@ internal sealed class ContourBuilder
                         }
                     }
                 }
-                if (!split)
+                if (!split && !wasChange)
                     settled.Add(first);
             }
         } while (wasChange);
@@ -1369,13 +1369,13 @@ internal sealed class ContourBuilder
     private void ExtendChain(List<MeshMerger> chain, Polygon polygon, double tolerance)
     {
         MeshMerger next = FindNodeWithSecondary(chain[chain.Count - 1].primaryEdges[0]);
-        while (polygon.ContainsPoint(next.vertices[0], tolerance))
+        while (!chain.Contains(next) && polygon.ContainsPoint(next.vertices[0], tolerance))
         {
             chain.Add(next);
             next = FindNodeWithSecondary(chain[chain.Count - 1].primaryEdges[0]);
         }
         MeshMerger previous = FindNodeWithPrimary(chain[0].secondaryEdges[0]);
-        while (polygon.ContainsPoint(previous.vertices[0], tolerance))
+        while (!chain.Contains(previous) && polygon.ContainsPoint(previous.vertices[0], tolerance))
         {
             chain.Insert(0, previous);
             previous = FindNodeWithPrimary(chain[0].secondaryEdges[0]);
