@@ -127,6 +127,7 @@ internal sealed class LinkEndpoint
     public void SetStartPoint(ArtGeometry.DPoint3D value)
     {
         startPoint = value;
+        startCoordinates = null;
     }
 
     /// <summary>
@@ -143,6 +144,7 @@ internal sealed class LinkEndpoint
     public void SetEndPoint(ArtGeometry.DPoint3D value)
     {
         endPoint = value;
+        endCoordinates = null;
     }
 
     /// <summary>
@@ -151,7 +153,7 @@ internal sealed class LinkEndpoint
     public double[] StartCoordinates()
     {
         // Built once from startPoint and then cached; returns null while startPoint is null.
-        // SetStartPoint leaves the cache as it is, while LinkToStart clears it. Callers get the
+        // SetStartPoint and LinkToStart both clear it. Callers get the
         // cached array itself, so writes to it persist.
         if (startCoordinates == null && startPoint != null) {
             startCoordinates = new double[3];
@@ -167,8 +169,8 @@ internal sealed class LinkEndpoint
     /// </summary>
     public double[] EndCoordinates()
     {
-        // Cached the same way as StartCoordinates. SetEndPoint leaves the cache as it is, while
-        // LinkToEnd clears it.
+        // Cached the same way as StartCoordinates. SetEndPoint and LinkToEnd both
+        // clear it.
         if (endCoordinates == null && endPoint != null) {
             endCoordinates = new double[3];
             endCoordinates[0] = endPoint.X;

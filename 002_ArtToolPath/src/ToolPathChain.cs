@@ -60,15 +60,17 @@ sealed class ToolPathChain
     }
     public void SetStartPoint(DPoint3D value) {
         startPoint = value;
+        start = null;
     }
     public DPoint3D GetEndPoint() {
         return endPoint;
     }
     public void SetEndPoint(DPoint3D value) {
         endPoint = value;
+        end = null;
     }
     public double[] GetStartCoords() {
-        // Built once from startPoint and cached until LinkBackward clears it. Callers share the
+        // Built once from startPoint and cached until SetStartPoint or LinkBackward clears it. Callers share the
         // returned array.
         if (start == null && startPoint != null) {
             start = new double[3];
