@@ -147,8 +147,12 @@ internal sealed class PathSpan
             return iLength <= d || d <= iBefore;
         }
         if (iContourIndex < iSegmenteIndex)
-            return true;
-        return iSegmenteIndex == iContourIndex && d <= iBefore;
+            return false;
+        if (iSegmenteIndex == iContourIndex)
+            return iLength > iBefore;
+        if (ContourIndex != iSegmenteIndex)
+            return ContourIndex < iSegmenteIndex;
+        return d <= iBefore;
     }
     /// <summary>
     /// Test if the position lies on the span, bounds excluded.
@@ -180,8 +184,12 @@ internal sealed class PathSpan
             return iLength < d || d < iBefore;
         }
         if (iContourIndex < iSegmenteIndex)
-            return true;
-        return iSegmenteIndex == iContourIndex && d < iBefore;
+            return false;
+        if (iSegmenteIndex == iContourIndex)
+            return iLength > iBefore;
+        if (ContourIndex != iSegmenteIndex)
+            return ContourIndex < iSegmenteIndex;
+        return d < iBefore;
     }
     /// <summary>
     /// Get the segments from the end position to the start position
