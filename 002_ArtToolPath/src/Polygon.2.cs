@@ -333,7 +333,7 @@ internal sealed partial class Polygon
                 Vector2D rayDirection = rayDisplacement.Normalized();
                 // Crossings whose segment end lies more than tolerance to the ray's right are
                 // passed over.
-                if (toEnd.Dot(rayDirection.RotateNeg90()) > tolerance) continue;
+                if (toEnd.Dot(rayDirection.RotateNeg90()) > tolerance) { segmentIndex++; continue; }
                 var reference = polygon.vertices[0];
                 // The crossing's Z is recovered from the contour's plane through vertex 0, using
                 // BasisY. This relies on BasisY.Z being nonzero.
@@ -402,6 +402,12 @@ internal sealed partial class Polygon
                 // exits at the first shared segment instead of casting a fold ray.
                 if (polygon.Previous.Axis.Minus(current.Axis).Length < tolerance / 10)
                 {
+                    if (segments.Count == 0)
+                    {
+                        segments = new List<DLine3D>(EnumerateSegments(current));
+                        segments.AddRange(segments.GetRange(0, offset));
+                        segments.RemoveRange(0, offset + 1);
+                    }
                     var first = segments[0];
                     exitPoint = first.P13D.ToVector3D();
                     entryPoint = tracer.Resolve(path[path.Count - 1]);
@@ -496,7 +502,8 @@ internal sealed partial class Polygon
             var angle = ComputeFoldAngle(previous.Axis, current.Axis);
             previous.endAngle = -angle;
             current.startAngle = angle;
-            // polygon is detached from the ring, and its cursor is left untouched.
+            // polygon is detached from the ring, and its cursor is cleared.
+            polygon.CursorIndex = null;
             polygon.Next = null;
             polygon.Previous = null;
         }
@@ -528,7 +535,7 @@ internal sealed partial class Polygon
             {
                 // A crossing whose segment ends left of the ray is skipped, which is the mirror of
                 // the tolerance test in TraceLeft.
-                if (ray.IsLeftOfLine(segment.P2)) continue;
+                if (ray.IsLeftOfLine(segment.P2)) { segmentIndex++; continue; }
                 var reference = polygon.vertices[0];
                 entry = new Vector3D(crossing.X, crossing.Y, reference.Z - crossing.ToVector2D().Minus(reference.ToVector2D()).Dot(polygon.BasisY.ToVector2D()) / polygon.BasisY.Z);
                 tracer.InsertAfterCursor(polygon, segmentIndex, ref entry);
@@ -588,6 +595,12 @@ internal sealed partial class Polygon
                 // Same shortcut as in TraceLeft, tested against Next.
                 if (polygon.Next.Axis.Minus(current.Axis).Length < tolerance / 10)
                 {
+                    if (segments.Count == 0)
+                    {
+                        segments = new List<DLine3D>(EnumerateEdges(current));
+                        segments.AddRange(segments.GetRange(0, offset));
+                        segments.RemoveRange(0, offset + 1);
+                    }
                     var first = segments[0];
                     exitPoint = first.P13D.ToVector3D();
                     entryPoint = tracer.Resolve(path[path.Count - 1]);
@@ -684,6 +697,7 @@ internal sealed partial class Polygon
             var angle = ComputeFoldAngle(current.Axis, next.Axis);
             current.endAngle = -angle;
             polygon.Next.startAngle = angle;
+            polygon.CursorIndex = null;
             polygon.Next = null;
             polygon.Previous = null;
         }
