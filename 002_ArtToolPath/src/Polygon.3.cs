@@ -300,8 +300,8 @@ internal sealed partial class Polygon
             // The points are taken directly only when each is more than toolSize/16 from the
             // current cut end and each contour contains the other's point. Otherwise a probe ray
             // is cast along the fold direction.
-            bool direct = (leftPoint - cut[cut.Count - 1]).Length > toolSize / 16
-                && (rightPoint - cut[cut.Count - 1]).Length > toolSize / 16
+            bool direct = (leftPoint - path[path.Count - 1]).Length > toolSize / 16
+                && (rightPoint - path[path.Count - 1]).Length > toolSize / 16
                 && left.ContainsPoint(rightPoint, toolSize)
                 && right.ContainsPoint(leftPoint, toolSize);
             if (!direct)
