@@ -303,9 +303,9 @@ internal sealed partial class Polygon
                         continue;
                     }
                     var blocked = false;
-                    // Vertices i-1, i and i+1 are skipped, and so is the last vertex. The checks
+                    // Vertices i-1, i and i+1 are skipped. The checks
                     // only cover the indices on either side of the ear.
-                    for (int k = i + 2; k < (projected.Count - 1); k++)
+                    for (int k = i + 2; k < projected.Count; k++)
                     {
                         if (!Methods.IsWithin2D(ear, projected[k]))
                         {
@@ -352,9 +352,9 @@ internal sealed partial class Polygon
                 var previousLength = toPrevious.Length;
                 var longest = Math.Max(nextLength, previousLength);
                 var shortest = Math.Min(nextLength, previousLength);
-                // Unlike the other candidates, the last vertex is taken only when an ear already
+                // Like the other candidates, the last vertex is skipped when an ear already
                 // exists and it scores lower by the test used above.
-                if (((earIndex >= 0) && ((shortest < bestShortest) || ((shortest == bestShortest) && (longest < bestLongest)))))
+                if (!((earIndex >= 0) && ((shortest < bestShortest) || ((shortest == bestShortest) && (longest < bestLongest)))))
                 {
                     var blocked = false;
                     for (int k = 1; k < (projected.Count - 2); k++)
