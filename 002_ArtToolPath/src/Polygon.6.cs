@@ -355,7 +355,7 @@ internal sealed partial class Polygon
                 segments[segments.Count - 1].Direction = avgPt;
 
             }
-            else
+            else if (System.Diagnostics.Debugger.IsAttached)
             {
                 System.Diagnostics.Debugger.Break();
             }
@@ -374,7 +374,7 @@ internal sealed partial class Polygon
                     segments[k + 1].Position = avgPt;
                     segments[k].Direction = avgPt;
                 }
-                else
+                else if (System.Diagnostics.Debugger.IsAttached)
                 {
                     System.Diagnostics.Debugger.Break();
                 }
@@ -466,11 +466,11 @@ internal sealed partial class Polygon
                 insert = new List<Vector3D>();
                 // An endpoint is only inserted when it differs from the neighbouring kept vertex,
                 // so no duplicate vertices are added.
-                if (edges[0].Position != parentNode.vertices[i1])
+                if (edges[0].Position != parentNode.vertices[i0])
                 {
                     insert.Add(edges[0].Position);
                 }
-                if (edges[0].Direction != parentNode.vertices[i0])
+                if (edges[0].Direction != parentNode.vertices[i1])
                 {
                     insert.Add(edges[0].Direction);
                 }
@@ -660,16 +660,16 @@ internal sealed partial class Polygon
 
                     i0 = parentNode.vertices.Count - 1;
                 }
-                else if (edges[0].StepCountY == edges[edges.Count - 1].IndexB)
+                else if (edges[0].IndexB == edges[edges.Count - 1].StepCountY)
                 {
-                    if (edges[0].StepCountY < parentNode.vertices.Count - 1)
+                    if (edges[edges.Count - 1].StepCountY < parentNode.vertices.Count - 1)
                     {
-                        parentNode.vertices.RemoveRange(edges[0].StepCountY + 1, parentNode.vertices.Count - edges[0].StepCountY - 1);
+                        parentNode.vertices.RemoveRange(edges[edges.Count - 1].StepCountY + 1, parentNode.vertices.Count - edges[edges.Count - 1].StepCountY - 1);
                     }
 
-                    if (edges[0].StepCountY > 0)
+                    if (edges[edges.Count - 1].StepCountY > 0)
                     {
-                        parentNode.vertices.RemoveRange(0, edges[0].StepCountY);
+                        parentNode.vertices.RemoveRange(0, edges[edges.Count - 1].StepCountY);
                     }
 
                     i0 = 0;
@@ -692,7 +692,7 @@ internal sealed partial class Polygon
                 }
 
                 insert = new List<Vector3D>();
-                if (edges[0].Position != parentNode.vertices[i0])
+                if (edges[0].Position != parentNode.vertices[i1])
                 {
                     insert.Add(edges[0].Position);
                 }
@@ -705,7 +705,7 @@ internal sealed partial class Polygon
                     insert.Insert(0, edges[j].Direction);
                 }
 
-                if (edges[edges.Count - 1].Direction != parentNode.vertices[i1])
+                if (edges[edges.Count - 1].Direction != parentNode.vertices[i0])
                 {
                     insert.Insert(0, edges[edges.Count - 1].Direction);
                 }
