@@ -449,7 +449,7 @@ internal sealed partial class Polygon
 								int index = FindClosestIndex(secondChains[n].Value1, interval.LowerBound, direction);
 								secondPair.Value1 = secondIndices[n].Value1[index];
 							}
-							secondFlags.Value1 = true;
+							secondFlags.Value1 = false;
 						}
 						if (interval.UpperBound >= secondMin2 && interval.UpperBound <= secondMax2)
 						{
@@ -480,7 +480,7 @@ internal sealed partial class Polygon
 								int index = FindClosestIndex(secondChains[n].Value2, interval.UpperBound, direction);
 								secondPair.Value2 = secondIndices[n].Value2[index];
 							}
-							secondFlags.Value2 = true;
+							secondFlags.Value2 = false;
 						}
 					}
 					// The pair indices store the caller's indices from the index lists, not
