@@ -482,6 +482,8 @@ sealed partial class Polygon
             }
 
             move.vertices.RemoveAt(0);
+            if (move.CursorIndex.HasValue)
+                move.CursorIndex = move.CursorIndex.Value == 0 ? move.vertices.Count - 1 : move.CursorIndex.Value - 1;
         }
 
         /// <summary>
@@ -580,7 +582,6 @@ sealed partial class Polygon
                 RemoveVertexAt(oldIndex + 1, move);
 
             int from_bottom = count - from_top + 1;
-            move.vertices.RemoveRange(0, from_bottom);
             for (int i = 0; i < from_bottom; i++)
                 RemoveVertexAt(0, move);
 
@@ -657,8 +658,6 @@ sealed partial class Polygon
             {
                 for (int i = startIndex - 1; i >= 0; i--)
                     RemoveVertexAt(i, move);
-
-                move.vertices.RemoveRange(0, startIndex - 1);
             }
 
             move.vertices.Add(start);
