@@ -247,9 +247,12 @@ internal sealed partial class Polygon
             do {
                 changed = false;
                 foreach (Polygon owner in EnumerateOwners()) {
-                    // The || short-circuits: once a pass has merged, the remaining owners in that
-                    // pass are skipped and another pass starts.
-                    changed = changed || CollapseLoops(owner);
+                    // Once a pass has merged, the remaining owners in that pass are skipped and
+                    // another pass starts.
+                    if (CollapseLoops(owner)) {
+                        changed = true;
+                        break;
+                    }
                 }
             } while (changed);
         }
