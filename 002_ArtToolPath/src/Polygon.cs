@@ -340,9 +340,9 @@ internal sealed partial class Polygon
                         {
                             List<Vector3D> current = new List<Vector3D>(group);
                             int target = -1;
-                            bool touching = false;
                             for (int k = merged.Count - 1; k >= 0; k--)
                             {
+                                bool touching = false;
                                 for (int s = 0; s < current.Count && !touching; s++)
                                 {
                                     Vector3D candidate = current[s];
@@ -385,6 +385,10 @@ internal sealed partial class Polygon
                                     groupSpread = Math.Max(groupSpread, left.Minus(right).Length);
                                 }
                             }
+                        }
+                        if (groupSpread < tolerance / 10)
+                        {
+                            groups = merged;
                         }
                     }
                     while (distances.Count > 0 && groupSpread < tolerance / 10);
@@ -438,7 +442,7 @@ internal sealed partial class Polygon
             stepAngle = Math.Acos((rMin - toolpathingTolerance) / rMin);
             // Clamped to [0.1°, π/2]: at most a quarter turn per fan piece, and never zero, so the
             // fan count below cannot divide by zero.
-            if (stepAngle > 1.5707963267948966)
+            if (stepAngle > 1.5707963267948966 || double.IsNaN(stepAngle))
             {
                 stepAngle = 1.5707963267948966;
             }
