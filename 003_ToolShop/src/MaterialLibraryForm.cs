@@ -342,21 +342,21 @@ public sealed partial class MaterialLibraryForm : Form
                 e.Cancel = true;
                 return;
             }
-            // A zero thickness, width or height is rejected. Each cast expects the cell to hold a
+            // A zero or empty thickness, width or height is rejected. Each cast expects the cell to hold a
             // boxed double.
-            if (this._matLibDataGrid[StringResources.GetString(1984293528), e.RowIndex].Value != null && (double)this._matLibDataGrid[StringResources.GetString(1984293528), e.RowIndex].Value == 0)
+            if (this._matLibDataGrid[StringResources.GetString(1984293528), e.RowIndex].Value != null && (this._matLibDataGrid[StringResources.GetString(1984293528), e.RowIndex].Value is DBNull || (double)this._matLibDataGrid[StringResources.GetString(1984293528), e.RowIndex].Value == 0))
             {
                 this._matLibDataGrid.Rows[e.RowIndex].ErrorText = StringResources.GetString(1984291918);
                 e.Cancel = true;
                 return;
             }
-            if (this._matLibDataGrid[StringResources.GetString(1984293744), e.RowIndex].Value != null && (double)this._matLibDataGrid[StringResources.GetString(1984293744), e.RowIndex].Value == 0)
+            if (this._matLibDataGrid[StringResources.GetString(1984293744), e.RowIndex].Value != null && (this._matLibDataGrid[StringResources.GetString(1984293744), e.RowIndex].Value is DBNull || (double)this._matLibDataGrid[StringResources.GetString(1984293744), e.RowIndex].Value == 0))
             {
                 this._matLibDataGrid.Rows[e.RowIndex].ErrorText = StringResources.GetString(1984291862);
                 e.Cancel = true;
                 return;
             }
-            if (this._matLibDataGrid[StringResources.GetString(1984293740), e.RowIndex].Value != null && (double)this._matLibDataGrid[StringResources.GetString(1984293740), e.RowIndex].Value == 0)
+            if (this._matLibDataGrid[StringResources.GetString(1984293740), e.RowIndex].Value != null && (this._matLibDataGrid[StringResources.GetString(1984293740), e.RowIndex].Value is DBNull || (double)this._matLibDataGrid[StringResources.GetString(1984293740), e.RowIndex].Value == 0))
             {
                 this._matLibDataGrid.Rows[e.RowIndex].ErrorText = StringResources.GetString(1984292082);
                 e.Cancel = true;
