@@ -30,6 +30,9 @@ public sealed partial class MaterialPickerDialog : Form {
         }
         else {
             // Combo item i was added from listMats[i] in Load, so the index maps directly.
+            if (matListComboBox.SelectedIndex < 0 || matListComboBox.SelectedIndex >= listMats.Count) {
+                return curMatLibrary;
+            }
             return listMats[matListComboBox.SelectedIndex];
         }
     }
