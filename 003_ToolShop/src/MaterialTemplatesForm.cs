@@ -93,13 +93,20 @@ public sealed class MaterialTemplatesForm : Form
     }
 
     /// <summary>
-    /// Wired to the Cancel button's MouseDown, not Click, so it runs as soon as the button is
-    /// pressed. Rejecting returns the rows to the baseline accepted at the end of loading.
+    /// Wired to the Cancel button's Click, which the button raises for the mouse, Space and the
+    /// form's Escape key. Rejecting returns the rows to the baseline accepted at the end of
+    /// loading, whose thicknesses are then converted back to millimetres.
     /// </summary>
     private void cancelInput(object a, EventArgs e)
     {
         materialLibraryBindingSource.CancelEdit();
         myTSData.MaterialTemplates.DataSetRejectChanges(); 
+        foreach (DataRowView thisView in myTSData.MaterialTemplates.BindingSource)
+        {
+            TemplateDataSet.MaterialTemplatesRow thisTemplate = (TemplateDataSet.MaterialTemplatesRow)thisView.Row;
+            thisTemplate.MaterialThickness = Units.toMM(thisTemplate.MaterialThickness);
+        }
+        myTSData.MaterialTemplates.DataSetAcceptChanges();
         Close();
     }
 
@@ -419,7 +426,7 @@ public sealed class MaterialTemplatesForm : Form
             // would attach the handler again on every edit.
             comboBox.SelectionChangeCommitted -= new EventHandler(comboBoxMouseClick);
             comboBox.SelectionChangeCommitted += new EventHandler(comboBoxMouseClick);
-            int index = exceptionthicknesses.IndexOf((double)thicknessCell.Items[0]);
+            int index = thicknessCell.Value is double ? exceptionthicknesses.IndexOf((double)thicknessCell.Value) : -1;
             if (index != -1)
                 comboBox.SelectedIndex = index;
         }
@@ -681,7 +688,8 @@ public sealed class MaterialTemplatesForm : Form
         cancelButton.TabIndex = 2;
         cancelButton.Text = StringResources.GetString(1984261534);
         cancelButton.UseVisualStyleBackColor = true;
-        cancelButton.MouseDown += new MouseEventHandler(cancelInput);
+        cancelButton.CausesValidation = false;
+        cancelButton.Click += new EventHandler(cancelInput);
         // 
         // toolTip1
         // 
