@@ -77,7 +77,10 @@ public sealed partial class PostProcessorForm : Form
             {
                 // One editor per exported file; the file is deleted once that editor closes.
                 var exportProcess = Process.Start("notepad.exe", exportedFile);
-                exportedProcesses.Add(exportProcess, exportedFile);
+                lock (exportedProcesses)
+                {
+                    exportedProcesses.Add(exportProcess, exportedFile);
+                }
                 // Exited is raised only when EnableRaisingEvents is true.
                 exportProcess.EnableRaisingEvents = true;
                 exportProcess.Exited += (s, eA) =>
@@ -85,13 +88,16 @@ public sealed partial class PostProcessorForm : Form
                     // Copy the keys first, because removing entries from a dictionary while
                     // enumerating it throws. Each exit sweeps every finished editor, not only the
                     // sender, deleting its file and dropping its entry.
-                    List<Process> processes = exportedProcesses.Keys.ToList();
-                    foreach (Process process in processes)
+                    lock (exportedProcesses)
                     {
-                        if (process.HasExited)
+                        List<Process> processes = exportedProcesses.Keys.ToList();
+                        foreach (Process process in processes)
                         {
-                            File.Delete(exportedProcesses[process]);
-                            exportedProcesses.Remove(process);
+                            if (process.HasExited)
+                            {
+                                File.Delete(exportedProcesses[process]);
+                                exportedProcesses.Remove(process);
+                            }
                         }
                     }
                 };
@@ -101,6 +107,10 @@ public sealed partial class PostProcessorForm : Form
 
     private void LoadDefaultCodeBlock(object sender, EventArgs e)
     {
+        if (eventComboBox.SelectedItem == null)
+        {
+            return;
+        }
         string toolName = eventComboBox.SelectedItem.ToString().Replace("Tool", string.Empty);
         // The stripped name must match a PPExportEvents member exactly, otherwise Enum.Parse
         // throws.
