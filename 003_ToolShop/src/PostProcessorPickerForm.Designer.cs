@@ -149,6 +149,8 @@ public sealed class PostProcessorPickerForm : Form
         this.fileListBox.TabIndex = 5;
         this.fileListBox.SelectedIndexChanged += (sender, e) =>
         {
+            if (this.fileListBox.SelectedItem == null)
+                return;
             this.fileNameTextBox.Text = Path.Combine(this.GetDirectory(), this.fileListBox.SelectedItem.ToString());
             this.fileNameTextBox.SelectionStart = this.fileNameTextBox.Text.Length;
             exportExtension = string.Empty;
