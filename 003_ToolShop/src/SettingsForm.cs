@@ -303,6 +303,7 @@ public sealed class SettingsForm : Form
 
         // UI
         udUIUnits2.SelectedIndexChanged -= new EventHandler(udUIUnits2_SelectedIndexChanged);
+        udUIUnits2.BindingContext = new BindingContext();
         udUIUnits2.DataSource = _units;
         udUIUnits2.ValueMember = StringResources.GetString(1984298281);
         udUIUnits2.DisplayMember = StringResources.GetString(1984298341);
@@ -439,7 +440,11 @@ public sealed class SettingsForm : Form
         Globals.DefaultTravellingSpeed = SettingsData.Units.FromUnitString(txtTravelRate.Text);
         Globals.DefaultDuplicateGap = SettingsData.Units.FromUnitString(txtDuplicateCNCGap.Text);
         Globals.NudgeDistance = SettingsData.Units.FromUnitString(txtNudgeDistance.Text);
-        Globals.NudgeRotation = Double.Parse(txtNudgeRotation.Text);
+        double nudgeRotation;
+        if (Double.TryParse(txtNudgeRotation.Text, out nudgeRotation))
+        {
+            Globals.NudgeRotation = nudgeRotation;
+        }
         Globals.DefaultZRapidSpeed = SettingsData.Units.FromUnitString(txtDefaultZRapidSpeed.Text);
         Globals.DetailedToolChangeDialogs = cbPromptOnManualToolChange.Checked;
         Globals.CleanUpTolerance = SettingsData.Units.FromUnitString(txtGeometryConnectionTolerance.Text);
