@@ -34,7 +34,7 @@ public sealed class ResetButton : Button
 	protected override void OnClick(EventArgs e)
 	{
 
-		if (this.GetTextBoxes() != null)
+		if (this.GetTextBoxes() != null && textDict != null)
 		{                
 			foreach (TextBox tb in textDict.Keys)
 			{
