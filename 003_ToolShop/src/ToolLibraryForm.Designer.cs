@@ -133,6 +133,8 @@ using System;
             this.okButton.Text = "Ok";
             this.okButton.UseVisualStyleBackColor = true;
             this.okButton.Click += new global::System.EventHandler(((object sender, global::System.EventArgs e) => {
+                this.Validate();
+                this.toolLibraryBindingSource.EndEdit();
                 int updated = this.toolLibraryTableAdapter.Update(this.toolShopDataSet.ToolLibrary);
             }));
             // 
