@@ -138,7 +138,7 @@ namespace ToolShop
                     else
                     {
                         // Loading continues after this message with an empty title, so these forms
-                        // are keyed by "". A second form keyed this way makes Add throw.
+                        // are keyed by "". A second form keyed this way is skipped.
                         System.Windows.Forms.MessageBox.Show("No AssemblyTitle attribute was found. (" +
                             assemblyToInstantiate.Location + ")", "ToolShop", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
@@ -238,11 +238,15 @@ namespace ToolShop
                                 if (typeInstance != null)
                                 {
                                     if (instances == null) instances = new OrderedDictionary();
-                                    // OrderedDictionary.Add throws ArgumentException on a
-                                    // duplicate key. That happens when two forms share one
-                                    // assembly, when two assemblies share a title, or when a title
-                                    // upper-cases to "SYSTEM".
-                                    if (instances != null) instances.Add(applicationName.ToUpper(), typeInstance);
+                                    // A form whose key is already present is disposed and skipped.
+                                    // That happens when two forms share one assembly, when two
+                                    // assemblies share a title, or when a title upper-cases to
+                                    // "SYSTEM".
+                                    if (instances != null)
+                                    {
+                                        if (!instances.Contains(applicationName.ToUpper())) instances.Add(applicationName.ToUpper(), typeInstance);
+                                        else ((System.Windows.Forms.Form)typeInstance).Dispose();
+                                    }
                                 }
 
                             }
