@@ -100,7 +100,7 @@ namespace ToolShop
 
             foreach (KeyValuePair<string, Layer> kvp in this.m_database.LayerSetDictionary)
             {
-                this.layersCheckedListBox.Items.Add(kvp.Key);
+                this.layersCheckedListBox.Items.Add(kvp.Key, SettingsData.Ordering.OutputLayerList != null && SettingsData.Ordering.OutputLayerList.Contains(kvp.Key));
             }
 
             // The handler is detached while the saved state is restored, so loading does not raise
