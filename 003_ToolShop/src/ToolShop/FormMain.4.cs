@@ -588,6 +588,7 @@ namespace ToolShop
 
 			macrosListener = new FileSystemWatcher(macrosdir, "*.macro");
 			macrosListener.BeginInit();
+			macrosListener.SynchronizingObject = this;
 			// Edits reuse the create handler, which replaces any existing button for that file.
 			macrosListener.Changed += new FileSystemEventHandler(macrosListener_Created);
 			macrosListener.Created += new FileSystemEventHandler(macrosListener_Created);
