@@ -575,14 +575,19 @@ namespace ToolShop
 			}
 
 			// The name is put first in the recent list. Existing entries with the same name are
-			// kept.
+			// removed.
 			if (result == DialogResult.OK)
 			{
 				if (Properties.Settings.Default.RecentFiles == null)
 				{
 					Properties.Settings.Default.RecentFiles = new StringCollection();
 				}
-				Properties.Settings.Default.RecentFiles.Insert(0, openDialog.FileName);
+				string recentName = IsFromRecentFileList ? recentFileName : openDialog.FileName;
+				while (Properties.Settings.Default.RecentFiles.Contains(recentName))
+				{
+					Properties.Settings.Default.RecentFiles.Remove(recentName);
+				}
+				Properties.Settings.Default.RecentFiles.Insert(0, recentName);
 				Properties.Settings.Default.Save();
 			}
 			openDialog.Dispose();
