@@ -207,13 +207,13 @@ namespace ToolShop
                         lengthUnitSize = 1000.0;
                         break;
                     case "Microns":
-                        lengthUnitSize = 0.0000254;
+                        lengthUnitSize = 25400.0;
                         break;
                     case "Millimeters":
                         lengthUnitSize = 25.4;
                         break;
                     case "Centimeters":
-                        lengthUnitSize = 304.8;
+                        lengthUnitSize = 2.54;
                         break;
                     default:
                         lengthUnitSize = 1.0;
