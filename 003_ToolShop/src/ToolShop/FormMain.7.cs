@@ -280,10 +280,10 @@ namespace ToolShop
         {
             // A directory part of up to 27 characters (length - 3 < 25) is shown in full.
             if (Path.GetDirectoryName(path).Length - 3 < maxpathlength) return path;
-            // With maxpathlength 25 the pattern is `.{12}.*?(?=.{12}$)`, which keeps the first and
+            // With maxpathlength 25 the pattern is `(?<=^.{12}).*?(?=.{12}$)`, which keeps the first and
             // last 12 characters and replaces the middle with "...". A path shorter than 24
             // characters does not match and is returned unchanged.
-            string pattern = $@".{{{(int)(maxpathlength * 0.5)}}}.*?(?=.{{{(int)(maxpathlength * 0.5)}}}$)";
+            string pattern = $@"(?<=^.{{{(int)(maxpathlength * 0.5)}}}).*?(?=.{{{(int)(maxpathlength * 0.5)}}}$)";
             if (Regex.IsMatch(path, pattern)) return (Regex.Replace(path, pattern, @"..."));
             return path;
         }
