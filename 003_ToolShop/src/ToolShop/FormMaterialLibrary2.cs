@@ -43,6 +43,8 @@ namespace ToolShop
         {
             // Close is both AcceptButton and CancelButton, so Enter and Escape also run this
             // Update before the dialog is dismissed.
+            this.Validate();
+            this.materialLibraryBindingSource.EndEdit();
             this.MaterialLibraryTableAdapter.Update(this.ToolShopDataSet.MaterialLibrary);
         }
 
