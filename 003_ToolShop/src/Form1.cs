@@ -578,6 +578,8 @@ public sealed class ToolSettingsForm : System.Windows.Forms.Form
     {
         // Only changer rows are written back. This button is also the form's CancelButton, so
         // Escape saves as well.
+        this.Validate();
+        this.m_toolChangerBindingSource.EndEdit();
         m_toolChangerTableAdapter.Update(this.m_toolShopDataSet.ToolChanger);
     }
 

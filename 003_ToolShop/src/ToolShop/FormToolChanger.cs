@@ -43,7 +43,9 @@ namespace ToolShop
         private void closeButton_Click(object sender, EventArgs e)
         {
             // Writes grid edits back even though the button's DialogResult is Cancel. An edit
-            // still in progress in a cell may not be committed yet.
+            // still in progress in a cell is committed first.
+            this.Validate();
+            this.toolChangerBindingSource.EndEdit();
             this.ToolChangerTableAdapter.Update(this.ToolShopDataSet.ToolChanger);
         }
 
