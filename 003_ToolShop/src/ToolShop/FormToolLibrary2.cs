@@ -17,6 +17,8 @@ namespace ToolShop {
         private void closeButton_Click(object sender, EventArgs e) {
             // The Close button is also the Accept and Cancel button, so Enter and Escape save
             // edits here too.
+            this.Validate();
+            this.BindingContext[this.dataGridView1.DataSource, this.dataGridView1.DataMember].EndCurrentEdit();
             this.ToolLibraryTableAdapter.Update(this.ToolShopDataSet.ToolLibrary);
 
         }
