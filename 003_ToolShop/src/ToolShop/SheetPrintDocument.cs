@@ -265,7 +265,9 @@ namespace ToolShop
                         retVal = Units.GetString(data.Amount) + Units.UnitPostfix;
                     break;
                 case "PERCENTREMAINING":
-                    retVal = data.GetSummary();
+                    retVal = string.Empty;
+                    if (data != null)
+                        retVal = data.GetSummary();
                     break;
                 case "USAGE":
                     double totalCost = 0;
@@ -444,10 +446,9 @@ namespace ToolShop
                         totalArea += Math.Abs(ArtGeometry.Methods.Area(open));
                     }
 
-                    // The clipped area is divided by the part's bounding box area, not by its own
-                    // area. Example: a circle of radius 10 fully on the sheet gives about 314/400
-                    // = 0.785.
-                    double decayPercentage = totalArea / ent.Bounds.Area;
+                    // The clipped area is divided by the area of the same path, so a part lying
+                    // fully on the sheet gives 1, as in the bounding box cases.
+                    double decayPercentage = totalArea / Math.Abs(ArtGeometry.Methods.Area(entityPath));
 
                     return retVal * decayPercentage;
                 }
@@ -519,7 +520,7 @@ namespace ToolShop
                 {
                     // ohh, the things I do for pretty prints
                     if (dat == null)
-                        break;
+                        continue;
                     // Each string is one column: a resource heading followed by one line per tool,
                     // all taken from dat.entries in the same order, so the lines match up across
                     // columns. The values come from SortAndProcessCutOrder. Timestamp is the
@@ -948,7 +949,7 @@ namespace ToolShop
             {
                 currSheets = new List<int>();
 
-                for (int i = PrinterSettings.FromPage; i < PrinterSettings.ToPage; i++)
+                for (int i = PrinterSettings.FromPage; i <= PrinterSettings.ToPage; i++)
                 {
                     //check if this sheet is one we have
                     if (Globals.GetWorkSheets().Contains(i))
