@@ -85,6 +85,12 @@ namespace ToolShop {
 			if (undoableActions.Count == 0)
 				return;
 			List<UndoStepKind> list = undoableActions[undoableActions.Count - 1];
+			if (isEntityDatabaseActionIncomplete && list.Contains(UndoStepKind.Database))
+			{
+				// The database refuses this undo with a message, so the whole group is kept.
+				EntityDatabaseUndo();
+				return;
+			}
 			undoableActions.RemoveAt(undoableActions.Count - 1);
 			// Replay the group newest first, so each buffer undoes its own steps in the reverse of
 			// the order they were recorded.
