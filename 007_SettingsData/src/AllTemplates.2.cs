@@ -573,29 +573,30 @@ namespace SettingsData
     {
       if (File.Exists(Globals.GetFullPath("Templates.soap")) == false)
       {
-        masterTemplates = new AllTemplates();
-        masterTemplates.DrillTemplates = LoadOlderToolpathingTemplates(Globals.GetFullPath("DrillPointTemplates.soap"));
-        masterTemplates.FillsTemplates = LoadOlderFillsTemplates(Globals.GetFullPath("EngravingTemplates.soap"));
-        masterTemplates.NestingTemplates = LoadOlderNestingTemplates(Globals.GetFullPath("SearchStrategies.soap"));
-        masterTemplates.TextTemplates = LoadOlderToolpathingTemplates(Globals.GetFullPath("TextToolpathingTemplates.soap"));
+        AllTemplates migrated = new AllTemplates();
+        migrated.DrillTemplates = LoadOlderToolpathingTemplates(Globals.GetFullPath("DrillPointTemplates.soap"));
+        migrated.FillsTemplates = LoadOlderFillsTemplates(Globals.GetFullPath("EngravingTemplates.soap"));
+        migrated.NestingTemplates = LoadOlderNestingTemplates(Globals.GetFullPath("SearchStrategies.soap"));
+        migrated.TextTemplates = LoadOlderToolpathingTemplates(Globals.GetFullPath("TextToolpathingTemplates.soap"));
         // Plasma and routing templates have two older sources. The separate SOAP file is used when
         // it exists; failing that, the XML configuration is parsed; failing both, the map is
         // empty.
         if (File.Exists(Globals.GetFullPath("ToolpathingTemplates.soap")) == false) {
           string pre_1_4_2_filepath = Globals.GetFullPath("toolpathconfig.xml");
           if (File.Exists(pre_1_4_2_filepath)) {
-            masterTemplates.ToolpathingTemplates = ToolShopReader_Pre_1_4_1.Parse_Pre_1_4_0(pre_1_4_2_filepath);
+            migrated.ToolpathingTemplates = ToolShopReader_Pre_1_4_1.Parse_Pre_1_4_0(pre_1_4_2_filepath);
           } else {
-            masterTemplates.ToolpathingTemplates = new ToolpathingStrategyMap();
+            migrated.ToolpathingTemplates = new ToolpathingStrategyMap();
           }
         }
         else
-          masterTemplates.ToolpathingTemplates = LoadOlderToolpathingTemplates(Globals.GetFullPath("ToolpathingTemplates.soap"));
+          migrated.ToolpathingTemplates = LoadOlderToolpathingTemplates(Globals.GetFullPath("ToolpathingTemplates.soap"));
         // Centreline templates have no older file, so migration always starts them empty, with a
         // new current strategy.
-        masterTemplates.centrelineTemplates = new ToolpathingStrategyMap();
-        if (masterTemplates.centrelineTemplates.CurrentStrategy == null)
-          masterTemplates.centrelineTemplates.CurrentStrategy = new ToolpathingStrategy();
+        migrated.centrelineTemplates = new ToolpathingStrategyMap();
+        if (migrated.centrelineTemplates.CurrentStrategy == null)
+          migrated.centrelineTemplates.CurrentStrategy = new ToolpathingStrategy();
+        masterTemplates = migrated;
       }
       else
       {

@@ -802,11 +802,11 @@ namespace SettingsData
                     if (!System.IO.File.Exists(Globals.GetFullPath(Globals.TemplateFile)))
                     {
                         //Load MasterTemplate from text file if availible(pre 1.3.1), else load default ones
-                        masterTemplates = new AllTemplates();
-                        masterTemplates.DrillTemplates = LoadTemplateFile(Globals.GetFullPath(Globals.DrillFile));
-                        masterTemplates.FillsTemplates = LoadEngraveTemplateFile(Globals.GetFullPath(Globals.FillFile));
-                        masterTemplates.NestingTemplates = LoadNestingTemplatesFile(Globals.GetFullPath(Globals.NestingFile));
-                        masterTemplates.TextTemplates = LoadTemplateFile(Globals.GetFullPath(Globals.TextFile));
+                        AllTemplates migrated = new AllTemplates();
+                        migrated.DrillTemplates = LoadTemplateFile(Globals.GetFullPath(Globals.DrillFile));
+                        migrated.FillsTemplates = LoadEngraveTemplateFile(Globals.GetFullPath(Globals.FillFile));
+                        migrated.NestingTemplates = LoadNestingTemplatesFile(Globals.GetFullPath(Globals.NestingFile));
+                        migrated.TextTemplates = LoadTemplateFile(Globals.GetFullPath(Globals.TextFile));
                         // Toolpathing templates come from the newer SOAP file when it exists.
                         // Otherwise they come from the older file through the legacy parser, and
                         // failing that from an empty map.
@@ -819,44 +819,45 @@ namespace SettingsData
 
                                 // Used only when neither the master file nor the newer toolpathing
                                 // file exists.
-                                masterTemplates.ToolpathingTemplates = SettingsData.Toolpathing.Legacy.ToolShopReader_Pre_1_4_1.Parse_Pre_1_4_0(toolpath);
+                                migrated.ToolpathingTemplates = SettingsData.Toolpathing.Legacy.ToolShopReader_Pre_1_4_1.Parse_Pre_1_4_0(toolpath);
                             }
                             else
                             {
-                                masterTemplates.ToolpathingTemplates = new ToolpathingStrategyMap();
+                                migrated.ToolpathingTemplates = new ToolpathingStrategyMap();
                             }
                         }
                         else
                         {
                             //Load from binary SoapFormatted file
-                            masterTemplates.ToolpathingTemplates = LoadTemplateFile(Globals.GetFullPath(Globals.ToolPathingFile));
+                            migrated.ToolpathingTemplates = LoadTemplateFile(Globals.GetFullPath(Globals.ToolPathingFile));
                         }
 
                         // The separate-file layout had no centreline, thread milling or diamond
                         // cut file, so on this path these categories always start from defaults.
-                        masterTemplates.CentrelineTemplates = new ToolpathingStrategyMap();
-                        if (masterTemplates.CentrelineTemplates.CurrentStrategy == null)
+                        migrated.CentrelineTemplates = new ToolpathingStrategyMap();
+                        if (migrated.CentrelineTemplates.CurrentStrategy == null)
                         {
-                            masterTemplates.CentrelineTemplates.CurrentStrategy = new ToolpathingStrategy();
+                            migrated.CentrelineTemplates.CurrentStrategy = new ToolpathingStrategy();
                         }
-                        masterTemplates.ThreadMillingTemplates = new ToolpathingStrategyMap();
-                        if (masterTemplates.ThreadMillingTemplates.CurrentStrategy == null)
+                        migrated.ThreadMillingTemplates = new ToolpathingStrategyMap();
+                        if (migrated.ThreadMillingTemplates.CurrentStrategy == null)
                         {
-                            masterTemplates.ThreadMillingTemplates.CurrentStrategy = new ToolpathingStrategy();
+                            migrated.ThreadMillingTemplates.CurrentStrategy = new ToolpathingStrategy();
                             // Marks the default strategy of this category as thread milling. The
                             // same flag is set wherever a default thread-milling strategy is
                             // created.
-                            masterTemplates.ThreadMillingTemplates.CurrentStrategy.ThreadMilling = true;
+                            migrated.ThreadMillingTemplates.CurrentStrategy.ThreadMilling = true;
                         }
-                        masterTemplates.DiamondCutTemplates = new EngravingStrategyMap();
+                        migrated.DiamondCutTemplates = new EngravingStrategyMap();
                         // SaveFillsTemplates routes a map by its EngravingType: None goes to fills
                         // and DiamondCut goes to diamond cut. A diamond cut map must carry
                         // DiamondCut, or a later save would put it into the fills slot.
-                        masterTemplates.DiamondCutTemplates.EngravingType = EngravingType.DiamondCut;
-                        if (masterTemplates.DiamondCutTemplates.CurrentStrategy == null)
+                        migrated.DiamondCutTemplates.EngravingType = EngravingType.DiamondCut;
+                        if (migrated.DiamondCutTemplates.CurrentStrategy == null)
                         {
-                            masterTemplates.DiamondCutTemplates.CurrentStrategy = new EngravingStrategy();
+                            migrated.DiamondCutTemplates.CurrentStrategy = new EngravingStrategy();
                         }
+                        masterTemplates = migrated;
                     }
                     else
                     {
