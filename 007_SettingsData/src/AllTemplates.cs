@@ -756,12 +756,15 @@ namespace SettingsData
                 // When this runs on the UI thread, BackgroundWorker posts RunWorkerCompleted back
                 // to this thread's message queue. The loop must keep calling DoEvents, or
                 // internalProcessing would never be cleared and the loop would never end.
-                // Join(100) on the current thread cannot complete, so it acts as a 100 ms wait per
-                // pass instead of a busy spin.
+                // Monitor.Wait releases TemplatesLockObject for up to 100 ms per pass, even when
+                // the caller already holds it, so the worker can take it instead of a busy spin.
                 while (internalProcessing)
                 {
                     System.Windows.Forms.Application.DoEvents();
-                    System.Threading.Thread.CurrentThread.Join(100);
+                    lock (AllTemplates.TemplatesLockObject)
+                    {
+                        System.Threading.Monitor.Wait(AllTemplates.TemplatesLockObject, 100);
+                    }
                 }
 
                 // The worker is local. The static handlers are detached so that each load
@@ -1117,6 +1120,7 @@ namespace SettingsData
                             if (masterTemplates.threadMillingTemplates.CurrentStrategy == null)
                             {
                                 masterTemplates.threadMillingTemplates.CurrentStrategy = new ToolpathingStrategy();
+                                masterTemplates.threadMillingTemplates.CurrentStrategy.ThreadMilling = true;
                             }
                             masterTemplates.toolpathingTemplates = new ToolpathingStrategyMap();
                             if (masterTemplates.toolpathingTemplates.CurrentStrategy == null)
