@@ -33,6 +33,9 @@ namespace SettingsData
             _slope = other._slope;
             _startPosition = other._startPosition;
             hasCleanupBridges = other.hasCleanupBridges;
+            isForcedLiftBridge = other.isForcedLiftBridge;
+            cleanupToolpathIndicies = new List<int>(other.cleanupToolpathIndicies);
+            cleanupBridgeIndicies = new List<int>(other.cleanupBridgeIndicies);
         }
 
         //flag indicating that this is a temporary bridgeto clear holding passes over a cutout
