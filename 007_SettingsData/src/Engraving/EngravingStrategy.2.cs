@@ -205,6 +205,7 @@ namespace SettingsData.Engraving
             }
             this.Overlap = other.Overlap;
             this.EngravingPattern = other.EngravingPattern;
+            this.engravingAngle = other.engravingAngle;
             // Ramping fields are copied directly rather than through the setters, so no change
             // events fire and the angle range check is skipped.
             this.hasRamping = other.hasRamping;
@@ -773,7 +774,7 @@ namespace SettingsData.Engraving
             info.AddValue("inlayOverlap", this.inlayOverlap);
 
             // Add the values that are specific to the type of tool the user has selected.
-            if (tool != null)
+            if (Tool != null)
             {
                 // Every public property of the tool is written under toolPrefix.
                 // DeserializeFromPrefix later expects each of these names to exist on the
