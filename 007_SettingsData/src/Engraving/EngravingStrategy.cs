@@ -149,6 +149,7 @@ namespace SettingsData.Engraving
         /// <summary>Initializes a new instance of the <see cref="EngravingStrategy"/> class.</summary>
         public EngravingStrategy()
         {
+            CleanupPassParameters = cleanupParams;
             // New strategies start from the current worksheet material's thickness when a material
             // is set.
             if (Globals.GetWorkSheetMaterial() != null)
@@ -157,10 +158,10 @@ namespace SettingsData.Engraving
             propertyChanged += new PropertyChangedEventHandler(
                 delegate(object o, PropertyChangedEventArgs e)
                 {
-                    // Reacts only to a change reported under the name "tool" plus the depth
+                    // Reacts only to a change reported under the name "Tool." plus the depth
                     // parameter name. It records the tool's depth and re-clamps the starting
                     // depth.
-                    if (e.PropertyName == "tool" + ToolParameter.Depth.Name)
+                    if (e.PropertyName == "Tool." + ToolParameter.Depth.Name)
                     {
                         this.lastCuttingDepth = (double)ToolParameter.GetPropertyValue(tool, ToolParameter.Depth.Name, typeof(double));
                         this.CheckStartingDepth();
@@ -215,7 +216,7 @@ namespace SettingsData.Engraving
             this.propertyChanged += new PropertyChangedEventHandler(
                 delegate(object o, PropertyChangedEventArgs e)
                 {
-                    if (e.PropertyName == "tool" + ToolParameter.Depth.Name)
+                    if (e.PropertyName == "Tool." + ToolParameter.Depth.Name)
                     {
                         this.lastCuttingDepth = (double)ToolParameter.GetPropertyValue(tool, ToolParameter.Depth.Name, typeof(double));
                         this.CheckStartingDepth();
@@ -264,7 +265,7 @@ namespace SettingsData.Engraving
             this.propertyChanged += new PropertyChangedEventHandler(
                 delegate(object o, PropertyChangedEventArgs e)
                 {
-                    if (e.PropertyName == "tool" + ToolParameter.Depth.Name)
+                    if (e.PropertyName == "Tool." + ToolParameter.Depth.Name)
                     {
                         this.lastCuttingDepth = (double)ToolParameter.GetPropertyValue(tool, ToolParameter.Depth.Name, typeof(double));
                         this.CheckStartingDepth();
@@ -294,7 +295,10 @@ namespace SettingsData.Engraving
             // Note that the worksheet thickness is read before the null check on defaults.
             if (defaults == null)
                 throw new ArgumentNullException("defaults");
+            CleanupPassParameters = cleanupParams;
+            this.loading = true;
             Tool = ToolTypeBuilder.GenerateTool(defaults, false);
+            this.loading = false;
 
             bool xyNumberFound = false;
             int xyNumber = -1;
@@ -321,7 +325,7 @@ namespace SettingsData.Engraving
             propertyChanged += new PropertyChangedEventHandler(
                 delegate(object o, PropertyChangedEventArgs e)
                 {
-                    if (e.PropertyName == "tool" + ToolParameter.Depth.Name)
+                    if (e.PropertyName == "Tool." + ToolParameter.Depth.Name)
                     {
                         this.lastCuttingDepth = (double)ToolParameter.GetPropertyValue(tool, ToolParameter.Depth.Name, typeof(double));
                         this.CheckStartingDepth();
@@ -445,7 +449,7 @@ namespace SettingsData.Engraving
             propertyChanged += new PropertyChangedEventHandler(
                     delegate(object o, PropertyChangedEventArgs e)
                     {
-                        if (e.PropertyName == "tool" + ToolParameter.Depth.Name)
+                        if (e.PropertyName == "Tool." + ToolParameter.Depth.Name)
                         {
                             this.lastCuttingDepth = (double)ToolParameter.GetPropertyValue(tool, ToolParameter.Depth.Name, typeof(double));
                             this.CheckStartingDepth();
