@@ -144,7 +144,7 @@ namespace SettingsData.Engraving
 							break;
 					}
 				}
-				if (_instance != null)
+				if (_instance != null && _instance.Tool != null)
 				{
 					// Cleanup options appear only for tool types that declare a NumberOfPasses
 					// property; the check is by reflection on the runtime tool type.
