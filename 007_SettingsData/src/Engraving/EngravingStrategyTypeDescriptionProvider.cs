@@ -599,6 +599,11 @@ namespace SettingsData.Engraving
 				Double relativeDepth = Units.FromUnitString(text);
 
 				int openIndex = text.LastIndexOf('(');
+				if (openIndex < 0)
+				{
+					// Same longest-prefix split as IsValid when no parentheses are present.
+					for (openIndex = text.Length; openIndex > 0 && !IsFiniteNumber(text.Substring(0, openIndex).Trim()); openIndex--) { }
+				}
 				string locationText = text.Substring(openIndex).Trim();
 
 				ToolpathingStrategy.DepthRelativeLocation location;
@@ -876,7 +881,7 @@ namespace SettingsData.Engraving
 							break; //Hide this.
 						case "SurfacezRapidDistance":
 
-							if (strategy.EngravingType == EngravingType.DiamondCut) { properties.Add(property); }
+							if (strategy != null && strategy.EngravingType == EngravingType.DiamondCut) { properties.Add(property); }
 							break;
 
 						case "Tool":
@@ -998,7 +1003,7 @@ namespace SettingsData.Engraving
 
 						case "ToolIndexGroupNumber":
 							// Listed only for tools that have a Depth property.
-							if (strategy.Tool != null &&
+							if (strategy != null && strategy.Tool != null &&
 								strategy.Tool.GetType().GetProperty(ToolParameter.Depth.Name) != null)
 								properties.Add(property);
 							break;
