@@ -106,7 +106,7 @@ namespace SettingsData
         {
             get
             {
-                return (_binderRevision ?? (_binderRevision = Assembly.GetExecutingAssembly().GetName().Version.MinorRevision)).Value;
+                return (_binderRevision ?? (_binderRevision = Assembly.GetExecutingAssembly().GetName().Version.Build)).Value;
             }
         }
     }
