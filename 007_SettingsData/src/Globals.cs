@@ -689,7 +689,7 @@ namespace SettingsData
             {
                 try
                 {
-                    method.Method.Invoke(method.Target, parameters);
+                    retVal = method.Method.Invoke(method.Target, parameters);
                 }
                 catch (Exception e)
                 {
