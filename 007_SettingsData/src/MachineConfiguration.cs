@@ -233,7 +233,7 @@ namespace SettingsData {
         public static bool IsVersionOK(string path) {
             if (path == null) { throw new ArgumentNullException(R._LOAD_FROM_PATH_PARAMETER); }
             try {
-                using (FileStream stream = new FileStream(path, FileMode.Open)) {
+                using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read)) {
                     SoapFormatter formatter = new SoapFormatter();
                     formatter.Binder = new GenericArtSerializationBinder();
                     formatter.Deserialize(stream);
