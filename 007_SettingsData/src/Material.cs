@@ -1691,6 +1691,7 @@ namespace SettingsData
       [OnSerializing]
       private void PopulateSerializableForms( StreamingContext c )
       {
+         _potentialRemnantsSerializableForm = null;
          if( _potentialRemnants != null && _potentialRemnants.Count > 0 )
          {
             _potentialRemnantsSerializableForm = new ArrayList();
