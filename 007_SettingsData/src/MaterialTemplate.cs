@@ -282,6 +282,9 @@ namespace SettingsData
       }
       catch (Exception ex)
       {
+        if (fileStream != null)
+          fileStream.Close();
+        fileStream = (FileStream) null;
         File.Delete(path);
         if (File.Exists(path + v.fo(1989463869)))
           File.Move(path + v.fo(1989463869), path);
