@@ -48,7 +48,7 @@ namespace SettingsData
         private string _outputFileName = "";
         [NonSerialized, ProtoIgnore]
         private IList<IList<double[]>> _potentialRemnants = new List<IList<double[]>>();
-        [OptionalField, ProtoMember(15, IsRequired = false)]
+        [OptionalField, ProtoMember(15, IsRequired = false), DefaultValue(true)]
         public bool AddRemnantWhenReleased = true;
 
         public Material_Proto()
