@@ -83,7 +83,8 @@ namespace SettingsData
 					else
 					{
 						object sourceCopy = DeepCopy( sourceValue );
-						p.SetValue( Target, sourceCopy, null );
+						if ( sourceCopy != null )
+							p.SetValue( Target, sourceCopy, null );
 					}
 
 
@@ -150,6 +151,8 @@ namespace SettingsData
             // Members without InterpolateAttribute keep the values of this copy, so they follow
             // next, or the first non-null fallback.
             object b = DeepCopy( bnext );
+            if ( b == null )
+                b = typeof( object ).GetMethod( "MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( bnext, null );
 
             // use a for loop through the properties.  When we find one we have to interpolate (using the attribute flag), do the interpolation
             PropertyInfo[] proparr = null;
