@@ -176,11 +176,13 @@ namespace SettingsData
                         try
                         {
                             OutputOrderingEnum toppl = (OutputOrderingEnum)System.Enum.Parse(typeof(OutputOrderingEnum), tstr);
-                            // Indexing after a repeated saved name throws because the key was
-                            // already removed; that exception is not an ArgumentException and
-                            // escapes.
-                            ret.Add(toList[toppl]);
-                            toList.Remove(toppl);
+                            // A repeated saved name is skipped because its key was already
+                            // removed.
+                            if (toList.Keys.Contains(toppl))
+                            {
+                                ret.Add(toList[toppl]);
+                                toList.Remove(toppl);
+                            }
                         }
                         catch (System.ArgumentNullException)
                         {
