@@ -158,7 +158,7 @@ namespace SettingsData
         /// </summary>
         public override int GetHashCode()
         {
-            return type.GetHashCode();
+            return type == null ? 0 : type.GetHashCode();
         }
 
         public override bool Equals(object obj)
@@ -255,6 +255,10 @@ namespace SettingsData
             else if (template == Enum<TemplateCategoryDisplay>.Description(TemplateCategoryDisplay.DiamondCutDefaultItem))
             {
                 cat = TemplateCategory.DiamondCut;
+            }
+            else if (template == Enum<TemplateCategoryDisplay>.Description(TemplateCategoryDisplay.NestingDefaultItem))
+            {
+                cat = TemplateCategory.Nesting;
             }
 
             if (cat != TemplateCategory.Unknown)
