@@ -52,6 +52,9 @@ namespace SettingsData {
     public class OutputOptionsModeList_Proto {
         [ProtoMember(1)]
         OutputOptionsMode[] data;
+        private OutputOptionsModeList_Proto() {
+        }
+
         public OutputOptionsModeList_Proto(OutputOptionsModeList originalList) {
             if (originalList != null)
                 this.data = originalList.ToArray();
