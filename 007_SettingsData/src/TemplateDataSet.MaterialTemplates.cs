@@ -115,7 +115,7 @@ namespace SettingsData
             // literal, e.g. O'NEIL becomes 'O''NEIL'. Thickness is matched exactly as a double. A
             // null material throws NullReferenceException.
             string sExpr = String.Format("MaterialName = '{0}' AND MaterialThickness = {1}", material.ToUpper().Replace("'", "''"),
-                                    thickness.ToString());
+                                    thickness.ToString(System.Globalization.CultureInfo.InvariantCulture));
             ts = (TemplateDataSet.MaterialTemplatesRow[])this.dataSet.MaterialTemplates.Select(
                                         sExpr, this.sortFilter);
             if (ts.Length > 0)
@@ -140,7 +140,7 @@ namespace SettingsData
         /// </summary>
         public void Clear()
         {
-            this.bindingSource.Clear();
+            this.dataSet.MaterialTemplates.Clear();
             
         }
 
@@ -206,7 +206,7 @@ namespace SettingsData
             TemplateDataSet.MaterialTemplatesRow row = this.DataSetFind(item.MaterialName, item.MaterialThickness);
             if (row != null)
             {
-                this.bindingSource.Remove(row);
+                row.Delete();
                 return true;
             }
             return false;
@@ -223,7 +223,7 @@ namespace SettingsData
         public IEnumerator<TemplateDataSet.MaterialTemplatesRow> GetEnumerator()
         {
 
-            return (IEnumerator<TemplateDataSet.MaterialTemplatesRow>)this.bindingSource.GetEnumerator();
+            return this.DataSetGetEnumerator();
         }
 
         /// <summary>
@@ -232,7 +232,7 @@ namespace SettingsData
         /// <returns></returns>
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return ((IEnumerable<TemplateDataSet.MaterialTemplatesRow>)this.bindingSource).GetEnumerator();
+            return this.DataSetGetEnumerator();
         }
         #endregion
 
@@ -583,7 +583,7 @@ namespace SettingsData
             string field = this.GetRowTemplateField(category);
             templateField = field;
 
-            string sExpr = String.Format("MaterialName = '{0}' AND MaterialThickness = {1}", material.ToUpper().Replace("'", "''"), thickness.ToString());
+            string sExpr = String.Format("MaterialName = '{0}' AND MaterialThickness = {1}", material.ToUpper().Replace("'", "''"), thickness.ToString(System.Globalization.CultureInfo.InvariantCulture));
             TemplateDataSet.MaterialTemplatesRow[] ts =
                 (TemplateDataSet.MaterialTemplatesRow[])this.dataSet.MaterialTemplates.Select(sExpr, this.sortFilter);
             // The first row in sort order wins. No match gives null, and a DBNull field gives an
