@@ -63,7 +63,7 @@ namespace SettingsData
                 foreach (OutputOption q in outputoptions)
                 {
                     PropertyDescriptor dyn = null;
-                    if (OOML.ContainsKey(q.Name))
+                    if (OOML != null && OOML.ContainsKey(q.Name))
                         dyn = (new OutputOptionPropertyDescriptor(ObjectToBrowse, q.Name, typeof(string), attributes));
                     else
                         dyn = (new OutputOptionPropertyDescriptor(ObjectToBrowse, q.Name, typeof(string), attributes));
@@ -71,6 +71,7 @@ namespace SettingsData
                 }
             }
 
+            if (ObjectToBrowse != null)
             foreach (var q in ObjectToBrowse.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
             {
                 PropertyDescriptor m = TypeDescriptor.CreateProperty(q.DeclaringType, q.Name, q.PropertyType, attributes);
