@@ -242,7 +242,7 @@ namespace SettingsData.Toolpathing
 							properties.Add(propertyDescriptor);
 							break;
 						default:
-							if (_instance.HasCleanupPass)
+							if (null == _instance || _instance.HasCleanupPass)
 								properties.Add(propertyDescriptor);
 							break;
 					}
