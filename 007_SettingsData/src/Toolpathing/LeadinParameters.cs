@@ -328,6 +328,7 @@ namespace SettingsData.Toolpathing
                 case LeadinType.Arc:
                     return (other.type == LeadinType.Arc)
                         && (arcAngle == other.arcAngle)
+                        && (radius == other.radius)
                         && (ignoreRestrictions == other.ignoreRestrictions)
                         && (length == other.length);
 
@@ -353,7 +354,7 @@ namespace SettingsData.Toolpathing
             string seed = type.ToString();
 
             if (type != LeadinType.None)
-                seed += string.Format(@"{0}{1}{2}{3}", @"..", length, @"..", angle);
+                seed += string.Format(@"{0}{1}{2}{3}", @"..", length, @"..", type == LeadinType.Arc ? arcAngle : angle);
 
             return seed.GetHashCode();
         }

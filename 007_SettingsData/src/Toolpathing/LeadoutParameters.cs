@@ -250,6 +250,7 @@ namespace SettingsData.Toolpathing
 
                     case LeadinType.Arc:
                         return other.type == LeadinType.Arc && arcAngle == other.arcAngle
+                               && radius == other.radius
                                && ignoreRestrictions == other.ignoreRestrictions
                                && length == other.length;
 
@@ -270,7 +271,7 @@ namespace SettingsData.Toolpathing
             string hashString = type.ToString();
             if (type != LeadinType.None)
             {
-                hashString += @":" + length + @":" + angle;
+                hashString += @":" + length + @":" + (type == LeadinType.Arc ? arcAngle : angle);
             }
             return hashString.GetHashCode();
         }
