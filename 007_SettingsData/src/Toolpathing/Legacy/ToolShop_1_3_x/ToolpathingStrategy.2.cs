@@ -14,7 +14,7 @@ namespace SettingsData.Toolpathing.Legacy.ToolShop_1_3_x
     public class ToolpathingStrategyMap
     {
         private ToolpathingStrategy _currentStrategy;
-        private IDictionary<string, ToolpathingStrategy> _templates;
+        private IDictionary<string, ToolpathingStrategy> _templates = new Dictionary<string, ToolpathingStrategy>();
 
         public ToolpathingStrategy CurrentStrategy
         {
@@ -164,6 +164,8 @@ namespace SettingsData.Toolpathing.Legacy.ToolShop_1_3_x
 
             foreach (PropertyInfo property in properties)
             {
+                if (property.GetIndexParameters().Length > 0) continue;
+
                 MethodInfo getter = property.GetGetMethod();
                 object propertyValueObj = getter.Invoke(obj, new object[0]);
 
@@ -178,7 +180,7 @@ namespace SettingsData.Toolpathing.Legacy.ToolShop_1_3_x
                 }
                 else
                 {
-                    writer.WriteStartElement(propertyType.Name);
+                    writer.WriteStartElement(GetNameForProperty(property));
                     WriteProperties(writer, propertyValueObj);
                     writer.WriteEndElement();
                 }
@@ -297,9 +299,15 @@ namespace SettingsData.Toolpathing.Legacy.ToolShop_1_3_x
                     }
                 }
 
-                // Assign parsed value to property.
-                MethodInfo propertySetter = property.GetSetMethod();
-                propertySetter.Invoke(obj, new[] { propertyValue });
+                // Add parsed value to the list property, creating the list if needed.
+                object listValue = property.GetGetMethod().Invoke(obj, new object[0]);
+                if (ReferenceEquals(listValue, null))
+                {
+                    listValue = Activator.CreateInstance(typeof(List<>).MakeGenericType(property.PropertyType.GetGenericArguments()));
+                    MethodInfo propertySetter = property.GetSetMethod();
+                    propertySetter.Invoke(obj, new[] { listValue });
+                }
+                typeof(ICollection<>).MakeGenericType(property.PropertyType.GetGenericArguments()).GetMethod("Add").Invoke(listValue, new[] { propertyValue });
             } //end if
             else if (property.PropertyType.IsEnum)
             {
