@@ -344,6 +344,9 @@ Defaults;
                             return false;
                     }
                     _normalDefaults[i] = value;
+                    if (_parameters[i].Name == ToolParameter.ToolName.Name) {
+                        _name = null;
+                    }
                     if (_parameters[i].IsPrepiercingOption) {
                         _prepiercingDefaults[i] = value;
                     }
