@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Runtime.Serialization;
 
 namespace SettingsData.Toolpathing
@@ -9,7 +10,7 @@ namespace SettingsData.Toolpathing
 	/// <summary>
 	/// Binary serialization does not run field initializers, so when an older stream lacks an
 	/// [OptionalField] member, that field is left at false, 0 or null rather than at the value it
-	/// is given below.
+	/// is given below, except for the four bounds, which OnDeserializingRestoreBounds restores.
 	/// </summary>
 	[Serializable(), TypeDescriptionProvider(typeof(ToolParameterTypeDescriptionProvider))]
 	public class ToolParameter
@@ -350,6 +351,14 @@ namespace SettingsData.Toolpathing
 			{
 				_parameterChanged(this, EventArgs.Empty);
 			}
+		}
+		[OnDeserializing()]
+		private void OnDeserializingRestoreBounds(StreamingContext context)
+		{
+			_maximumD = double.PositiveInfinity;
+			_maximumI = Int32.MaxValue;
+			_minimumD = double.NegativeInfinity;
+			_minimumI = Int32.MinValue;
 		}
 		/// <summary>
 		/// The explicit accessors wrap a [NonSerialized] field, so subscribers are not persisted
@@ -1186,8 +1195,8 @@ namespace SettingsData.Toolpathing
 					{
 						// The code prefix is joined directly to the value's default text form. For
 						// example, a code of "V" and a value of 120.5 produce "V120.5", formatted
-						// under the current culture. A null value yields the code alone.
-						yield return string.Format("{0}{1}", codes[0].Value, pr.GetGetMethod().Invoke(tool, new object[] { }));
+						// under the invariant culture. A null value yields the code alone.
+						yield return string.Format(CultureInfo.InvariantCulture, "{0}{1}", codes[0].Value, pr.GetGetMethod().Invoke(tool, new object[] { }));
 					}
 				}
 			}

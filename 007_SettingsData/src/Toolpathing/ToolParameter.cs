@@ -61,6 +61,15 @@ namespace SettingsData.Toolpathing
             // default constructor
         }
 
+        [OnDeserializing]
+        private void OnDeserializingRestoreBounds(StreamingContext context)
+        {
+            _maximumD = double.PositiveInfinity;
+            _maximumI = int.MaxValue;
+            _minimumD = double.NegativeInfinity;
+            _minimumI = int.MinValue;
+        }
+
         // copy constructor
         public ToolParameter(ToolParameter other)
         {
