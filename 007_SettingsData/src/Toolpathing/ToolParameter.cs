@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -1546,9 +1547,9 @@ namespace SettingsData.Toolpathing
                 {
                     // With a code value of Dwell and a property value of 0.5 the line reads
                     // "#<Dwell>=0.5". A null value leaves nothing after '='. The value is
-                    // formatted by string.Format under the current culture. A throwing getter
+                    // formatted by string.Format under the invariant culture. A throwing getter
                     // reaches the enumerating code wrapped in TargetInvocationException.
-                    yield return string.Format( "#<{0}>={1}", ca[0].Value, property.GetGetMethod().Invoke(tool, new object[0]) );
+                    yield return string.Format( CultureInfo.InvariantCulture, "#<{0}>={1}", ca[0].Value, property.GetGetMethod().Invoke(tool, new object[0]) );
                 }
             }
         }
