@@ -784,7 +784,7 @@ namespace SettingsData.Toolpathing
             MethodBuilder eventAdder = tb.DefineMethod("add_" + eventHandlerName,
                 MethodAttributes.FamANDAssem | MethodAttributes.Family | MethodAttributes.HideBySig | 
                 MethodAttributes.SpecialName, 
-                typeof(void), new Type[] { typeof(EventHandler) });
+                typeof(void), new Type[] { eventField.FieldType });
             eventAdder.SetImplementationFlags(MethodImplAttributes.Synchronized);
 
             // C# Code emitter 
@@ -796,7 +796,7 @@ namespace SettingsData.Toolpathing
             ilgen.Emit(OpCodes.Ldfld, eventField);
             ilgen.Emit(OpCodes.Ldarg_1);
             ilgen.Emit(OpCodes.Call, typeof(Delegate).GetMethod("Combine", new Type[] { typeof(Delegate), typeof(Delegate) }));
-            ilgen.Emit(OpCodes.Castclass, typeof(EventHandler));           
+            ilgen.Emit(OpCodes.Castclass, eventField.FieldType);           
             ilgen.Emit(OpCodes.Stfld, eventField);
 
             
@@ -813,7 +813,7 @@ namespace SettingsData.Toolpathing
             MethodBuilder eventAdder = tb.DefineMethod("remove_" + eventHandlerName,
                 MethodAttributes.FamANDAssem | MethodAttributes.Family | MethodAttributes.HideBySig |
                 MethodAttributes.SpecialName,
-                typeof(void), new Type[] { typeof(EventHandler) });
+                typeof(void), new Type[] { eventField.FieldType });
             eventAdder.SetImplementationFlags(MethodImplAttributes.Synchronized);
 
             // C# Code emitter 
@@ -825,7 +825,7 @@ namespace SettingsData.Toolpathing
             ilgen.Emit(OpCodes.Ldfld, eventField);
             ilgen.Emit(OpCodes.Ldarg_1);
             ilgen.Emit(OpCodes.Call, typeof(Delegate).GetMethod("Remove", new Type[] { typeof(Delegate), typeof(Delegate) }));
-            ilgen.Emit(OpCodes.Castclass, typeof(EventHandler));
+            ilgen.Emit(OpCodes.Castclass, eventField.FieldType);
             ilgen.Emit(OpCodes.Stfld, eventField);
 
 
