@@ -1148,7 +1148,7 @@ namespace SettingsData.Toolpathing
 			MethodBuilder addMethod = tb.DefineMethod(
 				Resources.AddMethod + name, MethodAttributes.Public | MethodAttributes.SpecialName |
 				MethodAttributes.HideBySig,
-				typeof(void), new Type[] { typeof(EventHandler) });
+				typeof(void), new Type[] { field.FieldType });
 
 			addMethod.SetImplementationFlags(MethodImplAttributes.Synchronized);
 
@@ -1160,7 +1160,7 @@ namespace SettingsData.Toolpathing
 			addMethodIL.Emit(OpCodes.Ldarg_1);
 			addMethodIL.Emit(OpCodes.Call, typeof(Delegate).GetMethod(
 				Resources.Combine, new Type[] { typeof(Delegate), typeof(Delegate) }));
-			addMethodIL.Emit(OpCodes.Castclass, typeof(EventHandler));
+			addMethodIL.Emit(OpCodes.Castclass, field.FieldType);
 			addMethodIL.Emit(OpCodes.Stfld, field);
 
 			addMethodIL.Emit(OpCodes.Ret);
@@ -1176,7 +1176,7 @@ namespace SettingsData.Toolpathing
 				tb.DefineMethod(
 				Resources.RemoveMethod + name,
 				MethodAttributes.Public | MethodAttributes.SpecialName | MethodAttributes.HideBySig,
-				typeof(void), new Type[] { typeof(EventHandler) });
+				typeof(void), new Type[] { field.FieldType });
 
 			removeMethod.SetImplementationFlags(MethodImplAttributes.Synchronized);
 
@@ -1188,7 +1188,7 @@ namespace SettingsData.Toolpathing
 			remMethodIL.Emit(OpCodes.Ldarg_1);
 			remMethodIL.Emit(OpCodes.Call, typeof(Delegate).GetMethod(
 				Resources.Remove, new Type[] { typeof(Delegate), typeof(Delegate) }));
-			remMethodIL.Emit(OpCodes.Castclass, typeof(EventHandler));
+			remMethodIL.Emit(OpCodes.Castclass, field.FieldType);
 			remMethodIL.Emit(OpCodes.Stfld, field);
 
 			remMethodIL.Emit(OpCodes.Ret);
@@ -1510,6 +1510,11 @@ namespace SettingsData.Toolpathing
 			}
 			catch
 			{
+				if(fs != null)
+				{
+					fs.Close();
+					fs = null;
+				}
 				File.Delete(path);
 				if(File.Exists(path + Resources.Duplicate))
 				{
