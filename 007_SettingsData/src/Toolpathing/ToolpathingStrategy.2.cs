@@ -37,6 +37,8 @@ namespace SettingsData.Toolpathing
         EventHandler[] prepiercingToolPropertyChangedEventHandlers;
         [NonSerialized]
         string[] prepiercingToolPropertyChangedEventHandlerNames;
+        [NonSerialized]
+        EventHandler prepiercingToolNumberChangingEventHandler;
 
         /// <summary>
         /// When false, EqualStrategies ignores the open contour offset.
@@ -158,6 +160,8 @@ namespace SettingsData.Toolpathing
         EventHandler[] mainToolPropertyChangedEventHandlers;
         [NonSerialized]
         string[] mainToolPropertyChangedEventHandlerNames;
+        [NonSerialized]
+        EventHandler mainToolNumberChangingEventHandler;
 
         const string prepiercingToolPrefix = "`prepiercingTool`";
         const string leadinPrefix = "`leadin`";
@@ -353,6 +357,12 @@ namespace SettingsData.Toolpathing
 
                 if (prepiercingTool != null)
                 {
+                    EventInfo numberEvt = prepiercingTool.GetType().GetEvent("Tool NumberChanging");
+                    if (numberEvt != null && prepiercingToolNumberChangingEventHandler != null)
+                    {
+                        numberEvt.RemoveEventHandler(prepiercingTool, prepiercingToolNumberChangingEventHandler);
+                    }
+
                     // Removes by stored name so the exact delegates added earlier are detached;
                     // otherwise the old tool would keep raising changes on this strategy.
                     for (int i = 0; i < prepiercingToolPropertyChangedEventHandlers.Length; i++)
@@ -506,7 +516,10 @@ namespace SettingsData.Toolpathing
                 // A new handler is added on every assignment with nothing to remove it, so a
                 // parameter object assigned more than once raises HasCleanupChanged once per
                 // assignment.
-                AddHasCleanupChangedEventHandler();
+                if (cleanupParams != null)
+                {
+                    AddHasCleanupChangedEventHandler();
+                }
 
                 OnPropertyChanged("CleanupPassParameters");
             }
@@ -558,9 +571,12 @@ namespace SettingsData.Toolpathing
                 }
                 #endregion
 
-                // Like cleanup, this attaches a fresh lambda each time; if value is null this call
-                // throws after the field is already set.
-                AddLeadinTypeChangedEventHandler();
+                // Like cleanup, this attaches a fresh lambda each time; a null value attaches
+                // nothing.
+                if (_leadin != null)
+                {
+                    AddLeadinTypeChangedEventHandler();
+                }
 
                 OnPropertyChanged("Leadin");
             }
@@ -611,7 +627,10 @@ namespace SettingsData.Toolpathing
                 }
                 #endregion
 
-                AddLeadoutTypeChangedEventHandler();
+                if (_leadout != null)
+                {
+                    AddLeadoutTypeChangedEventHandler();
+                }
 
                 OnPropertyChanged("Leadout");
             }
@@ -663,6 +682,12 @@ namespace SettingsData.Toolpathing
 
                 if (mainTool != null)
                 {
+                    EventInfo numberEvt = mainTool.GetType().GetEvent("Tool NumberChanging");
+                    if (numberEvt != null && mainToolNumberChangingEventHandler != null)
+                    {
+                        numberEvt.RemoveEventHandler(mainTool, mainToolNumberChangingEventHandler);
+                    }
+
                     // Uses the arrays from the previous assignment; they are non-serialized, so
                     // their pairing with mainTool must stay intact.
                     for (int i = 0; i < mainToolPropertyChangedEventHandlers.Length; i++)
@@ -920,7 +945,7 @@ namespace SettingsData.Toolpathing
 
         /// <summary>
         /// Links the tool's own number event to MainToolChangerNumber; called on every assignment,
-        /// so repeated calls add repeated handlers.
+        /// after the setter has detached the handler from the previous tool.
         /// </summary>
         private void OnMainToolChanged()
         {
@@ -990,7 +1015,7 @@ namespace SettingsData.Toolpathing
         {
             EventInfo evt;
             Delegate d;
-            EventHandler eventHandler = null;
+            EventHandler eventHandler = mainToolNumberChangingEventHandler;
 
             // The event name contains a space and is looked up by reflection; tools without it are
             // not linked to the changer number.
@@ -1020,6 +1045,7 @@ namespace SettingsData.Toolpathing
                                                     });
             }
 
+            mainToolNumberChangingEventHandler = eventHandler;
             d = eventHandler;
             evt.AddEventHandler(mainTool, d);
 
@@ -1029,7 +1055,7 @@ namespace SettingsData.Toolpathing
         {
             EventInfo evt;
             Delegate d;
-            EventHandler eventHandler = null;
+            EventHandler eventHandler = prepiercingToolNumberChangingEventHandler;
 
             evt = prepiercingTool.GetType().GetEvent("Tool NumberChanging");
             if (evt == null) return;
@@ -1051,6 +1077,7 @@ namespace SettingsData.Toolpathing
                                                     });
             }
 
+            prepiercingToolNumberChangingEventHandler = eventHandler;
             d = eventHandler;
             evt.AddEventHandler(prepiercingTool, d);
 
