@@ -825,6 +825,7 @@ namespace SettingsData.Toolpathing
         public ToolpathingStrategy()
         {
             BridgesSettings = new Bridge();
+            this.CleanupPassParameters = cleanupParams;
             if (Globals.GetWorkSheetMaterial() != null)
             {
                 LastMaterialThickness = Globals.GetWorkSheetMaterial().Thickness;
@@ -940,11 +941,13 @@ namespace SettingsData.Toolpathing
             HasPrePiercing = false;
             OpenContourOffset = ToolpathOffset.Centre;
             ToolpathOpenContours = true;
+            forceRawRead = true;
             MainTool = ToolTypeBuilder.GenerateTool(defaults, false);
             // A main tool without a Depth property makes the bridges 2D.
             PropertyInfo depthInfo = mainTool == null ? null : mainTool.GetType().GetProperty(ToolParameter.Depth.Name);
             BridgesSettings.Is2D = depthInfo == null;
             PrepiercingTool = ToolTypeBuilder.GenerateTool(defaults, true);
+            forceRawRead = false;
             bool found = false;
             int toolNumber = -1;
             // The tool number is taken from the first "ToolNumber" parameter whose default value
@@ -970,7 +973,7 @@ namespace SettingsData.Toolpathing
             }
             Leadin = new LeadinParameters();
             Leadout = new LeadoutParameters();
-            BridgesSettings = new Bridge();
+            BridgesSettings = new Bridge { Is2D = depthInfo == null };
             // Set last so the bridge angle is written to the Bridge created just above.
             RampingAngle = 45;
             PropertyChanged += DeepPropertyModifiedWatcher;
@@ -2082,10 +2085,12 @@ namespace SettingsData.Toolpathing
             {
                 foreach (SerializationEntry item in serializedData)
                 {
-                    info.AddValue(item.Name, item.Value);
+                    if (item.Name.StartsWith(mainToolPrefix) || item.Name.StartsWith(prepiercingToolPrefix))
+                    {
+                        info.AddValue(item.Name, item.Value);
+                    }
                 }
             }
-            else
             {
                 if (info == null) { throw new ArgumentNullException("info"); }
                 info.AddValue("hasPrePiercing", _hasPrePiercing);
@@ -2132,7 +2137,7 @@ namespace SettingsData.Toolpathing
                 info.AddValue("inlay", inlay);
                 info.AddValue("inlayChamferRadius", inlayChamferRadius);
                 info.AddValue("inlayOverlap", inlayOverlap);
-                if (mainTool != null)
+                if (mainTool != null && !needsDeserialization)
                 {
                     foreach (PropertyInfo pi in mainTool.GetType().GetProperties())
                     {
@@ -2140,7 +2145,7 @@ namespace SettingsData.Toolpathing
                     }
                 }
                 info.AddValue("mainToolChangerNumber", mainToolChangerNumber);
-                if (prepiercingTool != null)
+                if (prepiercingTool != null && !needsDeserialization)
                 {
                     foreach (PropertyInfo pi in prepiercingTool.GetType().GetProperties())
                     {
