@@ -234,8 +234,8 @@ namespace SettingsData.Toolpathing
         #region Deserialization constructor
 
         /// <summary>
-        /// Lead-in and lead-out are assigned through the properties first so their forwarding
-        /// handlers exist; the fields are then replaced below without rewiring.
+        /// Lead-in and lead-out are assigned through the properties so their forwarding
+        /// handlers exist; they are replaced below through the properties as well.
         /// </summary>
         public ToolpathingStrategy(SerializationInfo info, StreamingContext context)
         {
@@ -287,10 +287,10 @@ namespace SettingsData.Toolpathing
 
             #region Initalize Linked Parameters
 
-            // These replace the objects just assigned, so the nested property forwarding set up
-            // through Leadin and Leadout stays on the discarded ones.
-            _leadin = new LeadinParameters();
-            _leadout = new LeadoutParameters();
+            // These replace the objects just assigned through the properties, so the nested
+            // property forwarding is set up on the new ones.
+            Leadin = new LeadinParameters();
+            Leadout = new LeadoutParameters();
             cleanupParams = new CleanupPassParameters();
 
             AddLeadinTypeChangedEventHandler();
