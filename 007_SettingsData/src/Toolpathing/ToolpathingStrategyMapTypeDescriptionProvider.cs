@@ -86,8 +86,8 @@ namespace SettingsData.Toolpathing {
                 // are shown under the pass toggle.
                 bool hideCupPasses = _instance != null && _instance.CleanupPassParameters != null && _instance.CleanupPassParameters.HasCleanupPass == true;
                 bool hideIC = _instance != null && _instance.HasInlay == true;
-                bool isPlasma = _instance != null && IsPlasma(_instance);
-                bool isKnife = _instance != null && IsKnife(_instance);
+                bool isPlasma = _instance != null && _instance.MainTool != null && IsPlasma(_instance);
+                bool isKnife = _instance != null && _instance.MainTool != null && IsKnife(_instance);
                 if (isPlasma) {
                     hideIC = false; // Plasma Inlay is not yet supported
                 }
