@@ -1099,7 +1099,8 @@ namespace SettingsData.Toolpathing
 
         /// <summary>
         /// This converts a tool depth between text and a depth from the surface, using the
-        /// strategy's DepthReference. A null strategy is treated as FromSurface in the numeric
+        /// strategy's DepthReference, or PrepiercingDepthReference for the prepiercing tool. A
+        /// null strategy is treated as FromSurface in the numeric
         /// branch and in ConvertTo.
         /// </summary>
         private sealed class DepthConverter : ExpandableObjectConverter
@@ -1111,6 +1112,27 @@ namespace SettingsData.Toolpathing
             {
                 _strategy = strategy;
                 _isPrepiercing = isPrepiercing;
+            }
+
+            private ToolpathingStrategy.DepthRelativeLocation GetDepthReference()
+            {
+                return _isPrepiercing ? _strategy.PrepiercingDepthReference : _strategy.DepthReference;
+            }
+
+            private void SetDepthReference(ToolpathingStrategy.DepthRelativeLocation location)
+            {
+                if (GetDepthReference() == location)
+                {
+                    return;
+                }
+                if (_isPrepiercing)
+                {
+                    _strategy.PrepiercingDepthReference = location;
+                }
+                else
+                {
+                    _strategy.DepthReference = location;
+                }
             }
 
             public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
@@ -1167,7 +1189,7 @@ namespace SettingsData.Toolpathing
                         // The entered number is first converted by Units.toMM, then mapped to a
                         // depth from the surface. With an 18-thick sheet, -3 FromBottom and 3
                         // AboveBottom both give 15, and FromSurface leaves the number unchanged.
-                        switch (_strategy.DepthReference)
+                        switch (GetDepthReference())
                         {
                             case ToolpathingStrategy.DepthRelativeLocation.FromBottom:
                                 return number + Globals.WorkSheetThickness;
@@ -1188,10 +1210,7 @@ namespace SettingsData.Toolpathing
                 if (bracketIndex >= 0)
                 {
                     var location = ParseDepthRelativeLocation(text.Substring(bracketIndex).Trim());
-                    if (_strategy.DepthReference != location)
-                    {
-                        _strategy.DepthReference = location;
-                    }
+                    SetDepthReference(location);
                 }
                 else
                 {
@@ -1203,17 +1222,14 @@ namespace SettingsData.Toolpathing
                     if (index < text.Length)
                     {
                         var location = ParseDepthRelativeLocation(text.Substring(index).Trim());
-                        if (_strategy.DepthReference != location)
-                        {
-                            _strategy.DepthReference = location;
-                        }
+                        SetDepthReference(location);
                     }
                 }
 
                 // The reference may have just been replaced from the text, so the mapping uses the
                 // newly named one. It is the same mapping as the numeric branch, applied to the
                 // value read by Units.FromUnitString.
-                switch (_strategy.DepthReference)
+                switch (GetDepthReference())
                 {
                     case ToolpathingStrategy.DepthRelativeLocation.FromBottom:
                         return depth + Globals.WorkSheetThickness;
@@ -1246,7 +1262,7 @@ namespace SettingsData.Toolpathing
                     // This mirrors ConvertFrom. A value of 15 on an 18-thick sheet is shown as -3
                     // with the FromBottom suffix, or 3 with the AboveBottom suffix, so the text
                     // converts back to 15.
-                    switch (_strategy.DepthReference)
+                    switch (GetDepthReference())
                     {
                         case ToolpathingStrategy.DepthRelativeLocation.FromBottom:
                             return ((double)value - Globals.WorkSheetThickness).ToString() + DepthRelativeLocationToString(ToolpathingStrategy.DepthRelativeLocation.FromBottom);
