@@ -92,11 +92,14 @@ namespace DalveRen
                 outputNCCheckBox.CheckedChanged += outputNCCheckBox_CheckedChanged;
             }
 
-            // Writes the current box states back to the settings; in the toolpath-off branch the
-            // handlers were detached, so this is the step that stores false for all three.
-            SettingsData.Globals_ATP.CutOrder = cutOrderCheckBox.Checked;
-            SettingsData.Globals_ATP.MoveStartPoints = moveStartpointsCheckBox.Checked;
-            SettingsData.Globals_ATP.OutputNC = outputNCCheckBox.Checked;
+            // Writes the current box states back to the settings; this is skipped while Toolpath
+            // is off, so the stored choices for all three are kept.
+            if (toolpathCheckBox.Checked)
+            {
+                SettingsData.Globals_ATP.CutOrder = cutOrderCheckBox.Checked;
+                SettingsData.Globals_ATP.MoveStartPoints = moveStartpointsCheckBox.Checked;
+                SettingsData.Globals_ATP.OutputNC = outputNCCheckBox.Checked;
+            }
 
             SaveSettings();
 
@@ -201,6 +204,7 @@ namespace DalveRen
         {
             CheckBox cb = (CheckBox)sender;
             SettingsData.Globals_ATP.CutOrder = cb.Checked;
+            cutOrderModeComboBox.Enabled = cb.Checked;
 
             SaveSettings();
         }
@@ -210,6 +214,7 @@ namespace DalveRen
             CheckBox cb = (CheckBox)sender;
 
             SettingsData.Globals_ATP.MoveStartPoints = cb.Checked;
+            moveStartPointsDirectionComboBox.Enabled = cb.Checked;
 
             SaveSettings();
         }
@@ -452,6 +457,7 @@ namespace DalveRen
             // 
             // buttonOK
             // 
+            this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonOK.Location = new System.Drawing.Point(150, 292);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new System.Drawing.Size(80, 22);
