@@ -763,9 +763,9 @@ namespace ArtTransform
                         @params.RemoveAt(0);
                     if (@params.Count == 5)
                     {
-                        double XMoveTo = Convert.ToDouble(@params[0]);
-                        double YMoveTo = Convert.ToDouble(@params[1]);
-                        double ZMoveTo = Convert.ToDouble(@params[2]);
+                        double XMoveTo = Convert.ToDouble(@params[0], System.Globalization.CultureInfo.InvariantCulture);
+                        double YMoveTo = Convert.ToDouble(@params[1], System.Globalization.CultureInfo.InvariantCulture);
+                        double ZMoveTo = Convert.ToDouble(@params[2], System.Globalization.CultureInfo.InvariantCulture);
                         // Reference point 1 to 9 in the selection box (see MoveSelected). Any
                         // other value falls back to 7.
                         int refPoint = Convert.ToInt32(@params[3]);

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Globalization;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -675,7 +676,7 @@ namespace DalveRen
 					{
 						// Moves the selection so its reference point sits at (startX, startY, 0).
 						// The meaning of the value 7 is set by the host command.
-						cmd = "Transform:MoveTo " + startX.ToString() + "," + startY.ToString() + "," + 0.ToString();
+						cmd = "Transform:MoveTo " + startX.ToString(CultureInfo.InvariantCulture) + "," + startY.ToString(CultureInfo.InvariantCulture) + "," + 0.ToString();
 						cmd += "," + 7.ToString() + "\r\n";
 
 						SettingsData.Globals.Execute.Invoke(SettingsData.Globals.MdiParent, new object[] { cmd });
@@ -730,7 +731,7 @@ namespace DalveRen
 
 				if (repositionOnImport)
 				{
-					cmd = "Transform:MoveTo " + startX.ToString() + "," + startY.ToString() + "," + 0.ToString();
+					cmd = "Transform:MoveTo " + startX.ToString(CultureInfo.InvariantCulture) + "," + startY.ToString(CultureInfo.InvariantCulture) + "," + 0.ToString();
 					cmd += "," + 7.ToString() + "\r\n";
 
 					SettingsData.Globals.Execute.Invoke(SettingsData.Globals.MdiParent, new object[] { cmd });
