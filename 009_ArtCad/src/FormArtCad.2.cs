@@ -352,15 +352,15 @@ namespace ArtCad
                         // The lookahead reads ii + 1, so a lone '\r' at the very end would index
                         // past the array; the four trailing spaces appended above keep ii + 1
                         // inside the array for any '\r' that came from the source text.
-                        if (textChars[ii] == '\r' && textChars[ii + 1] == '\n')
+                        if (textChars[ii] == '\r')
                         {
                             // Each new line moves the start point by lineSpace + height along
                             // xDir. For example, with height 10 and lineSpace 2, the second line
                             // starts 12 units from the first.
                             lineStart = lineStart.Plus(xDir.Times(lineSpace + height));
-                            // Skips both '\r' and '\n'. The next search starts at the first
-                            // character of the new line.
-                            ii += 2;
+                            // Skips the '\r' and any '\n' after it. The next search starts at the
+                            // first character of the new line.
+                            ii += (textChars[ii + 1] == '\n') ? 2 : 1;
                         }
 
                         int nLen = mtextString.IndexOf('\r'.ToString(), ii);
