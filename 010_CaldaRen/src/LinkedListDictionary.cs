@@ -32,10 +32,12 @@ namespace CaldaRen
         public TValue this[TKey key]
         {
             get { return _entryDictionary[key]; }
-            // Assigning to a key that is not present stores the value but never adds the key to
-            // the linked list or node map, so the key is left out of Keys, Values and enumeration
-            // and cannot be made current.
-            set { _entryDictionary[key] = value; }
+            // Assigning to a key that is not present adds it at the end of the order, as Add does.
+            set
+            {
+                if (_entryDictionary.ContainsKey(key)) _entryDictionary[key] = value;
+                else Add(key, value);
+            }
         }
 
         // ContainsKey(x) method - pass through to internal dictionary
