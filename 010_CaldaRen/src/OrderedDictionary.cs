@@ -14,9 +14,9 @@ namespace CaldaRen
         public TValue this[TKey key]
         {
             get { return _entryDictionary[key]; }
-            // Assigning to a key that is not present stores the value without inserting the key
-            // into _orderedList, so it is missing from Keys, Values and enumeration.
-            set { _entryDictionary[key] = value; }
+            // Assigning to a key that is not present also inserts the key into _orderedList,
+            // so it appears in Keys, Values and enumeration.
+            set { if (!_entryDictionary.ContainsKey(key)) InsertInOrder(key); _entryDictionary[key] = value; }
         }
 
         // ContainsKey(x) method - pass through
