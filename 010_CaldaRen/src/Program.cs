@@ -344,7 +344,17 @@ namespace CaldaRen
         }
 
         [DllImport("user32.dll", EntryPoint = "SetWindowLong")]
-        public static extern IntPtr SetWindowLong(IntPtr hwnd, int nIndex, IntPtr dwNewLong);
+        private static extern IntPtr SetWindowLong32(IntPtr hwnd, int nIndex, IntPtr dwNewLong);
+
+        [DllImport("user32.dll", EntryPoint = "SetWindowLongPtr")]
+        private static extern IntPtr SetWindowLongPtr64(IntPtr hwnd, int nIndex, IntPtr dwNewLong);
+
+        public static IntPtr SetWindowLong(IntPtr hwnd, int nIndex, IntPtr dwNewLong)
+        {
+            return IntPtr.Size == 8
+                ? SetWindowLongPtr64(hwnd, nIndex, dwNewLong)
+                : SetWindowLong32(hwnd, nIndex, dwNewLong);
+        }
 
         [DllImport("user32.dll", EntryPoint = "CallWindowProc")]
         public static extern int CallWindowProc(IntPtr lpPrevWndFunc, IntPtr hwnd, uint msg, uint wParam, int lParam);
