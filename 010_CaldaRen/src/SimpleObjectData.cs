@@ -79,7 +79,7 @@ namespace CaldaRen
             foreach (KeyValuePair<string, object> e in Values)
             {
                 mi = t.GetProperty(e.Key).GetSetMethod();
-                mi.Invoke(target, new object[] { e.Value });
+                if (mi != null) mi.Invoke(target, new object[] { e.Value });
             }
         }
 
