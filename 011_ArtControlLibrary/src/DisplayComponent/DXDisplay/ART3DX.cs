@@ -1454,16 +1454,15 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 
 				foreach (StartPointData item in startpoints)
 				{
-					// i counts only the markers that are drawn, because it is increased only for
-					// points on this sheet whose layer is visible.
+					// i counts every point in the list, so it matches positions in the full
+					// StartPoints list.
 					if (item.WorkSheet == workSheet && systemLayers.ContainsKey(item.Layer) && systemLayers[item.Layer].Visible)
 					{
 						sx = item.X;
 						sy = item.Y;
 						sz = item.Z;
 						// HighlightStartPoint sets m_SPHighlightIndex to a position in the full
-						// StartPoints list, but i is a position among the filtered points only.
-						// The two agree only when no points were skipped before it.
+						// StartPoints list, and i is a position in that same list.
 						Color lineColor = (i == m_SPHighlightIndex ? Color.LightBlue : Color.Red);
 						// Each marker is twelve edges: four from the point above the start to the
 						// X/Y extremes, four from the point below, and four joining the X/Y
@@ -1492,8 +1491,8 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 						vertexList.Add(item.Layer, ls, true);
 						ls = new LineSegment(VertexType.Absolute, new Vector3((float)sx - offset, (float)sy, (float)sz), new Vector3((float)sx, (float)sy - offset, (float)sz), new Vector3(), lineColor);
 						vertexList.Add(item.Layer, ls, true);
-						i++;
 					}
+					i++;
 				}
 			}
 			StartPointMarkersDataChanged = false;
@@ -1655,7 +1654,7 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 						int[] numVertices = new int[1];
 						if (maximumLockIndex == m_MaxVertexIndex)
 						{
-							datalock = (int)(i - m_MaxVertexIndex);
+							datalock = (int)(i - m_MaxVertexIndex) * vertexsize;
 							maximumLockIndex = -1;
 							numVertices[0] = m_MaxVertexIndex + 1;
 							j += 1;
