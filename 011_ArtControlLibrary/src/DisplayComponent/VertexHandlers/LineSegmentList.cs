@@ -29,8 +29,8 @@ namespace ArtControlLibrary.DisplayComponent.VertexHandlers
 
 		#region "Private Properties"
 		/// <summary>
-		/// The vertex type is taken from the first segment of the first layer. This throws if there
-		/// are no layers, and it assumes that layer is not empty.
+		/// The vertex type is taken from the first segment of the first non-empty layer. This throws
+		/// if there are no segments.
 		/// </summary>
 		private System.Type VertexType 
 		{
@@ -40,7 +40,7 @@ namespace ArtControlLibrary.DisplayComponent.VertexHandlers
 				{
 					if (e.MoveNext())
 					{
-						if (e.Current.Value2[0].VertexType == DisplayComponent.VertexHandlers.VertexType.Absolute)
+						if (FirstVertexType() == DisplayComponent.VertexHandlers.VertexType.Absolute)
 							return typeof(CustomVertex.PositionColored);
 						else
 							return typeof(CustomVertex.TransformedColored);
@@ -59,7 +59,7 @@ namespace ArtControlLibrary.DisplayComponent.VertexHandlers
 				{
 					if (e.MoveNext())
 					{
-						if (e.Current.Value2[0].VertexType == DisplayComponent.VertexHandlers.VertexType.Absolute)
+						if (FirstVertexType() == DisplayComponent.VertexHandlers.VertexType.Absolute)
 							return CustomVertex.PositionColored.Format;
 						else
 							return CustomVertex.TransformedColored.Format;
@@ -126,7 +126,7 @@ namespace ArtControlLibrary.DisplayComponent.VertexHandlers
 
 		/// <summary>
 		/// This fills _vertexData with two vertices per segment, taken only from visible layers and
-		/// in dictionary order. The vertex type of the first segment in the first layer decides the
+		/// in dictionary order. The vertex type of the first segment in the first non-empty layer decides the
 		/// vertex struct for every segment.
 		/// </summary>
 		private void RecalculateVerticies(ProjectionTransformation project)
@@ -135,7 +135,7 @@ namespace ArtControlLibrary.DisplayComponent.VertexHandlers
 			{
 				if (valueEnumerator.MoveNext())
 				{
-					VertexType vertexType = valueEnumerator.Current.Value2[0].VertexType;
+					VertexType vertexType = FirstVertexType();
 					switch (vertexType)
 					{
 						case DisplayComponent.VertexHandlers.VertexType.Absolute:
@@ -192,6 +192,16 @@ namespace ArtControlLibrary.DisplayComponent.VertexHandlers
 		private void OnCreateVertexBuffer(object sender, System.EventArgs e)
 		{
 			_vertexBuffer.SetData(_vertexData, 0, LockFlags.None);
+		}
+
+		private DisplayComponent.VertexHandlers.VertexType FirstVertexType()
+		{
+			foreach (Pair<bool, List<LineSegment>> p in Values)
+			{
+				if (p.Value2.Count > 0)
+					return p.Value2[0].VertexType;
+			}
+			throw new System.InvalidOperationException("No line segments defined.");
 		}
 
 		#endregion
@@ -294,7 +304,7 @@ namespace ArtControlLibrary.DisplayComponent.VertexHandlers
 			{
 				if (valueEnumerator.MoveNext())
 				{
-					int stride = (valueEnumerator.Current.Value2[0].VertexType == DisplayComponent.VertexHandlers.VertexType.Absolute) ? 
+					int stride = (FirstVertexType() == DisplayComponent.VertexHandlers.VertexType.Absolute) ? 
 						CustomVertex.PositionColored.StrideSize : CustomVertex.TransformedColored.StrideSize;
 					RecalculateVerticies(null);
 					Microsoft.DirectX.Direct3D.Geometry.ComputeBoundingBox((Array)_vertexData, stride, out minCoordinate, out maxCoordinate);
@@ -323,7 +333,7 @@ namespace ArtControlLibrary.DisplayComponent.VertexHandlers
 			{
 				if (valueEnumerator.MoveNext())
 				{
-					int stride = (valueEnumerator.Current.Value2[0].VertexType == DisplayComponent.VertexHandlers.VertexType.Absolute) ? 
+					int stride = (FirstVertexType() == DisplayComponent.VertexHandlers.VertexType.Absolute) ? 
 						CustomVertex.PositionColored.StrideSize : CustomVertex.TransformedColored.StrideSize;
 					RecalculateVerticies(null);
 					centreRadius = Microsoft.DirectX.Direct3D.Geometry.ComputeBoundingSphere((Array)_vertexData, stride, out centreCoordinate);
@@ -337,6 +347,7 @@ namespace ArtControlLibrary.DisplayComponent.VertexHandlers
 		public void RemoveLayer(string layer)
 		{
 			Remove(layer);
+			OnDataChanged(this, System.EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -384,7 +395,7 @@ namespace ArtControlLibrary.DisplayComponent.VertexHandlers
 					// FromReference vertices depend on the projection, so a view change forces a
 					// rebuild for them. The other vertex types are rebuilt only when the data
 					// changes.
-					if (_dataChanged || (viewChanged && (v.Current.Value2[0].VertexType ==
+					if (_dataChanged || (viewChanged && (FirstVertexType() ==
 						DisplayComponent.VertexHandlers.VertexType.FromReference)))
 						RegenerateVertexBuffer(device, project);
 
