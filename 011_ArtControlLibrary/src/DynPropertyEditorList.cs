@@ -590,6 +590,7 @@ namespace ArtControlLibrary
                 if (this.treeViewList.SelectedNode == null)
                     treeViewList_AfterSelect(sender, new TreeViewEventArgs(null));
             }
+            RefreshList();
 		}
         /// <summary>
         /// Removes every leaf under the node from Table. Deleting a category therefore deletes all
