@@ -227,10 +227,16 @@ namespace ArtDataSet
                 DSegment2D leadoutSegment = LeadoutSegment;
                 if (leadoutSegment != null)
                     return leadoutSegment.P23D;
+                bool counterClockwise = false;
+                object val = ToolParameter.GetPropertyValue(this.Strategy.MainTool, ToolParameter.ReverseDirection.Name, typeof(bool));
+                if (val != null)
+                    counterClockwise = (bool)val;
                 double overburn = GetOverburn();
+                if (counterClockwise)
+                    overburn = -overburn;
                 int endSegmentNumber = StartSegmentNumber;
                 double endPositionOnSegment = StartPositionOnSegment;
-                // Same forward and backward walk as GetNextPoint, but without the
+                // Same forward and backward walk as GetNextPoint, with the
                 // reversed-direction sign flip used in LeadoutSegment.
                 if (overburn > 0)
                 {
