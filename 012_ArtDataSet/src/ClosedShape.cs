@@ -47,6 +47,21 @@ namespace ArtDataSet
             {
                 rawThreadMills.Add(new ThreadMill(mill));
             }
+            for(int a = 0; a < other.rawToolPaths.Count; ++a)
+            {
+                if(other.rawToolPaths[a].CleanupPass != null)
+                    rawToolPaths[a].CleanupPass = rawToolPaths[other.rawToolPaths.IndexOf((ClosedToolPath)other.rawToolPaths[a].CleanupPass)];
+            }
+            for(int a = 0; a < other.rawEngravings.Count; ++a)
+            {
+                if(other.rawEngravings[a].CleanupPass != null)
+                    rawEngravings[a].CleanupPass = rawEngravings[other.rawEngravings.IndexOf((Engraving)other.rawEngravings[a].CleanupPass)];
+            }
+            for(int a = 0; a < other.rawThreadMills.Count; ++a)
+            {
+                if(other.rawThreadMills[a].CleanupPass != null)
+                    rawThreadMills[a].CleanupPass = rawThreadMills[other.rawThreadMills.IndexOf((ThreadMill)other.rawThreadMills[a].CleanupPass)];
+            }
             // Cloned children are linked to this copy rather than to the source, and marked as
             // inner shapes.
             foreach(ClosedShape hole in other.holes)

@@ -148,6 +148,12 @@ namespace ArtDataSet
         {
             foreach (LinearToolPath toolPath in other.rawToolPaths)
                 rawToolPaths.Add(new LinearToolPath(toolPath));
+            // Cleanup links are re-pointed to the copied twins by raw index.
+            for (int i = 0; i < other.rawToolPaths.Count; ++i)
+            {
+                if (other.rawToolPaths[i].CleanupPass != null)
+                    rawToolPaths[i].CleanupPass = rawToolPaths[other.rawToolPaths.IndexOf((LinearToolPath)other.rawToolPaths[i].CleanupPass)];
+            }
         }
 
         public OpenContour(List<DSegment2D> segments)
