@@ -98,6 +98,8 @@ namespace ArtDataSet.SaveFileTypes.Legacy
 					if (restoredEntities.ContainsKey(entityData.ContainingShape))
 					{
 						Entity entity = entityData.RecreateEntity();
+						restoredEntities[entityData.ID] = entity;
+						entity.OutsideShape = (ClosedShape)restoredEntities[entityData.ContainingShape];
 						ClosedShape hole = entity as ClosedShape;
 						if (hole == null)
 						{
