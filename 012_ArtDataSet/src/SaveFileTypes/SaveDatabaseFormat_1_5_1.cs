@@ -39,7 +39,7 @@ namespace ArtDataSet.SaveFileTypes {
         private SaveDatabaseSettings_1_5_0 settings;
 
         [NonSerialized]
-        private List<string> warningMessages;
+        private List<string> warningMessages = new List<string>();
         /// <summary>
         /// Returns a copy so callers cannot alter the collected warnings.
         /// </summary>
@@ -113,6 +113,8 @@ namespace ArtDataSet.SaveFileTypes {
                 foreach (EntityData_1_5_1 orphanData in orphans) {
                     if (lookup.ContainsKey(orphanData.ContainingShape)) {
                         Entity orphan = orphanData.RecreateEntity();
+                        lookup.Add(orphanData.ID, orphan);
+                        orphan.OutsideShape = (ClosedShape)lookup[orphanData.ContainingShape];
                         if (orphan is ClosedShape) {
                             ((ClosedShape)lookup[orphanData.ContainingShape]).RawHoles.Add((ClosedShape)orphan);
                         } else {
