@@ -77,7 +77,7 @@ namespace ArtDataSet.SaveFileTypes {
 		/// <summary>
 		/// Builds an id index over every entity reachable from the given ones, following holes,
 		/// open contours and component shapes breadth first. Used only when a cut-order id is not
-		/// in the flat lookup. Add throws on a repeated id.
+		/// in the flat lookup. An id already indexed is not walked again.
 		/// </summary>
 		private static Dictionary<int, Entity> CalculateFullIndex(Dictionary<int, Entity> list) {
 			Dictionary<int, Entity> lookup = new Dictionary<int, Entity>();
@@ -85,6 +85,7 @@ namespace ArtDataSet.SaveFileTypes {
 			while (candidates.Count > 0) {
 				Entity e = candidates[0];
 				candidates.RemoveAt(0);
+				if (lookup.ContainsKey(e.EntityID)) continue;
 				lookup.Add(e.EntityID, e);
 				ClosedShape cs = e as ClosedShape;
 				if (cs != null) {
@@ -175,7 +176,7 @@ namespace ArtDataSet.SaveFileTypes {
                             while (complexes.Count > 0) {
                                 IComplexShape ics2 = complexes[0];
                                 complexes.RemoveAt(0);
-                                lookup.Add(((Entity)ics2).EntityID, (Entity)ics2);
+                                lookup[((Entity)ics2).EntityID] = (Entity)ics2;
                                 foreach (Entity e in ics2.ComponentShapes) {
                                     lookup.Add(e.EntityID, e);
                                     if (e is ClosedShape) {
@@ -195,6 +196,7 @@ namespace ArtDataSet.SaveFileTypes {
                     // otherwise the cast throws InvalidCastException and is rewrapped below.
                     if (lookup.ContainsKey(orphanData.ContainingShape)) {
                         Entity orphan = orphanData.RecreateEntity();
+                        if (!lookup.ContainsKey(orphanData.ID)) lookup.Add(orphanData.ID, orphan);
                         if (orphan is ClosedShape) {
                             ((ClosedShape)lookup[orphanData.ContainingShape]).RawHoles.Add((ClosedShape)orphan);
                         } else {
