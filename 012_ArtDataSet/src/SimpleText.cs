@@ -60,6 +60,8 @@ namespace ArtDataSet
             }
             strText = other.strText;
             strFont = other.strFont;
+            styleID = other.styleID;
+            length = other.length;
             fontStyle = other.fontStyle;
             rotAngle = other.rotAngle;
             obliqueAng = other.obliqueAng;
