@@ -174,12 +174,11 @@ namespace ArtGeometry
       {
         throw new ArgumentNullException("rectangle");
       }
-      // This overload copies the corners as stored, without Min and Max. A rectangle with X1 > X2
-      // therefore gives XMin > XMax here, unlike the overload that takes Z limits.
-      _minx = rectangle.X1;
-      _maxx = rectangle.X2;
-      _miny = rectangle.Y1;
-      _maxy = rectangle.Y2;
+      // Like the overload that takes Z limits, Min and Max make this constructor order-independent.
+      _minx = Math.Min(rectangle.X1, rectangle.X2);
+      _maxx = Math.Max(rectangle.X1, rectangle.X2);
+      _miny = Math.Min(rectangle.Y1, rectangle.Y2);
+      _maxy = Math.Max(rectangle.Y1, rectangle.Y2);
       _minz = 0.0;
       _maxz = 0.0;
     }
