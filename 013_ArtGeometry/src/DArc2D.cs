@@ -119,7 +119,7 @@ namespace ArtGeometry
         {
             get { return this._bulge; }
 
-            set { this._bulge = value; }
+            set { this._bulge = value; _bounds = null; }
         }
 
         public override DPoint2D P1
@@ -139,7 +139,7 @@ namespace ArtGeometry
                 {
                     this._bulge = 0;
                 }
-                else
+                else if (this._bulge != 0)
                 {
                     // Centre, included angle and end angle are read before base.P1 changes,
                     // because each of them depends on the old P1.
@@ -395,7 +395,7 @@ namespace ArtGeometry
                             {
                                 startAngle -= Math.PI * 2;
                             }
-                            if (startAngle + inclAngle >= angles[i])
+                            if (startAngle + inclAngle > angles[i])
                             {
                                 b = b.Combine(new Bounds(new DRectangle(points[i], points[i]), 0, 0));
                             }
@@ -419,8 +419,7 @@ namespace ArtGeometry
                             }
                         }
                     }
-                    // The result is cached until P1 or P2 is set through the properties. Changing
-                    // Bulge does not clear this cache.
+                    // The result is cached until P1, P2 or Bulge is set through the properties.
                     _bounds = b;
                 }
                 return _bounds;
