@@ -82,7 +82,7 @@ namespace ArtGeometry
     /// <returns>a hash code for this point</returns>
     public override int GetHashCode()
     {
-      return (_x.ToString() + "," + _y.ToString()).GetHashCode();
+      return ((_x == 0.0 ? 0.0 : _x).ToString() + "," + (_y == 0.0 ? 0.0 : _y).ToString()).GetHashCode();
     }
 
     /// <summary>
