@@ -1153,7 +1153,7 @@ namespace ArtGeometry
 			DArc2D dArc2D = segment as DArc2D;
 			if (segment is DLine2D || (dArc2D != null && dArc2D.Bulge == 0.0))
 			{
-				Vector2D displacement = ((DLine2D)segment).Displacement;
+				Vector2D displacement = segment.P2.ToVector2D().Minus(segment.P1.ToVector2D());
 				return displacement.Normalized();
 			}
 			if (dArc2D == null)
@@ -1382,8 +1382,8 @@ namespace ArtGeometry
 					double num6 = num4 - num2;
 					double num7 = num5 - num3;
 					double num8 = num6 * num6 + num7 * num7;
-					// num9 is (1/b + b)/2. Example: for b = 1 (a half circle), num9 = 1.
-					double num9 = (1.0 / bulge + bulge) / 2.0;
+					// num9 is (1/b - b)/2. Example: for b = 1 (a half circle), num9 = 0.
+					double num9 = (1.0 / bulge - bulge) / 2.0;
 					num += num8 * (num9 / 2.0 - Math.Atan(bulge) * (1.0 + num9 * num9));
 				}
 				num2 = num4;
