@@ -60,6 +60,10 @@ namespace ArtGeometry.Optimizations
                 {
                     Vector2D neg = i.Minus(center);
                     // neg is the vector from the current circle to each point, along its radius.
+                    if (neg.Length == 0)
+                    {
+                        return null;
+                    }
                     neg = neg.Times(1 - radius / neg.Length);
                     if (neg.Length > worstTolerance)
                     {
@@ -86,7 +90,7 @@ namespace ArtGeometry.Optimizations
                 {
                     // circleError is the deepest any point lies on the side opposite the worst
                     // deviation, measured along that deviation.
-                    double err = - i.Dot(maxTangent);
+                    double err = - i.Dot(maxTangent) / maxTangent.Length;
                     if (err > circleError)
                     {
                         circleError = err;
