@@ -98,8 +98,9 @@ namespace ArtManagedLibrary
 	    {
 		throw new ArgumentNullException( "atsFileName" );
 	    }
-	    // The worker is created once and reused, so DoWork and the callbacks are added again on
-	    // every call. A second call while a load is still running makes RunWorkerAsync throw.
+	    // The worker is created once and reused, so DoWork and the callbacks are removed before
+	    // being added again on every call. A second call while a load is still running makes
+	    // RunWorkerAsync throw.
 	    if ( this.backgroundWorker == null )
 	    {
 		this.backgroundWorker = new BackgroundWorker();
@@ -107,13 +108,16 @@ namespace ArtManagedLibrary
     
 	    if ( this.backgroundWorker != null )
 	    {
+		this.backgroundWorker.DoWork -= new DoWorkEventHandler( BackGroundWorker_DoWork );
 		this.backgroundWorker.DoWork += new DoWorkEventHandler( BackGroundWorker_DoWork );
 		if ( this.runWorkerCompleted != null )
 		{
+		    this.backgroundWorker.RunWorkerCompleted -= runWorkerCompleted;
 		    this.backgroundWorker.RunWorkerCompleted += runWorkerCompleted;
 		}
 		if ( this.progressChanged != null )
 		{
+		    this.backgroundWorker.ProgressChanged -= this.progressChanged;
 		    this.backgroundWorker.ProgressChanged += this.progressChanged;
 		}
 
