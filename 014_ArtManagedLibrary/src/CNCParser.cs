@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using System.Text;
@@ -103,18 +104,24 @@ namespace ArtManagedLibrary
             }
             if (this.backgroundWorker != null)
             {
-                // The worker is reused across calls, and each call subscribes the handlers again.
-                // A second call on the same instance therefore runs DoWork and the callbacks once
-                // per earlier subscription as well.
+                // The worker is reused across calls; each handler is removed before it is
+                // subscribed again so that it runs once per parse.
+                if (this.backgroundWorker.IsBusy)
+                {
+                    return false;
+                }
+                this.backgroundWorker.DoWork -= BackGroundWorker_DoWork;
                 this.backgroundWorker.DoWork += BackGroundWorker_DoWork;
                 //standard computer science call back method
                 if (this.runWorkerCompleted != null)
                 {
+                    this.backgroundWorker.RunWorkerCompleted -= runWorkerCompleted;
                     this.backgroundWorker.RunWorkerCompleted += runWorkerCompleted;
                 }
                 //standard computer science call back method
                 if (this.progressChanged != null)
                 {
+                    this.backgroundWorker.ProgressChanged -= progressChanged;
                     this.backgroundWorker.ProgressChanged += progressChanged;
                 }
 
@@ -277,7 +284,7 @@ namespace ArtManagedLibrary
                                     // G-Codes(Only 0-3 are used)
                                     // Also 90,90.1,91,91.1,70,71
                                     case 'G':
-                                        theGcode = Convert.ToDouble(theValue);
+                                        theGcode = Convert.ToDouble(theValue, CultureInfo.InvariantCulture);
                                         // G0 to G3 set the motion mode. Codes 4 and above only
                                         // toggle the unit flag or the relative flags and keep the
                                         // current motion.
@@ -311,7 +318,7 @@ namespace ArtManagedLibrary
                                         }
                                         break;
                                     case 'X':
-                                        theNumber = Convert.ToDouble(theValue);
+                                        theNumber = Convert.ToDouble(theValue, CultureInfo.InvariantCulture);
                                         if (metricsOn)
                                         {
                                             // The scaled value is written to theValue, which is
@@ -329,7 +336,7 @@ namespace ArtManagedLibrary
                                         }
                                         break;
                                     case 'Y':
-                                        theNumber = Convert.ToDouble(theValue);
+                                        theNumber = Convert.ToDouble(theValue, CultureInfo.InvariantCulture);
                                         if (metricsOn)
                                         {
                                             theValue = Convert.ToString(theNumber * 25.4);
@@ -344,7 +351,7 @@ namespace ArtManagedLibrary
                                         }
                                         break;
                                     case 'Z':
-                                        theNumber = Convert.ToDouble(theValue);
+                                        theNumber = Convert.ToDouble(theValue, CultureInfo.InvariantCulture);
                                         if (metricsOn)
                                         {
                                             theValue = Convert.ToString(theNumber * 25.4);
@@ -363,7 +370,7 @@ namespace ArtManagedLibrary
                                     case 'I':
                                         //will always do this in the order I, J even if you change the file so that they're reversed,
                                         //so make sure that you always use I, J format when editing ArtCAM CNC files
-                                        theNumber = Convert.ToDouble(theValue);
+                                        theNumber = Convert.ToDouble(theValue, CultureInfo.InvariantCulture);
                                         if (metricsOn)
                                         {
                                             theValue = Convert.ToString(theNumber * 25.4);
@@ -378,7 +385,7 @@ namespace ArtManagedLibrary
                                         }
                                         break;
                                     case 'J':
-                                        theNumber = Convert.ToDouble(theValue);
+                                        theNumber = Convert.ToDouble(theValue, CultureInfo.InvariantCulture);
                                         if (metricsOn)
                                         {
                                             theValue = Convert.ToString(theNumber * 25.4);
