@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Text;
 using System.Drawing;
+using System.Globalization;
 
 using DataTools;
 using CaldaRen;
@@ -156,9 +157,8 @@ namespace ArtManagedLibrary
 
 		/// <summary>
 		/// Opens the file and parses it on a BackgroundWorker. Returns false only when the file
-		/// cannot be opened. Handlers are added on every call while the worker is reused, so
-		/// calling this repeatedly on one instance would attach DoWork and the completion handler
-		/// more than once. Given layers become the dataset's import filter.
+		/// cannot be opened. DoWork and the completion handler are detached before being added
+		/// again, so a reused worker runs them once per call. Given layers become the dataset's import filter.
 		/// </summary>
 		public bool parseDXFInput(string dxfFileName, IDictionary<string, Layer> layersImported)
 		{
@@ -187,11 +187,14 @@ namespace ArtManagedLibrary
 
 			if (backgroundWorker != null)
 			{
+                backgroundWorker.DoWork -= new DoWorkEventHandler(BackGroundWorker_DoWork);
                 backgroundWorker.DoWork += new DoWorkEventHandler(BackGroundWorker_DoWork);
+				backgroundWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(BackGroundWorker_RunWorkerCompleted);
 				backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(BackGroundWorker_RunWorkerCompleted);
                 // Subscribers to ProgressChanged must be attached before this call, because the
                 // delegate is copied onto the worker here.
                 if (progressChanged != null) { 
+                    backgroundWorker.ProgressChanged -= progressChanged;
                     backgroundWorker.ProgressChanged += progressChanged;
                 }
 				backgroundWorker.WorkerReportsProgress = true;
@@ -729,7 +732,7 @@ namespace ArtManagedLibrary
 											// then stay out of step, and the check below drops the
 											// whole polyline.
 											try {
-												double vertex_X = Double.Parse(entry.Value);
+												double vertex_X = Double.Parse(entry.Value, CultureInfo.InvariantCulture);
 												vertex_X = vertex_X * DXFFileUnitConversion;
 												lwX.Add(vertex_X);
 											} catch (FormatException) { break; }
@@ -738,7 +741,7 @@ namespace ArtManagedLibrary
 											if (lwX.Count != (lwY.Count + 1)) break;
 
 											try {
-												double vertex_Y = Double.Parse(entry.Value);
+												double vertex_Y = Double.Parse(entry.Value, CultureInfo.InvariantCulture);
 												vertex_Y = vertex_Y * DXFFileUnitConversion;
 												lwY.Add(vertex_Y);
 											} catch (FormatException) { break; }
@@ -747,7 +750,7 @@ namespace ArtManagedLibrary
 										case 42://Vertex Bulge
 											if (lwX.Count != (lwBulge.Count + 1)) break;
 											try {
-												lwBulge.Add(Double.Parse(entry.Value));
+												lwBulge.Add(Double.Parse(entry.Value, CultureInfo.InvariantCulture));
 											} catch (FormatException) { break; }
 
 											break;
@@ -1175,10 +1178,10 @@ inputText += "     ";
 													// Each run is placed at the running origin, which
 													// then moves along the tangent by the measured width
 													// so the next run follows on.
-													_lineOriginVectorOld = _lineOriginVectorOld.Plus(_tangentVector.Times(mtextWidth));
 													if (mayBeUpdatedFontDescription.Length > 0) fontDescription = mayBeUpdatedFontDescription;
 													SimpleText mtextvect = new SimpleText(text, fontDescription, fontstyles, LayerName, points, text_rotation, text_oblique, text_WidthRatio, text_height, mtextWidth, new DPoint2D(_lineOriginVectorOld.X, _lineOriginVectorOld.Y));
 													m_pdataSet.Add(mtextvect);
+													_lineOriginVectorOld = _lineOriginVectorOld.Plus(_tangentVector.Times(mtextWidth));
 												}
 												else
 												{
@@ -1442,22 +1445,20 @@ inputText += "     ";
 									{
 										//SPLINE KNOT VALUES
 										case 40: //Spline knot values
-											// Double.Parse uses the current culture. In a culture
-											// that uses a comma as the decimal separator, DXF
-											// values with a dot can fail and raise
-											// FormatException.
-											splineKnotValues.Add(Double.Parse(e.Unknowns[i].Value));
+											// Values are parsed with the invariant culture, since
+											// DXF always writes a dot as the decimal separator.
+											splineKnotValues.Add(Double.Parse(e.Unknowns[i].Value, CultureInfo.InvariantCulture));
 											break;
 										//CONTROL POINT COORDINATES
 										case 10://Control point X coordinates
 											double xvalue1;
-											xvalue1 = Double.Parse(e.Unknowns[i].Value);
+											xvalue1 = Double.Parse(e.Unknowns[i].Value, CultureInfo.InvariantCulture);
 											xvalue1 = xvalue1*DXFFileUnitConversion;
 											splineControlPointCoordsX.Add(xvalue1);
 											break;
 										case 20://Control point Y coordinates
 											double yvalue1;
-											yvalue1 = Double.Parse(e.Unknowns[i].Value);
+											yvalue1 = Double.Parse(e.Unknowns[i].Value, CultureInfo.InvariantCulture);
 											yvalue1 = yvalue1*DXFFileUnitConversion;
 											splineControlPointCoordsY.Add(yvalue1);
 											break;
@@ -1468,7 +1469,7 @@ inputText += "     ";
 											while (splineControlPointCoordsZ.Count < splineControlPointCoordsX.Count - 1)
 												splineControlPointCoordsZ.Add(0); //0 is a default value for missing Z-coords
 											double zvalue1;
-											zvalue1 = Double.Parse(e.Unknowns[i].Value);
+											zvalue1 = Double.Parse(e.Unknowns[i].Value, CultureInfo.InvariantCulture);
 											zvalue1 = zvalue1 * DXFFileUnitConversion;
 											splineControlPointCoordsZ.Add(zvalue1);
 											break;
@@ -1478,18 +1479,18 @@ inputText += "     ";
 											// get the default weight 1 before this one is added.
 											while (splineWeightingValues.Count < splineControlPointCoordsX.Count - 1)
 												splineWeightingValues.Add(1); //1 is a default value for spline weights
-											splineWeightingValues.Add(Double.Parse(e.Unknowns[i].Value));
+											splineWeightingValues.Add(Double.Parse(e.Unknowns[i].Value, CultureInfo.InvariantCulture));
 											break;
 										//FIT POINT COORDINATES
 										case 11://Fit point X coordinates
 											double xvalue2;
-											xvalue2 = Double.Parse(e.Unknowns[i].Value);
+											xvalue2 = Double.Parse(e.Unknowns[i].Value, CultureInfo.InvariantCulture);
 											xvalue2 = xvalue2*DXFFileUnitConversion;
 											splineFitPointCoordsX.Add(xvalue2);
 											break;
 										case 21://Fit point Y coordinates
 											double yvalue2;
-											yvalue2 = Double.Parse(e.Unknowns[i].Value);
+											yvalue2 = Double.Parse(e.Unknowns[i].Value, CultureInfo.InvariantCulture);
 											yvalue2 = yvalue2*DXFFileUnitConversion;
 											splineFitPointCoordsY.Add(yvalue2);
 											break;
@@ -1497,7 +1498,7 @@ inputText += "     ";
 											while (splineFitPointCoordsZ.Count < splineFitPointCoordsX.Count - 1)
 												splineFitPointCoordsZ.Add(0); //0 is a default value for missing Z-coords
 											double zvalue2;
-											zvalue2 = Double.Parse(e.Unknowns[i].Value);
+											zvalue2 = Double.Parse(e.Unknowns[i].Value, CultureInfo.InvariantCulture);
 											zvalue2 = zvalue2*DXFFileUnitConversion;
 											splineFitPointCoordsZ.Add(zvalue2);
 											break;
@@ -1602,12 +1603,12 @@ inputText += "     ";
 					Vector2D centre = arc.Centre.ToVector2D();
 					double Radius = arc.Radius;
 
-					// Assumes a positive included angle. If it is zero or negative the loop adds
-					// nothing, and only the end point is then appended.
-					for (double angle = 0; angle < temp_included_angle; angle += incrementAngle)
+					// Steps in the direction given by the included angle's sign. If it is zero the
+					// loop adds nothing, and only the end point is then appended.
+					for (double angle = 0; angle < Math.Abs(temp_included_angle); angle += incrementAngle)
 					{
-						x.Add(centre.X + Math.Cos(start_angle + angle) * Radius);
-						y.Add(centre.Y + Math.Sin(start_angle + angle) * Radius);
+						x.Add(centre.X + Math.Cos(start_angle + Math.Sign(temp_included_angle) * angle) * Radius);
+						y.Add(centre.Y + Math.Sin(start_angle + Math.Sign(temp_included_angle) * angle) * Radius);
 					}
 					
 					double end_angle = arc.EndAngleInRadians;
@@ -1803,8 +1804,7 @@ inputText += "     ";
 			// Builds the object coordinate system from the extrusion normal. 0.015625 is 1/64:
 			// when the normal lies within that of the Z axis in both X and Y, world Y is crossed
 			// with it, otherwise world Z, so the cross product never degenerates toward a zero
-			// vector. Ax and Ay are not normalized here, so their lengths follow the extrusion
-			// vector.
+			// vector. Ax and Ay are then scaled to unit length.
 			if (Math.Abs(extrusionX) < 0.015625 && Math.Abs(extrusionY) < 0.015625)
 			{
 				Ax = new Vector3D(0.0, 1.0, 0.0).Cross(Az);
@@ -1813,7 +1813,9 @@ inputText += "     ";
 			{
 				Ax = new Vector3D(0.0, 0.0, 1.0).Cross(Az);
 			}
+			Ax = Ax.Times(1.0 / Math.Sqrt(Ax.X * Ax.X + Ax.Y * Ax.Y + Ax.Z * Ax.Z));
 			Ay = Az.Cross(Ax);
+			Ay = Ay.Times(1.0 / Math.Sqrt(Ay.X * Ay.X + Ay.Y * Ay.Y + Ay.Z * Ay.Z));
 		}
 
         #endregion

@@ -56,8 +56,8 @@ namespace CaldaRen.Dxf
                                                     new int[] {2,70,10,20,30,3,1} // BLOCK
                                                   };
         /// <summary>
-        /// Each type must be string or have a static Parse(string), because non-string values are
-        /// parsed by reflection. An int field receiving "1.5" raises FormatException, which turns
+        /// Each type must be string or have a static Parse(string, IFormatProvider), because
+        /// non-string values are parsed by reflection with the invariant culture. An int field receiving "1.5" raises FormatException, which turns
         /// into InvalidDataException.
         /// </summary>
         private static readonly Type[][] DataTypes = { new Type[] {typeof(double),typeof(double),typeof(double),typeof(double),typeof(double),typeof(double)}, // LINE
@@ -444,12 +444,12 @@ namespace CaldaRen.Dxf
                         }
                         else
                         {
-                            MethodInfo parseInfo = type.GetMethod("Parse", new Type[] { typeof(string) });
+                            MethodInfo parseInfo = type.GetMethod("Parse", new Type[] { typeof(string), typeof(IFormatProvider) });
                             if (parseInfo == null)
                             {
                                 throw new InvalidDataException();
                             }
-                            entity.Add(name, parseInfo.Invoke(null, new object[] { token.Data }));
+                            entity.Add(name, parseInfo.Invoke(null, new object[] { token.Data, System.Globalization.CultureInfo.InvariantCulture }));
                         }
                     }
                     else if (nameMap != null && nameMap.ContainsKey(token.LineCode))
@@ -470,12 +470,12 @@ namespace CaldaRen.Dxf
                         }
                         else
                         {
-                            MethodInfo parseInfo = type.GetMethod("Parse", new Type[] { typeof(string) });
+                            MethodInfo parseInfo = type.GetMethod("Parse", new Type[] { typeof(string), typeof(IFormatProvider) });
                             if (parseInfo == null)
                             {
                                 throw new InvalidDataException();
                             }
-                            entity.Add(name, parseInfo.Invoke(null, new object[] { token.Data }));
+                            entity.Add(name, parseInfo.Invoke(null, new object[] { token.Data, System.Globalization.CultureInfo.InvariantCulture }));
                         }
                     }
                     else
