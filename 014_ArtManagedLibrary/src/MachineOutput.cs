@@ -65,12 +65,10 @@ namespace ArtManagedLibrary {
 
         // Attempt to write out our toolpath information as a .mach file
         public void WriteMachineOutput(string cncFileName, ExportModeEnum exportMode) {
-            if (backgroundWorker == null) {
-                backgroundWorker = new BackgroundWorker();
-            }
+            backgroundWorker = new BackgroundWorker();
 
-            // DoWork and the completed and progress handlers are added again on every call.
-            // Because the worker is reused, repeated calls stack up the handlers.
+            // DoWork and the completed and progress handlers are added on every call.
+            // A new worker is made each time, so the handlers do not stack up.
             if (backgroundWorker != null) {
                 backgroundWorker.DoWork += new DoWorkEventHandler(BackGroundWorker_DoWork);
                 if (runWorkerCompleted != null) {
