@@ -41,7 +41,7 @@ namespace ArtManagedLibrary.OldDXF
         public string getStartAngleDXF()
         {
             if (this._hasStartAngle == false) { return ""; }
-            return StartAngleCODE + "\n" + this._StartAngle.ToString() + "\n";
+            return StartAngleCODE + "\n" + this._StartAngle.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n";
         }
         // EndAngle
         public bool hasEndAngle()
@@ -61,7 +61,7 @@ namespace ArtManagedLibrary.OldDXF
         public string getEndAngleDXF()
         {
             if (this._hasEndAngle == false) { return ""; }
-            return EndAngleCODE + "\n" + this._EndAngle.ToString() + "\n";
+            return EndAngleCODE + "\n" + this._EndAngle.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n";
         }
 
         /**<summary>Gets the bounds of the swept part of the circle, flat at the centre height.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using ArtGeometry;
 
@@ -50,9 +51,8 @@ namespace ArtManagedLibrary.OldDXF
             // An unset value writes nothing, not a zero, so only values that were set appear in
             // the output.
             if (this._hasRadius == false) { return ""; }
-            // ToString uses the current culture, so a comma decimal separator would end up in the
-            // output on such systems.
-            return RadiusCODE + "\n" + this._Radius.ToString() + "\n";
+            // ToString uses the invariant culture, so the decimal separator is always a period.
+            return RadiusCODE + "\n" + this._Radius.ToString(CultureInfo.InvariantCulture) + "\n";
         }
         // CentreX
         public bool hasCentreX()
@@ -72,7 +72,7 @@ namespace ArtManagedLibrary.OldDXF
         public string getCentreXDXF()
         {
             if (this._hasCentreX == false) { return ""; }
-            return CentreXCODE + "\n" + this._CentreX.ToString() + "\n";
+            return CentreXCODE + "\n" + this._CentreX.ToString(CultureInfo.InvariantCulture) + "\n";
         }
         // CentreY
         public bool hasCentreY()
@@ -92,7 +92,7 @@ namespace ArtManagedLibrary.OldDXF
         public string getCentreYDXF()
         {
             if (this._hasCentreY == false) { return ""; }
-            return CentreYCODE + "\n" + this._CentreY.ToString() + "\n";
+            return CentreYCODE + "\n" + this._CentreY.ToString(CultureInfo.InvariantCulture) + "\n";
         }
         // CentreZ
         public bool hasCentreZ()
@@ -112,7 +112,7 @@ namespace ArtManagedLibrary.OldDXF
         public string getCentreZDXF()
         {
             if (this._hasCentreZ == false) { return ""; }
-            return CentreZCODE + "\n" + this._CentreZ.ToString() + "\n";
+            return CentreZCODE + "\n" + this._CentreZ.ToString(CultureInfo.InvariantCulture) + "\n";
         }
 
         /**<summary>Gets the bounds.</summary>

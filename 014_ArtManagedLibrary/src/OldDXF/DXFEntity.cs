@@ -81,10 +81,10 @@ namespace ArtManagedLibrary.OldDXF
   public double getScale() { return _Scale; }
   public void setScale(double val) { _hasScale = true; _Scale = val; dxfFresh = false; }
   /// <summary>
-  /// Numbers are written with ToString() in the current culture, so a comma decimal separator can
-  /// appear in the output.
+  /// Decimal numbers are written with the invariant culture, so the separator is always a
+  /// period.
   /// </summary>
-  public string getScaleDXF() { if (!_hasScale) return ""; else return ScaleCODE + "\n" + _Scale.ToString() + "\n"; }
+  public string getScaleDXF() { if (!_hasScale) return ""; else return ScaleCODE + "\n" + _Scale.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
 
   public bool hasLinetypeName() { return _hasLinetypeName; }
   public string getLinetypeName() { return _LinetypeName; }
@@ -94,12 +94,12 @@ namespace ArtManagedLibrary.OldDXF
   public bool hasElevation() { return _hasElevation; }
   public double getElevation() { return _Elevation; }
   public void setElevation(double val) { _hasElevation = true; _Elevation = val; dxfFresh = false; }
-  public string getElevationDXF() { if (!_hasElevation) return ""; else return ElevationCODE + "\n" + _Elevation.ToString() + "\n"; }
+  public string getElevationDXF() { if (!_hasElevation) return ""; else return ElevationCODE + "\n" + _Elevation.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
 
   public bool hasThickness() { return _hasThickness; }
   public double getThickness() { return _Thickness; }
   public void setThickness(double val) { _hasThickness = true; _Thickness = val; dxfFresh = false; }
-  public string getThicknessDXF() { if (!_hasThickness) return ""; else return ThicknessCODE + "\n" + _Thickness.ToString() + "\n"; }
+  public string getThicknessDXF() { if (!_hasThickness) return ""; else return ThicknessCODE + "\n" + _Thickness.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
 
   public bool hasColor() { return _hasColor; }
   public int getColor() { return _Color; }
@@ -114,17 +114,17 @@ namespace ArtManagedLibrary.OldDXF
   public bool hasExtrusionX() { return _hasExtrusionX; }
   public double getExtrusionX() { return _ExtrusionX; }
   public void setExtrusionX(double val) { _hasExtrusionX = true; _ExtrusionX = val; dxfFresh = false; }
-  public string getExtrusionXDXF() { if (!_hasExtrusionX) return ""; else return ExtrusionXCODE + "\n" + _ExtrusionX.ToString() + "\n"; }
+  public string getExtrusionXDXF() { if (!_hasExtrusionX) return ""; else return ExtrusionXCODE + "\n" + _ExtrusionX.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
 
   public bool hasExtrusionY() { return _hasExtrusionY; }
   public double getExtrusionY() { return _ExtrusionY; }
   public void setExtrusionY(double val) { _hasExtrusionY = true; _ExtrusionY = val; dxfFresh = false; }
-  public string getExtrusionYDXF() { if (!_hasExtrusionY) return ""; else return ExtrusionYCODE + "\n" + _ExtrusionY.ToString() + "\n"; }
+  public string getExtrusionYDXF() { if (!_hasExtrusionY) return ""; else return ExtrusionYCODE + "\n" + _ExtrusionY.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
 
   public bool hasExtrusionZ() { return _hasExtrusionZ; }
   public double getExtrusionZ() { return _ExtrusionZ; }
   public void setExtrusionZ(double val) { _hasExtrusionZ = true; _ExtrusionZ = val; dxfFresh = false; }
-  public string getExtrusionZDXF() { if (!_hasExtrusionZ) return ""; else return ExtrusionZCODE + "\n" + _ExtrusionZ.ToString() + "\n"; }
+  public string getExtrusionZDXF() { if (!_hasExtrusionZ) return ""; else return ExtrusionZCODE + "\n" + _ExtrusionZ.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
 
   public bool hasHandle() { return _hasHandle; }
   public string getHandle() { return _Handle; }

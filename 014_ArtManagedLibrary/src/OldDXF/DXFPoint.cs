@@ -56,7 +56,7 @@ namespace ArtManagedLibrary.OldDXF
             // An unset coordinate produces an empty string, so the entity lists only the values
             // that were given.
             if (this._hasX == false) { return ""; }
-            return XCODE + "\n" + this._X.ToString() + "\n";
+            return XCODE + "\n" + this._X.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n";
         }
         // Y
         public bool hasY()
@@ -76,7 +76,7 @@ namespace ArtManagedLibrary.OldDXF
         public string getYDXF()
         {
             if (this._hasY == false) { return ""; }
-            return YCODE + "\n" + this._Y.ToString() + "\n";
+            return YCODE + "\n" + this._Y.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n";
         }
         // Z
         public bool hasZ()
@@ -96,7 +96,7 @@ namespace ArtManagedLibrary.OldDXF
         public string getZDXF()
         {
             if (this._hasZ == false) { return ""; }
-            return ZCODE + "\n" + this._Z.ToString() + "\n";
+            return ZCODE + "\n" + this._Z.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n";
         }
         // PdModeOrientation
         public bool hasPdModeOrientation()
@@ -116,7 +116,7 @@ namespace ArtManagedLibrary.OldDXF
         public string getPdModeOrientationDXF()
         {
             if (this._hasPdModeOrientation == false) { return ""; }
-            return PdModeOrientationCODE + "\n" + this._PdModeOrientation.ToString() + "\n";
+            return PdModeOrientationCODE + "\n" + this._PdModeOrientation.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n";
         }
         /**<summary>Gets the bounds.</summary>
 		 * <returns>Bounds.</returns>

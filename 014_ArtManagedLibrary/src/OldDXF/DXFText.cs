@@ -85,7 +85,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasX)
 				return "";
-			return XCODE + "\n" + this._X.ToString() + "\n" ;
+			return XCODE + "\n" + this._X.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasY()
@@ -109,7 +109,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasY)
 				return "";
-			return YCODE + "\n" + this._Y.ToString() + "\n" ;
+			return YCODE + "\n" + this._Y.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasZ()
@@ -133,7 +133,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasZ)
 				return "";
-			return ZCODE + "\n" + this._Z.ToString() + "\n" ;
+			return ZCODE + "\n" + this._Z.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasAlignmentPointX()
@@ -157,7 +157,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasAlignmentPointX)
 				return "";
-			return AlignmentPointXCODE + "\n" + this._AlignmentPointX.ToString() + "\n" ;
+			return AlignmentPointXCODE + "\n" + this._AlignmentPointX.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasAlignmentPointY()
@@ -181,7 +181,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasAlignmentPointY)
 				return "";
-			return AlignmentPointYCODE + "\n" + this._AlignmentPointY.ToString() + "\n" ;
+			return AlignmentPointYCODE + "\n" + this._AlignmentPointY.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasAlignmentPointZ()
@@ -205,7 +205,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasAlignmentPointZ)
 				return "";
-			return AlignmentPointZCODE + "\n" + this._AlignmentPointZ.ToString() + "\n" ;
+			return AlignmentPointZCODE + "\n" + this._AlignmentPointZ.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasHeight()
@@ -229,7 +229,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasHeight)
 				return "";
-			return HeightCODE + "\n" + this._Height.ToString() + "\n" ;
+			return HeightCODE + "\n" + this._Height.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasText()
@@ -305,7 +305,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasRelativeXScale)
 				return "";
-			return RelativeXScaleCODE + "\n" + this._RelativeXScale.ToString() + "\n" ;
+			return RelativeXScaleCODE + "\n" + this._RelativeXScale.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasRotationalAngle()
@@ -329,7 +329,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasRotationalAngle)
 				return "";
-			return RotationalAngleCODE + "\n" + this._RotationalAngle.ToString() + "\n" ;
+			return RotationalAngleCODE + "\n" + this._RotationalAngle.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasObliqueAngle()
@@ -353,7 +353,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasObliqueAngle)
 				return "";
-			return ObliqueAngleCODE + "\n" + this._ObliqueAngle.ToString() + "\n" ;
+			return ObliqueAngleCODE + "\n" + this._ObliqueAngle.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasTextGenerationFlags()

@@ -79,7 +79,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasX1)
 				return "";
-			return X1CODE + "\n" + this._X1.ToString() + "\n" ;
+			return X1CODE + "\n" + this._X1.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasX2()
@@ -103,7 +103,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasX2)
 				return "";
-			return X2CODE + "\n" + this._X2.ToString() + "\n" ;
+			return X2CODE + "\n" + this._X2.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasX3()
@@ -127,7 +127,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasX3)
 				return "";
-			return X3CODE + "\n" + this._X3.ToString() + "\n" ;
+			return X3CODE + "\n" + this._X3.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasX4()
@@ -151,7 +151,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasX4)
 				return "";
-			return X4CODE + "\n" + this._X4.ToString() + "\n" ;
+			return X4CODE + "\n" + this._X4.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasY1()
@@ -175,7 +175,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasY1)
 				return "";
-			return Y1CODE + "\n" + this._Y1.ToString() + "\n" ;
+			return Y1CODE + "\n" + this._Y1.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasY2()
@@ -199,7 +199,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasY2)
 				return "";
-			return Y2CODE + "\n" + this._Y2.ToString() + "\n" ;
+			return Y2CODE + "\n" + this._Y2.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasY3()
@@ -223,7 +223,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasY3)
 				return "";
-			return Y3CODE + "\n" + this._Y3.ToString() + "\n" ;
+			return Y3CODE + "\n" + this._Y3.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasY4()
@@ -247,7 +247,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasY4)
 				return "";
-			return Y4CODE + "\n" + this._Y4.ToString() + "\n" ;
+			return Y4CODE + "\n" + this._Y4.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasZ1()
@@ -271,7 +271,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasZ1)
 				return "";
-			return Z1CODE + "\n" + this._Z1.ToString() + "\n" ;
+			return Z1CODE + "\n" + this._Z1.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasZ2()
@@ -295,7 +295,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasZ2)
 				return "";
-			return Z2CODE + "\n" + this._Z2.ToString() + "\n" ;
+			return Z2CODE + "\n" + this._Z2.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasZ3()
@@ -319,7 +319,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasZ3)
 				return "";
-			return Z3CODE + "\n" + this._Z3.ToString() + "\n" ;
+			return Z3CODE + "\n" + this._Z3.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasZ4()
@@ -343,7 +343,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasZ4)
 				return "";
-			return Z4CODE + "\n" + this._Z4.ToString() + "\n" ;
+			return Z4CODE + "\n" + this._Z4.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		/// <summary>

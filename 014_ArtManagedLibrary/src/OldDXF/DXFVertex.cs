@@ -65,37 +65,37 @@ namespace ArtManagedLibrary.OldDXF
   public bool hasX() { return _hasX; }
   public double getX() { return _X; }
   public void setX(double val) { _hasX = true; _X = val; dxfFresh = false; }
-  public string getXDXF() { if (!_hasX) return ""; else return XCODE + "\n" + _X.ToString() + "\n"; }
+  public string getXDXF() { if (!_hasX) return ""; else return XCODE + "\n" + _X.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
 
   public bool hasY() { return _hasY; }
   public double getY() { return _Y; }
   public void setY(double val) { _hasY = true; _Y = val; dxfFresh = false; }
-  public string getYDXF() { if (!_hasY) return ""; else return YCODE + "\n" + _Y.ToString() + "\n"; }
+  public string getYDXF() { if (!_hasY) return ""; else return YCODE + "\n" + _Y.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
   
   public bool hasZ() { return _hasZ; }
   public double getZ() { return _Z; }
   public void setZ(double val) { _hasZ = true; _Z = val; dxfFresh = false; }
-  public string getZDXF() { if (!_hasZ) return ""; else return ZCODE + "\n" + _Z.ToString() + "\n"; }
+  public string getZDXF() { if (!_hasZ) return ""; else return ZCODE + "\n" + _Z.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
   
   public bool hasBulge() { return _hasBulge; }
   public double getBulge() { return _Bulge; }
   public void setBulge(double val) { _hasBulge = true; _Bulge = val; dxfFresh = false; }
-  public string getBulgeDXF() { if (!_hasBulge) return ""; else return BulgeCODE + "\n" + _Bulge.ToString() + "\n"; }
+  public string getBulgeDXF() { if (!_hasBulge) return ""; else return BulgeCODE + "\n" + _Bulge.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
   
   public bool hasCurveTangent() { return _hasCurveTangent; }
   public double getCurveTangent() { return _CurveTangent; }
   public void setCurveTangent(double val) { _hasCurveTangent = true; _CurveTangent = val; dxfFresh = false; }
-  public string getCurveTangentDXF() { if (!_hasCurveTangent) return ""; else return CurveTangentCODE + "\n" + _CurveTangent.ToString() + "\n"; }
+  public string getCurveTangentDXF() { if (!_hasCurveTangent) return ""; else return CurveTangentCODE + "\n" + _CurveTangent.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
 
   public bool hasStartWidth() { return _hasStartWidth; }
   public double getStartWidth() { return _StartWidth; }
   public void setStartWidth(double val) { _hasStartWidth = true; _StartWidth = val; dxfFresh = false; }
-  public string getStartWidthDXF() { if (!_hasStartWidth) return ""; else return StartWidthCODE + "\n" + _StartWidth.ToString() + "\n"; }
+  public string getStartWidthDXF() { if (!_hasStartWidth) return ""; else return StartWidthCODE + "\n" + _StartWidth.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
   
   public bool hasEndWidth() { return _hasEndWidth; }
   public double getEndWidth() { return _EndWidth; }
   public void setEndWidth(double val) { _hasEndWidth = true; _EndWidth = val; dxfFresh = false; }
-  public string getEndWidthDXF() { if (!_hasEndWidth) return ""; else return EndWidthCODE + "\n" + _EndWidth.ToString() + "\n"; }
+  public string getEndWidthDXF() { if (!_hasEndWidth) return ""; else return EndWidthCODE + "\n" + _EndWidth.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n"; }
   
   public bool hasFlag() { return _hasFlag; }
   public int getFlag() { return _Flag; }
