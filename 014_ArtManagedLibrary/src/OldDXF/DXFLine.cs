@@ -65,9 +65,9 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasX1)
 				return "";
-			// ToString uses the current culture, so the decimal separator follows the machine's
-			// settings.
-			return X1CODE + "\n" + this._X1.ToString() + "\n" ;
+			// ToString uses the invariant culture, so the decimal separator is always a period
+			// whatever the machine's settings.
+			return X1CODE + "\n" + this._X1.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasX2()
@@ -91,7 +91,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasX2)
 				return "";
-			return X2CODE + "\n" + this._X2.ToString() + "\n" ;
+			return X2CODE + "\n" + this._X2.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasY1()
@@ -115,7 +115,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasY1)
 				return "";
-			return Y1CODE + "\n" + this._Y1.ToString() + "\n" ;
+			return Y1CODE + "\n" + this._Y1.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasY2()
@@ -139,7 +139,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasY2)
 				return "";
-			return Y2CODE + "\n" + this._Y2.ToString() + "\n" ;
+			return Y2CODE + "\n" + this._Y2.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasZ1()
@@ -163,7 +163,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasZ1)
 				return "";
-			return Z1CODE + "\n" + this._Z1.ToString() + "\n" ;
+			return Z1CODE + "\n" + this._Z1.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		public bool hasZ2()
@@ -187,7 +187,7 @@ namespace ArtManagedLibrary.OldDXF
 		{
 			if (!this._hasZ2)
 				return "";
-			return Z2CODE + "\n" + this._Z2.ToString() + "\n" ;
+			return Z2CODE + "\n" + this._Z2.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" ;
 		}
 
 		/// <summary>
