@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using ArtGeometry;
 
 namespace ArtManagedLibrary.OldDXF
@@ -93,9 +94,9 @@ namespace ArtManagedLibrary.OldDXF
 	/// </summary>
 	public string getXDXF(){
 	    if( !_hasX ) return "";
-	    // double.ToString() follows the current culture, so the decimal separator can differ
-	    // between machines.
-	    return XCODE + "\n" + _X.ToString() + "\n";
+	    // Doubles are written with the invariant culture, so the decimal separator is always a
+	    // point.
+	    return XCODE + "\n" + _X.ToString( CultureInfo.InvariantCulture ) + "\n";
 	}
 
 	public bool hasY(){ return _hasY; }
@@ -107,7 +108,7 @@ namespace ArtManagedLibrary.OldDXF
 	}
 	public string getYDXF(){
 	    if( !_hasY ) return "";
-	    return YCODE + "\n" + _Y.ToString() + "\n";
+	    return YCODE + "\n" + _Y.ToString( CultureInfo.InvariantCulture ) + "\n";
 	}
 
 	public bool hasZ(){ return _hasZ; }
@@ -119,7 +120,7 @@ namespace ArtManagedLibrary.OldDXF
 	}
 	public string getZDXF(){
 	    if( !_hasZ ) return "";
-	    return ZCODE + "\n" + _Z.ToString() + "\n";
+	    return ZCODE + "\n" + _Z.ToString( CultureInfo.InvariantCulture ) + "\n";
 	}
 
 	public bool hasMeshMCount(){ return _hasMeshMCount; }
@@ -131,7 +132,7 @@ namespace ArtManagedLibrary.OldDXF
 	}
 	public string getMeshMCountDXF(){
 	    if( !_hasMeshMCount ) return "";
-	    return MeshMCountCODE + "\n" + _MeshMCount.ToString() + "\n";
+	    return MeshMCountCODE + "\n" + _MeshMCount.ToString( CultureInfo.InvariantCulture ) + "\n";
 	}
 
 	public bool hasMeshNCount(){ return _hasMeshNCount; }
@@ -143,7 +144,7 @@ namespace ArtManagedLibrary.OldDXF
 	}
 	public string getMeshNCountDXF(){
 	    if( !_hasMeshNCount ) return "";
-	    return MeshNCountCODE + "\n" + _MeshNCount.ToString() + "\n";
+	    return MeshNCountCODE + "\n" + _MeshNCount.ToString( CultureInfo.InvariantCulture ) + "\n";
 	}
 
 	public bool hasMDensity(){ return _hasMDensity; }
@@ -155,7 +156,7 @@ namespace ArtManagedLibrary.OldDXF
 	}
 	public string getMDensityDXF(){
 	    if( !_hasMDensity ) return "";
-	    return MDensityCODE + "\n" + _MDensity.ToString() + "\n";
+	    return MDensityCODE + "\n" + _MDensity.ToString( CultureInfo.InvariantCulture ) + "\n";
 	}
 
 	public bool hasNDensity(){ return _hasNDensity; }
@@ -167,7 +168,7 @@ namespace ArtManagedLibrary.OldDXF
 	}
 	public string getNDensityDXF(){
 	    if( !_hasNDensity ) return "";
-	    return NDensityCODE + "\n" + _NDensity.ToString() + "\n";
+	    return NDensityCODE + "\n" + _NDensity.ToString( CultureInfo.InvariantCulture ) + "\n";
 	}
 
 	public bool hasDefaultStartWidth(){ return _hasDefaultStartWidth; }
@@ -179,7 +180,7 @@ namespace ArtManagedLibrary.OldDXF
 	}
 	public string getDefaultStartWidthDXF(){
 	    if( !_hasDefaultStartWidth ) return "";
-	    return DefaultStartWidthCODE + "\n" + _DefaultStartWidth.ToString() + "\n";
+	    return DefaultStartWidthCODE + "\n" + _DefaultStartWidth.ToString( CultureInfo.InvariantCulture ) + "\n";
 	}
 
 	public bool hasDefaultEndWidth(){ return _hasDefaultEndWidth; }
@@ -191,7 +192,7 @@ namespace ArtManagedLibrary.OldDXF
 	}
 	public string getDefaultEndWidthDXF(){
 	    if( !_hasDefaultEndWidth ) return "";
-	    return DefaultEndWidthCODE + "\n" + _DefaultEndWidth.ToString() + "\n";
+	    return DefaultEndWidthCODE + "\n" + _DefaultEndWidth.ToString( CultureInfo.InvariantCulture ) + "\n";
 	}
 
 	public bool hasSmoothing(){ return _hasSmoothing; }
@@ -203,7 +204,7 @@ namespace ArtManagedLibrary.OldDXF
 	}
 	public string getSmoothingDXF(){
 	    if( !_hasSmoothing ) return "";
-	    return SmoothingCODE + "\n" + _Smoothing.ToString() + "\n";
+	    return SmoothingCODE + "\n" + _Smoothing.ToString( CultureInfo.InvariantCulture ) + "\n";
 	}
 
 	public bool hasFlag(){ return _hasFlag; }
@@ -293,16 +294,16 @@ namespace ArtManagedLibrary.OldDXF
 		return;
 	    dxfFresh = false;
 	    DXFVertex v = verticies[0];
-	    // The first vertex's negated bulge is carried forward, and it takes the last vertex's
-	    // bulge, which covers the closing segment.
+	    // The first vertex's negated bulge is carried forward, and it takes the second vertex's
+	    // negated bulge, which covers the closing segment.
 	    double newBulge, savedBulge = -v.getBulge();
-	    v.setBulge( verticies[verticies.Count-1].getBulge() );
+	    v.setBulge( -verticies[1].getBulge() );
 	    List<DXFVertex> newVs = new List<DXFVertex>();
 	    newVs.Add( v );
-	    // The loop walks the old list in its original order. It passes each vertex the bulge
-	    // carried from the one before and carries its own negated bulge to the next.
-	    for( IEnumerator<DXFVertex> venum = verticies.GetEnumerator(); venum.MoveNext(); ){
-		v = venum.Current;
+	    // The loop walks the old list backwards from the last vertex to the second. It passes each
+	    // vertex the bulge carried from the one before and carries its own negated bulge to the next.
+	    for( int i = verticies.Count-1; i > 0; i-- ){
+		v = verticies[i];
 		newBulge = -v.getBulge();
 		v.setBulge( savedBulge );
 		savedBulge = newBulge;
@@ -315,6 +316,7 @@ namespace ArtManagedLibrary.OldDXF
 
 	public void addVertex( DXFVertex v ){
 	    verticies.Add( v );
+	    dxfFresh = false;
 	}
 
 	public void addSeqEnd( DXFSeqEnd s ){
