@@ -20,11 +20,18 @@ namespace ArtMathLibrary {
 			// 300 up to the wrap point and 0 up to 60.
 			if (crossesInfinity) {
 				if (other.crossesInfinity) {
-					// When both ranges wrap, both contain the wrap point, so the overlap is one
-					// wrapped range from the larger minimum to the smaller maximum.
+					// When both ranges wrap, both contain the wrap point, so the overlap includes a
+					// wrapped range from the larger minimum to the smaller maximum, plus any
+					// piece where one range's minimum lies below the other's maximum.
 					returnValue.Add(new CyclicRange(Math.Max(
 						minimum,other.minimum),
 						Math.Min(maximum,other.maximum)));
+					if (minimum<other.maximum) {
+						returnValue.Add(new CyclicRange(minimum,other.maximum));
+					}
+					if (other.minimum<maximum) {
+						returnValue.Add(new CyclicRange(other.minimum,maximum));
+					}
 				} else {
 					// There are at most two ranges
 					// Go round anticlockwise
