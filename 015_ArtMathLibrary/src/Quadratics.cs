@@ -38,7 +38,7 @@ namespace ArtMathLibrary {
 				previous=r;
 				// The loop runs until an exact floating-point repeat. It has no iteration cap, so
 				// a value that oscillates never terminates.
-				r=q+previous/2.0/b;
+				r=q+Math.Sqrt(a)*previous/2.0/b;
 				r*=r;
 			} while (r!=previous);
 
