@@ -94,7 +94,7 @@ namespace ArtSelect {
 
             // With ATP loaded, the import mode shows only the imported tab, and the normal mode
             // shows the job and all-layers tabs. Without ATP only the job tab remains. The
-            // snapshot is taken from the dictionary the chosen mode edits.
+            // snapshot is taken from the job's layers, which Cancel restores.
             if (isATP) {
                 if (showImportLayers) {
                     if (layersTabControl.TabPages.Contains(systemLayers)) {
@@ -114,7 +114,7 @@ namespace ArtSelect {
                         layersTabControl.TabPages.Add(systemLayers);
                     }
                 }
-                StoreOriginalValues(m_dataset.LayersLibrary);
+                StoreOriginalValues(m_dataset.LayerSetDictionary);
             } else {
                 if( layersTabControl.TabPages.Contains(systemLayers) ) {
                     layersTabControl.TabPages.Remove(systemLayers);
