@@ -251,15 +251,14 @@ namespace DataTools
 
             SettingsData.Toolpathing.LeadinParameters prams = tp.Leadin == null ? null :
                 new SettingsData.Toolpathing.LeadinParameters(tp.Leadin);
-            // prams is null when the path has no leadin, so this line assumes a leadin exists
-            // whenever preserveLength is false.
-            if (!preserveLength) prams.Length = minDist;
+            // prams is null when the path has no leadin, in which case there is no length to set.
+            if (!preserveLength && prams != null) prams.Length = minDist;
             
             object revDirObj = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(tp.Strategy.MainTool,
                 SettingsData.Toolpathing.ToolParameter.ReverseDirection.Name, typeof(bool));
             bool reverse = false;
             if (revDirObj != null) reverse = (bool)revDirObj;
-            DSegment2D leadin = tp.CalculateLeadin(prams, nearestIndex, positionOnSegment, reverse);
+            DSegment2D leadin = prams == null ? null : tp.CalculateLeadin(prams, nearestIndex, positionOnSegment, reverse);
             // With no leadin calculated, a zero-length line at the nearest point stands in for it.
             if (leadin == null) leadin = new DLine2D(nearestPoint, nearestPoint);
             return leadin;
@@ -755,10 +754,10 @@ namespace DataTools
                     // first height of the destination path.
                     double z0 = current[current.Count - 1].Z2;
                     double z1 = threeDGeom[0][0].Z1;
-                    // AddLinkPathDepth returns a new list that is not used here; linkList keeps
-                    // its 2D segments.
-                    AddLinkPathDepth(linkList, z0, z1);
-                    foreach (DSegment2D seg in linkList)
+                    // AddLinkPathDepth returns the link segments placed at depth, with a
+                    // vertical move where the heights differ.
+                    IList<DSegment2D> linkPath3D = AddLinkPathDepth(linkList, z0, z1);
+                    foreach (DSegment2D seg in linkPath3D)
                     {
                         current.Add(seg);
                     }
@@ -795,8 +794,8 @@ namespace DataTools
                 }
                 else
                 {
-                    threeDgeoms.Add(new DLine3D(linkPath[0].P1.X, linkPath[0].P1.Y, endDepth,
-                        linkPath[0].P1.X, linkPath[0].P1.Y, endDepth));
+                    threeDgeoms.Add(new DLine3D(seg.P1.X, seg.P1.Y, endDepth,
+                        seg.P2.X, seg.P2.Y, endDepth));
                 }
             }
             return threeDgeoms;
@@ -904,6 +903,16 @@ namespace DataTools
                             false);
                     }
                 }
+            }
+
+            // Only the last pass has its tail trimmed; earlier passes drop their negative-overburn
+            // markers.
+            for (int p = 0; p < newGeometrics.Length - 1; p++)
+            {
+                newGeometrics[p].RemoveAll(delegate(SegmentInfo s)
+                {
+                    return s.SegmentType == SegmentType.Overburn && s.CurrentPosition < 0;
+                });
             }
 
             //cut off the tail overburn, so we don't have overlap.
@@ -1662,7 +1671,7 @@ namespace DataTools
                 if (distForSlope * 2 > bridge.Length)
                 {
                     distAfterSlope = distBeforeSlope = bridge.Length / 2;
-                    travelHeight = distAfterSlope / bridge.Slope + currentToolpathHeight; //minimum value
+                    travelHeight = distAfterSlope * bridge.Slope + currentToolpathHeight; //minimum value
                 }
                 else
                 {
@@ -1767,9 +1776,10 @@ namespace DataTools
             double remainingLength1 = remainingLength;
 
             //Add virtical bridge at beginning
-            if (is2D)
+            if (is2D && currentIndex > 0)
             {
-                // A 2D bridge is marked by vertical lifts before and after it. These become the
+                // A 2D bridge is marked by vertical lifts before (unless it starts the list) and
+                // after it. These become the
                 // break points between output move lists.
                 InsertVerticalAfter(currentIndex - 1, segmentList, bridgeHeightStart);
                 currentIndex++;
