@@ -1204,12 +1204,12 @@ namespace DataTools
 
                     foreach (var xP in xPositions)
                     {
-                        // Casting to int drops the fraction before snapping, so with a fractional
-                        // grid interval the neighbour can move to a different grid point than xP.
-                        var x = (int)xP;
+                        // The coordinates keep their fraction before snapping, so with a fractional
+                        // grid interval the neighbour stays on the grid point at xP.
+                        var x = xP;
                         foreach (var yP in yPositions)
                         {
-                            var y = (int)yP;
+                            var y = yP;
                             result.Add(pathFinder.GetNodeInfo(pathFinder.RoundToGrid(
                                 new DPoint2D(x, y))));
                         }
