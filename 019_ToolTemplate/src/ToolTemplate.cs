@@ -200,8 +200,8 @@ namespace ToolTemplate
                             // Each preset chosen here is inserted by this handler, so the base
                             // list must not add one too.
                             localE.Cancel = true;
-                            ToolParameter param = otherDefaultParameters[selectedParam];
-                            // The instance from the static field is inserted as is, not a copy.
+                            ToolParameter param = new ToolParameter(otherDefaultParameters[selectedParam]);
+                            // A copy of the instance from the static field is inserted.
                             dlg.Table.Add(param.Name, param);
                             param.SequenceNumber = propertyCount++;
                             param.ParameterChanged += delegate { dlg.RefreshPropertyGrid(); };
@@ -417,7 +417,7 @@ namespace ToolTemplate
                                 if (selectedParam != "Other Parameter")
                                 {
                                     localLocalE.Cancel = true;
-                                    ToolParameter param = otherDefaultParameters[selectedParam];
+                                    ToolParameter param = new ToolParameter(otherDefaultParameters[selectedParam]);
                                     dlg.Table.Add(param.Name, param);
                                     param.SequenceNumber = propertyCount++;
                                     param.ParameterChanged += delegate { dlg.RefreshPropertyGrid(); };
