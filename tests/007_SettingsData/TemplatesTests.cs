@@ -88,6 +88,43 @@ namespace ToolShop.Tests
         }
     
 
+        // A strategy made from tool defaults cuts at the depth those defaults give, in the
+        // toolpathing and in the fills templates.
+        [Fact]
+        public void StrategiesFromToolDefaultsCutAtTheDefaultDepth()
+        {
+            ToolDefaults cutter = Cutter(1, 400);
+            Assert.True(cutter.TryAssign(ToolParameter.Depth.Name, 3.0));
+            Assert.Equal(3.0, ToolValue(new ToolpathingStrategy(cutter).MainTool, ToolParameter.Depth));
+            Assert.Equal(3.0, ToolValue(new EngravingStrategy(cutter).Tool, ToolParameter.Depth));
+        }
+
+        static ToolpathingStrategy SavedAndLoaded(ToolpathingStrategy strategy)
+        {
+            var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            using (var stream = new System.IO.MemoryStream())
+            {
+                formatter.Serialize(stream, strategy);
+                stream.Position = 0;
+                return (ToolpathingStrategy)formatter.Deserialize(stream);
+            }
+        }
+
+        // A loaded strategy that is changed and saved again before its tool is looked at keeps
+        // the change, and its tool.
+        [Fact]
+        public void ChangesToALoadedStrategyAreSavedBeforeItsToolIsRead()
+        {
+            var strategy = new ToolpathingStrategy(Cutter(1, 400));
+            strategy.LayerName = "Outline";
+            ToolpathingStrategy loaded = SavedAndLoaded(strategy);
+            loaded.LayerName = "Engrave";
+
+            ToolpathingStrategy again = SavedAndLoaded(loaded);
+            Assert.Equal("Engrave", again.LayerName);
+            Assert.Equal(400.0, ToolValue(again.MainTool, ToolParameter.XYFeedRate));
+        }
+
         // Names saved with spaces around them are trimmed when the templates are loaded, and an
         // older per-category file naming classes that are gone gives an empty category.
         [Fact]
