@@ -69,6 +69,30 @@ namespace ToolShop.Tests
         }
     
 
+        // Tool parameters go into the machine code with a decimal point, also on a computer set
+        // to a language that writes numbers with a decimal comma.
+        [Fact]
+        public void ToolParametersAreWrittenWithADecimalPointInEveryCulture()
+        {
+            var parameters = RouterParameters();
+            parameters.Add(new ToolParameter(ToolParameter.Dwell));
+            Type toolType = ToolTypeBuilder.GenerateToolType(parameters, 1);
+            object tool = Activator.CreateInstance(toolType);
+            toolType.GetProperty(ToolParameter.Dwell.Name).SetValue(tool, 0.5, null);
+
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                string line = Assert.Single(ToolParameter.GetToolParameters(tool, SequenceLocations.StartCut));
+                Assert.EndsWith("=0.5", line);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         // Damaged tool files do not stop the program: the defaults and the changer come back
         // empty, and a tool types file of another kind is refused for the form to start empty.
         [Fact]
