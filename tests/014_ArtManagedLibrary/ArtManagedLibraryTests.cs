@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -159,6 +160,80 @@ namespace ToolShop.Tests
             Assert.Equal(10, arc.Radius, 6);
             Assert.Equal(turn.Bounds.XMin, arc.Bounds.XMin, 6);
             Assert.Equal(turn.Bounds.XMax, arc.Bounds.XMax, 6);
+        }
+
+        private static void InCulture(string name, Action action)
+        {
+            CultureInfo saved = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = saved;
+            }
+        }
+
+        [Fact]
+        public void DxfImportReadsDottedNumbersUnderADecimalCommaCulture()
+        {
+            string file = WriteDxf("comma-import.dxf",
+                "0 SECTION 2 ENTITIES",
+                "0 LINE 8 Lines 10 0.5 20 0.25 11 10.5 21 0.25",
+                "0 LWPOLYLINE 8 Plates 90 4 70 1 10 0 20 0 10 12.5 20 0 10 12.5 20 2.5 10 0 20 2.5",
+                "0 ENDSEC 0 EOF");
+
+            ArtTSDataBase db = null;
+            InCulture("de-DE", () => db = ReadDxf(file));
+
+            Assert.Equal(12.5 * 2.5, Area(db.Entities.OfType<ClosedShape>().Single()), 6);
+            Entity line = db.Entities.Single(e => !(e is ClosedShape));
+            Assert.Equal(0.5, line.Bounds.XMin, 9);
+            Assert.Equal(10.5, line.Bounds.XMax, 9);
+            Assert.Equal(0.25, line.Bounds.YMax, 9);
+        }
+
+        [Fact]
+        public void DxfExportWritesDottedNumbersUnderADecimalCommaCulture()
+        {
+            ArtTSDataBase db = new ArtTSDataBase();
+            db.Add(new OpenContour(new List<DSegment2D> {
+                new DLine3D(0.5, 0.25, 0, 10.5, 0.25, 0),
+                new DArc3D(new DPoint2D(10.5, 0.25), new DPoint2D(10.5, 20.25), 0.5, 0) }));
+            string file = folder.File("comma-export.dxf");
+
+            InCulture("de-DE", () => DXFParserManaged.WriteToDXF(db, file, false));
+
+            Assert.DoesNotContain(File.ReadAllLines(file), l => l.Contains(","));
+            OpenContour back = ReadDxf(file).Entities.OfType<OpenContour>().Single();
+            Assert.Equal(0.5, back.Bounds.XMin, 6);
+            Assert.Equal(15.5, back.Bounds.XMax, 6);
+            Assert.Equal(20.25, back.Bounds.YMax, 6);
+            Assert.Equal(12.5, back.Segments.OfType<DArc2D>().Single().Radius, 6);
+        }
+
+        [Fact]
+        public void DxfImportOfATiltedNormalKeepsSizesAndClockwiseBulges()
+        {
+            // The normal (0.6, 0, 0.8) maps object X to world Y and object Y to (-0.8, 0, 0.6).
+            string file = WriteDxf("tilted.dxf",
+                "0 SECTION 2 ENTITIES",
+                "0 CIRCLE 8 Tilted 10 0 20 0 30 0 40 10 210 0.6 220 0 230 0.8",
+                "0 LWPOLYLINE 8 Tilted 90 2 70 0 10 0 20 0 42 -1 10 20 20 0 210 0.6 220 0 230 0.8",
+                "0 ENDSEC 0 EOF");
+
+            ArtTSDataBase db = ReadDxf(file);
+
+            ClosedShape circle = db.Entities.OfType<ClosedShape>().Single();
+            Assert.InRange(circle.Bounds.YMax, 9.99, 10.0001);
+            Assert.InRange(circle.Bounds.XMax, 7.99, 8.0001);
+            // The clockwise half circle from (0,0) to (20,0) passes (10,10).
+            Entity half = db.Entities.Single(e => !(e is ClosedShape));
+            Assert.Equal(20, half.Bounds.YMax, 6);
+            Assert.InRange(half.Bounds.XMin, -8.0001, -7.99);
+            Assert.Equal(0, half.Bounds.XMax, 6);
         }
 
         [Fact]
