@@ -18,6 +18,16 @@ namespace ToolShop.Tests
             return MaterialLibrary.FindByMaterialID(material.Id).Quantity;
         }
 
+        // A sheet set not to give a remnant when it is released keeps that choice when the job
+        // is saved and opened again.
+        [Fact]
+        public void SheetsKeepTheirRemnantChoiceWhenSaved()
+        {
+            var sheet = new Material_Proto { Width = 1000, Height = 500, AddRemnantWhenReleased = false };
+            Material_Proto saved = ProtoBuf.Serializer.DeepClone(sheet);
+            Assert.False(new Material(saved).AddRemnantWhenReleased);
+        }
+
         // Job sheets take stock from the library and give it back when deleted; the cache file
         // lets the next start give back the sheets the last run still held.
         [Fact]
