@@ -585,5 +585,49 @@ namespace ToolShop.Tests
                 Assert.Equal(1, kept.ClosedToolPathCount());
             }
         }
+
+        // A reversed cut runs backwards along the path, so its overburn, and with it the end point
+        // of a path without a lead-out, lies that far behind the start.
+        [Fact]
+        public void ReversedOverburnEndsBehindTheStart()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(ToolPathBench.Strategy(ToolPathBench.Tool(
+                    ToolParameter.CutWidth, 2.0, ToolParameter.Overburn, 5.0, ToolParameter.ReverseDirection, true)));
+
+                ClosedToolPath path = shape.GetClosedToolPath(0);
+                int segment;
+                double position;
+                DPoint2D behind = ToolPath.GetNextPoint(path, path.StartSegmentNumber, path.StartPositionOnSegment, -5.0, out segment, out position);
+                DPoint3D end = path.EndPoint;
+                Assert.Equal(behind.X, end.X, 6);
+                Assert.Equal(behind.Y, end.Y, 6);
+            }
+        }
+
+        // Machine output of a path cut in several passes with a negative overburn shortens the
+        // last pass only, and does not fail on the earlier passes.
+        [Fact]
+        public void NegativeOverburnOverSeveralPassesGivesOutput()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(ToolPathBench.Strategy(ToolPathBench.Tool(
+                    ToolParameter.CutWidth, 2.0, ToolParameter.Depth, 6.0, ToolParameter.NumberOfPasses, 2, ToolParameter.Overburn, -3.0)));
+
+                IList<IList<DSegment2D>> output = DataTools.Methods.GetToolpathOutputData(shape.GetClosedToolPath(0));
+                double cut = 0;
+                foreach (IList<DSegment2D> moves in output)
+                    foreach (DSegment2D move in moves)
+                        cut += ArtGeometry.Methods.Length2D(move);
+                double lap = 0;
+                foreach (DSegment2D segment in shape.GetClosedToolPath(0))
+                    lap += ArtGeometry.Methods.Length2D(segment);
+                Assert.Equal(2 * lap - 3.0, cut, 3);
+            }
+        }
     }
 }
