@@ -118,5 +118,32 @@ namespace ToolShop.Tests
             Assert.Null(Enclosures.MinBoundingCircle2D(points, Enclosures.MinBoundsOptimization.None, 1.5));
             Assert.Null(Enclosures.MinBoundingCircle2D(new List<Vector2D>(), Enclosures.MinBoundsOptimization.None));
         }
+
+        // The area of an outline with arcs counts each arc's segment: two half circles of radius 1
+        // enclose pi.
+        [Fact]
+        public void AreaOfAnOutlineWithArcsIsTheCircle()
+        {
+            var circle = new List<DSegment2D> { new DArc2D(new DPoint2D(1, 0), new DPoint2D(-1, 0), 1), new DArc2D(new DPoint2D(-1, 0), new DPoint2D(1, 0), 1) };
+            Assert.Equal(Math.PI, Methods.Area(circle), 9);
+            var halfDisc = new List<DSegment2D> { Upper, new DLine2D(-1, 0, 1, 0) };
+            Assert.Equal(Math.PI / 2, Methods.Area(halfDisc), 9);
+        }
+
+        // A straight arc segment (bulge 0) stays straight when an end moves, and its bounds are
+        // the box round its ends.
+        [Fact]
+        public void StraightArcSegmentStaysStraightWithFiniteBounds()
+        {
+            var straight = new DArc2D(new DPoint2D(0, 0), new DPoint2D(4, 0), 0);
+            Bounds box = straight.Bounds;
+            Assert.Equal(0, box.XMin, 9);
+            Assert.Equal(4, box.XMax, 9);
+            Assert.Equal(0, box.YMin, 9);
+            Assert.Equal(0, box.YMax, 9);
+            straight.P1 = new DPoint2D(-2, 0);
+            Assert.Equal(0.0, straight.Bulge);
+            Assert.Equal(-2, straight.Bounds.XMin, 9);
+        }
     }
 }
