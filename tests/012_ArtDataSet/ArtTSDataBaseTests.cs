@@ -600,6 +600,29 @@ namespace ToolShop.Tests
             Assert.Throws<System.Runtime.Serialization.SerializationException>(() => new ArtTSDataBase().Load(notADrawing));
         }
 
+        // A 1.5.0 drawing whose cut order names a hole stored apart from its shape loads with
+        // that hole in the cut order, and the hole only inside its shape.
+        [Fact]
+        public void OlderFormatCutOrderMayNameAHoleStoredApart()
+        {
+            object outer = Make("Legacy.EntityData_1_4_1", "id", 9001, "isClosedShape", true, "isOutsideShape", true, "layer", "Legacy", "sheetNumber", 1,
+                "segments", List(Shapes.Square(0, 0, 100).ToArray()), "closedShapeData", Make("Legacy.ClosedShapeData_1_4_1"));
+            object hole = Make("Legacy.EntityData_1_4_1", "id", 9003, "isClosedShape", true, "layer", "Legacy", "sheetNumber", 1,
+                "hasContainingShape", true, "containingShape", 9001,
+                "segments", List(Shapes.Square(40, 40, 20).ToArray()), "closedShapeData", Make("Legacy.ClosedShapeData_1_4_1"));
+            object format150 = Make("Legacy.SaveDatabaseFormat_1_5_0", "entities", List(outer, hole),
+                "layers", List(new Layer("Legacy", LayerType.Cutting)), "cutOrder", List(new System.Collections.DictionaryEntry(9003, 0)));
+            string file150 = folder.File("hole150.ats");
+            Write(file150, format150);
+
+            ArtTSDataBase loaded = new ArtTSDataBase();
+            loaded.Load(file150);
+
+            Assert.Equal(1, loaded.Count);
+            ClosedShape inner = ((ClosedShape)loaded[9001]).Holes.Single();
+            Assert.Equal(9003, inner.EntityID);
+            Assert.Same(inner, loaded.CutOrder.Single().Key);
+        }
         #endregion
 }
 }
