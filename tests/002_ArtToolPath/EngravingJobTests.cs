@@ -128,6 +128,36 @@ namespace ToolShop.Tests
             }
         }
 
+        // A diamond cut with a cleanup pass adds the cut and, after it, the cleanup pass, which
+        // runs down the whole diamond in one pass.
+        [Fact]
+        public void DiamondCutWithACleanupPassAddsTheCleanupPass()
+        {
+            using (ToolPathBench bench = Bench())
+            {
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
+                ToolDefaults vbit = new ToolDefaults("V-bit", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.Depth });
+                IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
+                all["V-bit"] = vbit;
+                ToolDefaults.SaveDefaults(all);
+                ToolPathTests.SaveChanger(1, "V-bit", vbit);
+
+                OkInTheEngravingDialog(bench, "StartDiamondCut", strategy =>
+                {
+                    strategy.DepthReference = ToolpathingStrategy.DepthRelativeLocation.FromSurface;
+                    Set(strategy.Tool, ToolParameter.CutWidth, 4.0);
+                    Set(strategy.Tool, ToolParameter.Depth, 2.0);
+                    strategy.CleanupPassParameters.HasCleanupPass = true;
+                    strategy.CleanupPassParameters.CleanupPassThickness = 0.2;
+                });
+
+                Assert.Equal(2, shape.FillCount());
+                Assert.False(shape.GetFill(0).IsCleanupPass);
+                Assert.True(shape.GetFill(1).IsCleanupPass);
+                Assert.NotEmpty(shape.GetFill(1));
+            }
+        }
+
         // Text toolpathing (TOOLPATHGEOMETRY, as the host's ribbon sends it) shows the
         // toolpathing dialog with the changer's printing tool; OK lays one line along each
         // selected text, from its base point, as long as the text printed with that tool.
