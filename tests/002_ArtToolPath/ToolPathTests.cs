@@ -359,6 +359,43 @@ namespace ToolShop.Tests
             }
         }
 
+        // "Save current as..." in the machine settings dialog offers to save the current settings
+        // as a driver; the driver selected in the list is kept, even when every question is
+        // answered Yes.
+        [Fact]
+        public void MachineSettingsSaveAsKeepsTheSelectedDriver()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ToolDefaults router = SaveRouterDefaults("Router 6");
+                Directory.CreateDirectory(Globals.DriversDir);
+                SaveChanger(1, "Router 6", router);
+                Assert.True(MachineConfiguration.LoadFromCurrent("Router A").SaveAs("Router A", Globals.DriversDir));
+                Assert.True(MachineConfiguration.LoadFromCurrent("Plasma B").SaveAs("Plasma B", Globals.DriversDir));
+
+                using (ArtToolPath.DynMachineSettings dialog = new ArtToolPath.DynMachineSettings())
+                {
+                    dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        ((ListBox)Field(dialog, "driversListBox")).SelectedItem = "Plasma B";
+                        ((Button)Field(dialog, "saveDriverButton")).PerformClick();
+                        dialog.Close();
+                    }));
+                    Dialogs.Answer(() => dialog.ShowDialog(), f =>
+                    {
+                        // Yes in a message box; any other window (the file dialog) is cancelled.
+                        if (f != dialog && !Dialogs.Press(f, "Yes"))
+                        {
+                            f.DialogResult = DialogResult.Cancel;
+                            f.Close();
+                        }
+                        return false;
+                    });
+                }
+                Assert.Contains("Plasma B", MachineConfiguration.GetCurrentMachines());
+            }
+        }
+
         internal static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
