@@ -239,6 +239,32 @@ namespace ToolShop.Tests
             }
         }
 
+        // Re-toolpathing an open contour with a cleanup pass gives it its path and cleanup pass
+        // once again, not once more for the cleanup pass.
+        [Fact]
+        public void RetoolpathKeepsOneCleanupPassOnAnOpenContour()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                OpenContour contour = new OpenContour(new List<DSegment2D> { new DLine2D(0, 0, 50, 0), new DLine2D(50, 0, 50, 30) });
+                contour.Layer = "0";
+                bench.Db.Add(contour);
+                bench.Db.SetSheetNumber(contour, Globals.WorkSheet);
+                bench.Db.SelectItem(contour);
+                ToolpathingStrategy strategy = Router();
+                strategy.ToolpathOpenContours = true;
+                strategy.CleanupPassParameters.HasCleanupPass = true;
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(strategy);
+                Assert.Equal(2, contour.LinearToolPathCount());
+
+                bench.Execute("ToolPath:RETOOLPATH " + contour.EntityID);
+
+                Assert.Equal(2, contour.LinearToolPathCount());
+                Assert.False(contour.GetLinearToolPath(0).IsCleanupPass);
+                Assert.True(contour.GetLinearToolPath(1).IsCleanupPass);
+            }
+        }
+
         internal static ToolDefaults SaveRouterDefaults(string name)
         {
             ToolDefaults defaults = new ToolDefaults(name, new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate });
