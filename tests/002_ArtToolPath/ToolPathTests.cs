@@ -315,6 +315,48 @@ namespace ToolShop.Tests
             }
         }
 
+        // In the tool changer dialog, deleting a tool that a toolpath uses and adding the same
+        // number again before OK leaves the toolpath in place.
+        [Fact]
+        public void ToolChangerKeepsToolpathsOfAToolDeletedAndAddedAgain()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                SaveChanger(1, "Router 6", SaveRouterDefaults("Router 6"));
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
+                ToolpathingStrategy strategy = Router();
+                strategy.MainTool.GetType().GetProperty(ToolParameter.ToolNumber.Name).SetValue(strategy.MainTool, 1);
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(strategy);
+                Assert.Equal(1, shape.ClosedToolPathCount());
+
+                using (ArtToolPath.DynToolChanger2 dialog = new ArtToolPath.DynToolChanger2(bench.Db))
+                {
+                    dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        object list = Field(dialog, "toolList");
+                        ((Button)Field(list, "deleteButton")).PerformClick();
+                        ((Button)Field(list, "addButton")).PerformClick();
+                        ((Button)Field(dialog, "okButton")).PerformClick();
+                    }));
+                    Dialogs.Answer(() => dialog.ShowDialog(), f =>
+                    {
+                        // Yes to deleting the tool; the new tool's number is 1.
+                        if (f is ArtControlLibrary.DynStringInput)
+                        {
+                            ((TextBox)Field(f, "textBoxValue")).Text = "1";
+                            ((Button)Field(f, "buttonOK")).PerformClick();
+                        }
+                        else if (f != dialog && !Dialogs.Press(f, "Yes"))
+                        {
+                            f.Close();
+                        }
+                        return false;
+                    });
+                }
+                Assert.Equal(1, shape.ClosedToolPathCount());
+            }
+        }
+
         // Linking two toolpaths routes a link from the end of the first to the start of the
         // second, and records the second as the first one's next path.
         [Fact]
