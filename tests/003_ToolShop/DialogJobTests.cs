@@ -93,6 +93,31 @@ namespace ToolShop.Tests
             }
         }
 
+        // With inch units a user opens the material templates, which shows the thicknesses in
+        // inches, and leaves with Cancel: the job's templates keep their thicknesses in millimetres.
+        [Fact]
+        public void MaterialTemplatesCancelKeepsTheThicknessesInMillimetres()
+        {
+            using (Host host = new Host("ArtDisplay.dll"))
+            {
+                SettingsData.Globals.UIUnits = SettingsData.UnitType.Inches;
+                var templates = host.Database.MaterialTemplates;
+                templates.Add(new SettingsData.MaterialTemplate("MDF", 6.35, "", "", "", "", "", "", ""));
+                templates.DataSetAcceptChanges();
+                var seen = Dialogs.Answer(() => host.Form.Execute("ToolShop:ARTANCHORTOOLSELECT"), f =>
+                {
+                    ((Button)typeof(MaterialTemplatesForm).GetField("cancelButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).PerformClick();
+                    // A cancel that did not close the dialog leaves it open; it is closed so that the test ends.
+                    if (f.Visible)
+                        f.DialogResult = DialogResult.Cancel;
+                    return true;
+                });
+                Assert.IsType<MaterialTemplatesForm>(Assert.Single(seen));
+                Assert.Empty(host.Errors);
+                Assert.Equal(6.35, Assert.Single(templates.DataSetGetRows("MDF")).MaterialThickness, 9);
+            }
+        }
+
         // Without a dongle the licences dialog shows no dongle, and the machine id to ask a
         // licence with.
         [Fact]
