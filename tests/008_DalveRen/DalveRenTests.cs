@@ -178,6 +178,43 @@ namespace ToolShop.Tests
             Assert.Equal("Columns", Globals_ATP.CutOrderMode);
         }
 
+        // The settings tab opened while Toolpath is off keeps the stored cut order, start-point
+        // move and NC output; ticking Toolpath brings them back, and ticking Cut order or Move
+        // startpoints opens its mode choice.
+        [Fact]
+        public void SettingsTabWithToolpathOffKeepsTheStoredChoices()
+        {
+            Globals_ATP.EnableATP = true;
+            Globals_ATP.Toolpath = false;
+            Globals_ATP.CutOrder = true;
+            Globals_ATP.CutOrderMode = "Columns";
+            Globals_ATP.MoveStartPoints = true;
+            Globals_ATP.MoveStartPointsMode = "NW";
+            Globals_ATP.OutputNC = true;
+            using (AtpHost host = new AtpHost())
+            using (FormDalveRen atp = Module(host))
+            using (TabPage page = new TabPage())
+            {
+                atp.ATPOtherSettingsStart(page);
+                ReloadSettings();
+                Assert.True(Globals_ATP.CutOrder && Globals_ATP.MoveStartPoints && Globals_ATP.OutputNC);
+
+                GroupBox defaults = DialogAnswers.Find<GroupBox>(page, "atpGroupBox");
+                DialogAnswers.Find<CheckBox>(defaults, "toolpathCheckBox").Checked = true;
+                CheckBox cutOrder = DialogAnswers.Find<CheckBox>(defaults, "cutOrderCheckBox");
+                CheckBox moveStartpoints = DialogAnswers.Find<CheckBox>(defaults, "moveStartpointsCheckBox");
+                Assert.True(cutOrder.Checked && moveStartpoints.Checked && DialogAnswers.Find<CheckBox>(defaults, "outputNCCheckBox").Checked);
+                ComboBox cutOrderMode = DialogAnswers.Find<ComboBox>(defaults, "cutOrderModeComboBox");
+                ComboBox direction = DialogAnswers.Find<ComboBox>(defaults, "moveStartPointsDirectionComboBox");
+                cutOrder.Checked = false;
+                moveStartpoints.Checked = false;
+                Assert.False(cutOrderMode.Enabled || direction.Enabled);
+                cutOrder.Checked = true;
+                moveStartpoints.Checked = true;
+                Assert.True(cutOrderMode.Enabled && direction.Enabled);
+            }
+        }
+
         public class NestingModule : Form
         {
             public List<string> GetNestingTemplates() { return new List<string> { "Sheet", "Strip" }; }
