@@ -52,6 +52,29 @@ namespace ToolShop.Tests
             }
         }
 
+        // Under a decimal-comma culture MOVETO reads its numbers as the batch import writes them,
+        // with a decimal point, and puts the selection there.
+        [Fact]
+        public void MoveToUnderADecimalCommaCulture()
+        {
+            ClosedShape shape = Rectangle(0, 0, 100, 50, "Cut");
+            using (var host = Modules.Open(shape))
+            {
+                host.Execute("SELECT:ALL\r\n");
+                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try
+                {
+                    host.Execute("TRANSFORM:MOVETO 500.5,250.25,0,5\r\n");
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                }
+                AssertBounds(shape, 450.5, 225.25, 550.5, 275.25);
+            }
+        }
+
         [Fact]
         public void ArrayCopyWithGapFillsColumnsAndRows()
         {
