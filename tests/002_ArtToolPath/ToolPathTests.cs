@@ -239,6 +239,32 @@ namespace ToolShop.Tests
             }
         }
 
+        // Re-toolpathing an open contour with a cleanup pass gives it its path and cleanup pass
+        // once again, not once more for the cleanup pass.
+        [Fact]
+        public void RetoolpathKeepsOneCleanupPassOnAnOpenContour()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                OpenContour contour = new OpenContour(new List<DSegment2D> { new DLine2D(0, 0, 50, 0), new DLine2D(50, 0, 50, 30) });
+                contour.Layer = "0";
+                bench.Db.Add(contour);
+                bench.Db.SetSheetNumber(contour, Globals.WorkSheet);
+                bench.Db.SelectItem(contour);
+                ToolpathingStrategy strategy = Router();
+                strategy.ToolpathOpenContours = true;
+                strategy.CleanupPassParameters.HasCleanupPass = true;
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(strategy);
+                Assert.Equal(2, contour.LinearToolPathCount());
+
+                bench.Execute("ToolPath:RETOOLPATH " + contour.EntityID);
+
+                Assert.Equal(2, contour.LinearToolPathCount());
+                Assert.False(contour.GetLinearToolPath(0).IsCleanupPass);
+                Assert.True(contour.GetLinearToolPath(1).IsCleanupPass);
+            }
+        }
+
         internal static ToolDefaults SaveRouterDefaults(string name)
         {
             ToolDefaults defaults = new ToolDefaults(name, new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate });
@@ -286,6 +312,48 @@ namespace ToolShop.Tests
                 OkAfterDeleting(new ArtToolPath.DynToolDefaultsForm2(bench.Db, (ArtDisplay.FormDisplay)bench.Host.Form.GetModuleWindow("VIEW")), Globals.GetFullPath("ToolDefaults.soap"));
                 Assert.True(File.Exists(Globals.GetFullPath("ToolDefaults.soap")));
                 Assert.True(ToolDefaults.GetDefaults().ContainsKey("Router 6"));
+            }
+        }
+
+        // In the tool changer dialog, deleting a tool that a toolpath uses and adding the same
+        // number again before OK leaves the toolpath in place.
+        [Fact]
+        public void ToolChangerKeepsToolpathsOfAToolDeletedAndAddedAgain()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                SaveChanger(1, "Router 6", SaveRouterDefaults("Router 6"));
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
+                ToolpathingStrategy strategy = Router();
+                strategy.MainTool.GetType().GetProperty(ToolParameter.ToolNumber.Name).SetValue(strategy.MainTool, 1);
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(strategy);
+                Assert.Equal(1, shape.ClosedToolPathCount());
+
+                using (ArtToolPath.DynToolChanger2 dialog = new ArtToolPath.DynToolChanger2(bench.Db))
+                {
+                    dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        object list = Field(dialog, "toolList");
+                        ((Button)Field(list, "deleteButton")).PerformClick();
+                        ((Button)Field(list, "addButton")).PerformClick();
+                        ((Button)Field(dialog, "okButton")).PerformClick();
+                    }));
+                    Dialogs.Answer(() => dialog.ShowDialog(), f =>
+                    {
+                        // Yes to deleting the tool; the new tool's number is 1.
+                        if (f is ArtControlLibrary.DynStringInput)
+                        {
+                            ((TextBox)Field(f, "textBoxValue")).Text = "1";
+                            ((Button)Field(f, "buttonOK")).PerformClick();
+                        }
+                        else if (f != dialog && !Dialogs.Press(f, "Yes"))
+                        {
+                            f.Close();
+                        }
+                        return false;
+                    });
+                }
+                Assert.Equal(1, shape.ClosedToolPathCount());
             }
         }
 
@@ -356,6 +424,43 @@ namespace ToolShop.Tests
                 }
                 Assert.Equal(new[] { "Plasma B", "Router A" }, listed.OrderBy(n => n).ToArray());
                 Assert.Equal("Router 6", ToolChangerType.GetToolChanger()[1].ToolName);
+            }
+        }
+
+        // "Save current as..." in the machine settings dialog offers to save the current settings
+        // as a driver; the driver selected in the list is kept, even when every question is
+        // answered Yes.
+        [Fact]
+        public void MachineSettingsSaveAsKeepsTheSelectedDriver()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ToolDefaults router = SaveRouterDefaults("Router 6");
+                Directory.CreateDirectory(Globals.DriversDir);
+                SaveChanger(1, "Router 6", router);
+                Assert.True(MachineConfiguration.LoadFromCurrent("Router A").SaveAs("Router A", Globals.DriversDir));
+                Assert.True(MachineConfiguration.LoadFromCurrent("Plasma B").SaveAs("Plasma B", Globals.DriversDir));
+
+                using (ArtToolPath.DynMachineSettings dialog = new ArtToolPath.DynMachineSettings())
+                {
+                    dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        ((ListBox)Field(dialog, "driversListBox")).SelectedItem = "Plasma B";
+                        ((Button)Field(dialog, "saveDriverButton")).PerformClick();
+                        dialog.Close();
+                    }));
+                    Dialogs.Answer(() => dialog.ShowDialog(), f =>
+                    {
+                        // Yes in a message box; any other window (the file dialog) is cancelled.
+                        if (f != dialog && !Dialogs.Press(f, "Yes"))
+                        {
+                            f.DialogResult = DialogResult.Cancel;
+                            f.Close();
+                        }
+                        return false;
+                    });
+                }
+                Assert.Contains("Plasma B", MachineConfiguration.GetCurrentMachines());
             }
         }
 
@@ -583,6 +688,50 @@ namespace ToolShop.Tests
 
                 Assert.Equal(0, removed.ClosedToolPathCount());
                 Assert.Equal(1, kept.ClosedToolPathCount());
+            }
+        }
+
+        // A reversed cut runs backwards along the path, so its overburn, and with it the end point
+        // of a path without a lead-out, lies that far behind the start.
+        [Fact]
+        public void ReversedOverburnEndsBehindTheStart()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(ToolPathBench.Strategy(ToolPathBench.Tool(
+                    ToolParameter.CutWidth, 2.0, ToolParameter.Overburn, 5.0, ToolParameter.ReverseDirection, true)));
+
+                ClosedToolPath path = shape.GetClosedToolPath(0);
+                int segment;
+                double position;
+                DPoint2D behind = ToolPath.GetNextPoint(path, path.StartSegmentNumber, path.StartPositionOnSegment, -5.0, out segment, out position);
+                DPoint3D end = path.EndPoint;
+                Assert.Equal(behind.X, end.X, 6);
+                Assert.Equal(behind.Y, end.Y, 6);
+            }
+        }
+
+        // Machine output of a path cut in several passes with a negative overburn shortens the
+        // last pass only, and does not fail on the earlier passes.
+        [Fact]
+        public void NegativeOverburnOverSeveralPassesGivesOutput()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
+                new ArtToolPath.ToolPathingTool(bench.Db).ToolPathSelection(ToolPathBench.Strategy(ToolPathBench.Tool(
+                    ToolParameter.CutWidth, 2.0, ToolParameter.Depth, 6.0, ToolParameter.NumberOfPasses, 2, ToolParameter.Overburn, -3.0)));
+
+                IList<IList<DSegment2D>> output = DataTools.Methods.GetToolpathOutputData(shape.GetClosedToolPath(0));
+                double cut = 0;
+                foreach (IList<DSegment2D> moves in output)
+                    foreach (DSegment2D move in moves)
+                        cut += ArtGeometry.Methods.Length2D(move);
+                double lap = 0;
+                foreach (DSegment2D segment in shape.GetClosedToolPath(0))
+                    lap += ArtGeometry.Methods.Length2D(segment);
+                Assert.Equal(2 * lap - 3.0, cut, 3);
             }
         }
     }
