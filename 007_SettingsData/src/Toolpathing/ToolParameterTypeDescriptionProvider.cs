@@ -23,11 +23,11 @@ namespace SettingsData.Toolpathing
         {
             // Any instance that is not a ToolParameter fails the cast here. A null instance passes
             // through as null, and every property is then shown.
-            return new foo(this._provider.GetTypeDescriptor(objectType, instance), (ToolParameter)instance);
+            return new ToolParameterTypeDescriptor(this._provider.GetTypeDescriptor(objectType, instance), (ToolParameter)instance);
         }
         // Nested Types (1) 
 
-        private sealed class foo : CustomTypeDescriptor
+        private sealed class ToolParameterTypeDescriptor : CustomTypeDescriptor
         {
             // Fields (1) 
 
@@ -35,12 +35,12 @@ namespace SettingsData.Toolpathing
 
             // Constructors (1) 
 
-            public foo(ICustomTypeDescriptor fooc, ToolParameter toolParameter)
-                : base(fooc)
+            public ToolParameterTypeDescriptor(ICustomTypeDescriptor parent, ToolParameter toolParameter)
+                : base(parent)
             {
-                if (fooc == null)
+                if (parent == null)
                 {
-                    throw new ArgumentNullException("fooc");
+                    throw new ArgumentNullException("parent");
                 }
                 _toolParameter = toolParameter;
             }
