@@ -498,8 +498,8 @@ namespace DataTools
                 endList = savedEndCandidates;
             }
 
-            double doubleSastList;
-            double doubleEndList;
+            double startMinimum;
+            double endMinimum;
 
             // Each pass expands one node from each side. The loop stops once the two frontier
             // minimums add up to more than minDistance, because no joined path through them can be
@@ -510,18 +510,18 @@ namespace DataTools
                 if (Cancel || !CheckForRemainingMinimalPath(startList, endList))
                     break;
 
-                var sca = ProcessEndCandidates(endList);
-                var eca = ProcessStartCandidates(startList);
+                var nearestToEnd = ProcessEndCandidates(endList);
+                var nearestFromStart = ProcessStartCandidates(startList);
                 // minDistance is non-null here because FindOptimalPath is only reached after
                 // FindPath2 sets it.
-                OnNewPercentageAvailable(Math.Min(100, (int)(((eca ?? 0) + (sca ?? 0)) / minDistance.Value * 100)));
+                OnNewPercentageAvailable(Math.Min(100, (int)(((nearestFromStart ?? 0) + (nearestToEnd ?? 0)) / minDistance.Value * 100)));
 
-                if (eca == null && sca == null)
+                if (nearestFromStart == null && nearestToEnd == null)
                     break;
 
-                doubleSastList = eca ?? 0;
-                doubleEndList = sca ?? 0;
-            } while (doubleSastList + doubleEndList <= minDistance.Value);
+                startMinimum = nearestFromStart ?? 0;
+                endMinimum = nearestToEnd ?? 0;
+            } while (startMinimum + endMinimum <= minDistance.Value);
 
             savedEndCandidates = endList;
             savedStartCandidates = startList;
