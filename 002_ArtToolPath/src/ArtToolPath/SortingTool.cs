@@ -560,14 +560,14 @@ namespace ArtToolPath
                 default:
                     throw new ArgumentException("غave;", "a");
             }
-            List<KeyValuePair<Entity, int>> fuk = new List<KeyValuePair<Entity, int>>();
+            List<KeyValuePair<Entity, int>> orderedEntities = new List<KeyValuePair<Entity, int>>();
             foreach (List<KeyValuePair<Entity, int>> list in doHere)
             {
-                fuk.AddRange(list);
+                orderedEntities.AddRange(list);
             }
-            this.ApplyOrderingConstraints(fuk);
-            fuk.AddRange(noCutorder);
-            this.ApplyCutOrder(sheetNo, fuk);
+            this.ApplyOrderingConstraints(orderedEntities);
+            orderedEntities.AddRange(noCutorder);
+            this.ApplyCutOrder(sheetNo, orderedEntities);
         }
 
         private List<KeyValuePair<Entity, int>> ExtractGramsPaths(List<KeyValuePair<Entity, int>> pathList)
