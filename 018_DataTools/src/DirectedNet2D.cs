@@ -284,8 +284,8 @@ namespace DataTools
           var lastPath = path[path.Count - 1];
           // A chain that loops back onto one of its own start nodes is ignored, since it can never
           // be parallel to a sibling chain and extending it would go round forever.
-          foreach (var qwe in path)
-            if (qwe.PreviousNode == lastPath.NextNode)
+          foreach (var pathSegment in path)
+            if (pathSegment.PreviousNode == lastPath.NextNode)
               goto micro;
 
           {
@@ -371,8 +371,8 @@ namespace DataTools
             }
 
             var lastPath = clone[clone.Count - 1];
-            foreach (var qwe in clone)
-              if (qwe.PreviousNode == lastPath.NextNode)
+            foreach (var pathSegment in clone)
+              if (pathSegment.PreviousNode == lastPath.NextNode)
                 goto milli;
 
             {
@@ -831,14 +831,14 @@ namespace DataTools
                 continue;
               list2.Add(path);
 
-              var qwe = new List<DSegment2D>();
+              var loopSegments = new List<DSegment2D>();
               foreach (var path3 in list)
-                qwe.Add(path3.Segment);
+                loopSegments.Add(path3.Segment);
               foreach (var path3 in list2)
-                qwe.Insert(0, path3.Segment);
+                loopSegments.Insert(0, path3.Segment);
               // A loop with positive area through the crossover is removed entirely; zero area is
               // kept.
-              if (DSegment2D.Area(qwe) > 0)
+              if (DSegment2D.Area(loopSegments) > 0)
               {
                 foreach (var path3 in list)
                   RemovePath(path3);
