@@ -60,7 +60,6 @@ namespace ToolShop
 
         void RefreshRecentFiles()
         {
-            string runter;
             // Resolved on every refresh because the item handlers call mainForm; the parent chain
             // must end in a FormMain or the cast throws.
             mainForm = (FormMain)this.ParentItem.ParentControl.Parent;
@@ -72,10 +71,9 @@ namespace ToolShop
 
             foreach (string x in Settings.Default.RecentFiles)
             {
-                runter = x;
-                if (String.IsNullOrWhiteSpace(runter))
+                if (String.IsNullOrWhiteSpace(x))
                     continue;
-                hs.Add(runter);
+                hs.Add(x);
             }
             Settings.Default.RecentFiles.Clear();
             Settings.Default.RecentFiles.AddRange(new List<string>(hs).ToArray());
