@@ -148,11 +148,11 @@ namespace ToolShop
         {
             if ((System.IO.Path.GetDirectoryName(a).Length - 3) < e)
                 return a;
-            string runter;
-            runter = @"^(.{" + (int)(e * 0.5) + @"}).+(.{" + (int)(e * 0.5) + @"})$";
-            if (System.Text.RegularExpressions.Regex.IsMatch(a, runter))
+            string pattern;
+            pattern = @"^(.{" + (int)(e * 0.5) + @"}).+(.{" + (int)(e * 0.5) + @"})$";
+            if (System.Text.RegularExpressions.Regex.IsMatch(a, pattern))
             {
-                return System.Text.RegularExpressions.Regex.Replace(a, runter, @"$1...$2");
+                return System.Text.RegularExpressions.Regex.Replace(a, pattern, @"$1...$2");
             }
             return a;
         }
