@@ -379,7 +379,7 @@ namespace ArtGeometry
 
                     double startAngle = this.StartAngleInRadians;
                     double inclAngle = this.IncludedAngleInRadians;
-                    double[] angles = new[] { (double)Math.PI, Math.PI / 2, 0, -Math.PI / 2 };
+                    double[] angles = new[] { Math.PI, Math.PI / 2, 0, -Math.PI / 2 };
                     DPoint2D[] points = new[] { left, top, right, bottom };
                     // The start angle is brought within one turn of each extreme angle. The
                     // extreme counts when the sweep reaches it in the arc's direction.
@@ -631,9 +631,9 @@ namespace ArtGeometry
                 {
                     // stepDist is the distance from the chord midpoint. The offset is symmetric
                     // about it.
-                    double stepDist = Math.Abs((double)i / (double)max * p1p2 - p1p2 / 2);
+                    double stepDist = Math.Abs((double)i / max * p1p2 - p1p2 / 2);
                     double offset = SmallBulgeWidthLowAccuracy(stepDist, p1p2, absBulge);
-                    Vector2D along = A.Plus(ab.Times((double)i / (double)max * p1p2));
+                    Vector2D along = A.Plus(ab.Times((double)i / max * p1p2));
                     rv.Add(along.Plus(ABP.Times(offset)));
                 }
             }
@@ -641,9 +641,9 @@ namespace ArtGeometry
             {
                 for (int i = 1; i < max; i++)
                 {
-                    double stepDist = Math.Abs((double)i / (double)max * p1p2 - p1p2 / 2);
+                    double stepDist = Math.Abs((double)i / max * p1p2 - p1p2 / 2);
                     double offset = -SmallBulgeWidthLowAccuracy(stepDist, p1p2, absBulge);
-                    Vector2D along = A.Plus(ab.Times((double)i / (double)max * p1p2));
+                    Vector2D along = A.Plus(ab.Times((double)i / max * p1p2));
                     rv.Add(along.Plus(ABP.Times(offset)));
                 }
             }
@@ -667,7 +667,7 @@ namespace ArtGeometry
             {
                 SB = SBold;
                 double tay = TaylorSqrtFactor(i);
-                SBold = SBold - tay * (double)Math.Pow(stepDist * Mul, 2 * i - 1) * stepDist;
+                SBold = SBold - tay * Math.Pow(stepDist * Mul, 2 * i - 1) * stepDist;
                 i += 1;
             }
             while (SB != SBold);
@@ -686,7 +686,7 @@ namespace ArtGeometry
             do
             {
                 tay = TaylorSqrtFactor(i);
-                SBs.Add(SB = tay * (double)Math.Pow(stepDist * Mul, 2 * i - 1) * stepDist);
+                SBs.Add(SB = tay * Math.Pow(stepDist * Mul, 2 * i - 1) * stepDist);
                 i += 1;
             }
             while (0 != SB);
