@@ -102,7 +102,7 @@ namespace ArtGeometry
     {
       // The cast picks the DPoint3D == overload, which handles a null operand without calling a
       // member on it.
-      if (point == (ArtGeometry.DPoint3D)null)
+      if (point == null)
       {
         throw new ArgumentNullException("point");
       }
@@ -126,7 +126,7 @@ namespace ArtGeometry
     /// <returns>true if the point is below the plane</returns>
     public bool IsBelowPlane(DPoint3D point)
     {
-      if (point == (ArtGeometry.DPoint3D)null)
+      if (point == null)
       {
         throw new ArgumentNullException("point");
       }

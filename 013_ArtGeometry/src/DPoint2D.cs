@@ -22,7 +22,7 @@ namespace ArtGeometry
     /// <returns>true if the point is within the tolerance</returns>
     public bool IsWithinDistance(DPoint2D other, double tolerance)
     {
-      if (other == (DPoint2D)null)
+      if (other == null)
       {
         throw new ArgumentNullException("other");
       }
@@ -106,11 +106,11 @@ namespace ArtGeometry
     /// <returns>the distance between point1 and point2</returns>
     public static double Distance(DPoint2D point1, DPoint2D point2)
     {
-      if (point1 == (DPoint2D)null)
+      if (point1 == null)
       {
         throw new ArgumentNullException("point1");
       }
-      if (point2 == (DPoint2D)null)
+      if (point2 == null)
       {
         throw new ArgumentNullException("point2");
       }
@@ -165,15 +165,15 @@ namespace ArtGeometry
     /// <returns>double angle in the range 0 --> 2*PI radians</returns>
     public static double AngleRadians(DPoint2D start, DPoint2D middle, DPoint2D end)
     {
-      if (start == (DPoint2D)null)
+      if (start == null)
       {
         throw new ArgumentNullException("start");
       }
-      if (middle == (DPoint2D)null)
+      if (middle == null)
       {
         throw new ArgumentNullException("middle");
       }
-      if (end == (DPoint2D)null)
+      if (end == null)
       {
         throw new ArgumentNullException("end");
       }
@@ -277,7 +277,7 @@ namespace ArtGeometry
     /// <param name="point">a 2D point</param>
     public DPoint2D(DPoint2D point)
     {
-      if (point == (DPoint2D)null)
+      if (point == null)
       {
         throw new ArgumentNullException("point");
       }

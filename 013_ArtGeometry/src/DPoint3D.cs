@@ -132,7 +132,7 @@ namespace ArtGeometry
     /// <returns>true if the point is within the tolerance</returns>
     public bool IsWithinDistance(DPoint3D point, double tolerance)
     {
-      if (point == (DPoint3D)null)
+      if (point == null)
       {
         throw new ArgumentNullException("point");
       }
@@ -154,11 +154,11 @@ namespace ArtGeometry
     /// <returns>the distance between point1 and point2</returns>
     public static double Distance(DPoint3D point1, DPoint3D point2)
     {
-      if (point1 == (DPoint3D)null)
+      if (point1 == null)
       {
         throw new ArgumentNullException("point1");
       }
-      if (point2 == (DPoint3D)null)
+      if (point2 == null)
       {
         throw new ArgumentNullException("point2");
       }
@@ -205,7 +205,7 @@ namespace ArtGeometry
     public override bool Equals(object obj)
     {
       DPoint3D point = obj as DPoint3D;
-      if (point == (DPoint3D)null)
+      if (point == null)
       {
         return false;
       }
