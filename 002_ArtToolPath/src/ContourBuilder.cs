@@ -371,7 +371,7 @@ internal sealed class ContourBuilder
                 centre += vertex;
             // A node with no vertex in use would divide by zero here. The pruning before this
             // keeps only nodes that have both inputs and outputs.
-            centre /= (double)node.vertices.Count;
+            centre /= node.vertices.Count;
             node.vertices.Clear();
             node.vertices.Add(centre);
             foreach (SegmentState edge in node.secondaryEdges)
@@ -529,12 +529,12 @@ internal sealed class ContourBuilder
             Vector3D firstCentre = Vector3D.Zero;
             foreach (Vector3D vertex in first.vertices)
                 firstCentre += vertex;
-            firstCentre /= (double)first.vertices.Count;
+            firstCentre /= first.vertices.Count;
             double firstDistance = (firstCentre - this.centreOfRotation).ToVector2D().Length;
             Vector3D secondCentre = Vector3D.Zero;
             foreach (Vector3D vertex in second.vertices)
                 secondCentre += vertex;
-            secondCentre /= (double)second.vertices.Count;
+            secondCentre /= second.vertices.Count;
             double secondDistance = (secondCentre - this.centreOfRotation).ToVector2D().Length;
             return firstDistance.CompareTo(secondDistance);
         });
@@ -602,7 +602,7 @@ internal sealed class ContourBuilder
                     Vector3D centroid = Vector3D.Zero;
                     foreach (Vector3D vertex in node.vertices)
                         centroid += vertex;
-                    centroid /= (double)node.vertices.Count;
+                    centroid /= node.vertices.Count;
                     if (Methods.IsWithin2D(midpoints, centroid) || Methods.MinDistance2D(midpoints, centroid) < neighborhood * 4)
                         continue;
                     foreach (SegmentState edge in node.primaryEdges)
@@ -932,7 +932,7 @@ internal sealed class ContourBuilder
             Vector3D centre = Vector3D.Zero;
             foreach (Vector3D point in allPoints)
                 centre += point;
-            centre /= (double)allPoints.Count;
+            centre /= allPoints.Count;
             double reach = double.NegativeInfinity;
             foreach (Vector3D point in allPoints)
                 reach = Math.Max(reach, (point - centre).Length);
@@ -978,7 +978,7 @@ internal sealed class ContourBuilder
             Vector3D centre = Vector3D.Zero;
             foreach (Vector3D point in allPoints)
                 centre += point;
-            centre /= (double)allPoints.Count;
+            centre /= allPoints.Count;
             double reach = double.NegativeInfinity;
             foreach (Vector3D point in allPoints)
                 reach = Math.Max(reach, (point - centre).Length);
