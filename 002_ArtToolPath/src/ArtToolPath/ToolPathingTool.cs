@@ -108,7 +108,7 @@ namespace ArtToolPath
                 p.SetProgress(n, max);
                 // Float division stops integer division from truncating to 0 until the last
                 // entity. Example: 3 of 8 gives 37.
-                s_setTotalProgressValueMethodInfo.Invoke(Globals.MdiParent, new object[] { (int)(((float)n / (float)max) * 100.0f) });
+                s_setTotalProgressValueMethodInfo.Invoke(Globals.MdiParent, new object[] { (int)(((float)n / max) * 100.0f) });
                 // Lets the window repaint and handle input between entities, so event handlers can
                 // run in the middle of this loop.
                 Application.DoEvents();
@@ -171,7 +171,7 @@ namespace ArtToolPath
                 }
 
                 p.SetProgress(j, count);
-                s_setTotalProgressValueMethodInfo.Invoke(Globals.MdiParent, new object[] { (int)(((float)j / (float)count) * 100.0f) });
+                s_setTotalProgressValueMethodInfo.Invoke(Globals.MdiParent, new object[] { (int)(((float)j / count) * 100.0f) });
                 Application.DoEvents();
             }
 
@@ -299,8 +299,8 @@ namespace ArtToolPath
             List<IList<DSegment2D>> paths = new List<IList<DSegment2D>>();
             for (int i = 1; i <= numPasses; i++)
             {
-                double cI = (cutInTop - cleanupPassThickness) / numPasses * (double)i;
-                double cU = (cutInBottom - cleanupPassThickness) / numPasses * (double)i;
+                double cI = (cutInTop - cleanupPassThickness) / numPasses * i;
+                double cU = (cutInBottom - cleanupPassThickness) / numPasses * i;
 
                 IList<DSegment2D> segments = GenerateThreadMillRegularPath(
                     strategy.Leadin, strategy.Leadout,
@@ -633,7 +633,7 @@ namespace ArtToolPath
                 p.SetProgress(n, max);
                 p.SetProgressText(StringLookup.wa(-147103626) + n + StringLookup.wa(-147117801) + max + StringLookup.wa(-147125797));
                 s_setProgressMessageMethodInfo.Invoke(Globals.MdiParent, new object[] { StringLookup.wa(-147103645) + n + StringLookup.wa(-147117801) + max + StringLookup.wa(-147125797) });
-                s_setTotalProgressValueMethodInfo.Invoke(Globals.MdiParent, new object[] { (int)(((float)n / (float)max) * 100.0f) });
+                s_setTotalProgressValueMethodInfo.Invoke(Globals.MdiParent, new object[] { (int)(((float)n / max) * 100.0f) });
 
                 LinearToolPath toolpath = (LinearToolPath)pair.Key.GetToolPath(pair.Value);
                 if (!toolpath.Strategy.AutoPlaceBridges)
