@@ -194,8 +194,8 @@ namespace ArtGeometry
 				{
 					list.Add(new DPoint2D(centre.X + radius * vector2D2.X, centre.Y + radius * vector2D2.Y));
 				}
-				// 3.1415926535897931 is π, the opposite direction on the circle.
-				double num3 = num2 + 3.1415926535897931;
+				// Adding π gives the opposite direction on the circle.
+				double num3 = num2 + Math.PI;
 				if (arc1.IsWithinAngle(num3))
 				{
 					list.Add(new DPoint2D(centre.X - radius * vector2D2.X, centre.Y - radius * vector2D2.Y));
@@ -259,7 +259,7 @@ namespace ArtGeometry
 			{
 				num = Math.Min(num, Methods.MinDistance2D(line, new DPoint2D(centre.X + vector2D2.X, centre.Y + vector2D2.Y)));
 			}
-			direction += 3.1415926535897931;
+			direction += Math.PI;
 			if (arc.IsWithinAngle(direction))
 			{
 				num = Math.Min(num, Methods.MinDistance2D(line, new DPoint2D(centre.X - vector2D2.X, centre.Y - vector2D2.Y)));
@@ -758,7 +758,7 @@ namespace ArtGeometry
 						num = Math.Min(num, dPoint2D2.ToVector2D().Minus(vector2D8).Length);
 					}
 				}
-				if (dArc2D.IsWithinAngle(num2 + 3.1415926535897931))
+				if (dArc2D.IsWithinAngle(num2 + Math.PI))
 				{
 					DLine2D dLine2D2 = new DLine2D(new DPoint2D(vector2D9), new DPoint2D(vector2D9.Minus(direction3.Times(num3))));
 					DPoint2D dPoint2D2 = Intersections.Intersect(dLine2D2, dLine2D);
@@ -1238,11 +1238,11 @@ namespace ArtGeometry
 			if (segment is DLine2D)
 			{
 				double num = DPoint2D.AngleRadians(segment.P1, new DPoint2D(x, y), segment.P2);
-				if (num > 3.1415926535897931)
+				if (num > Math.PI)
 				{
 					num -= 6.283185307179586;
 				}
-				return num * 180.0 / 3.1415926535897931;
+				return num * 180.0 / Math.PI;
 			}
 			if (!(segment is DArc2D))
 			{
@@ -1262,7 +1262,7 @@ namespace ArtGeometry
 			// Past a half turn, the chord angle alone cannot tell whether the arc passes between
 			// the point and the chord. The bulge test decides this, and when it passes, a full
 			// turn is taken off the angle.
-			if (num2 > 3.1415926535897931)
+			if (num2 > Math.PI)
 			{
 				Vector2D vector2D = dArc2D.P1.ToVector2D();
 				Vector2D vector2D2 = dArc2D.P2.ToVector2D();
@@ -1284,17 +1284,17 @@ namespace ArtGeometry
 			{
 				num2 = -num2;
 			}
-			return num2 * 180.0 / 3.1415926535897931;
+			return num2 * 180.0 / Math.PI;
 		}
 
 		private static double DeltaAngle2D(Vector2D lastVector, Vector2D position, Vector2D nextVector)
 		{
 			double num = DPoint2D.AngleRadians(lastVector, position, nextVector);
-			if (num > 3.1415926535897931)
+			if (num > Math.PI)
 			{
 				num -= 6.283185307179586;
 			}
-			return num * 180.0 / 3.1415926535897931;
+			return num * 180.0 / Math.PI;
 		}
 
 		/// <summary>
