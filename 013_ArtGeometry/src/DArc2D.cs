@@ -671,8 +671,7 @@ namespace ArtGeometry
                 i += 1;
             }
             while (SB != SBold);
-            double rv = C + SB;
-            return rv;
+            return C + SB;
         }
 
         private static double SmallBulgeWidthHighAccuracy(double stepDist, double p1p2, double absBulge)

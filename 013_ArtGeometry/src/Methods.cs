@@ -946,8 +946,7 @@ namespace ArtGeometry
 				}
 				else
 				{
-					DPoint2D result = Methods.GetPoint2D(segment, num);
-					return result;
+					return Methods.GetPoint2D(segment, num);
 				}
 				dSegment2D = segment;
 			}
@@ -1445,8 +1444,7 @@ namespace ArtGeometry
 
         public static double MaxDistanceFrom2D(IList<DSegment2D> referenceArea, DLine2D candidateLine)
         {
-            double result = Math.Max(Methods.MinDistance2D(referenceArea, candidateLine.P1), Methods.MinDistance2D(referenceArea, candidateLine.P2));
-            return result;
+            return Math.Max(Methods.MinDistance2D(referenceArea, candidateLine.P1), Methods.MinDistance2D(referenceArea, candidateLine.P2));
         }
 
 		/// <summary>
