@@ -237,8 +237,7 @@ internal sealed partial class Polygon
         }
         ClipBelowLevel(polygons, level);
         SplitAtLevel(polygons, level);
-        IList<IList<Polygon>> rings = GroupIntoRings(polygons);
-        return rings;
+        return GroupIntoRings(polygons);
     }
 
     private static IList<IList<Polygon>> GroupIntoRings(IList<Polygon> polygons)

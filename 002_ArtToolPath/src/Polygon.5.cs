@@ -216,8 +216,7 @@ internal sealed partial class Polygon
         Polygon polygon = new Polygon {IsReversed = reversed, Axis = axis, BasisY = normal, startAngle = 0f, endAngle = 0f, CursorIndex = 1};
         polygon.vertices.Add(segment.P13D.ToVector3D());
         polygon.vertices.Add(segment.P23D.ToVector3D());
-        var result = new List<Polygon> {polygon};
-        return result;
+        return new List<Polygon> {polygon};
     }
 
     /// <summary>

@@ -179,8 +179,7 @@ internal sealed partial class Polygon
                 points.AddRange(this.vertices.GetRange(this.CursorIndex.Value + 1, this.vertices.Count - this.CursorIndex.Value - 1));
             }
         }
-        IList<Vector3D> result = Triangulate(points);
-        return result;
+        return Triangulate(points);
     }
 
     /// <summary>

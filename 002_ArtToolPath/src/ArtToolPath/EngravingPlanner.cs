@@ -556,8 +556,7 @@ namespace ArtToolPath
                 Net = Routes(RingObject, null, ((ContourNester.InnerContour)RingObject).GetSubHoles(), CutterRadius);
             }
             Net.CalculateDistances();
-            List<ProximityNet<ContourNester.ContourBase>.Node> Visited = LRecurseFromLast(Net);
-            return Visited;
+            return LRecurseFromLast(Net);
         }
 
         /// <summary>

@@ -1663,8 +1663,7 @@ namespace ArtToolPath
             else
                 MoveRouteToShortest(route);
             double offset = Methods.Length2D(route[closestSegmentIndex]) / 2;
-            ClosedToolPath toolpath = new ClosedToolPath(route, parent, (strategy.Leadin == null) ? null : new LeadinParameters(strategy.Leadin), (strategy.Leadout == null) ? null : new LeadoutParameters(strategy.Leadout), closestSegmentIndex, offset, !parent.IsOutsideShape);
-            return toolpath;
+            return new ClosedToolPath(route, parent, (strategy.Leadin == null) ? null : new LeadinParameters(strategy.Leadin), (strategy.Leadout == null) ? null : new LeadoutParameters(strategy.Leadout), closestSegmentIndex, offset, !parent.IsOutsideShape);
         }
 
         /// <summary>
