@@ -64,6 +64,16 @@ namespace ToolShop.Tests
             return shown;
         }
 
+        // A V-bit in the tool defaults and in slot 1 of the tool changer, for diamond cuts.
+        private static void SaveVBit()
+        {
+            ToolDefaults vbit = new ToolDefaults("V-bit", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.Depth });
+            IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
+            all["V-bit"] = vbit;
+            ToolDefaults.SaveDefaults(all);
+            ToolPathTests.SaveChanger(1, "V-bit", vbit);
+        }
+
         private static void Set(object tool, ToolParameter parameter, double value)
         {
             tool.GetType().GetProperty(parameter.Name).SetValue(tool, value);
@@ -105,11 +115,7 @@ namespace ToolShop.Tests
             using (ToolPathBench bench = Bench())
             {
                 ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
-                ToolDefaults vbit = new ToolDefaults("V-bit", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.Depth });
-                IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
-                all["V-bit"] = vbit;
-                ToolDefaults.SaveDefaults(all);
-                ToolPathTests.SaveChanger(1, "V-bit", vbit);
+                SaveVBit();
 
                 List<Form> shown = OkInTheEngravingDialog(bench, "StartDiamondCut", strategy =>
                 {
@@ -136,11 +142,7 @@ namespace ToolShop.Tests
             using (ToolPathBench bench = Bench())
             {
                 ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
-                ToolDefaults vbit = new ToolDefaults("V-bit", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.Depth });
-                IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
-                all["V-bit"] = vbit;
-                ToolDefaults.SaveDefaults(all);
-                ToolPathTests.SaveChanger(1, "V-bit", vbit);
+                SaveVBit();
 
                 OkInTheEngravingDialog(bench, "StartDiamondCut", strategy =>
                 {
