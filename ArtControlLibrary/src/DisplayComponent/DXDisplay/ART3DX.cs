@@ -1673,7 +1673,7 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 						}
 						CustomVertex.PositionColored[] tmpARG1 = (CustomVertex.PositionColored[])vb.Lock(datalock, typeof(CustomVertex.PositionColored), LockFlags.None, numVertices);
 
-						int temp = (int)(datalock / vertexsize);
+						int temp = datalock / vertexsize;
 						CustomVertex.PositionColored[] array = (CustomVertex.PositionColored[])m_pVertexData;
 						for (int m = 0; m < numVertices[0]; m++)
 						{
@@ -2454,13 +2454,13 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 
 			object viewport = m_pDevice.Viewport;
 			// get near point (z = 0)
-			vectorClose.Z = (float)0;
+			vectorClose.Z = 0;
 			vectorNear = Vector3.Unproject(vectorClose, viewport, m_MatrixProjection, m_MatrixView, m_MatrixWorld);
 			pair.xnear = vectorNear.X;
 			pair.ynear = vectorNear.Y;
 			pair.znear = vectorNear.Z;
 			// get far point (z = 1)
-			vectorClose.Z = (float)1;
+			vectorClose.Z = 1;
 			vectorFar = Vector3.Unproject(vectorClose, viewport, m_MatrixProjection, m_MatrixView, m_MatrixWorld);
 			// store far point values
 			pair.xfar = vectorFar.X;
@@ -2472,9 +2472,9 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 			// ray parallel to the plane has no single intersection.
 			vectorIntersect = Plane.IntersectLine(m_CurrentView.CoordinatePlane, vectorNear, vectorFar);
 
-			pair.xreal = (float)vectorIntersect.X;
-			pair.yreal = (float)vectorIntersect.Y;
-			pair.zreal = (float)vectorIntersect.Z;
+			pair.xreal = vectorIntersect.X;
+			pair.yreal = vectorIntersect.Y;
+			pair.zreal = vectorIntersect.Z;
 
 			return pair;
 
@@ -2872,9 +2872,9 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 			if (m_bHas3DStartPoint)
 			{
 				VectorPair touenquiry = new VectorPair();
-				touenquiry.xreal = (float)m_3DStartPoint.X;
-				touenquiry.yreal = (float)m_3DStartPoint.Y;
-				touenquiry.zreal = (float)m_3DStartPoint.Z;
+				touenquiry.xreal = m_3DStartPoint.X;
+				touenquiry.yreal = m_3DStartPoint.Y;
+				touenquiry.zreal = m_3DStartPoint.Z;
 				VectorPair spnt = this.ConvertToMouseCoordinates(touenquiry);
 				m_ptMouseStart.screenX = spnt.xreal;
 				m_ptMouseStart.screenY = spnt.yreal;
@@ -3242,7 +3242,7 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 				currentColor = (selected == true ? Color.Red : Color.Magenta);
 			LineSegmentList glines = VertexBuffers[Globals.GetWorkSheetName(entity.SheetNumber)];
 			LineSegmentList bridgeLines = VertexBuffers[Globals.GetBridgeName(entity.SheetNumber)];
-			object temp = entity as Entity;
+			object temp = entity;
 			// follow the references down until the simplest toolpath is reached
 			if (temp is ArtDataSet.IComplexShape)
 			{
@@ -3556,7 +3556,7 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 				{
 					// The perspective near plane is held at no less than 1, which keeps depth
 					// precision from collapsing at the default value of 0.001.
-					projMatrix = Matrix.PerspectiveFovRH(0.7853982f, (float)this.Width / (float)this.Height, ((ZNearPlane < 1f) ? 1 : ZNearPlane), ZFarPlane);
+					projMatrix = Matrix.PerspectiveFovRH(0.7853982f, (float)this.Width / this.Height, ((ZNearPlane < 1f) ? 1 : ZNearPlane), ZFarPlane);
 				}
 				else
 				{
@@ -3570,12 +3570,12 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 					if (this.Width > this.Height)
 					{
 						wHeight = m_CurrentView.ActiveWorkCentreRadius * 2.0f;
-						wWidth = wHeight * ((float)this.Width / (float)this.Height);
+						wWidth = wHeight * ((float)this.Width / this.Height);
 					}
 					else
 					{
 						wWidth = m_CurrentView.ActiveWorkCentreRadius * 2.0f;
-						wHeight = wWidth * ((float)this.Height / (float)this.Width);
+						wHeight = wWidth * ((float)this.Height / this.Width);
 					}
 					projMatrix = Matrix.OrthoRH(wWidth * m_CurrentView.OrthoZoomFactor, wHeight * m_CurrentView.OrthoZoomFactor, ZNearPlane, ZFarPlane);
 				}
