@@ -15,7 +15,7 @@ namespace ArtDataSet.SaveFileTypes.Legacy
 			OpenContour reopenedOpenContour = new OpenContour();
 			foreach (ToolPathData_1_4_1 tpData in toolPaths)
 			{
-				reopenedOpenContour.RawToolPaths.Add((LinearToolPath)tpData.RecreateToolPath());
+				reopenedOpenContour.RawToolPaths.Add(tpData.RecreateToolPath());
 			}
 			return reopenedOpenContour;
 		}
