@@ -835,7 +835,7 @@ namespace ArtDataSet
             // point, so the outer shape is simply made an outside shape and the inner one not.
             if (!outside.IsOutsideShape)
             {
-                ClosedShape outShape = outside as ClosedShape;
+                ClosedShape outShape = outside;
                 if (outShape == null || !outShape.IsOutsideShape ||
                     (outShape.RawHoles.Count <= 0 && outShape.RawOpenContours.Count <= 0))
                 {
