@@ -464,7 +464,7 @@ namespace ArtManagedLibrary
                     theCode = null;
                 }
                 // Format of String cncFileName is modified here to show percentage completion.
-                int percentageProgress = (int)(((double)i / (double)size) * 100);
+                int percentageProgress = (int)(((double)i / size) * 100);
 
                 //simple optimization to prevent ReportProgress from being called if not required.
                 // Invokes a call to progressChanged event of BackgroundWorker
