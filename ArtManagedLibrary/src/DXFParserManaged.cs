@@ -299,13 +299,13 @@ namespace ArtManagedLibrary
 					switch (Globals.DXFFileUnits)
 					{
 						case "Millimeters":
-							DXFFileUnitConversion = (double)(1);
+							DXFFileUnitConversion = 1;
 							break;
 						case "Centimeters":
-							DXFFileUnitConversion = (double)(10);
+							DXFFileUnitConversion = 10;
 							break;
 						case "Meters":
-							DXFFileUnitConversion = (double)(1000);
+							DXFFileUnitConversion = 1000;
 							break;
 						case "Microinches":
 							DXFFileUnitConversion = 0.0000254;
