@@ -73,7 +73,7 @@ namespace ArtManagedLibrary.OldDXF
             {
                 double start = this._StartAngle * Math.PI / 180.0;
                 double end = this._EndAngle * Math.PI / 180.0;
-                Bounds b = ((DSegment2D)new DArc2D(new DPoint2D(this.getCentreX(), this.getCentreY()), this.getRadius(), start, end, true)).Bounds;
+                Bounds b = new DArc2D(new DPoint2D(this.getCentreX(), this.getCentreY()), this.getRadius(), start, end, true).Bounds;
                 return new Bounds(b.XMin, b.YMin, this.getCentreZ(), b.XMax, b.YMax, this.getCentreZ());
             }
         }
