@@ -372,11 +372,11 @@ namespace ArtManagedLibrary.OldDXF
 		// The arc's bulge is read from the end vertex of each segment, the same rule that
 		// reverse() keeps.
 		if( first.hasBulge() ) {
-		    ret = ((DSegment2D)new DArc2D( new DPoint2D(last.getX(), last.getY()),
+		    ret = new DArc2D( new DPoint2D(last.getX(), last.getY()),
 				      new DPoint2D(first.getX(), first.getY()),
-				      first.getBulge() )).Bounds;
-		} else ret = ((DSegment2D)new DLine2D( new DPoint2D(last.getX(), last.getY()),
-					  new DPoint2D(first.getX(), first.getY()) )).Bounds;
+				      first.getBulge() ).Bounds;
+		} else ret = new DLine2D( new DPoint2D(last.getX(), last.getY()),
+					  new DPoint2D(first.getX(), first.getY()) ).Bounds;
 		bool hasZ = first.hasZ();
 		// The Z range starts from the first vertex that has a Z. If no vertex has one, the range
 		// is 0 to 0.
@@ -387,11 +387,11 @@ namespace ArtManagedLibrary.OldDXF
 		    last = first;
 		    first = verts.Current;
 		    if( first.hasBulge() ) {
-			ret = ret.Combine( ((DSegment2D)new DArc2D( new DPoint2D(last.getX(), last.getY()), 
+			ret = ret.Combine( new DArc2D( new DPoint2D(last.getX(), last.getY()), 
 						       new DPoint2D(first.getX(), first.getY()),
-						       first.getBulge() )).Bounds );
-		    } else ret = ret.Combine( ((DSegment2D)new DLine2D(new DPoint2D(last.getX(), last.getY()),
-							  new DPoint2D(first.getX(), first.getY()))).Bounds );
+						       first.getBulge() ).Bounds );
+		    } else ret = ret.Combine( new DLine2D(new DPoint2D(last.getX(), last.getY()),
+							  new DPoint2D(first.getX(), first.getY())).Bounds );
 		    if( first.hasZ() ){
 			if( hasZ ) {
 			    min3d = Math.Min( min3d, first.getZ() );
