@@ -715,7 +715,7 @@ namespace ArtToolPath
                                 {
                                     removeParams.Add( atResponse, null );
                                 }
-                                percent = (int)(((double)++actualCount / (double)total) * 100.0);
+                                percent = (int)(((double)++actualCount / total) * 100.0);
                                 if ( percent > 100 )
                                 {
                                     percent = 100;
