@@ -115,7 +115,7 @@ namespace ArtToolPath
             //remove engravings on a closed shape
             for (int i = closed.FillCount() - 1; i >= 0; i--)
             {
-              Engraving engraving = closed.GetFill(i) as Engraving;
+              Engraving engraving = closed.GetFill(i);
               // Cleanup passes and thread-mill prefills survive; every other engraving at this index is
               // removed.
               if (engraving != null && !engraving.IsCleanupPass && !prefillIndices.Contains(i))
