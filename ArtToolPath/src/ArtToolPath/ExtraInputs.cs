@@ -284,7 +284,7 @@ namespace ArtToolPath
 
             // The end point comes from the last toolpath in the chain. With no links, that is the
             // toolpath this item was built from.
-            endPoint                = ((ToolPath)finalShape.ToolPaths[finalToolpathIndex]).EndPoint;
+            endPoint                = finalShape.ToolPaths[finalToolpathIndex].EndPoint;
             // This drops the cached array so the next EndPointAsArray read rebuilds it from the
             // new end point. Without it, callers would keep seeing the old coordinates.
             endPointAsArray         = null;
@@ -318,7 +318,7 @@ namespace ArtToolPath
                 link                = source.ToolPaths[toolPathIndex].PreviousLink;
             }
 
-            startPoint              = ((ToolPath)source.ToolPaths[toolPathIndex]).StartPoint;
+            startPoint              = source.ToolPaths[toolPathIndex].StartPoint;
             // This clears the cached array so StartPointAsArray is rebuilt from the new start
             // point.
             startPointAsArray       = null;
@@ -337,7 +337,7 @@ namespace ArtToolPath
             // The toolpath passed in is taken as the chain start without walking PreviousLink.
             // Callers pass either a toolpath with no PreviousLink or one that Add has already
             // walked back to.
-            startPoint          = ((ToolPath)cs.ToolPaths[toolPathIndex]).StartPoint;
+            startPoint          = cs.ToolPaths[toolPathIndex].StartPoint;
             initialRootShape    = finalRootShape = rootShape;
             // This must run after source and toolPathIndex are set, because the forward walk
             // starts from them.
@@ -491,7 +491,7 @@ namespace ArtToolPath
             allPoints.Add(spi);
             // Chains are grouped by the strategy's main tool. The cast assumes the toolpath is a
             // LinearToolPath and throws otherwise.
-            object grouper          = ((LinearToolPath)spi.Entity.ToolPaths[spi.ToolPathIndex]).Strategy.MainTool;
+            object grouper          = spi.Entity.ToolPaths[spi.ToolPathIndex].Strategy.MainTool;
             bool foundGrouper       = false;
 
             // Tools are compared with ToolTypeBuilder.EqualTools rather than dictionary key
