@@ -560,7 +560,7 @@ namespace ArtToolPath
 
                 cutOrderRibbonItem.Checked = true;
 
-                SettingsData.Globals.ActivateSelect.Invoke((object)MdiParent, null);
+                SettingsData.Globals.ActivateSelect.Invoke(MdiParent, null);
             }
 
             // frm is null when no dialog was shown.
@@ -577,7 +577,7 @@ namespace ArtToolPath
                 ShowCutOrderDialog(true, true, 1);
                 // This also runs when the dialog was cancelled. ShowCutOrderDialog calls
                 // ActivateSelect itself only on OK.
-                SettingsData.Globals.ActivateSelect.Invoke((object)MdiParent, null);
+                SettingsData.Globals.ActivateSelect.Invoke(MdiParent, null);
             }
         }
 
@@ -588,7 +588,7 @@ namespace ArtToolPath
                 ActivateHostForm();
 
                 ShowCutOrderDialog(true, false, 1);
-                SettingsData.Globals.ActivateSelect.Invoke((object)MdiParent, null);
+                SettingsData.Globals.ActivateSelect.Invoke(MdiParent, null);
             }
         }
 
