@@ -571,7 +571,7 @@ namespace ArtToolPath
                     this.DisplayForm.Art3D.StartPoints = GetStartPoints();
                     // The path finder key is the entity ID followed by the toolpathing index.
                     // Finders are created once per key and then reused.
-                    activeKey = ((Entity)endSelection.Shape).EntityID.ToString() + endSelection.ToolpathingIndex.ToString();
+                    activeKey = endSelection.Shape.EntityID.ToString() + endSelection.ToolpathingIndex.ToString();
                     if (!this.pathFinders.ContainsKey(this.activeKey))
                     {
                         this.CreatePathFinder();
@@ -637,7 +637,7 @@ namespace ArtToolPath
 
         private void CreatePathFinder()
         {
-            ClosedToolPath ctp = (ClosedToolPath)this.endSelection.Shape.GetClosedToolPath(this.endSelection.ToolpathingIndex);
+            ClosedToolPath ctp = this.endSelection.Shape.GetClosedToolPath(this.endSelection.ToolpathingIndex);
 
             DPoint3D p3d = ctp.EndPoint;
 
@@ -684,7 +684,7 @@ namespace ArtToolPath
                             spd.Z = dsp.GetStartCoords()[2];
                             spd.Shape = dsp.GetFirstShape();
                             spd.ToolpathingIndex = dsp.GetFirstToolPathIndex();
-                            spd.Layer = ((Entity)dsp.GetFirstShape()).Layer;
+                            spd.Layer = dsp.GetFirstShape().Layer;
                             usefulStartPoints.Add(spd);
                         }
                     }
@@ -713,7 +713,7 @@ namespace ArtToolPath
                         spd.Z = dsp.GetEndCoords()[2];
                         spd.Shape = dsp.GetLastShape();
                         spd.ToolpathingIndex = dsp.GetLastToolPathIndex();
-                        spd.Layer = ((Entity)dsp.GetLastShape()).Layer;
+                        spd.Layer = dsp.GetLastShape().Layer;
                         startPointsForCurLayer.Add(spd);
                     }
                 }
