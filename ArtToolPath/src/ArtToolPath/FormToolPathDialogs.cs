@@ -103,7 +103,7 @@ namespace ArtToolPath
 				if(cs==null)
 					continue;
 
-				foreach(ThreadMill i_tm in (cs as ClosedShape).GetThreadMills())
+				foreach(ThreadMill i_tm in cs.GetThreadMills())
 				{	
 					if(i_tm.IsCleanupPass)
 						continue;
