@@ -155,7 +155,7 @@ namespace ArtToolPath
                 Entity e = kvp.Key;
                 // opening checks
                 if (kvp.Key.IsOutsideShape ||
-                        (kvp.Key.OutsideShape == null || ((kvp.Key.OutsideShape is ClosedShape && ((ClosedShape)kvp.Key.OutsideShape).ClosedToolPathCount() == 0))))
+                        (kvp.Key.OutsideShape == null || ((kvp.Key.OutsideShape is ClosedShape && kvp.Key.OutsideShape.ClosedToolPathCount() == 0))))
                 {
                     if (!listOfShapes.Contains(e))
                     {
