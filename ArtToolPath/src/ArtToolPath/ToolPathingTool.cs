@@ -750,8 +750,8 @@ namespace ArtToolPath
 
                                 // The distance from the bridge start to the path end is the whole
                                 // segments after its segment plus what remains of its own segment.
-                                double distanceToTheEnd = Methods.Length2D(((LinearToolPath)toolpath).GetRange(bridge.Segment + 1, ((LinearToolPath)toolpath).Count - bridge.Segment - 1));
-                                distanceToTheEnd += Methods.Length2D(Methods.GetRemainderAfter2D(((LinearToolPath)toolpath)[bridge.Segment], bridge.StartPosition));
+                                double distanceToTheEnd = Methods.Length2D(toolpath.GetRange(bridge.Segment + 1, toolpath.Count - bridge.Segment - 1));
+                                distanceToTheEnd += Methods.Length2D(Methods.GetRemainderAfter2D(toolpath[bridge.Segment], bridge.StartPosition));
                                 if (distanceToTheEnd < bridge.Length) // if there will be a bridge going off the end, cut it off at the end instead
                                 {
                                     bridge.Length = distanceToTheEnd;
@@ -935,7 +935,7 @@ namespace ArtToolPath
                         // valid.
                         for (int i = shape.ClosedToolPathCount() - 1; i >= 0; i--)
                         {
-                            if (((LinearToolPath)shape.GetClosedToolPath(i)).IsNormalToolpath)
+                            if (shape.GetClosedToolPath(i).IsNormalToolpath)
                                 m_pdataSet.RemoveToolPath(shape, i);
                         }
                     }
@@ -956,7 +956,7 @@ namespace ArtToolPath
                         {
                             for (int i = hole.ClosedToolPathCount() - 1; i >= 0; i--)
                             {
-                                if (((LinearToolPath)hole.GetClosedToolPath(i)).IsNormalToolpath)
+                                if (hole.GetClosedToolPath(i).IsNormalToolpath)
                                     m_pdataSet.RemoveToolPath(hole, i);
                             }
                         }
@@ -1012,7 +1012,7 @@ namespace ArtToolPath
                     {
                         for (int i = shape.ClosedToolPathCount() - 1; i >= 0; i--)
                         {
-                            if (((LinearToolPath)shape.GetClosedToolPath(i)).IsDrillToolpath)
+                            if (shape.GetClosedToolPath(i).IsDrillToolpath)
                                 m_pdataSet.RemoveToolPath(shape, i);
                         }
                     }
@@ -1033,7 +1033,7 @@ namespace ArtToolPath
                         {
                             for (int i = hole.ClosedToolPathCount() - 1; i >= 0; i--)
                             {
-                                if (((LinearToolPath)hole.GetClosedToolPath(i)).IsDrillToolpath)
+                                if (hole.GetClosedToolPath(i).IsDrillToolpath)
                                     m_pdataSet.RemoveToolPath(hole, i);
                             }
                         }
@@ -1772,7 +1772,7 @@ namespace ArtToolPath
                 foreach (List<DSegment2D> route in path.Routes)
                 {
                     // Drill toolpaths have no lead-in and start at segment 0, position 0.
-                    ClosedToolPath toolpath = new ClosedToolPath(route, (ClosedShape)entity, (LeadinParameters)null, 0, 0, true);
+                    ClosedToolPath toolpath = new ClosedToolPath(route, (ClosedShape)entity, null, 0, 0, true);
                     toolpath.Strategy = new ToolpathingStrategy(strategy);
                     m_pdataSet.AddToolPath(toolpath, (ClosedShape)entity);
                 }
@@ -2710,7 +2710,7 @@ namespace ArtToolPath
                     double maxLength = MaxBridgeLength(binding.Source, binding.Id);
                     if (maxLength < binding.Connection.Length)
                         binding.Connection.Length = maxLength;
-                    Methods.FindNearestPoint2D((IList<DSegment2D>)binding.Source.GetToolPath(binding.Id), binding.Position, out int segment, out double position);
+                    Methods.FindNearestPoint2D(binding.Source.GetToolPath(binding.Id), binding.Position, out int segment, out double position);
                     binding.Connection.Segment = segment;
                     binding.Connection.StartPosition = position;
                     int bridgeIndex = dataSet.AddBridge(binding.Source, binding.Id, binding.Connection);
@@ -3131,7 +3131,7 @@ namespace ArtToolPath
                     pathFinder.GridInterval = 20.0;
                     DPoint3D startPoint = endShape.GetClosedToolPath(endIndex).StartPoint;
                     pathFinder.SetNewEnd(new DPoint2D(startPoint.X, startPoint.Y));
-                    pathFinder.FindPath2((System.ComponentModel.BackgroundWorker)null);
+                    pathFinder.FindPath2(null);
                     if (pathFinder.SolutionsAvailable.Count == 0)
                         return;
                     // Only the last entry of SolutionsAvailable is used.
