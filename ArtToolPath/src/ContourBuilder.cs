@@ -141,21 +141,21 @@ internal sealed class ContourBuilder
                             continue;
                         }
                     }
-                    DPoint2D crossing = Intersections.Intersect((DLine2D)firstLine, (DLine2D)secondLine);
+                    DPoint2D crossing = Intersections.Intersect(firstLine, secondLine);
                     if (crossing != null)
                     {
                         double distance;
                         double firstPosition;
                         // The crossing's height is interpolated along each edge. A ratio outside
                         // [0, 1] or NaN (a zero-length edge) falls back to the midpoint.
-                        Methods.FindNearestPoint2D((DSegment2D)firstLine, crossing, out distance, out firstPosition);
-                        double firstRatio = firstPosition / Methods.Length2D((DSegment2D)firstLine);
+                        Methods.FindNearestPoint2D(firstLine, crossing, out distance, out firstPosition);
+                        double firstRatio = firstPosition / Methods.Length2D(firstLine);
                         if (double.IsNaN(firstRatio) || firstRatio < 0 || firstRatio > 1)
                             firstRatio = 0.5;
                         double firstZ = firstLine.Z1 + firstRatio * (firstLine.Z2 - firstLine.Z1);
                         double secondPosition;
-                        Methods.FindNearestPoint2D((DSegment2D)secondLine, crossing, out distance, out secondPosition);
-                        double secondRatio = secondPosition / Methods.Length2D((DSegment2D)secondLine);
+                        Methods.FindNearestPoint2D(secondLine, crossing, out distance, out secondPosition);
+                        double secondRatio = secondPosition / Methods.Length2D(secondLine);
                         if (double.IsNaN(secondRatio) || secondRatio < 0 || secondRatio > 1)
                             secondRatio = 0.5;
                         double secondZ = secondLine.Z1 + secondRatio * (secondLine.Z2 - secondLine.Z1);
@@ -1254,7 +1254,7 @@ internal sealed class ContourBuilder
         double startDistance = double.PositiveInfinity;
         for (int i = 0; i < points.Count - 1; i++)
         {
-            double distance = Methods.MinDistance2D((DLine2D)new DLine3D(points[i], points[i + 1]), start);
+            double distance = Methods.MinDistance2D(new DLine3D(points[i], points[i + 1]), start);
             if (distance < startDistance)
             {
                 startDistance = distance;
@@ -1263,21 +1263,21 @@ internal sealed class ContourBuilder
         }
         // The closing segment from the last point back to the first counts too, and it wins only
         // when strictly nearer.
-        if (Methods.MinDistance2D((DLine2D)new DLine3D(points[points.Count - 1], points[0]), start) < startDistance)
+        if (Methods.MinDistance2D(new DLine3D(points[points.Count - 1], points[0]), start) < startDistance)
             startSection = points.Count - 1;
         DPoint2D end = new DPoint2D(chain[chain.Count - 1].ToVector2D());
         int endSection = -1;
         double endDistance = double.PositiveInfinity;
         for (int i = 0; i < points.Count - 1; i++)
         {
-            double distance = Methods.MinDistance2D((DLine2D)new DLine3D(points[i], points[i + 1]), end);
+            double distance = Methods.MinDistance2D(new DLine3D(points[i], points[i + 1]), end);
             if (distance < endDistance)
             {
                 endDistance = distance;
                 endSection = i;
             }
         }
-        if (Methods.MinDistance2D((DLine2D)new DLine3D(points[points.Count - 1], points[0]), end) < endDistance)
+        if (Methods.MinDistance2D(new DLine3D(points[points.Count - 1], points[0]), end) < endDistance)
             endSection = points.Count - 1;
         if (endSection >= startSection)
         {
