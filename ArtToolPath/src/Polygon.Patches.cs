@@ -88,7 +88,7 @@ internal sealed partial class Polygon
             // Skips the face itself and both neighbours, and any face the point is not below. The
             // -tolerance/1000 margin lets a point lying on a face's plane count as not blocked by
             // it.
-            if ((i == index) || ((object) polygons[i] == (object) next) || ((object) polygons[i] == (object) previous) ||
+            if ((i == index) || (polygons[i] == next) || (polygons[i] == previous) ||
                 (polygons[i].BasisY.Dot(point.Minus(polygons[i].vertices[0])) >= -tolerance/1000))
             {
                 continue;
