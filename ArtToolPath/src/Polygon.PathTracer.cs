@@ -65,9 +65,9 @@ sealed partial class Polygon
         List<DSegment2D> lines = new List<DSegment2D>();
         for (int i = 0; i < vertices.Count - 1; i++)
         {
-            lines.Add((DSegment2D)new DLine3D(vertices[i], vertices[i+1]));
+            lines.Add(new DLine3D(vertices[i], vertices[i+1]));
         }
-        lines.Add((DSegment2D)new DLine3D(vertices[vertices.Count-1], vertices[0]));
+        lines.Add(new DLine3D(vertices[vertices.Count-1], vertices[0]));
 
         DPoint2D point = new DPoint2D(p.ToVector2D());
 
@@ -113,11 +113,11 @@ sealed partial class Polygon
         {
             var other = tempIncrement.ToVector2D();
             if (other.Dot(tempIncrement2.ToVector2D()) > 0)
-                return ((DLine2D)console).IsRightOfOrOnLine(point)
-                    && ((DLine2D)innerLine).IsRightOfOrOnLine(point);
+                return console.IsRightOfOrOnLine(point)
+                    && innerLine.IsRightOfOrOnLine(point);
             else
-                return ((DLine2D)console).IsRightOfOrOnLine(point)
-                    || ((DLine2D)innerLine).IsRightOfOrOnLine(point);
+                return console.IsRightOfOrOnLine(point)
+                    || innerLine.IsRightOfOrOnLine(point);
         }
 
         Vector2D newDisp = tempIncrement2.ToVector2D();
@@ -126,41 +126,41 @@ sealed partial class Polygon
         // convex turns need all boundaries, reflex turns accept either side.
         if (newDisp.Dot(disp.Rotate90()) >= 0)
         {
-            if (((DLine2D)console).IsRightOfOrOnLine(point))
+            if (console.IsRightOfOrOnLine(point))
             {
                 Vector2D newDisp2 = tempIncrement2.ToVector2D();
 
                 if (newDisp2.Rotate90().Dot(tempIncrement.ToVector2D()) >= 0)
                     return true;
                 else
-                    return ((DLine2D)innerLine).IsRightOfOrOnLine(point);
+                    return innerLine.IsRightOfOrOnLine(point);
             }
             Vector2D newDisp3 = disp.RotateNeg90();
             if (newDisp3.Dot(tempIncrement.ToVector2D()) > 0)
-                return ((DLine2D)outerLine).IsRightOfOrOnLine(point)
-                    && ((DLine2D)innerLine).IsRightOfOrOnLine(point);
-            return ((DLine2D)outerLine).IsRightOfOrOnLine(point)
-                || ((DLine2D)innerLine).IsRightOfOrOnLine(point);
+                return outerLine.IsRightOfOrOnLine(point)
+                    && innerLine.IsRightOfOrOnLine(point);
+            return outerLine.IsRightOfOrOnLine(point)
+                || innerLine.IsRightOfOrOnLine(point);
         }
         else
         {
             Vector2D newDisp3 = disp.RotateNeg90();
             if (newDisp3.Dot(tempIncrement.ToVector2D()) > 0)
-                return ((DLine2D)innerLine).IsRightOfOrOnLine(point)
-                    && ((DLine2D)outerLine).IsRightOfOrOnLine(point)
-                    && ((DLine2D)console).IsRightOfOrOnLine(point);
+                return innerLine.IsRightOfOrOnLine(point)
+                    && outerLine.IsRightOfOrOnLine(point)
+                    && console.IsRightOfOrOnLine(point);
             else
             {
-                if (((DLine2D)innerLine).IsRightOfOrOnLine(point))
+                if (innerLine.IsRightOfOrOnLine(point))
                 {
                     if (tempIncrement.ToVector2D().Rotate90().Dot(tempIncrement2.ToVector2D()) <= 0)
                         return true;
 
-                    return ((DLine2D)console).IsRightOfOrOnLine(point);
+                    return console.IsRightOfOrOnLine(point);
                 }
                 else
-                    return ((DLine2D)outerLine).IsRightOfOrOnLine(point)
-                        && ((DLine2D)console).IsRightOfOrOnLine(point);
+                    return outerLine.IsRightOfOrOnLine(point)
+                        && console.IsRightOfOrOnLine(point);
             }
 
         }
