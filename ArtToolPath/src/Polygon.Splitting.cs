@@ -101,17 +101,17 @@ internal sealed partial class Polygon
             foreach (DLine2D forwardLine in forwardLines)
             {
                 DPoint2D point = Intersections.Intersect(backLine, forwardLine);
-                if (point != null && point != ((DSegment2D)backLines[0]).P1)
+                if (point != null && point != backLines[0].P1)
                 {
                     double length = 0;
                     // The path length is the full length of every earlier segment on each side
                     // plus the partial run to the crossing. For example, back lengths 3 and 4 with
                     // the crossing 1 along the third segment, plus forward length 2 with the
                     // crossing 0.5 along the second, give 3 + 4 + 1 + 2 + 0.5 = 10.5.
-                    for (int k = 0; k < backIndex; k++) { length += Methods.Length2D((DSegment2D)backLines[k]); }
-                    for (int k = 0; k < forwardIndex; k++) { length += Methods.Length2D((DSegment2D)forwardLines[k]); }
-                    length += DPoint2D.Distance(((DSegment2D)backLines[backIndex]).P1, point);
-                    length += DPoint2D.Distance(((DSegment2D)forwardLines[forwardIndex]).P1, point);
+                    for (int k = 0; k < backIndex; k++) { length += Methods.Length2D(backLines[k]); }
+                    for (int k = 0; k < forwardIndex; k++) { length += Methods.Length2D(forwardLines[k]); }
+                    length += DPoint2D.Distance(backLines[backIndex].P1, point);
+                    length += DPoint2D.Distance(forwardLines[forwardIndex].P1, point);
 
                     if (length < bestLength)
                     {
@@ -150,13 +150,13 @@ internal sealed partial class Polygon
         // the crossing lies exactly on the start of that segment, no trimmed piece is added.
         List<DLine2D> backPath = new List<DLine2D>();
         for (int k = 0; k < backSegment; k++) { backPath.Add(backLines[k]); }
-        if (crossing == ((DSegment2D)backLines[backSegment]).P2) { backPath.Add(backLines[backSegment]); }
-        else if (crossing != ((DSegment2D)backLines[backSegment]).P1) { backPath.Add(new DLine2D(((DSegment2D)backLines[backSegment]).P1, crossing)); }
+        if (crossing == backLines[backSegment].P2) { backPath.Add(backLines[backSegment]); }
+        else if (crossing != backLines[backSegment].P1) { backPath.Add(new DLine2D(backLines[backSegment].P1, crossing)); }
 
         List<DLine2D> forwardPath = new List<DLine2D>();
         for (int k = 0; k < forwardSegment; k++) { forwardPath.Add(forwardLines[k]); }
-        if (crossing == ((DSegment2D)forwardLines[forwardSegment]).P2) { forwardPath.Add(forwardLines[forwardSegment]); }
-        else if (crossing != ((DSegment2D)forwardLines[forwardSegment]).P1) { forwardPath.Add(new DLine2D(((DSegment2D)forwardLines[forwardSegment]).P1, crossing)); }
+        if (crossing == forwardLines[forwardSegment].P2) { forwardPath.Add(forwardLines[forwardSegment]); }
+        else if (crossing != forwardLines[forwardSegment].P1) { forwardPath.Add(new DLine2D(forwardLines[forwardSegment].P1, crossing)); }
 
         // cut runs from the last back vertex, through the peak vertex or vertices, to the last
         // forward vertex, and ends with the apex point. Each path segment after the first moves
@@ -180,7 +180,7 @@ internal sealed partial class Polygon
             if ((forwardVertex += 1) == polygon.vertices.Count) { forwardVertex = 0; }
             cut.Add(polygon.vertices[forwardVertex]);
         }
-        Vector2D apex = ((DSegment2D)backPath[backPath.Count - 1]).P2.ToVector2D();
+        Vector2D apex = backPath[backPath.Count - 1].P2.ToVector2D();
         Vector3D reference = polygon.vertices[peakStart];
         double referenceZ = reference.Z;
         // Lifts the 2D crossing onto the contour's plane. BasisY is used as the plane normal, so
@@ -228,7 +228,7 @@ internal sealed partial class Polygon
             int leftOffset = 0;
             foreach (DLine3D edge in leftEdges)
             {
-                if (((DSegment2D)edge).P13D.ToVector3D() == leftStart) { break; }
+                if (edge.P13D.ToVector3D() == leftStart) { break; }
                 leftOffset++;
             }
             // Rotates the edge list so it starts just after the edge beginning at leftStart. The
@@ -239,7 +239,7 @@ internal sealed partial class Polygon
             int leftFree = 0;
             // Skips boundary edges that have no neighbouring contour. leftFree counts them so the
             // vertex index can be moved by the same amount.
-            while (tracer.FindSharedContours(((DSegment2D)leftEdges[0]).P13D.ToVector3D(), ((DSegment2D)leftEdges[0]).P23D.ToVector3D(), left).Count == 0)
+            while (tracer.FindSharedContours(leftEdges[0].P13D.ToVector3D(), leftEdges[0].P23D.ToVector3D(), left).Count == 0)
             {
                 leftEdges.RemoveAt(0);
                 leftFree++;
@@ -249,26 +249,26 @@ internal sealed partial class Polygon
             int rightOffset = 0;
             foreach (DLine3D edge in rightEdges)
             {
-                if (((DSegment2D)edge).P13D.ToVector3D() == rightStart) { break; }
+                if (edge.P13D.ToVector3D() == rightStart) { break; }
                 rightOffset++;
             }
             rightEdges.AddRange(rightEdges.GetRange(0, rightOffset));
             rightEdges.RemoveRange(0, rightOffset + 1);
             int rightFree = 0;
-            while (tracer.FindSharedContours(((DSegment2D)rightEdges[0]).P13D.ToVector3D(), ((DSegment2D)rightEdges[0]).P23D.ToVector3D(), right).Count == 0)
+            while (tracer.FindSharedContours(rightEdges[0].P13D.ToVector3D(), rightEdges[0].P23D.ToVector3D(), right).Count == 0)
             {
                 rightEdges.RemoveAt(0);
                 rightFree++;
             }
 
-            List<Polygon> leftNeighbours = tracer.FindSharedContours(((DSegment2D)leftEdges[0]).P13D.ToVector3D(), ((DSegment2D)leftEdges[0]).P23D.ToVector3D(), left);
+            List<Polygon> leftNeighbours = tracer.FindSharedContours(leftEdges[0].P13D.ToVector3D(), leftEdges[0].P23D.ToVector3D(), left);
             int leftShift = 0;
             // An edge whose only neighbour is the opposite tracked contour is skipped. Stepping
             // across it would make the two sides meet early.
             while (leftNeighbours.Count == 1 && leftNeighbours[0] == right)
             {
                 leftShift++;
-                leftNeighbours = tracer.FindSharedContours(((DSegment2D)leftEdges[leftShift]).P13D.ToVector3D(), ((DSegment2D)leftEdges[leftShift]).P23D.ToVector3D(), left);
+                leftNeighbours = tracer.FindSharedContours(leftEdges[leftShift].P13D.ToVector3D(), leftEdges[leftShift].P23D.ToVector3D(), left);
             }
             int leftIndex = left.vertices.IndexOf(leftPrevious);
             // Left indices step forward from leftPrevious; right indices step backward from
@@ -281,12 +281,12 @@ internal sealed partial class Polygon
             if (leftIndex == left.vertices.Count) { leftIndex = 0; }
             Vector3D leftEdgeEnd = left.vertices[leftIndex];
 
-            List<Polygon> rightNeighbours = tracer.FindSharedContours(((DSegment2D)rightEdges[0]).P13D.ToVector3D(), ((DSegment2D)rightEdges[0]).P23D.ToVector3D(), right);
+            List<Polygon> rightNeighbours = tracer.FindSharedContours(rightEdges[0].P13D.ToVector3D(), rightEdges[0].P23D.ToVector3D(), right);
             int rightShift = 0;
             while (rightNeighbours.Count == 1 && rightNeighbours[0] == left)
             {
                 rightShift++;
-                rightNeighbours = tracer.FindSharedContours(((DSegment2D)rightEdges[rightShift]).P13D.ToVector3D(), ((DSegment2D)rightEdges[rightShift]).P23D.ToVector3D(), right);
+                rightNeighbours = tracer.FindSharedContours(rightEdges[rightShift].P13D.ToVector3D(), rightEdges[rightShift].P23D.ToVector3D(), right);
             }
             int rightIndex = right.vertices.IndexOf(rightNext);
             rightIndex -= rightFree + rightShift;
@@ -330,31 +330,31 @@ internal sealed partial class Polygon
                 {
                     // Edges that have zero length in 2D are skipped, since they cannot give a
                     // usable crossing.
-                    if (((DSegment2D)edge).P1.ToVector2D() != ((DSegment2D)edge).P2.ToVector2D())
+                    if (edge.P1.ToVector2D() != edge.P2.ToVector2D())
                     {
-                        DPoint2D hit = Intersections.Intersect((DLine2D)edge, probe);
+                        DPoint2D hit = Intersections.Intersect(edge, probe);
                         if (hit != null)
                         {
                             // A hit is ignored if the edge's end lies to the left of the probe and
                             // ahead of its start. On the right side the test is mirrored.
-                            if (probe.IsLeftOfLine(((DSegment2D)edge).P2) && probe.Displacement.Dot(((DSegment2D)edge).P2.ToVector2D() - probe.Position) >= 0) { continue; }
+                            if (probe.IsLeftOfLine(edge.P2) && probe.Displacement.Dot(edge.P2.ToVector2D() - probe.Position) >= 0) { continue; }
                             Vector3D plane = left.vertices[0];
                             double hitZ = plane.Z - hit.ToVector2D().Minus(plane.ToVector2D()).Dot(left.BasisY.ToVector2D()) / left.BasisY.Z;
                             Vector3D hitPoint = new Vector3D(hit.X, hit.Y, hitZ);
-                            leftEdgeStart = ((DSegment2D)edge).P13D.ToVector3D();
-                            leftEdgeEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                            leftEdgeStart = edge.P13D.ToVector3D();
+                            leftEdgeEnd = edge.P23D.ToVector3D();
                             leftPoint = hitPoint;
                             break;
                         }
                         // With no hit, the start of the first edge that has passed to the probe's
                         // right is taken instead. An edge that ends on the right with its start
                         // within toolSize/4 of the probe is also accepted.
-                        if (probe.IsRightOfOrOnLine(((DSegment2D)edge).P1)
-                            || probe.IsRightOfOrOnLine(((DSegment2D)edge).P2) && Intersections.Distance(probe, ((DSegment2D)edge).P1) < toolSize / 4)
+                        if (probe.IsRightOfOrOnLine(edge.P1)
+                            || probe.IsRightOfOrOnLine(edge.P2) && Intersections.Distance(probe, edge.P1) < toolSize / 4)
                         {
-                            Vector3D startPoint = ((DSegment2D)edge).P13D.ToVector3D();
-                            leftEdgeStart = ((DSegment2D)edge).P13D.ToVector3D();
-                            leftEdgeEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                            Vector3D startPoint = edge.P13D.ToVector3D();
+                            leftEdgeStart = edge.P13D.ToVector3D();
+                            leftEdgeEnd = edge.P23D.ToVector3D();
                             leftPoint = startPoint;
                             break;
                         }
@@ -364,28 +364,28 @@ internal sealed partial class Polygon
                 for (int k = 0; k < rightSkip; k++) { rightEdges.RemoveAt(0); }
                 foreach (DLine3D edge in rightEdges)
                 {
-                    if (((DSegment2D)edge).P1.ToVector2D() != ((DSegment2D)edge).P2.ToVector2D())
+                    if (edge.P1.ToVector2D() != edge.P2.ToVector2D())
                     {
-                        DPoint2D hit = Intersections.Intersect((DLine2D)edge, probe);
+                        DPoint2D hit = Intersections.Intersect(edge, probe);
                         if (hit != null)
                         {
-                            if (probe.IsRightOfLine(((DSegment2D)edge).P2) && probe.Displacement.Dot(((DSegment2D)edge).P2.ToVector2D() - probe.Position) >= 0) { continue; }
+                            if (probe.IsRightOfLine(edge.P2) && probe.Displacement.Dot(edge.P2.ToVector2D() - probe.Position) >= 0) { continue; }
                             // The Z for right-side hits is also taken from the left contour's
                             // plane, so both sides of the cut lie on one plane.
                             Vector3D plane = left.vertices[0];
                             double hitZ = plane.Z - hit.ToVector2D().Minus(plane.ToVector2D()).Dot(left.BasisY.ToVector2D()) / left.BasisY.Z;
                             Vector3D hitPoint = new Vector3D(hit.X, hit.Y, hitZ);
-                            rightEdgeStart = ((DSegment2D)edge).P13D.ToVector3D();
-                            rightEdgeEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                            rightEdgeStart = edge.P13D.ToVector3D();
+                            rightEdgeEnd = edge.P23D.ToVector3D();
                             rightPoint = hitPoint;
                             break;
                         }
-                        if (probe.IsLeftOfOrOnLine(((DSegment2D)edge).P1)
-                            || probe.IsLeftOfOrOnLine(((DSegment2D)edge).P2) && Intersections.Distance(probe, ((DSegment2D)edge).P1) < toolSize / 4)
+                        if (probe.IsLeftOfOrOnLine(edge.P1)
+                            || probe.IsLeftOfOrOnLine(edge.P2) && Intersections.Distance(probe, edge.P1) < toolSize / 4)
                         {
-                            Vector3D startPoint = ((DSegment2D)edge).P13D.ToVector3D();
-                            rightEdgeStart = ((DSegment2D)edge).P13D.ToVector3D();
-                            rightEdgeEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                            Vector3D startPoint = edge.P13D.ToVector3D();
+                            rightEdgeStart = edge.P13D.ToVector3D();
+                            rightEdgeEnd = edge.P23D.ToVector3D();
                             rightPoint = startPoint;
                             break;
                         }
@@ -480,12 +480,12 @@ internal sealed partial class Polygon
                 int rightOffset = 0;
                 foreach (DLine3D edge in rightEdges)
                 {
-                    if (((DSegment2D)edge).P13D.ToVector3D() == rightStart) { break; }
+                    if (edge.P13D.ToVector3D() == rightStart) { break; }
                     rightOffset++;
                 }
                 rightEdges.AddRange(rightEdges.GetRange(0, rightOffset));
                 rightEdges.RemoveRange(0, rightOffset + 1);
-                while (tracer.FindSharedContours(((DSegment2D)rightEdges[0]).P13D.ToVector3D(), ((DSegment2D)rightEdges[0]).P23D.ToVector3D(), right).Count == 0) { rightEdges.RemoveAt(0); }
+                while (tracer.FindSharedContours(rightEdges[0].P13D.ToVector3D(), rightEdges[0].P23D.ToVector3D(), right).Count == 0) { rightEdges.RemoveAt(0); }
                 for (int k = 0; k < rightSkip; k++) { rightEdges.RemoveAt(0); }
 
                 Vector3D point = default(Vector3D);
@@ -493,26 +493,26 @@ internal sealed partial class Polygon
                 Vector3D edgeEnd = default(Vector3D);
                 foreach (DLine3D edge in rightEdges)
                 {
-                    if (((DSegment2D)edge).P1.ToVector2D() != ((DSegment2D)edge).P2.ToVector2D())
+                    if (edge.P1.ToVector2D() != edge.P2.ToVector2D())
                     {
-                        DPoint2D hit = Intersections.Intersect((DLine2D)edge, probe);
+                        DPoint2D hit = Intersections.Intersect(edge, probe);
                         if (hit != null)
                         {
-                            if (probe.IsRightOfLine(((DSegment2D)edge).P2) && probe.Displacement.Dot(((DSegment2D)edge).P2.ToVector2D() - probe.Position) >= 0) { continue; }
+                            if (probe.IsRightOfLine(edge.P2) && probe.Displacement.Dot(edge.P2.ToVector2D() - probe.Position) >= 0) { continue; }
                             Vector3D plane = left.vertices[0];
                             double hitZ = plane.Z - hit.ToVector2D().Minus(plane.ToVector2D()).Dot(left.BasisY.ToVector2D()) / left.BasisY.Z;
                             Vector3D hitPoint = new Vector3D(hit.X, hit.Y, hitZ);
-                            edgeStart = ((DSegment2D)edge).P13D.ToVector3D();
-                            edgeEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                            edgeStart = edge.P13D.ToVector3D();
+                            edgeEnd = edge.P23D.ToVector3D();
                             point = hitPoint;
                             break;
                         }
-                        if (probe.IsLeftOfOrOnLine(((DSegment2D)edge).P1)
-                            || probe.IsLeftOfOrOnLine(((DSegment2D)edge).P2) && Intersections.Distance(probe, ((DSegment2D)edge).P1) < toolSize / 4)
+                        if (probe.IsLeftOfOrOnLine(edge.P1)
+                            || probe.IsLeftOfOrOnLine(edge.P2) && Intersections.Distance(probe, edge.P1) < toolSize / 4)
                         {
-                            Vector3D startPoint = ((DSegment2D)edge).P13D.ToVector3D();
-                            edgeStart = ((DSegment2D)edge).P13D.ToVector3D();
-                            edgeEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                            Vector3D startPoint = edge.P13D.ToVector3D();
+                            edgeStart = edge.P13D.ToVector3D();
+                            edgeEnd = edge.P23D.ToVector3D();
                             point = startPoint;
                             break;
                         }
@@ -520,27 +520,27 @@ internal sealed partial class Polygon
                         // toolSize/4. The line through the indexed contour's corner along its
                         // start angle decides whether the edge start or an interpolated point is
                         // used.
-                        if (Intersections.Distance(probe, ((DSegment2D)edge).P1) < toolSize / 4 && Intersections.Distance(probe, ((DSegment2D)edge).P2) < toolSize / 4)
+                        if (Intersections.Distance(probe, edge.P1) < toolSize / 4 && Intersections.Distance(probe, edge.P2) < toolSize / 4)
                         {
                             Vector2D startDirection = left.Axis.Rotate(left.BasisY, left.startAngle).ToVector2D().Normalized();
                             int cornerIndex = left.GetIndex() + 1;
                             if (cornerIndex == left.vertices.Count) { cornerIndex = 0; }
                             Vector2D corner = left.vertices[cornerIndex].ToVector2D();
                             Vector2D normal = startDirection.RotateNeg90();
-                            double endOffset = normal.Dot(((DSegment2D)edge).P2.ToVector2D() - corner);
-                            double startOffset = normal.Dot(((DSegment2D)edge).P1.ToVector2D() - corner);
+                            double endOffset = normal.Dot(edge.P2.ToVector2D() - corner);
+                            double startOffset = normal.Dot(edge.P1.ToVector2D() - corner);
                             if (endOffset - startOffset > 0 && endOffset >= 0 && startOffset <= toolSize / 4)
                             {
                                 if (startOffset >= 0)
                                 {
-                                    Vector3D startPoint = ((DSegment2D)edge).P13D.ToVector3D();
-                                    edgeStart = ((DSegment2D)edge).P13D.ToVector3D();
-                                    edgeEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                                    Vector3D startPoint = edge.P13D.ToVector3D();
+                                    edgeStart = edge.P13D.ToVector3D();
+                                    edgeEnd = edge.P23D.ToVector3D();
                                     point = startPoint;
                                     break;
                                 }
-                                Vector3D segmentStart = ((DSegment2D)edge).P13D.ToVector3D();
-                                Vector3D segmentEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                                Vector3D segmentStart = edge.P13D.ToVector3D();
+                                Vector3D segmentEnd = edge.P23D.ToVector3D();
                                 // Extends the edge backwards to the corner line. For example, a
                                 // startOffset of −1 and an endOffset of 3 place the point a
                                 // quarter of the edge length before its start.
@@ -626,12 +626,12 @@ internal sealed partial class Polygon
                 int leftOffset = 0;
                 foreach (DLine3D edge in leftEdges)
                 {
-                    if (((DSegment2D)edge).P13D.ToVector3D() == leftStart) { break; }
+                    if (edge.P13D.ToVector3D() == leftStart) { break; }
                     leftOffset++;
                 }
                 leftEdges.AddRange(leftEdges.GetRange(0, leftOffset));
                 leftEdges.RemoveRange(0, leftOffset + 1);
-                while (tracer.FindSharedContours(((DSegment2D)leftEdges[0]).P13D.ToVector3D(), ((DSegment2D)leftEdges[0]).P23D.ToVector3D(), left).Count == 0) { leftEdges.RemoveAt(0); }
+                while (tracer.FindSharedContours(leftEdges[0].P13D.ToVector3D(), leftEdges[0].P23D.ToVector3D(), left).Count == 0) { leftEdges.RemoveAt(0); }
                 for (int k = 0; k < leftSkip; k++) { leftEdges.RemoveAt(0); }
 
                 Vector3D point = default(Vector3D);
@@ -639,51 +639,51 @@ internal sealed partial class Polygon
                 Vector3D edgeEnd = default(Vector3D);
                 foreach (DLine3D edge in leftEdges)
                 {
-                    if (((DSegment2D)edge).P1.ToVector2D() != ((DSegment2D)edge).P2.ToVector2D())
+                    if (edge.P1.ToVector2D() != edge.P2.ToVector2D())
                     {
-                        DPoint2D hit = Intersections.Intersect((DLine2D)edge, probe);
+                        DPoint2D hit = Intersections.Intersect(edge, probe);
                         if (hit != null)
                         {
-                            if (probe.IsLeftOfLine(((DSegment2D)edge).P2) && probe.Displacement.Dot(((DSegment2D)edge).P2.ToVector2D() - probe.Position) >= 0) { continue; }
+                            if (probe.IsLeftOfLine(edge.P2) && probe.Displacement.Dot(edge.P2.ToVector2D() - probe.Position) >= 0) { continue; }
                             Vector3D plane = left.vertices[0];
                             double hitZ = plane.Z - hit.ToVector2D().Minus(plane.ToVector2D()).Dot(left.BasisY.ToVector2D()) / left.BasisY.Z;
                             Vector3D hitPoint = new Vector3D(hit.X, hit.Y, hitZ);
-                            edgeStart = ((DSegment2D)edge).P13D.ToVector3D();
-                            edgeEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                            edgeStart = edge.P13D.ToVector3D();
+                            edgeEnd = edge.P23D.ToVector3D();
                             point = hitPoint;
                             break;
                         }
-                        if (probe.IsRightOfOrOnLine(((DSegment2D)edge).P1)
-                            || probe.IsRightOfOrOnLine(((DSegment2D)edge).P2) && Intersections.Distance(probe, ((DSegment2D)edge).P1) < toolSize / 4)
+                        if (probe.IsRightOfOrOnLine(edge.P1)
+                            || probe.IsRightOfOrOnLine(edge.P2) && Intersections.Distance(probe, edge.P1) < toolSize / 4)
                         {
-                            Vector3D startPoint = ((DSegment2D)edge).P13D.ToVector3D();
-                            edgeStart = ((DSegment2D)edge).P13D.ToVector3D();
-                            edgeEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                            Vector3D startPoint = edge.P13D.ToVector3D();
+                            edgeStart = edge.P13D.ToVector3D();
+                            edgeEnd = edge.P23D.ToVector3D();
                             point = startPoint;
                             break;
                         }
-                        if (Intersections.Distance(probe, ((DSegment2D)edge).P1) < toolSize / 4 && Intersections.Distance(probe, ((DSegment2D)edge).P2) < toolSize / 4)
+                        if (Intersections.Distance(probe, edge.P1) < toolSize / 4 && Intersections.Distance(probe, edge.P2) < toolSize / 4)
                         {
                             Vector2D endDirection = right.Axis.Rotate(right.BasisY, right.endAngle).ToVector2D().Normalized();
                             Vector2D corner = right.vertices[right.GetIndex()].ToVector2D();
                             Vector2D normal = endDirection.Rotate90();
-                            double endOffset = normal.Dot(((DSegment2D)edge).P2.ToVector2D() - corner);
-                            double startOffset = normal.Dot(((DSegment2D)edge).P1.ToVector2D() - corner);
+                            double endOffset = normal.Dot(edge.P2.ToVector2D() - corner);
+                            double startOffset = normal.Dot(edge.P1.ToVector2D() - corner);
                             if (endOffset - startOffset > 0 && endOffset >= 0 && startOffset <= toolSize / 4)
                             {
                                 if (startOffset >= 0)
                                 {
-                                    Vector3D startPoint = ((DSegment2D)edge).P13D.ToVector3D();
-                                    edgeStart = ((DSegment2D)edge).P13D.ToVector3D();
-                                    edgeEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                                    Vector3D startPoint = edge.P13D.ToVector3D();
+                                    edgeStart = edge.P13D.ToVector3D();
+                                    edgeEnd = edge.P23D.ToVector3D();
                                     point = startPoint;
                                     break;
                                 }
-                                Vector3D segmentStart = ((DSegment2D)edge).P13D.ToVector3D();
-                                Vector3D segmentEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                                Vector3D segmentStart = edge.P13D.ToVector3D();
+                                Vector3D segmentEnd = edge.P23D.ToVector3D();
                                 Vector3D crossPoint = segmentStart - (segmentEnd - segmentStart) * startOffset / (endOffset - startOffset);
-                                edgeStart = ((DSegment2D)edge).P13D.ToVector3D();
-                                edgeEnd = ((DSegment2D)edge).P23D.ToVector3D();
+                                edgeStart = edge.P13D.ToVector3D();
+                                edgeEnd = edge.P23D.ToVector3D();
                                 point = crossPoint;
                                 break;
                             }
