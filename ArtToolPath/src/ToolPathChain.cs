@@ -26,10 +26,10 @@ sealed class ToolPathChain
     public ToolPathChain(ClosedShape cs, int index, Entity chainedEntity) {
         this.entityStart = cs;
         this.tpStart = index;
-        startPoint = ((ToolPath)cs.GetClosedToolPath(tpStart)).StartPoint;
+        startPoint = cs.GetClosedToolPath(tpStart).StartPoint;
         chainedEntityEnd = chainedEntityStart = chainedEntity;
         LinkForward();
-        sheetNumber = ((Entity)cs).SheetNumber;
+        sheetNumber = cs.SheetNumber;
     }
     public Entity GetFirstEntity() {
         return chainedEntityStart;
@@ -123,7 +123,7 @@ sealed class ToolPathChain
             tpEnd = link.DestinationToolpathIndex;
             link = entityEnd.GetClosedToolPath(tpEnd).NextLink;
         }
-        endPoint = ((ToolPath)entityEnd.GetClosedToolPath(tpEnd)).EndPoint;
+        endPoint = entityEnd.GetClosedToolPath(tpEnd).EndPoint;
         end = null;
         if (revert != null) {
             chainedEntityEnd = revert.DestinationRootEntity;
@@ -146,7 +146,7 @@ sealed class ToolPathChain
             tpStart = link.SourceToolpathIndex;
             link = entityStart.GetClosedToolPath(tpStart).PreviousLink;
         }
-        startPoint = ((ToolPath)entityStart.GetClosedToolPath(tpStart)).StartPoint;
+        startPoint = entityStart.GetClosedToolPath(tpStart).StartPoint;
         start = null;
         if (revert != null) {
             chainedEntityStart = revert.SourceRootEntity;
