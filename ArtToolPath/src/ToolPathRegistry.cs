@@ -167,7 +167,7 @@ internal sealed class ToolPathRegistry
 
         // The tool comes from the chain's first path. A path that is not a LinearToolPath throws
         // InvalidCastException here.
-        object tool = ((ArtDataSet.LinearToolPath)chain.GetFirstShape().GetClosedToolPath(chain.GetFirstToolPathIndex())).Strategy.MainTool;
+        object tool = chain.GetFirstShape().GetClosedToolPath(chain.GetFirstToolPathIndex()).Strategy.MainTool;
         bool found = false;
 
         // Linear search because EqualTools decides a match, not the dictionary's key equality.
