@@ -1321,7 +1321,7 @@ namespace ArtTransform
                         {
                             this.CopySelected(dlgGenLinearCopy.XOffset, dlgGenLinearCopy.YOffset, dlgGenLinearCopy.ZOffset);
                             this.RefreshExtents();
-                            percentageComplete = (int)((i+1) / ((double)dlgGenLinearCopy.Quantity) * 100);
+                            percentageComplete = (int)((i+1) / dlgGenLinearCopy.Quantity * 100);
                             if (percentageComplete > highestPercentageReached)
                             {
                                 highestPercentageReached = percentageComplete;
@@ -1494,7 +1494,7 @@ namespace ArtTransform
 
                     // The denominator counts columns*rows items, while copyJobsDone leaves out the
                     // original. A 3x3 grid therefore ends at 8/9 = 88%.
-                    percentageComplete = (int)(((double)copyJobsDone) / ((double)columns * rows) * 100);
+                    percentageComplete = (int)(copyJobsDone / ((double)columns * rows) * 100);
                     if (percentageComplete > highestPercentageReached)
                     {
                         highestPercentageReached = percentageComplete;
