@@ -376,7 +376,7 @@ namespace DalveRen
 				processedCount++;
 				// The percentage counts whole files, not progress inside a file. With 3 files it
 				// runs 33, 66, 100, and a single file jumps straight to 100.
-				percentage = (int)(((double)processedCount) / Convert.ToDouble(totalCount) * 100.0);
+				percentage = (int)(processedCount / Convert.ToDouble(totalCount) * 100.0);
 
 				// A progress report is sent only when the value rises, so repeated or equal
 				// percentages are not reported again.
