@@ -816,7 +816,7 @@ namespace DataTools
 
             List<SegmentInfo> twoDGeometrics = Get2DGeometricData(toolPath);
             List<SegmentInfo>[] newGeometrics = ApplyDepthAndPasses2(twoDGeometrics, toolPath.Strategy,
-                toolPath is ClosedToolPath, ((ToolPath)toolPath).IsCleanupPass);
+                toolPath is ClosedToolPath, toolPath.IsCleanupPass);
             double depth = 0.0;
             double travellingHeight = SettingsData.Globals.DefaultTravellingHeight;
             bool spiral = false;
@@ -826,7 +826,7 @@ namespace DataTools
             if (obj != null) depth = (double)obj;
             if (toolPath.Strategy.CleanupPassParameters != null
                 && toolPath.Strategy.CleanupPassParameters.HasCleanupPass
-                && ((ToolPath)toolPath).CleanupPass != null
+                && toolPath.CleanupPass != null
                 && toolPath.Strategy.CleanupPassParameters.CleanupPassThickness < depth)
             {
                 depth -= toolPath.Strategy.CleanupPassParameters.CleanupPassThickness;
