@@ -378,12 +378,12 @@ namespace SettingsData.Engraving
             try { layerName = info.GetString("layerName"); }
             catch (SerializationException) { }
 
-            try { materialName = (string)info.GetString("materialName"); }
+            try { materialName = info.GetString("materialName"); }
             catch (SerializationException) { }
 
             // A stored null makes GetDouble throw ArgumentNullException, and the field then stays
             // null.
-            try { materialThickness = (double?)info.GetDouble("materialThickness"); }
+            try { materialThickness = info.GetDouble("materialThickness"); }
             catch (ArgumentNullException)
             { }
             catch (SerializationException) { }
