@@ -848,10 +848,10 @@ namespace SettingsData.Engraving
 				PropertyDescriptor property; //Loop variable defined out here for simple debugging.
 
 				List<PropertyDescriptor> properties = new List<PropertyDescriptor>();
-				PropertyDescriptorCollection feedRateProperties = new PropertyDescriptorCollection((PropertyDescriptor[])null);
-				PropertyDescriptorCollection cleanupProperties = new PropertyDescriptorCollection((PropertyDescriptor[])null);
+				PropertyDescriptorCollection feedRateProperties = new PropertyDescriptorCollection(null);
+				PropertyDescriptorCollection cleanupProperties = new PropertyDescriptorCollection(null);
 				PropertyDescriptor depthProperty = null;
-				PropertyDescriptorCollection leadProperties = new PropertyDescriptorCollection((PropertyDescriptor[])null);
+				PropertyDescriptorCollection leadProperties = new PropertyDescriptorCollection(null);
 
 				// Cleanup options are shown only when a cleanup pass is enabled, and never for
 				// DiamondCut.
