@@ -18,7 +18,7 @@ namespace SettingsData
     {
       this.sheetsAsArrayList = new ArrayList();
       foreach (KeyValuePair<int, Material> keyValuePair in materialSet)
-        this.sheetsAsArrayList.Add((object) new DictionaryEntry((object) keyValuePair.Key, (object) keyValuePair.Value));
+        this.sheetsAsArrayList.Add(new DictionaryEntry(keyValuePair.Key, keyValuePair.Value));
     }
 
     private static string ErrorMessage = v.fo(1989463719);
