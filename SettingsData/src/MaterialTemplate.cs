@@ -235,10 +235,10 @@ namespace SettingsData
       {
         using (FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read))
         {
-          ICollection<MaterialTemplate> collection = new SoapFormatter().Deserialize((Stream) fileStream) as ICollection<MaterialTemplate>;
+          ICollection<MaterialTemplate> collection = new SoapFormatter().Deserialize(fileStream) as ICollection<MaterialTemplate>;
           foreach (MaterialTemplate materialTemplate in (IEnumerable<MaterialTemplate>) collection)
             list.Add(new MaterialTemplate(materialTemplate));
-          return (IList<MaterialTemplate>) list;
+          return list;
         }
       }
       catch (Exception ex)
@@ -247,7 +247,7 @@ namespace SettingsData
           throw;
         if (!(ex is FileNotFoundException))
           MessageBoxEx.Show(v.fo(1989463805) + path + Environment.NewLine + Environment.NewLine + v.fo(1989475935) + ex.GetType().ToString() + v.fo(1989475927) + ex.Message, v.fo(1989469274));
-        return (IList<MaterialTemplate>) list;
+        return list;
       }
     }
 
@@ -262,7 +262,7 @@ namespace SettingsData
 
     public static void SaveSettings(string path, ICollection<MaterialTemplate> tmplts)
     {
-      FileStream fileStream = (FileStream) null;
+      FileStream fileStream = null;
       try
       {
         if (File.Exists(path))
@@ -277,14 +277,14 @@ namespace SettingsData
           }
         }
         fileStream = new FileStream(path, FileMode.Create);
-        new SoapFormatter().Serialize((Stream) fileStream, (object) tmplts.ToArray<MaterialTemplate>());
+        new SoapFormatter().Serialize(fileStream, tmplts.ToArray<MaterialTemplate>());
         File.Delete(path + v.fo(1989463869));
       }
       catch (Exception ex)
       {
         if (fileStream != null)
           fileStream.Close();
-        fileStream = (FileStream) null;
+        fileStream = null;
         File.Delete(path);
         if (File.Exists(path + v.fo(1989463869)))
           File.Move(path + v.fo(1989463869), path);
@@ -295,7 +295,7 @@ namespace SettingsData
         if (fileStream != null)
         {
           fileStream.Close();
-          fileStream = (FileStream) null;
+          fileStream = null;
         }
       }
     }
