@@ -238,7 +238,7 @@ namespace ToolShop
             recentCountItem.Title = "Lösch-Intervall";
             recentCountItem.ItemActivated += (a, e) =>
             {
-                ArtControlLibrary.DynNumberInput q = new ArtControlLibrary.DynNumberInput((Int32)(Settings.Default.RecentCount));
+                ArtControlLibrary.DynNumberInput q = new ArtControlLibrary.DynNumberInput(Settings.Default.RecentCount);
                 q.Text = "100 ist der Maximalwert für Zuletzt verwendete Dateien";
                 if (q.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
