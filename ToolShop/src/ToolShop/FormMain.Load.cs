@@ -366,7 +366,7 @@ namespace ToolShop
 
 									if (found != null)
 									{
-										switch ((int)containerId)
+										switch (containerId)
 										{
 											case 1:
 												toolStripPanel1.Join(found, ptLocation);
