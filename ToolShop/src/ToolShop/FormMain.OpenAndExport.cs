@@ -729,7 +729,7 @@ namespace ToolShop
 					if (ToolstripToDisplay.Tag != null && mainActiveModule.Equals(ToolstripToDisplay.Tag)
 						&& !modulebtn.Checked)
 					{
-						((ToolStrip)ToolstripToDisplay).Visible = true;
+						ToolstripToDisplay.Visible = true;
 					}
 				}
 			}
