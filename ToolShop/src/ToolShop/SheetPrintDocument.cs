@@ -432,7 +432,7 @@ namespace ToolShop
                     //Path given should be the longest part path. Take it unless this close shape has no toolpath, or if the first outside toolpath vector (only take the first so we don't include lead ins of edge pieces)
                     //is smaller than the whole entity.
                     IList<DSegment2D> entityPath = ent.Segments;
-                    if (ent.IsOutsideShape && ent.ClosedToolPathCount() > 0 && ((ToolPath)ent.GetClosedToolPath(0)).Bounds.Area > ((Entity)ent).Bounds.Area)
+                    if (ent.IsOutsideShape && ent.ClosedToolPathCount() > 0 && ent.GetClosedToolPath(0).Bounds.Area > ent.Bounds.Area)
                     {
                         entityPath = ent.GetClosedToolPath(0);
                     }
@@ -1060,7 +1060,7 @@ namespace ToolShop
             if (outer != null)
             {
                 //Don't print it if it's in an invisible layer
-                if (!((ArtTSDataBase)database).LayerSet[contour.Layer].Visible)
+                if (!database.LayerSet[contour.Layer].Visible)
                     return;
 
                 DrawPath(ref g1, contour.Segments, mag, vec, refPosOnSheet);
@@ -1072,13 +1072,13 @@ namespace ToolShop
             if (shape != null)
             {
                 // Print the outer profile
-                if (((ArtTSDataBase)database).LayerSet[((Entity)shape).Layer].Visible)
+                if (database.LayerSet[shape.Layer].Visible)
                     DrawPath(ref g1, contour.Segments, mag, vec, refPosOnSheet);
 
                 // draw the holes
                 foreach (ClosedShape hole in (shape).Holes)
                 {
-                    if (!((ArtTSDataBase)database).LayerSet[hole.Layer].Visible)
+                    if (!database.LayerSet[hole.Layer].Visible)
                         continue;
 
                     PrintOpenContour(hole, mag, vec, refPosOnSheet, pen, fill, ref g1);
@@ -1086,7 +1086,7 @@ namespace ToolShop
                 //Print the open blocks included in THIS contour
                 foreach (Entity open in shape.OpenContours)
                 {
-                    if (((ArtTSDataBase)database).LayerSet[open.Layer].Visible)
+                    if (database.LayerSet[open.Layer].Visible)
                         PrintOpenContour(open, mag, vec, refPosOnSheet, pen, fill, ref g1);
                 }
                 return;
@@ -1100,7 +1100,7 @@ namespace ToolShop
             {
                 foreach (Entity bo in complex.ComponentShapes)
                 {
-                    if (((ArtTSDataBase)database).LayerSet[bo.Layer].Visible)
+                    if (database.LayerSet[bo.Layer].Visible)
                         PrintOpenContour(bo, mag, vec, refPosOnSheet, pen, fill, ref g1);
                 }
             }
