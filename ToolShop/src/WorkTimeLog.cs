@@ -15,7 +15,7 @@ public sealed class WorkTimeLog
     {
         string summary = string.Format(StringResources.GetString(1984277114), Duration.Hours, Duration.Minutes);
         // Total minutes over 60 gives fractional hours, e.g. 90 minutes prints as 1.5.
-        summary += string.Format(StringResources.GetString(1984277074), Duration.TotalMinutes / (double)60);
+        summary += string.Format(StringResources.GetString(1984277074), Duration.TotalMinutes / 60);
         return summary;
     }
 
