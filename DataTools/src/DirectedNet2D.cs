@@ -558,46 +558,46 @@ namespace DataTools
       return null;
     }
 
-    private Pair<IList<PathSegment2D>, IList<PathSegment2D>> TryToExtractPaths(IList<PathSegment2D> list1,
-      IList<PathSegment2D> list2)
+    private Pair<IList<PathSegment2D>, IList<PathSegment2D>> TryToExtractPaths(IList<PathSegment2D> firstChain,
+      IList<PathSegment2D> secondChain)
     {
-      if (list1 == null || list2 == null || list1.Count == 0 || list2.Count == 0)
+      if (firstChain == null || secondChain == null || firstChain.Count == 0 || secondChain.Count == 0)
         return null;
 
       Pair<IList<PathSegment2D>, IList<PathSegment2D>> parallelPaths = null;
       var shortestLength = double.PositiveInfinity;
       double length = 0;
-      for (var i = 0; i < list1.Count; i++)
+      for (var i = 0; i < firstChain.Count; i++)
       {
         // Walking stops when a chain returns to the shared start node, so a pair never wraps round
         // a loop.
-        if ((i > 0) && (list1[i].PreviousNode == list2[0].PreviousNode))
+        if ((i > 0) && (firstChain[i].PreviousNode == secondChain[0].PreviousNode))
           break;
-        length += ArtGeometry.Methods.Length2D(list1[i].Segment);
+        length += ArtGeometry.Methods.Length2D(firstChain[i].Segment);
         if (length >= shortestLength)
           break;
 
         double length2 = 0;
-        for (var k = 0; k < list2.Count; k++)
+        for (var k = 0; k < secondChain.Count; k++)
         {
-          if ((k > 0) && (list1[0].PreviousNode == list2[k].PreviousNode))
+          if ((k > 0) && (firstChain[0].PreviousNode == secondChain[k].PreviousNode))
             break;
-          length2 += ArtGeometry.Methods.Length2D(list2[k].Segment);
+          length2 += ArtGeometry.Methods.Length2D(secondChain[k].Segment);
           // Combined lengths at or above the best found so far are cut off, so the pair returned
           // is the shortest pair of prefixes that meet at a common node.
           if (length2 + length >= shortestLength)
             break;
 
-          if (list1[i].NextNode == list2[k].NextNode)
+          if (firstChain[i].NextNode == secondChain[k].NextNode)
           {
             parallelPaths = new Pair<IList<PathSegment2D>, IList<PathSegment2D>>();
             parallelPaths.Value1 = new List<PathSegment2D>();
             for (var x = 0; x <= i; x++)
-              parallelPaths.Value1.Add(list1[x]);
+              parallelPaths.Value1.Add(firstChain[x]);
 
             parallelPaths.Value2 = new List<PathSegment2D>();
             for (var x = 0; x <= k; x++)
-              parallelPaths.Value2.Add(list2[x]);
+              parallelPaths.Value2.Add(secondChain[x]);
 
             shortestLength = length + length2;
           }
@@ -802,48 +802,48 @@ namespace DataTools
           foreach (var startingPath in node.OutgoingPathSegments)
           {
             var path = startingPath;
-            var list = new List<PathSegment2D>();
+            var forwardChain = new List<PathSegment2D>();
             // The forward chain from the crossover is followed through plain nodes; a chain that
             // returns straight to this node is a plain loop and is skipped.
             while ((path.NextNode.IncomingPathSegments.Count == 1) &&
                    (path.NextNode.OutgoingPathSegments.Count == 1))
             {
-              list.Add(path);
+              forwardChain.Add(path);
               path = new List<PathSegment2D>(path.NextNode.OutgoingPathSegments)[0];
             }
             if (path.NextNode == node)
               continue;
             else
-              list.Add(path);
-            foreach (var path2 in node.IncomingPathSegments)
+              forwardChain.Add(path);
+            foreach (var incomingPath in node.IncomingPathSegments)
             {
-              path = path2;
-              var list2 = new List<PathSegment2D>();
+              path = incomingPath;
+              var backwardChain = new List<PathSegment2D>();
               while ((path.PreviousNode.IncomingPathSegments.Count == 1) &&
                      (path.PreviousNode.OutgoingPathSegments.Count == 1))
               {
-                list2.Add(path);
+                backwardChain.Add(path);
                 path = new List<PathSegment2D>(path.PreviousNode.IncomingPathSegments)[0];
               }
               // The backward chain must start where the forward chain ended, so together they form
               // a closed loop through the crossover that does not close on itself earlier.
-              if (path.PreviousNode != list[list.Count - 1].NextNode || path.PreviousNode == node)
+              if (path.PreviousNode != forwardChain[forwardChain.Count - 1].NextNode || path.PreviousNode == node)
                 continue;
-              list2.Add(path);
+              backwardChain.Add(path);
 
               var loopSegments = new List<DSegment2D>();
-              foreach (var path3 in list)
-                loopSegments.Add(path3.Segment);
-              foreach (var path3 in list2)
-                loopSegments.Insert(0, path3.Segment);
+              foreach (var chainPath in forwardChain)
+                loopSegments.Add(chainPath.Segment);
+              foreach (var chainPath in backwardChain)
+                loopSegments.Insert(0, chainPath.Segment);
               // A loop with positive area through the crossover is removed entirely; zero area is
               // kept.
               if (DSegment2D.Area(loopSegments) > 0)
               {
-                foreach (var path3 in list)
-                  RemovePath(path3);
-                foreach (var path3 in list2)
-                  RemovePath(path3);
+                foreach (var chainPath in forwardChain)
+                  RemovePath(chainPath);
+                foreach (var chainPath in backwardChain)
+                  RemovePath(chainPath);
                 goto top;
               }
             }
@@ -959,37 +959,37 @@ namespace DataTools
         if (!oneRejoin && !twoRejoin)
           continue;
 
-        List<DSegment2D> list = null;
-        List<DSegment2D> list2 = null;
+        List<DSegment2D> firstLoop = null;
+        List<DSegment2D> secondLoop = null;
         if (oneRejoin)
         {
-          list = new List<DSegment2D>();
-          list.Add(node.OutgoingPathSegments[0].Segment);
+          firstLoop = new List<DSegment2D>();
+          firstLoop.Add(node.OutgoingPathSegments[0].Segment);
           node1 = node.OutgoingPathSegments[0].NextNode;
           while (node1.IncomingPathSegments.Count == 1 && node1.OutgoingPathSegments.Count == 1)
           {
-            list.Add(node1.OutgoingPathSegments[0].Segment);
+            firstLoop.Add(node1.OutgoingPathSegments[0].Segment);
             node1 = node1.OutgoingPathSegments[0].NextNode;
           }
 
           // The second branch matters here only if its first segment ends inside the loop formed
           // by the first branch.
-          if (ArtGeometry.Methods.IsWithin2D(list, node.OutgoingPathSegments[1].Segment.P2))
+          if (ArtGeometry.Methods.IsWithin2D(firstLoop, node.OutgoingPathSegments[1].Segment.P2))
           {
             if (twoRejoin)
             {
-              list2 = new List<DSegment2D>();
-              list2.Add(node.OutgoingPathSegments[1].Segment);
+              secondLoop = new List<DSegment2D>();
+              secondLoop.Add(node.OutgoingPathSegments[1].Segment);
               node1 = node.OutgoingPathSegments[1].NextNode;
               while (node1.IncomingPathSegments.Count == 1 && node1.OutgoingPathSegments.Count == 1)
               {
-                list2.Add(node1.OutgoingPathSegments[0].Segment);
+                secondLoop.Add(node1.OutgoingPathSegments[0].Segment);
                 node1 = node1.OutgoingPathSegments[0].NextNode;
               }
 
               // Loops with the same winding mean one lies inside the other in the same sense, so
               // the inner branch is removed; opposite windings are kept and separated instead.
-              if (DSegment2D.IsClockwise(list) == DSegment2D.IsClockwise(list2))
+              if (DSegment2D.IsClockwise(firstLoop) == DSegment2D.IsClockwise(secondLoop))
               {
                 node1 = node.OutgoingPathSegments[1].NextNode;
                 RemovePath(node.OutgoingPathSegments[1]);
@@ -1009,7 +1009,7 @@ namespace DataTools
                 middleNode.OutgoingPathSegments.Add(node.OutgoingPathSegments[1]);
                 node.OutgoingPathSegments[1].PreviousNode = middleNode;
                 node.OutgoingPathSegments.RemoveAt(1);
-                if (node.IncomingPathSegments[0].Segment == list2[list2.Count - 1])
+                if (node.IncomingPathSegments[0].Segment == secondLoop[secondLoop.Count - 1])
                 {
                   middleNode.IncomingPathSegments.Add(node.IncomingPathSegments[1]);
                   node.IncomingPathSegments[1].NextNode = middleNode;
@@ -1026,29 +1026,29 @@ namespace DataTools
             }
 
             node1 = node.OutgoingPathSegments[1].NextNode;
-            list2 = new List<DSegment2D>();
-            list2.Add(node.OutgoingPathSegments[1].Segment);
+            secondLoop = new List<DSegment2D>();
+            secondLoop.Add(node.OutgoingPathSegments[1].Segment);
             while (node1.OutgoingPathSegments.Count == 1 && node1.IncomingPathSegments.Count == 1)
             {
-              list2.Add(node1.OutgoingPathSegments[0].Segment);
+              secondLoop.Add(node1.OutgoingPathSegments[0].Segment);
               node1 = node1.OutgoingPathSegments[0].NextNode;
             }
 
-            var list3 = new List<DSegment2D>();
+            var returnChain = new List<DSegment2D>();
             Node2D node2;
-            if (list[list.Count - 1] == node.IncomingPathSegments[0].Segment)
+            if (firstLoop[firstLoop.Count - 1] == node.IncomingPathSegments[0].Segment)
             {
               node2 = node.IncomingPathSegments[1].PreviousNode;
-              list3.Insert(0, node.IncomingPathSegments[1].Segment);
+              returnChain.Insert(0, node.IncomingPathSegments[1].Segment);
             }
             else
             {
               node2 = node.IncomingPathSegments[0].PreviousNode;
-              list3.Insert(0, node.IncomingPathSegments[0].Segment);
+              returnChain.Insert(0, node.IncomingPathSegments[0].Segment);
             }
             while (node2.OutgoingPathSegments.Count == 1 && node2.IncomingPathSegments.Count == 1)
             {
-              list3.Insert(0, node2.IncomingPathSegments[0].Segment);
+              returnChain.Insert(0, node2.IncomingPathSegments[0].Segment);
               node2 = node2.IncomingPathSegments[0].PreviousNode;
             }
 
@@ -1057,8 +1057,8 @@ namespace DataTools
             if (node2 != node1)
               continue;
 
-            list2.AddRange(list3);
-            if (DSegment2D.IsClockwise(list) == DSegment2D.IsClockwise(list2))
+            secondLoop.AddRange(returnChain);
+            if (DSegment2D.IsClockwise(firstLoop) == DSegment2D.IsClockwise(secondLoop))
             {
               node1 = node.OutgoingPathSegments[1].NextNode;
               RemovePath(node.OutgoingPathSegments[1]);
@@ -1068,7 +1068,7 @@ namespace DataTools
                 node1 = path.NextNode;
                 RemovePath(path);
               }
-              if (node.IncomingPathSegments[0].Segment == list2[list2.Count - 1])
+              if (node.IncomingPathSegments[0].Segment == secondLoop[secondLoop.Count - 1])
               {
                 node1 = node.IncomingPathSegments[0].PreviousNode;
                 RemovePath(node.IncomingPathSegments[0]);
@@ -1092,7 +1092,7 @@ namespace DataTools
               middleNode.OutgoingPathSegments.Add(node.OutgoingPathSegments[1]);
               node.OutgoingPathSegments[1].PreviousNode = middleNode;
               node.OutgoingPathSegments.RemoveAt(1);
-              if (node.IncomingPathSegments[0].Segment == list2[list2.Count - 1])
+              if (node.IncomingPathSegments[0].Segment == secondLoop[secondLoop.Count - 1])
               {
                 middleNode.IncomingPathSegments.Add(node.IncomingPathSegments[1]);
                 node.IncomingPathSegments[1].NextNode = middleNode;
@@ -1111,24 +1111,24 @@ namespace DataTools
 
         if (twoRejoin)
         {
-          if (list2 == null)
+          if (secondLoop == null)
           {
-            list2 = new List<DSegment2D>();
-            list2.Add(node.OutgoingPathSegments[1].Segment);
+            secondLoop = new List<DSegment2D>();
+            secondLoop.Add(node.OutgoingPathSegments[1].Segment);
             node1 = node.OutgoingPathSegments[1].NextNode;
             while (node1.IncomingPathSegments.Count == 1 && node1.OutgoingPathSegments.Count == 1)
             {
-              list2.Add(node1.OutgoingPathSegments[0].Segment);
+              secondLoop.Add(node1.OutgoingPathSegments[0].Segment);
               node1 = node1.OutgoingPathSegments[0].NextNode;
             }
           }
 
           // Mirror of the case above with the roles of the two branches exchanged.
-          if (ArtGeometry.Methods.IsWithin2D(list2, node.OutgoingPathSegments[0].Segment.P2))
+          if (ArtGeometry.Methods.IsWithin2D(secondLoop, node.OutgoingPathSegments[0].Segment.P2))
           {
             if (oneRejoin)
             {
-              if (DSegment2D.IsClockwise(list) == DSegment2D.IsClockwise(list2))
+              if (DSegment2D.IsClockwise(firstLoop) == DSegment2D.IsClockwise(secondLoop))
               {
                 node1 = node.OutgoingPathSegments[0].NextNode;
                 RemovePath(node.OutgoingPathSegments[0]);
@@ -1146,7 +1146,7 @@ namespace DataTools
                 middleNode.OutgoingPathSegments.Add(node.OutgoingPathSegments[1]);
                 node.OutgoingPathSegments[1].PreviousNode = middleNode;
                 node.OutgoingPathSegments.RemoveAt(1);
-                if (node.IncomingPathSegments[0].Segment == list2[list2.Count - 1])
+                if (node.IncomingPathSegments[0].Segment == secondLoop[secondLoop.Count - 1])
                 {
                   middleNode.IncomingPathSegments.Add(node.IncomingPathSegments[1]);
                   node.IncomingPathSegments[1].NextNode = middleNode;
@@ -1163,36 +1163,36 @@ namespace DataTools
             }
 
             node1 = node.OutgoingPathSegments[0].NextNode;
-            list = new List<DSegment2D>();
-            list.Add(node.OutgoingPathSegments[0].Segment);
+            firstLoop = new List<DSegment2D>();
+            firstLoop.Add(node.OutgoingPathSegments[0].Segment);
             while (node1.OutgoingPathSegments.Count == 1 && node1.IncomingPathSegments.Count == 1)
             {
-              list.Add(node1.OutgoingPathSegments[0].Segment);
+              firstLoop.Add(node1.OutgoingPathSegments[0].Segment);
               node1 = node1.OutgoingPathSegments[0].NextNode;
             }
 
-            var list4 = new List<DSegment2D>();
+            var returnChain = new List<DSegment2D>();
             Node2D node2;
-            if (list2[list2.Count - 1] == node.IncomingPathSegments[0].Segment)
+            if (secondLoop[secondLoop.Count - 1] == node.IncomingPathSegments[0].Segment)
             {
               node2 = node.IncomingPathSegments[1].PreviousNode;
-              list4.Insert(0, node.IncomingPathSegments[1].Segment);
+              returnChain.Insert(0, node.IncomingPathSegments[1].Segment);
             }
             else
             {
               node2 = node.IncomingPathSegments[0].PreviousNode;
-              list4.Insert(0, node.IncomingPathSegments[0].Segment);
+              returnChain.Insert(0, node.IncomingPathSegments[0].Segment);
             }
             while (node2.OutgoingPathSegments.Count == 1 && node2.IncomingPathSegments.Count == 1)
             {
-              list4.Insert(0, node2.IncomingPathSegments[0].Segment);
+              returnChain.Insert(0, node2.IncomingPathSegments[0].Segment);
               node2 = node2.IncomingPathSegments[0].PreviousNode;
             }
 
             if (node2 == node1)
             {
-              list.AddRange(list4);
-              if (DSegment2D.IsClockwise(list) == DSegment2D.IsClockwise(list2))
+              firstLoop.AddRange(returnChain);
+              if (DSegment2D.IsClockwise(firstLoop) == DSegment2D.IsClockwise(secondLoop))
               {
                 node1 = node.OutgoingPathSegments[0].NextNode;
                 RemovePath(node.OutgoingPathSegments[0]);
@@ -1202,7 +1202,7 @@ namespace DataTools
                   node1 = path.NextNode;
                   RemovePath(path);
                 }
-                if (node.IncomingPathSegments[1].Segment == list2[list2.Count - 1])
+                if (node.IncomingPathSegments[1].Segment == secondLoop[secondLoop.Count - 1])
                 {
                   node1 = node.IncomingPathSegments[0].PreviousNode;
                   RemovePath(node.IncomingPathSegments[0]);
@@ -1226,7 +1226,7 @@ namespace DataTools
                 middleNode.OutgoingPathSegments.Add(node.OutgoingPathSegments[1]);
                 node.OutgoingPathSegments[1].PreviousNode = middleNode;
                 node.OutgoingPathSegments.RemoveAt(1);
-                if (node.IncomingPathSegments[0].Segment == list2[list2.Count - 1])
+                if (node.IncomingPathSegments[0].Segment == secondLoop[secondLoop.Count - 1])
                 {
                   middleNode.IncomingPathSegments.Add(node.IncomingPathSegments[1]);
                   node.IncomingPathSegments[1].NextNode = middleNode;
