@@ -1201,7 +1201,7 @@ namespace SettingsData.Toolpathing
 		private static void BuildPropertyAttributesForParameter(bool displayOnly,
 			ToolParameter param, PropertyBuilder property, int maxSequenceNumber)
 		{
-			string trimmmedName = param.Name.Trim('`');
+			string trimmedName = param.Name.Trim('`');
 			if( param.IsMetric ||
 				param.Name == ToolParameter.Depth.Name ||
 				param.Name == ToolParameter.CutWidth.Name ||
@@ -1220,7 +1220,7 @@ namespace SettingsData.Toolpathing
 				param.Name == ToolParameter.YOffset.Name ||
 				param.Name == ToolParameter.ZFeedRate.Name ||
 				param.Name == ToolParameter.ZOffset.Name ||
-				trimmmedName == Resources.BoardWidth)
+				trimmedName == Resources.BoardWidth)
 			{
 				param.IsMetric = true;
 
@@ -1437,25 +1437,25 @@ namespace SettingsData.Toolpathing
 			{
 				SoapFormatter s = new SoapFormatter();
 				s.Binder = new GenericArtSerializationBinder();
-				object obj = s.Deserialize(fs);
+				object deserialized = s.Deserialize(fs);
 
-				IToolTypesSaveFormat sObj = obj as IToolTypesSaveFormat;
+				IToolTypesSaveFormat saveFormat = deserialized as IToolTypesSaveFormat;
 
-				if(sObj == null)
+				if(saveFormat == null)
 				{
 					throw new SerializationException(
 						Resources.ErrorWhileLoadingTemplateData);
 				}
-				else if(sObj is ToolTypesSaveFormat_1_6_5)
+				else if(saveFormat is ToolTypesSaveFormat_1_6_5)
 				{
 					returnValue =
-						(sObj as ToolTypesSaveFormat_1_6_5).Decode();
+						(saveFormat as ToolTypesSaveFormat_1_6_5).Decode();
 				}
-				else if(sObj is ToolTypesSaveFormat_1_4_0)
+				else if(saveFormat is ToolTypesSaveFormat_1_4_0)
 				{
 					Dictionary<String, IList<ToolParameter>> typesDict =
 						new Dictionary<string, IList<ToolParameter>>();
-					(sObj as ToolTypesSaveFormat_1_4_0).Decode(typesDict);
+					(saveFormat as ToolTypesSaveFormat_1_4_0).Decode(typesDict);
 					returnValue =
 						new ToolTypes(typesDict);
 					convertFromOldFileSaveType = true;
@@ -1558,31 +1558,31 @@ namespace SettingsData.Toolpathing
 				if(pInfo.PropertyType == typeof(OutputOptionsModeList) &&
 					tool2Prop.PropertyType == typeof(OutputOptionsModeList))
 				{
-					OutputOptionsModeList list1 = (OutputOptionsModeList) tool1Val,
-						list2 = (OutputOptionsModeList) tool2Val;
-					if(list1 == null || list1.Count == 0)
+					OutputOptionsModeList tool1Modes = (OutputOptionsModeList) tool1Val,
+						tool2Modes = (OutputOptionsModeList) tool2Val;
+					if(tool1Modes == null || tool1Modes.Count == 0)
 					{
-						if(list2 != null && list2.Count != 0)
+						if(tool2Modes != null && tool2Modes.Count != 0)
 						{
 							return false;
 						}
 					}
-					else if(list2 == null || list2.Count == 0)
+					else if(tool2Modes == null || tool2Modes.Count == 0)
 					{
 						return false;
 					}
-						//existing modes in list 1 are missing in list 2
-					else if(list1.Exists(delegate(OutputOptionsMode opt)
+						//existing modes in tool1Modes are missing in tool2Modes
+					else if(tool1Modes.Exists(delegate(OutputOptionsMode opt)
 					{
-						return !list2.Contains(opt);
+						return !tool2Modes.Contains(opt);
 					}))
 					{
 						return false;
 					}
-						//existing modes in list2 are missing in list 1
-					else if(list2.Exists(delegate(OutputOptionsMode opt)
+						//existing modes in tool2Modes are missing in tool1Modes
+					else if(tool2Modes.Exists(delegate(OutputOptionsMode opt)
 					{
-						return !list1.Contains(opt);
+						return !tool1Modes.Contains(opt);
 					}))
 					{
 						return false;
