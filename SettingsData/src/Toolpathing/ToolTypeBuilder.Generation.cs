@@ -1260,9 +1260,9 @@ namespace SettingsData.Toolpathing
                 SoapFormatter formatter = new SoapFormatter();
                 formatter.Binder = new GenericArtSerializationBinder();
                 // Deserialize
-                object deserializied = formatter.Deserialize(fs);
+                object deserialized = formatter.Deserialize(fs);
                 // Is there a saved file?
-                IToolTypesSaveFormat iSaveFormat = deserializied as IToolTypesSaveFormat;
+                IToolTypesSaveFormat iSaveFormat = deserialized as IToolTypesSaveFormat;
                 if (iSaveFormat == null)
                 {
                     throw new SerializationException("Invalid File Type");
@@ -1443,24 +1443,24 @@ namespace SettingsData.Toolpathing
                 return false;
             }
 
-            foreach (PropertyInfo tp1 in propertyList)
+            foreach (PropertyInfo property1 in propertyList)
             {
                 // Check that the parameter exists in other tool and is of the same type
-                PropertyInfo tp2 = tool2.GetType().GetProperty(tp1.Name);
+                PropertyInfo property2 = tool2.GetType().GetProperty(property1.Name);
                 // Ignore this Property (which is the unchangeable text).
-                if (tp1.Name == ToolParameter.PrinterText.Name)
+                if (property1.Name == ToolParameter.PrinterText.Name)
                 {
                     continue;
                 }
-                if (tp2 == null)
+                if (property2 == null)
                 {
                     return false;
                 }
 
                 // Check that the values are equal.
-                object val1 = tp1.GetValue(tool1, null);
-                object val2 = tp2.GetValue(tool2, null);
-                if (val1 == null ? val2 != null : !val1.Equals(val2))
+                object value1 = property1.GetValue(tool1, null);
+                object value2 = property2.GetValue(tool2, null);
+                if (value1 == null ? value2 != null : !value1.Equals(value2))
                 {
                     return false;
                 }
