@@ -289,28 +289,28 @@ namespace ArtToolPath
         /// </summary>
         private static void SortCleanup(List<KeyValuePair<Entity, int>> cutOrderList)
         {
-            var list2 = new List<KeyValuePair<Entity, int>>(cutOrderList);
+            var remaining = new List<KeyValuePair<Entity, int>>(cutOrderList);
             var sequenceLists = new List<List<KeyValuePair<Entity, int>>>();
 
-            while (list2.Count > 0)
+            while (remaining.Count > 0)
             {
                 var seqList = new List<KeyValuePair<Entity, int>>();
                 sequenceLists.Add(seqList);
-                seqList.Add(list2[0]);
-                list2.RemoveAt(0);
+                seqList.Add(remaining[0]);
+                remaining.RemoveAt(0);
 
-                for (int i = 0; i < list2.Count; i++)
+                for (int i = 0; i < remaining.Count; i++)
                 {
-                    if (IsFromSameToolpathSequence(seqList[0], list2[i]))
+                    if (IsFromSameToolpathSequence(seqList[0], remaining[i]))
                     {
-                        seqList.Add(list2[i]);
-                        list2.RemoveAt(i);
+                        seqList.Add(remaining[i]);
+                        remaining.RemoveAt(i);
                         i--;
                     }
                 }
             }
 
-            foreach (List<KeyValuePair<Entity, int>> list in sequenceLists)
+            foreach (List<KeyValuePair<Entity, int>> sequence in sequenceLists)
             {
                 // A single entry needs no reordering.
                 if (cutOrderList.Count != 1)
@@ -318,9 +318,9 @@ namespace ArtToolPath
 
 
                     int maxIndex = -1;
-                    for (int i = 0; i < list.Count; i++)
+                    for (int i = 0; i < sequence.Count; i++)
                     {
-                        if (list[i].Key.GetToolPath(list[i].Value).IsCleanupPass)
+                        if (sequence[i].Key.GetToolPath(sequence[i].Value).IsCleanupPass)
                         {
                             maxIndex = i;
                             break;
@@ -330,12 +330,12 @@ namespace ArtToolPath
 
                     if (maxIndex >= 0)
                     {
-                        for (int j = maxIndex + 1; j < list.Count; j++)
+                        for (int j = maxIndex + 1; j < sequence.Count; j++)
                         {
-                            if (!list[j].Key.GetToolPath(list[j].Value).IsCleanupPass)
+                            if (!sequence[j].Key.GetToolPath(sequence[j].Value).IsCleanupPass)
                             {
-                                cutOrderList.Remove(list[j]);
-                                cutOrderList.Insert(cutOrderList.IndexOf(list[maxIndex]), list[j]);
+                                cutOrderList.Remove(sequence[j]);
+                                cutOrderList.Insert(cutOrderList.IndexOf(sequence[maxIndex]), sequence[j]);
                             }
                         }
                     }
@@ -490,8 +490,8 @@ namespace ArtToolPath
                     var minWidth = bounds.YMin - divWidth / 2;
                     foreach (var kvp in cleanList)
                     {
-                        var xval = kvp.Key.GetToolPath(kvp.Value).StartPoint.Y;
-                        int bin = (int)(divWidth == 0 ? 0 : (xval - minWidth) / divWidth);
+                        var yval = kvp.Key.GetToolPath(kvp.Value).StartPoint.Y;
+                        int bin = (int)(divWidth == 0 ? 0 : (yval - minWidth) / divWidth);
                         if (bin < 0)
                         {
                             bin = 0;
@@ -517,12 +517,12 @@ namespace ArtToolPath
                 foreach (var item in dict.Values)
                 {
                     var itemArray = item.ToArray();
-                    var ycoords = new double[itemArray.Length];
+                    var xcoords = new double[itemArray.Length];
                     for (int i = 0; i < itemArray.Length; i++)
                     {
-                        ycoords[i] = itemArray[i].Key.GetToolPath(itemArray[i].Value).StartPoint.X;
+                        xcoords[i] = itemArray[i].Key.GetToolPath(itemArray[i].Value).StartPoint.X;
                     }
-                    Array.Sort(ycoords, itemArray);
+                    Array.Sort(xcoords, itemArray);
                     if (!reverse)
                     {
                         Array.Reverse(itemArray);
