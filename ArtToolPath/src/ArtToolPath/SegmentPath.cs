@@ -717,15 +717,15 @@ namespace ArtToolPath
 				}
 				else
 				{
-					int numPath = paths[n].Count - 1;
-					if( !paths[n][numPath].P2.IsWithinDistance( paths[n][0].P1, tolerance / 2 ) )
+					int lastIndex = paths[n].Count - 1;
+					if( !paths[n][lastIndex].P2.IsWithinDistance( paths[n][0].P1, tolerance / 2 ) )
 					{
 						// An unclosed path is appended to an earlier path that ends where it
 						// starts.
 						for( int m = n - 1; m >= 0; --m )
 						{
-							int numPath1 = paths[m].Count - 1;
-							if( paths[m][numPath1].P2.IsWithinDistance( paths[n][0].P1, tolerance / 2 ) )
+							int otherLastIndex = paths[m].Count - 1;
+							if( paths[m][otherLastIndex].P2.IsWithinDistance( paths[n][0].P1, tolerance / 2 ) )
 							{
 								foreach( DSegment2D seg in paths[n] )
 								{
@@ -734,7 +734,7 @@ namespace ArtToolPath
 								paths.RemoveAt( n );
 								break;
 							}
-							else if( paths[n][numPath].P2.IsWithinDistance( paths[m][0].P1, tolerance / 2 ) )
+							else if( paths[n][lastIndex].P2.IsWithinDistance( paths[m][0].P1, tolerance / 2 ) )
 							{
 								for( int p = paths[n].Count - 1; p >= 0; --p )
 								{
@@ -1036,21 +1036,21 @@ namespace ArtToolPath
 			}
 		}
 
-		private static double MaxDistanceAwayFrom( IList<DSegment2D> originalSegments, IList<DSegment2D> list )
+		private static double MaxDistanceAwayFrom( IList<DSegment2D> originalSegments, IList<DSegment2D> segments )
 		{
-			double maxDistance1 = double.NegativeInfinity;
-			foreach( DSegment2D seg in list )
+			double maxDistance = double.NegativeInfinity;
+			foreach( DSegment2D seg in segments )
 			{
 				DPoint2D p = seg.P2;
-				double minDistance1 = double.PositiveInfinity;
+				double minDistance = double.PositiveInfinity;
 				foreach( DSegment2D path in originalSegments )
 				{
 					double d = Methods.MinDistance2D( path, p );
-					minDistance1 = Math.Min( minDistance1, d );
+					minDistance = Math.Min( minDistance, d );
 				}
-				maxDistance1 = Math.Max( maxDistance1, minDistance1 );
+				maxDistance = Math.Max( maxDistance, minDistance );
 			}
-			return maxDistance1;
+			return maxDistance;
 		}
 
 		public static SegmentPath CreatePathWorker2( SettingsData.Toolpathing.ToolpathingStrategy strategy, double tolerance, ArtDataSet.Entity entity, bool transformedCoordinates, out IList<IList<SettingsData.Bridge>> forcedLiftSets )
@@ -1179,23 +1179,23 @@ namespace ArtToolPath
 			if( leadingOffsetProperty != null )
 			{
 				hasKnifeInsideCut = true;
-				object temp = leadingOffsetProperty.GetValue( strategy.MainTool, null );
+				object leadingOffsetValue = leadingOffsetProperty.GetValue( strategy.MainTool, null );
 				// A non-double property value leaves the default in place.
-				if( temp is double )
+				if( leadingOffsetValue is double )
 				{
-					leadingOffset = (double)temp;
+					leadingOffset = (double)leadingOffsetValue;
 				}
 			}
 			double trailingOffset = 0;
 			System.Reflection.PropertyInfo trailingOffsetProperty = strategy.MainTool.GetType().GetProperty( SettingsData.Toolpathing.ToolParameter.TrailingOffset.Name );
-		object temp2;
+		object propertyValue;
 		if( trailingOffsetProperty != null )
 			{
 				hasKnifeInsideCut = true;
-				temp2 = trailingOffsetProperty.GetValue( strategy.MainTool, null );
-				if( temp2 is double )
+				propertyValue = trailingOffsetProperty.GetValue( strategy.MainTool, null );
+				if( propertyValue is double )
 				{
-					trailingOffset = (double)temp2;
+					trailingOffset = (double)propertyValue;
 				}
 			}
 			double minimumCornerAngle = 0.5;
@@ -1203,10 +1203,10 @@ namespace ArtToolPath
 			if( minimumCornerAngleProperty != null )
 				{
 					hasKnifeInsideCut = true;
-					temp2 = minimumCornerAngleProperty.GetValue( strategy.MainTool, null );
-					if( temp2 is double )
+					propertyValue = minimumCornerAngleProperty.GetValue( strategy.MainTool, null );
+					if( propertyValue is double )
 					{
-						minimumCornerAngle = (double)temp2;
+						minimumCornerAngle = (double)propertyValue;
 					}
 				}
 
@@ -1304,10 +1304,10 @@ namespace ArtToolPath
 			if( leadingOffsetProperty != null )
 			{
 				hasKnifeInsideCut = true;
-				object temp = leadingOffsetProperty.GetValue( strategy.MainTool, null );
-				if( temp is double )
+				object propertyValue = leadingOffsetProperty.GetValue( strategy.MainTool, null );
+				if( propertyValue is double )
 				{
-					leadingOffset = (double)temp;
+					leadingOffset = (double)propertyValue;
 				}
 			}
 			double trailingOffset = 0;
@@ -1315,10 +1315,10 @@ namespace ArtToolPath
 			if( trailingOffsetProperty != null )
 			{
 				hasKnifeInsideCut = true;
-				object temp = trailingOffsetProperty.GetValue( strategy.MainTool, null );
-				if( temp is double )
+				object propertyValue = trailingOffsetProperty.GetValue( strategy.MainTool, null );
+				if( propertyValue is double )
 				{
-					trailingOffset = (double)temp;
+					trailingOffset = (double)propertyValue;
 				}
 			}
 			double minimumCornerAngle = 0.5;
@@ -1326,10 +1326,10 @@ namespace ArtToolPath
 			if( minimumCornerAngleProperty != null )
 			{
 				hasKnifeInsideCut = true;
-				object temp = minimumCornerAngleProperty.GetValue( strategy.MainTool, null );
-				if( temp is double )
+				object propertyValue = minimumCornerAngleProperty.GetValue( strategy.MainTool, null );
+				if( propertyValue is double )
 				{
-					minimumCornerAngle = (double)temp;
+					minimumCornerAngle = (double)propertyValue;
 				}
 			}
 
@@ -1702,8 +1702,8 @@ namespace ArtToolPath
 				// becomes 123.45, which rounds to 123 and gives 1.23. Math.Round rounds midpoints
 				// to even. A zero tolerance gives NaN or infinity, and the value is then returned
 				// unchanged.
-				double quotent = value / tolerance;
-				double rounded = Math.Round( quotent );
+				double quotient = value / tolerance;
+				double rounded = Math.Round( quotient );
 				double result = rounded * tolerance;
 				if( Double.IsInfinity( result ) || Double.IsNaN( result ) )
 				{
@@ -1760,8 +1760,7 @@ namespace ArtToolPath
 						Vector2D centre = corner.P1.ToVector2D();
 						Vector2D displacement = centre.Minus( s2.P1.ToVector2D() ).Normalized();
 						Vector2D normal = displacement.RotateNeg90();
-						double temp = ( (double)extentionLength );
-						Vector2D offset = normal.Times( temp );
+						Vector2D offset = normal.Times( (double)extentionLength );
 						DLine2D extention1 = new DLine2D( corner.P1, new DPoint2D( corner.P1.ToVector2D().Plus( offset ) ) );
 						normal = corner.P2.ToVector2D().Minus( s2.P1.ToVector2D() ).Normalized().Rotate90();
 						offset = normal.Times( (double)extentionLength );
