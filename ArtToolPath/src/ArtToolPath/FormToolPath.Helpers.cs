@@ -136,14 +136,14 @@ namespace ArtToolPath
 
             public void ApplyBridgeLength(object sender, EventArgs e)
             {
-                double num4 = this.BridgeForm.Bridge.Length;
+                double length = this.BridgeForm.Bridge.Length;
                 // The bridge is only ever shortened, never lengthened, and the setter runs only
                 // when the length is over the cap. For example, with TargetLength 10 a length of
                 // 12 becomes 10, while 8 stays 8.
-                if (num4 > this.TargetLength)
+                if (length > this.TargetLength)
                 {
-                    num4 = this.TargetLength;
-                    this.BridgeForm.Bridge.Length = num4;
+                    length = this.TargetLength;
+                    this.BridgeForm.Bridge.Length = length;
                 }
             }
         }
@@ -271,15 +271,15 @@ namespace ArtToolPath
 
             public bool MatchesNameAndCategory(TemplateMapItem t)
             {
-                string strT = t.Name == null
+                string itemName = t.Name == null
                     ? null
                     : t.Name.Trim();
-                string strCat = this.Name == null
+                string filterName = this.Name == null
                     ? null
                     : this.Name.Trim();
                 // Names match after trimming, and two null names also match. A VACUUM filter
                 // accepts an item of any category, so only the name has to agree.
-                return strT == strCat && (this.Category == TemplateCategory.Unknown || t.Category == this.Category);
+                return itemName == filterName && (this.Category == TemplateCategory.Unknown || t.Category == this.Category);
             }
         }
 
