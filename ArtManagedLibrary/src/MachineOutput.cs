@@ -771,9 +771,9 @@ namespace ArtManagedLibrary {
             double? travHeight = SettingsData.Globals.DefaultTravellingHeight;
 
             double half = 0;
-            object o = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(agd.MainTool, ToolParameter.CutWidth.Name, typeof(double));
-            if (o != null) {
-                half = (double)o;
+            object cutWidthValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(agd.MainTool, ToolParameter.CutWidth.Name, typeof(double));
+            if (cutWidthValue != null) {
+                half = (double)cutWidthValue;
             }
             // The gap tolerance is a quarter of the cut width, with a floor of 0.01. A width of
             // 0.2 gives 0.05.
@@ -991,9 +991,9 @@ namespace ArtManagedLibrary {
         /// Returns -1 when the tool has no tool number value.
         /// </summary>
         private static int GetToolNumber(object tool) {
-            object obj = ToolParameter.GetPropertyValue(tool, ToolParameter.ToolNumber.Name, typeof(int));
-            if (obj != null) {
-                return (int)obj;
+            object toolNumberValue = ToolParameter.GetPropertyValue(tool, ToolParameter.ToolNumber.Name, typeof(int));
+            if (toolNumberValue != null) {
+                return (int)toolNumberValue;
             }
             return -1;
         }
