@@ -368,12 +368,12 @@ namespace ArtDataSet
 
         public List<Entity> GenerateEntities(IList<DSegment2D> list, double tolerance)
         {
-            List<Entity> list1 = new List<Entity>();
+            List<Entity> entities = new List<Entity>();
             foreach (Entity entity in Entity.Generate(
                     new List<KeyValuePair<DSegment2D, string>>(
                     DelegateFunctions.Map(list, delegate(DSegment2D segment) { return new KeyValuePair<DSegment2D, string>(segment, ""); }))
-                    , tolerance)) { list1.Add(entity); }
-            return list1;
+                    , tolerance)) { entities.Add(entity); }
+            return entities;
         }
 
         public static IList<Entity> Generate(IList<KeyValuePair<DSegment2D, string>> list, double tolerance)
@@ -382,54 +382,54 @@ namespace ArtDataSet
 
             if (list.Count == 0) { throw new ArgumentException("must not be empty", "list"); }
 
-            List<List<KeyValuePair<DSegment2D, string>>> templist = new List<List<KeyValuePair<DSegment2D, string>>>();
-            List<KeyValuePair<DSegment2D, string>> list2 = new List<KeyValuePair<DSegment2D, string>>();
+            List<List<KeyValuePair<DSegment2D, string>>> runs = new List<List<KeyValuePair<DSegment2D, string>>>();
+            List<KeyValuePair<DSegment2D, string>> currentRun = new List<KeyValuePair<DSegment2D, string>>();
             foreach (KeyValuePair<DSegment2D, string> segment in list)
             {
-                if (list2.Count == 0)
+                if (currentRun.Count == 0)
                 {
-                    list2.Add(segment);
+                    currentRun.Add(segment);
                 }
                 else
                 {
-                    if (segment.Value == list2[list2.Count - 1].Value && segment.Key.P13D.IsWithinDistance((list2[list2.Count - 1].Key).P23D, tolerance))
+                    if (segment.Value == currentRun[currentRun.Count - 1].Value && segment.Key.P13D.IsWithinDistance((currentRun[currentRun.Count - 1].Key).P23D, tolerance))
                     {
-                        list2.Add(segment);
+                        currentRun.Add(segment);
                     }
                     else
                     {
-                        templist.Add(list2);
-                        list2 = new List<KeyValuePair<DSegment2D, string>>();
-                        list2.Add(segment);
+                        runs.Add(currentRun);
+                        currentRun = new List<KeyValuePair<DSegment2D, string>>();
+                        currentRun.Add(segment);
                     }
                 }
             }
-            if (list2.Count > 0) { templist.Add(list2); }
+            if (currentRun.Count > 0) { runs.Add(currentRun); }
 
-            IList<DSegment2D> tempmasterlist;
-            foreach (List<KeyValuePair<DSegment2D, string>> templist2 in templist)
+            IList<DSegment2D> runSegments;
+            foreach (List<KeyValuePair<DSegment2D, string>> run in runs)
             {
-                if (templist2.Count == 0) { continue; }
-                tempmasterlist = new List<DSegment2D>();
-                foreach (KeyValuePair<DSegment2D, string> pair in templist2) { tempmasterlist.Add(pair.Key); }
-                tempmasterlist = DSegment2D.RoundCorners(tempmasterlist, tolerance, tempmasterlist[0].P13D.IsWithinDistance(tempmasterlist[tempmasterlist.Count - 1].P23D, tolerance));
-                string val = templist2[0].Value;
-                templist2.Clear();
-                foreach (DSegment2D segment in tempmasterlist) { templist2.Add(new KeyValuePair<DSegment2D, string>(segment, val)); }
+                if (run.Count == 0) { continue; }
+                runSegments = new List<DSegment2D>();
+                foreach (KeyValuePair<DSegment2D, string> pair in run) { runSegments.Add(pair.Key); }
+                runSegments = DSegment2D.RoundCorners(runSegments, tolerance, runSegments[0].P13D.IsWithinDistance(runSegments[runSegments.Count - 1].P23D, tolerance));
+                string layer = run[0].Value;
+                run.Clear();
+                foreach (DSegment2D segment in runSegments) { run.Add(new KeyValuePair<DSegment2D, string>(segment, layer)); }
             }
 
-            List<Entity> returnlist = new List<Entity>();
-            foreach (List<KeyValuePair<DSegment2D, string>> templist3 in templist)
+            List<Entity> entities = new List<Entity>();
+            foreach (List<KeyValuePair<DSegment2D, string>> run in runs)
             {
-                if (templist3.Count > 0)
+                if (run.Count > 0)
                 {
-                    List<DSegment2D> tempList4 = new List<DSegment2D>(DelegateFunctions.Map(templist3,
+                    List<DSegment2D> segments = new List<DSegment2D>(DelegateFunctions.Map(run,
                         delegate(KeyValuePair<DSegment2D, string> kvp) { return kvp.Key; }));
-                    returnlist.Add(Entity.MakeNewShape(tempList4, tolerance));
-                    returnlist[returnlist.Count - 1].Layer = templist3[0].Value;
+                    entities.Add(Entity.MakeNewShape(segments, tolerance));
+                    entities[entities.Count - 1].Layer = run[0].Value;
                 }
             }
-            return returnlist;
+            return entities;
         }
 
         internal static Entity MakeNewShape(IList<DSegment2D> currentList, double tolerance)
