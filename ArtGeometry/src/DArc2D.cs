@@ -426,17 +426,17 @@ namespace ArtGeometry
             }
         }
 
-        public static DArc2D MakeArc(IList<DPoint2D> list, double precisionTolerance, double gapTolerance)
+        public static DArc2D MakeArc(IList<DPoint2D> points, double precisionTolerance, double gapTolerance)
         {
             // At least three points are needed to fit a circle.
-            if (list.Count <= 2)
+            if (points.Count <= 2)
             {
                 return null;
             }
 
-            DPoint2D start = list[0];
-            DPoint2D end = list[list.Count - 1];
-            DPoint2D mid = list[(list.Count - 1) / 2];
+            DPoint2D start = points[0];
+            DPoint2D end = points[points.Count - 1];
+            DPoint2D mid = points[(points.Count - 1) / 2];
             // The angle at the middle sample must be at least 120 degrees, or the sample is
             // rejected. This keeps the fitted arc from curving back sharply.
             double angle = DPoint2D.AngleRadians(start, mid, end);
@@ -471,9 +471,9 @@ namespace ArtGeometry
                 else
                 {
                     Vector2D perp = line.Rotate90().Normalized();
-                    for (int ix = 1; ix < list.Count - 1; ix++)
+                    for (int ix = 1; ix < points.Count - 1; ix++)
                     {
-                        Vector2D pnt = list[ix].ToVector2D();
+                        Vector2D pnt = points[ix].ToVector2D();
                         Vector2D diff = pnt.Minus(S);
 
                         // Every inner point must lie between start and end along the chord and
@@ -505,10 +505,10 @@ namespace ArtGeometry
 
             // The log of the first step length is the reference spacing. Each later step must stay
             // within 0.477 of it in log10, which is about a factor of 3.
-            double logdist = Math.Log10(DPoint2D.Distance(list[1], list[0]));
-            for (int ix = 1; ix < list.Count; ix++)
+            double logdist = Math.Log10(DPoint2D.Distance(points[1], points[0]));
+            for (int ix = 1; ix < points.Count; ix++)
             {
-                double lastangle = DPoint2D.AngleRadians(list[ix - 1], center, list[ix]);
+                double lastangle = DPoint2D.AngleRadians(points[ix - 1], center, points[ix]);
                 if (lastangle > Math.PI)
                 {
                     lastangle = Math.PI * 2 - lastangle;
@@ -519,21 +519,21 @@ namespace ArtGeometry
                     return null;
                 }
 
-                double lastradius = DPoint2D.Distance(center, list[ix]);
+                double lastradius = DPoint2D.Distance(center, points[ix]);
                 if (Math.Abs(lastradius - radius) > precisionTolerance)
                 {
                     return null;
                 }
                 // The point between two samples must stay within gapTolerance of the circle. This
                 // rejects chords that cut too far inside it.
-                DPoint2D midpoint = list[ix] / list[ix - 1];
+                DPoint2D midpoint = points[ix] / points[ix - 1];
                 if (Math.Abs(DPoint2D.Distance(midpoint, center) - radius) > gapTolerance)
                 {
                     return null;
                 }
                 if (ix > 1)
                 {
-                    if (Math.Abs(Math.Log10(DPoint2D.Distance(list[ix], list[ix - 1])) - logdist) > 0.477)
+                    if (Math.Abs(Math.Log10(DPoint2D.Distance(points[ix], points[ix - 1])) - logdist) > 0.477)
                     {
                         return null;
                     }
