@@ -13,25 +13,25 @@ namespace ArtGeometry {
             foreach ( var segment in path ) {
                 output.Add( LimitRadius( segment, radius ) );
             }
-            bool done;
+            bool changed;
             // Rounding one joint can create or change neighbouring joints, so passes repeat until
             // a whole pass rounds nothing.
             do {
-                done = false;
+                changed = false;
                 // This walks backwards so that replacing joint i with several segments never
                 // shifts the lower indices still to be visited.
                 for ( int i = output.Count - 2; i >= 0; i-- ) {
-                    done |= RoundIntersection( output, i, radius, tolerance );
+                    changed |= RoundIntersection( output, i, radius, tolerance );
                 }
                 if ( output.Count > 1 ) {
                     // This handles the closing joint, from the last segment back to the first; the
                     // path is treated as a closed loop.
-                    done |= RoundIntersection( output, output.Count - 1, radius, tolerance );
+                    changed |= RoundIntersection( output, output.Count - 1, radius, tolerance );
                 } else {
                     // A single segment has no joint to round, and the result is an empty list.
-                    // Setting done to false ends the loop.
+                    // Setting changed to false ends the loop.
                     output.Clear();
-                    done = false;
+                    changed = false;
                 }
                 for ( int i = output.Count - 1; i >= 0; i-- ) {
                     // Trimming can leave segments of zero length; these are dropped before the
@@ -40,7 +40,7 @@ namespace ArtGeometry {
                         output.RemoveAt( i );
                     }
                 }
-            } while ( done );
+            } while ( changed );
             return output;
         }
 
