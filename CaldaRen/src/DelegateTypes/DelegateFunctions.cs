@@ -226,17 +226,17 @@ namespace CaldaRen.DelegateTypes
 
         public static KeyValuePair<IList<T1>, IList<T2>> Unzip<T1, T2>(IEnumerable<KeyValuePair<T1, T2>> inputList)
         {
-            List<T1> list1 = new List<T1>();
-            List<T2> list2 = new List<T2>();
+            List<T1> keys = new List<T1>();
+            List<T2> values = new List<T2>();
 
             // Both lists grow in step, so they always have the same length and matching indexes.
             foreach (KeyValuePair<T1, T2> pair in inputList)
             {
-                list1.Add(pair.Key);
-                list2.Add(pair.Value);
+                keys.Add(pair.Key);
+                values.Add(pair.Value);
             }
 
-            return new KeyValuePair<IList<T1>, IList<T2>>(list1, list2);
+            return new KeyValuePair<IList<T1>, IList<T2>>(keys, values);
         }
 
         /// <summary>
@@ -245,22 +245,22 @@ namespace CaldaRen.DelegateTypes
         /// </summary>
         public static KeyValuePair<IList<T>, IList<T>> Split<T>(IEnumerable<T> list, Predicate<T> isFirstGroup)
         {
-            List<T> list1 = new List<T>();
-            List<T> list2 = new List<T>();
+            List<T> firstGroup = new List<T>();
+            List<T> secondGroup = new List<T>();
 
             foreach (T value in list)
             {
                 if (isFirstGroup(value))
                 {
-                    list1.Add(value);
+                    firstGroup.Add(value);
                 }
                 else
                 {
-                    list2.Add(value);
+                    secondGroup.Add(value);
                 }
             }
 
-            return new KeyValuePair<IList<T>, IList<T>>(list1, list2);
+            return new KeyValuePair<IList<T>, IList<T>>(firstGroup, secondGroup);
         }
     }
 }
