@@ -49,35 +49,35 @@ namespace CaldaRen
             }
         }
 
-        private static void StableMerge<T>(List<T> list1, List<T> list2, Comparison<T> comparisonFunction)
+        private static void StableMerge<T>(List<T> leftRun, List<T> rightRun, Comparison<T> comparisonFunction)
         {
             List<T> mergedList = new List<T>();
 
-            while (list1.Count > 0 && list2.Count > 0)
+            while (leftRun.Count > 0 && rightRun.Count > 0)
             {
-                // On ties the value from list1 is taken first; list1 always comes earlier in the
+                // On ties the value from leftRun is taken first; leftRun always comes earlier in the
                 // input, so equal items stay in order.
-                if (comparisonFunction(list1[0], list2[0]) <= 0)
+                if (comparisonFunction(leftRun[0], rightRun[0]) <= 0)
                 {
-                    mergedList.Add(list1[0]);
-                    list1.RemoveAt(0);
+                    mergedList.Add(leftRun[0]);
+                    leftRun.RemoveAt(0);
                 }
                 else
                 {
-                    mergedList.Add(list2[0]);
-                    list2.RemoveAt(0);
+                    mergedList.Add(rightRun[0]);
+                    rightRun.RemoveAt(0);
                 }
             }
 
-            mergedList.AddRange(list1);
-            mergedList.AddRange(list2);
+            mergedList.AddRange(leftRun);
+            mergedList.AddRange(rightRun);
 
-            list1.Clear();
-            list2.Clear();
+            leftRun.Clear();
+            rightRun.Clear();
 
-            // The merged result goes into list1 so the caller's run entry now holds it; list2 is
+            // The merged result goes into leftRun so the caller's run entry now holds it; rightRun is
             // left empty for removal.
-            list1.AddRange(mergedList);
+            leftRun.AddRange(mergedList);
         }
     }
 }
