@@ -173,8 +173,8 @@ namespace DataTools
       // Round to the nearest Tolerance
       try
       {
-        var temp = value / Tolerance;
-        var rounded = Math.Round(temp);
+        var quotient = value / Tolerance;
+        var rounded = Math.Round(quotient);
         var answer = rounded * Tolerance;
         // Dividing by a tiny tolerance or multiplying a huge quotient can give infinity or NaN;
         // the unrounded value is returned then so a node location is never infinite or NaN.
@@ -487,10 +487,10 @@ namespace DataTools
     {
       var count = segments.Count;
 
-      int count2;
+      int previousCount;
       do
       {
-        count2 = count;
+        previousCount = count;
 
         foreach (var node1 in nodes)
           if (node1.IncomingPathSegments.Count == 2 && node1.OutgoingPathSegments.Count == 1)
@@ -541,7 +541,7 @@ namespace DataTools
           }
 
         count = segments.Count;
-      } while (count2 != count);
+      } while (previousCount != count);
     }
 
     private Pair<IList<PathSegment2D>, IList<PathSegment2D>> FindParallelPathsFromCandidates(
@@ -630,10 +630,10 @@ namespace DataTools
       }
 
       // Then call it recursively on that list
-      var paths2 = new List<IList<PathSegment2D>>();
+      var allPaths = new List<IList<PathSegment2D>>();
       foreach (var path in paths)
-        paths2.AddRange(GenerateAllPaths(path));
-      return paths2;
+        allPaths.AddRange(GenerateAllPaths(path));
+      return allPaths;
     }
 
     // Removes any disconnected paths, leaving the node network intact
