@@ -116,9 +116,7 @@ namespace ArtToolPath
 
             if (this.editTemplate) {
 
-                bool flag = editedTemplate == null || (editedTemplate != null && editedTemplate.Length < 1);
-
-                if (flag)
+                if (editedTemplate == null || (editedTemplate != null && editedTemplate.Length < 1))
 
                     throw new ArgumentException("编辑对话框要求有一个字符串，该字符串包含要打开的模板的名称。", "editTemplate");
 
@@ -146,27 +144,19 @@ namespace ArtToolPath
             // seeded with the current strategy's layer, material and thickness. Only non-null
             // values replace the ones passed to the constructor.
             string[] array   =  null;
-            bool flag = global::SettingsData.Globals.IsATPLoaded;
-
-            if (flag)
+            if (global::SettingsData.Globals.IsATPLoaded)
 
             {
 
-                bool flag2 = this.EditTemplate || this.EditToolPath;
-
-                if (flag2)
+                if (this.EditTemplate || this.EditToolPath)
 
                 {
 
-                    bool flag3 = this.strategyMap.CurrentStrategy != null;
-
-                    if (flag3)
+                    if (this.strategyMap.CurrentStrategy != null)
 
                     {
 
-                        bool flag4 = this.strategyMap.CurrentStrategy.LayerName != null;
-
-                        if (flag4)
+                        if (this.strategyMap.CurrentStrategy.LayerName != null)
 
                         {
 
@@ -176,9 +166,7 @@ namespace ArtToolPath
 
                         }
 
-                        bool flag5 = this.strategyMap.CurrentStrategy.MaterialName != null;
-
-                        if (flag5)
+                        if (this.strategyMap.CurrentStrategy.MaterialName != null)
 
                         {
 
@@ -186,9 +174,7 @@ namespace ArtToolPath
 
                         }
 
-                        bool flag6 = this.strategyMap.CurrentStrategy.MaterialThickness.HasValue;
-
-                        if (flag6)
+                        if (this.strategyMap.CurrentStrategy.MaterialThickness.HasValue)
                         {
                             this.editedThickness = this.strategyMap.CurrentStrategy.MaterialThickness;
 
@@ -208,15 +194,11 @@ namespace ArtToolPath
 
             {
 
-                bool flag7 = dynTemplateNameInput.ShowDialog(Form.ActiveForm) == DialogResult.OK;
-
-                if (flag7)
+                if (dynTemplateNameInput.ShowDialog(Form.ActiveForm) == DialogResult.OK)
 
                 {
 
-                    bool flag8 = global::SettingsData.Globals.IsATPLoaded;
-
-                    if (flag8)
+                    if (global::SettingsData.Globals.IsATPLoaded)
 
                     {
 
@@ -228,9 +210,7 @@ namespace ArtToolPath
 
                     }
 
-                    bool flag9 = dynTemplateNameInput.IsOverWrite();
-
-                    if (flag9)
+                    if (dynTemplateNameInput.IsOverWrite())
 
                     {
 
@@ -262,9 +242,7 @@ namespace ArtToolPath
 
                             int num = this.templateComboBox.Items.IndexOf(templateName);
 
-                            bool flag10 = num >= 0;
-
-                            if (flag10)
+                            if (num >= 0)
 
                             {
 
@@ -290,9 +268,7 @@ namespace ArtToolPath
 
             {
 
-                bool flag = dynDeleteTemplateConfirm.ShowDialog() == DialogResult.Yes;
-
-                if (flag)
+                if (dynDeleteTemplateConfirm.ShowDialog() == DialogResult.Yes)
 
                 {
 
@@ -326,17 +302,13 @@ namespace ArtToolPath
         private void Strategy_Changed(object sender, EventArgs e)
 
         {
-            bool flag = this.updating;
-
-            if (!flag)
+            if (!this.updating)
 
             {
 
                 this.updating = true;
 
-                bool flag2 = Globals.GetWorkSheetMaterial() != null;
-
-                if (flag2)
+                if (Globals.GetWorkSheetMaterial() != null)
 
                 {
 
@@ -380,9 +352,7 @@ namespace ArtToolPath
             // takes the first changer and needs at least one.
             this.LoadToolChangers();
 
-            bool flag = this.toolChangers.Count == 0;
-
-            if (flag)
+            if (this.toolChangers.Count == 0)
 
             {
 
@@ -400,9 +370,7 @@ namespace ArtToolPath
                 // kept here and put back afterwards.
                 EngravingStrategy engravingStrategy = null;
 
-                bool flag2 = this.strategyMap.CurrentStrategy != null;
-
-                if (flag2)
+                if (this.strategyMap.CurrentStrategy != null)
 
                 {
 
@@ -412,9 +380,7 @@ namespace ArtToolPath
 
                 this.LoadTemplates();
 
-                bool flag3 = engravingStrategy != null;
-
-                if (flag3)
+                if (engravingStrategy != null)
 
                 {
 
@@ -422,9 +388,7 @@ namespace ArtToolPath
 
                 }
 
-                bool flag4 = this.strategyMap.CurrentStrategy == null || this.strategyMap.CurrentStrategy.Tool == null;
-
-                if (flag4)
+                if (this.strategyMap.CurrentStrategy == null || this.strategyMap.CurrentStrategy.Tool == null)
 
                 {
 
@@ -437,23 +401,17 @@ namespace ArtToolPath
                 // the changer exists.
                 string text = (string)ToolParameter.GetPropertyValue(this.strategyMap.CurrentStrategy.Tool, ToolParameter.ToolName.Name, typeof(string));
 
-                bool flag5 = text == null;
-
-                if (flag5)
+                if (text == null)
 
                 {
 
                     PropertyInfo property = this.strategyMap.CurrentStrategy.Tool.GetType().GetProperty(ToolParameter.ToolName.Name);
 
-                    bool flag6 = property != null;
-
-                    if (flag6)
+                    if (property != null)
 
                     {
 
-                        bool flag7 = this.toolChangers.ContainsKey(this.strategyMap.CurrentStrategy.ToolChangerNumber);
-
-                        if (flag7)
+                        if (this.toolChangers.ContainsKey(this.strategyMap.CurrentStrategy.ToolChangerNumber))
 
                         {
 
@@ -469,9 +427,7 @@ namespace ArtToolPath
                 // edited template below swaps the current strategy through SelectedIndexChanged.
                 this.AttachStrategyEvents();
 
-                bool flag8 = this.strategyMap.Templates != null && this.strategyMap.Templates.Count > 0;
-
-                if (flag8)
+                if (this.strategyMap.Templates != null && this.strategyMap.Templates.Count > 0)
 
                 {
 
@@ -495,9 +451,7 @@ namespace ArtToolPath
 
                 {
 
-                    bool flag9 = this.templateComboBox.Items.Contains(this.editedTemplate);
-
-                    if (flag9)
+                    if (this.templateComboBox.Items.Contains(this.editedTemplate))
 
                     {
 
@@ -512,9 +466,7 @@ namespace ArtToolPath
                 // A new template can only be saved through Save As, so OK is hidden.
                 this.okButton.Visible = !this.NewTemplate;
 
-                bool flag10 = this.EditToolPath || this.EditTemplate || this.NewTemplate;
-
-                if (flag10)
+                if (this.EditToolPath || this.EditTemplate || this.NewTemplate)
 
                 {
 
@@ -526,9 +478,7 @@ namespace ArtToolPath
 
                         // Carved uses the CarvedEngraving2D category, and every other engraving
                         // type uses EngravingCutter2D. Save As reads this category.
-                        bool flag11 = this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary;
-
-                        if (flag11)
+                        if (this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary)
 
                         {
 
@@ -542,9 +492,7 @@ namespace ArtToolPath
 
                         {
 
-                            bool flag12 = this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut;
-
-                            if (flag12)
+                            if (this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut)
 
                             {
 
@@ -572,9 +520,7 @@ namespace ArtToolPath
 
                     {
 
-                        bool flag13 = this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary;
-
-                        if (flag13)
+                        if (this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary)
 
                         {
 
@@ -603,9 +549,7 @@ namespace ArtToolPath
                         else
                         {
 
-                            bool flag14 = this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut;
-
-                            if (flag14)
+                            if (this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut)
 
                             {
 
@@ -661,9 +605,7 @@ namespace ArtToolPath
                 else
                 {
 
-                    bool flag15 = this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary;
-
-                    if (flag15)
+                    if (this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary)
 
                     {
 
@@ -676,9 +618,7 @@ namespace ArtToolPath
                     else
                     {
 
-                        bool flag16 = this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut;
-
-                        if (flag16)
+                        if (this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut)
 
                         {
 
@@ -760,9 +700,7 @@ namespace ArtToolPath
 
             {
 
-                bool flag2 = strategy.Tool == null;
-
-                if (flag2)
+                if (strategy.Tool == null)
 
                 {
 
@@ -824,9 +762,7 @@ namespace ArtToolPath
 
         {
 
-            bool flag = this.strategyMap.CurrentStrategy != null;
-
-            if (flag)
+            if (this.strategyMap.CurrentStrategy != null)
 
             {
 
@@ -838,9 +774,7 @@ namespace ArtToolPath
 
             enumerator.MoveNext();
 
-            bool flag2 = this.CurrentStrategy == null;
-
-            if (flag2)
+            if (this.CurrentStrategy == null)
 
             {
 
@@ -870,9 +804,7 @@ namespace ArtToolPath
 
         {
 
-            bool flag = disposing && this.components != null;
-
-            if (flag)
+            if (disposing && this.components != null)
 
             {
 
@@ -931,14 +863,12 @@ namespace ArtToolPath
             bool enabled = this.deleteTemplateButton.Enabled;
             if (enabled)
                 {
-                    bool flag = this.strategyMap.CurrentStrategy != null;
-                    if (flag)
+                    if (this.strategyMap.CurrentStrategy != null)
                     {
                         this.DetachStrategyEvents();
                     }
                     this.strategyMap.CurrentStrategy = new SettingsData.Engraving.EngravingStrategy(this.strategyMap.Templates[this.templateComboBox.Text]);
-                    bool flag2 = this.strategyMap.CurrentStrategy.Tool == null;
-                    if (flag2)
+                    if (this.strategyMap.CurrentStrategy.Tool == null)
                     {
                         this.SelectDefaultTool();
                     }
@@ -1023,22 +953,18 @@ namespace ArtToolPath
             bool editTemplate = this.EditTemplate;
                 if (editTemplate)
                 {
-                    bool flag = (this.accepted || DialogResult == DialogResult.OK) && this.strategyMap.Templates.ContainsKey(this.editedTemplate);
-                    if (flag)
+                    if ((this.accepted || DialogResult == DialogResult.OK) && this.strategyMap.Templates.ContainsKey(this.editedTemplate))
                     {
                         this.strategyMap.Templates[this.editedTemplate] = new SettingsData.Engraving.EngravingStrategy(this.strategyMap.CurrentStrategy);
                     }
                 }
-                bool flag2 = this.strategyMap.CurrentStrategy != null;
-                if (flag2)
+                if (this.strategyMap.CurrentStrategy != null)
                 {
                     this.DetachStrategyEvents();
                 }
-                bool flag3 = this.accepted || DialogResult == DialogResult.OK;
-                if (flag3)
+                if (this.accepted || DialogResult == DialogResult.OK)
                 {
-                    bool flag4 = this.strategyMap.CurrentStrategy != null;
-                    if (flag4)
+                    if (this.strategyMap.CurrentStrategy != null)
                     {
                         this.strategyMap.CurrentStrategy.EngravingType = this.EngravingType;
                     }
@@ -1055,15 +981,13 @@ namespace ArtToolPath
                 }
                 else
                 {
-                    bool flag = this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary;
-                    if (flag)
+                    if (this.EngravingType == SettingsData.Engraving.EngravingType.Ordinary)
                     {
                         Help.ShowHelp(this, Application.ExecutablePath, HelpNavigator.KeywordIndex, "QuickReference/Toolpaths/Engraving_Cutter_Dialog_Boxes/Engrave_Strategy_Dialog_Box.htm");
                     }
                     else
                     {
-                        bool flag2 = this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut;
-                        if (flag2)
+                        if (this.EngravingType == SettingsData.Engraving.EngravingType.DiamondCut)
                         {
                             Help.ShowHelp(this, Application.ExecutablePath, HelpNavigator.KeywordIndex, "QuickReference/Toolpaths/Engraving_Cutter_Dialog_Boxes/Engrave_Carved_Dialog_Box.htm");
                         }
