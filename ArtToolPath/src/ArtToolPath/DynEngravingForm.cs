@@ -226,9 +226,7 @@ namespace ArtToolPath
 
                     {
 
-                        bool operationAccepted = dynTemplateNameInput.OperationAccepted;
-
-                        if (operationAccepted)
+                        if (dynTemplateNameInput.OperationAccepted)
 
                         {
                             string templateName = dynTemplateNameInput.TemplateName;
@@ -445,9 +443,7 @@ namespace ArtToolPath
 
                 }
 
-                bool editTemplate = this.EditTemplate;
-
-                if (editTemplate)
+                if (this.EditTemplate)
 
                 {
 
@@ -470,9 +466,7 @@ namespace ArtToolPath
 
                 {
 
-                    bool newTemplate = this.NewTemplate;
-
-                    if (newTemplate)
+                    if (this.NewTemplate)
 
                     {
 
@@ -524,9 +518,7 @@ namespace ArtToolPath
 
                         {
 
-                            bool editTemplate2 = this.EditTemplate;
-
-                            if (editTemplate2)
+                            if (this.EditTemplate)
 
                             {
 
@@ -553,9 +545,7 @@ namespace ArtToolPath
 
                             {
 
-                                bool editTemplate3 = this.EditTemplate;
-
-                                if (editTemplate3)
+                                if (this.EditTemplate)
 
                                 {
 
@@ -576,9 +566,7 @@ namespace ArtToolPath
                             else
                             {
 
-                                bool editTemplate4 = this.EditTemplate;
-
-                                if (editTemplate4)
+                                if (this.EditTemplate)
 
                                 {
 
@@ -684,11 +672,9 @@ namespace ArtToolPath
 
         {
 
-            bool flag = strategy == null;
-
             bool result;
 
-            if (flag)
+            if (strategy == null)
 
             {
 
@@ -860,8 +846,7 @@ namespace ArtToolPath
             this.templateComboBox.TabIndex = 0;
             this.templateComboBox.SelectedIndexChanged += new System.EventHandler((object sender, EventArgs e) =>{
             this.deleteTemplateButton.Enabled = (this.templateComboBox.SelectedIndex >= 0);
-            bool enabled = this.deleteTemplateButton.Enabled;
-            if (enabled)
+            if (this.deleteTemplateButton.Enabled)
                 {
                     if (this.strategyMap.CurrentStrategy != null)
                     {
@@ -875,8 +860,8 @@ namespace ArtToolPath
                     this.AttachStrategyEvents();
                     this.RefreshStrategy();
                 }});
-            this.templateComboBox.KeyDown += new System.Windows.Forms.KeyEventHandler((object sender, System.Windows.Forms.KeyEventArgs e) =>{bool flag = e.KeyCode == Keys.Delete && this.templateComboBox.SelectedIndex >= 0;
-            if (flag)
+            this.templateComboBox.KeyDown += new System.Windows.Forms.KeyEventHandler((object sender, System.Windows.Forms.KeyEventArgs e) =>{
+            if (e.KeyCode == Keys.Delete && this.templateComboBox.SelectedIndex >= 0)
             {
                 this.DeleteTemplate();
             }});
@@ -950,8 +935,7 @@ namespace ArtToolPath
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "选择高级/通用";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler((object sender, FormClosingEventArgs e) => {
-            bool editTemplate = this.EditTemplate;
-                if (editTemplate)
+                if (this.EditTemplate)
                 {
                     if ((this.accepted || DialogResult == DialogResult.OK) && this.strategyMap.Templates.ContainsKey(this.editedTemplate))
                     {
@@ -974,8 +958,7 @@ namespace ArtToolPath
                 }});
             this.Load += new System.EventHandler(this.DynEngravingForm_Load);
             this.HelpRequested += new System.Windows.Forms.HelpEventHandler((object sender, System.Windows.Forms.HelpEventArgs e) => {
-            bool editToolPath = this.EditToolPath;
-                if (editToolPath)
+                if (this.EditToolPath)
                 {
                     Help.ShowHelp(this, Application.ExecutablePath, HelpNavigator.KeywordIndex, "QuickReference/Toolpaths/Engraving_Cutter_Dialog_Boxes/Editing_Engraving.htm");
                 }
