@@ -143,7 +143,7 @@ namespace ArtToolPath
             // When ATP is loaded and a template or toolpath is being edited, the Save As dialog is
             // seeded with the current strategy's layer, material and thickness. Only non-null
             // values replace the ones passed to the constructor.
-            string[] array   =  null;
+            string[] layerNames = null;
             if (global::SettingsData.Globals.IsATPLoaded)
 
             {
@@ -160,9 +160,9 @@ namespace ArtToolPath
 
                         {
 
-                            array = new string[] { this.strategyMap.CurrentStrategy.LayerName };
+                            layerNames = new string[] { this.strategyMap.CurrentStrategy.LayerName };
 
-                            this.editedLayers = new List<string>(array);
+                            this.editedLayers = new List<string>(layerNames);
 
                         }
 
@@ -238,13 +238,13 @@ namespace ArtToolPath
                             // which reloads the current strategy from the stored template.
                             this.templateComboBox.Items.Add(templateName);
 
-                            int num = this.templateComboBox.Items.IndexOf(templateName);
+                            int templateIndex = this.templateComboBox.Items.IndexOf(templateName);
 
-                            if (num >= 0)
+                            if (templateIndex >= 0)
 
                             {
 
-                                this.templateComboBox.SelectedIndex = num;
+                                this.templateComboBox.SelectedIndex = templateIndex;
 
                             }
 
@@ -397,9 +397,9 @@ namespace ArtToolPath
                 // If the tool has no name yet, it is filled from the tool changer with the
                 // strategy's number. This happens only when the tool type has that property and
                 // the changer exists.
-                string text = (string)ToolParameter.GetPropertyValue(this.strategyMap.CurrentStrategy.Tool, ToolParameter.ToolName.Name, typeof(string));
+                string toolName = (string)ToolParameter.GetPropertyValue(this.strategyMap.CurrentStrategy.Tool, ToolParameter.ToolName.Name, typeof(string));
 
-                if (text == null)
+                if (toolName == null)
 
                 {
 
