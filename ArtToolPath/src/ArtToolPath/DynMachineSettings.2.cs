@@ -335,8 +335,7 @@ namespace ArtToolPath
                 e.Cancel = false;
                 if (this.iButtonReply == DialogResult.OK)
                 {
-                    bool flag = System.IO.File.Exists(global::SettingsData.Globals.PostProcessorFile);
-                    if (!flag)
+                    if (!System.IO.File.Exists(global::SettingsData.Globals.PostProcessorFile))
                     {                        
                         ArtMessageBox.MessageBoxEx.Show("You must choose a valid post processor before closing settings. Use the 'Default' choice to select the default location file.", "Post Processor File not valid.");                        
                         this.DialogResult = DialogResult.None;
