@@ -43,10 +43,10 @@ namespace ArtGeometry
 			{
 				DArc2D dArc2D = (DArc2D)original;
 				DPoint2D centre = dArc2D.Centre;
-				bool flag = dArc2D.IncludedAngleInDegrees > 0.0;
+				bool counterclockwise = dArc2D.IncludedAngleInDegrees > 0.0;
 				DPoint2D dPoint2D = new DPoint2D(point.X, point.Y);
-				part1 = new DArc3D(centre, dArc2D.P1, dPoint2D, flag, dArc2D.Z1);
-				part2 = new DArc3D(centre, dPoint2D, dArc2D.P2, flag, dArc2D.Z1);
+				part1 = new DArc3D(centre, dArc2D.P1, dPoint2D, counterclockwise, dArc2D.Z1);
+				part2 = new DArc3D(centre, dPoint2D, dArc2D.P2, counterclockwise, dArc2D.Z1);
 				return;
 			}
 			throw new ArgumentException("Invalid Type of argument", "original");
@@ -670,7 +670,7 @@ namespace ArtGeometry
 			num = Math.Min(num, Methods.HowFarCanIMoveIn2DDirection(movingSegment.P2, direction, segment, minGap));
 			num = Math.Min(num, Methods.HowFarCanIMoveIn2DDirection(segment.P1, direction2, movingSegment, minGap));
 			num = Math.Min(num, Methods.HowFarCanIMoveIn2DDirection(segment.P2, direction2, movingSegment, minGap));
-			bool flag = false;
+			bool arcAgainstLine = false;
 			DLine2D dLine2D = null;
 			Vector2D direction3 = default(Vector2D);
 			DArc2D dArc2D = movingSegment as DArc2D;
@@ -705,7 +705,7 @@ namespace ArtGeometry
 						return num;
 					}
 				}
-				flag = true;
+				arcAgainstLine = true;
 				dLine2D = (segment as DLine2D);
 				// When the arc moves and the line is fixed, the probes from the arc's extreme
 				// points run in the opposite direction (direction3), because they test the arc's
@@ -717,12 +717,12 @@ namespace ArtGeometry
 				dArc2D = (segment as DArc2D);
 				if (dArc2D != null)
 				{
-					flag = true;
+					arcAgainstLine = true;
 					dLine2D = (movingSegment as DLine2D);
 					direction3 = direction;
 				}
 			}
-			if (flag)
+			if (arcAgainstLine)
 			{
 				DCircle2D dCircle2D = new DCircle2D(dArc2D.Centre, dArc2D.Radius);
 				Vector2D vector2D3 = dLine2D.Displacement;
@@ -1251,8 +1251,8 @@ namespace ArtGeometry
 			// negative included angle is handled by reversing the arc and negating the result at
 			// the end.
 			DArc2D dArc2D = new DArc2D((DArc2D)segment);
-			bool flag = dArc2D.IncludedAngleInRadians < 0.0;
-			if (flag)
+			bool reversed = dArc2D.IncludedAngleInRadians < 0.0;
+			if (reversed)
 			{
 				dArc2D.Swap();
 			}
@@ -1279,7 +1279,7 @@ namespace ArtGeometry
 					num2 -= 6.283185307179586;
 				}
 			}
-			if (flag)
+			if (reversed)
 			{
 				num2 = -num2;
 			}
