@@ -1203,12 +1203,12 @@ namespace ArtGeometry
 		/// </summary>
 		public static bool IsWithin2D(this IList<DSegment2D> closedArea, double x, double y)
 		{
-			double num = 0.0;
+			double totalAngle = 0.0;
 			foreach (DSegment2D segment in closedArea)
 			{
-				num += Methods.DeltaAngle2D(segment, x, y);
+				totalAngle += Methods.DeltaAngle2D(segment, x, y);
 			}
-			return num > 180.0 || num < -180.0;
+			return totalAngle > 180.0 || totalAngle < -180.0;
 		}
 
 		public static bool IsWithin2D(IList<Vector2D> closedArea, Vector2D vector)
@@ -1217,14 +1217,14 @@ namespace ArtGeometry
 			{
 				return false;
 			}
-			double num = 0.0;
+			double totalAngle = 0.0;
 			Vector2D vector2 = closedArea[closedArea.Count - 1];
 			foreach (Vector2D vector3 in closedArea)
 			{
-				num += Methods.DeltaAngle2D(vector2, vector, vector3);
+				totalAngle += Methods.DeltaAngle2D(vector2, vector, vector3);
 				vector2 = vector3;
 			}
-			return num > 180.0 || num < -180.0;
+			return totalAngle > 180.0 || totalAngle < -180.0;
 		}
 
 		/// <summary>
@@ -1236,12 +1236,12 @@ namespace ArtGeometry
 		{
 			if (segment is DLine2D)
 			{
-				double num = DPoint2D.AngleRadians(segment.P1, new DPoint2D(x, y), segment.P2);
-				if (num > Math.PI)
+				double lineAngle = DPoint2D.AngleRadians(segment.P1, new DPoint2D(x, y), segment.P2);
+				if (lineAngle > Math.PI)
 				{
-					num -= 6.283185307179586;
+					lineAngle -= 6.283185307179586;
 				}
-				return num * 180.0 / Math.PI;
+				return lineAngle * 180.0 / Math.PI;
 			}
 			if (!(segment is DArc2D))
 			{
@@ -1257,11 +1257,11 @@ namespace ArtGeometry
 				dArc2D.Swap();
 			}
 			DPoint2D p = new DPoint2D(x, y);
-			double num2 = DPoint2D.AngleRadians(dArc2D.P1, p, dArc2D.P2);
+			double angle = DPoint2D.AngleRadians(dArc2D.P1, p, dArc2D.P2);
 			// Past a half turn, the chord angle alone cannot tell whether the arc passes between
 			// the point and the chord. The bulge test decides this, and when it passes, a full
 			// turn is taken off the angle.
-			if (num2 > Math.PI)
+			if (angle > Math.PI)
 			{
 				Vector2D vector2D = dArc2D.P1.ToVector2D();
 				Vector2D vector2D2 = dArc2D.P2.ToVector2D();
@@ -1276,24 +1276,24 @@ namespace ArtGeometry
 				double num3 = -2.0 * vector2D7.Dot(right);
 				if (num3 + bulge * (vector2D3.Dot(vector2D3) - vector2D2.Dot(vector2D2) - 2.0 * vector2D7.Dot(left) - bulge * num3) > 0.0)
 				{
-					num2 -= 6.283185307179586;
+					angle -= 6.283185307179586;
 				}
 			}
 			if (reversed)
 			{
-				num2 = -num2;
+				angle = -angle;
 			}
-			return num2 * 180.0 / Math.PI;
+			return angle * 180.0 / Math.PI;
 		}
 
 		private static double DeltaAngle2D(Vector2D lastVector, Vector2D position, Vector2D nextVector)
 		{
-			double num = DPoint2D.AngleRadians(lastVector, position, nextVector);
-			if (num > Math.PI)
+			double angle = DPoint2D.AngleRadians(lastVector, position, nextVector);
+			if (angle > Math.PI)
 			{
-				num -= 6.283185307179586;
+				angle -= 6.283185307179586;
 			}
-			return num * 180.0 / Math.PI;
+			return angle * 180.0 / Math.PI;
 		}
 
 		/// <summary>
