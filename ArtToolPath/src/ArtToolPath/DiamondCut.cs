@@ -642,18 +642,18 @@ namespace ArtToolPath
 							continue;
 						}
 
-						bool flag;
+						bool nextPointOnLine;
 
-						// Flag false: the previous point is within tolerance of the line from this
-						// point to the next. Flag true: the next point is within tolerance of the
-						// line from this point to the previous.
+						// False: the previous point is within tolerance of the line from this point to the
+						// next. True: the next point is within tolerance of the line from this point to the
+						// previous.
 						if (tolerance > Methods.MinDistance2D(new DLine2D(point.ToVector2D(), nextPoint.ToVector2D()), new DPoint2D(prevPoint.ToVector2D())))
 						{
-							flag = false;
+							nextPointOnLine = false;
 						}
 						else if (tolerance > Methods.MinDistance2D(new DLine2D(point.ToVector2D(), prevPoint.ToVector2D()), new DPoint2D(nextPoint.ToVector2D())))
 						{
-							flag = true;
+							nextPointOnLine = true;
 						}
 						else
 						{
@@ -693,7 +693,7 @@ namespace ArtToolPath
 						// well.
 						plist.GetPoints().Remove(point);
 
-						if (flag)
+						if (nextPointOnLine)
 						{
 							// With no third loop the shared point is moved onto the kept
 							// neighbour. Otherwise the neighbour is inserted next to it, so both
@@ -966,16 +966,16 @@ namespace ArtToolPath
 
 			foreach (DSegment2D g in a)
 			{
-				bool flag = false;
+				bool found = false;
 				foreach (DSegment2D s in b)
 				{
 					if (DSegment2D.TwoDEquals(g, s))
 					{
-						flag = true;
+						found = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!found)
 				{
 					return false;
 				}
