@@ -24,7 +24,7 @@ namespace ArtToolPath
 			// shapes; otherwise the method ends with no message.
 			if (m_pdataSet.IsSelectionValidForOperation(EntityOperationType.Cut, true, StringLookup.wa(-147127045)))
 			{
-				bool flag = false;
+				bool hasClosedShape = false;
 				using (IEnumerator<Entity> enumerator = m_pdataSet.Selection.GetEnumerator())
 				{
 					Entity current;
@@ -33,7 +33,7 @@ namespace ArtToolPath
 						current = enumerator.Current;
 						if (current is ClosedShape)
 						{
-							flag = true;
+							hasClosedShape = true;
 							break;
 						}
 						else if (current is SimpleText)
@@ -41,13 +41,13 @@ namespace ArtToolPath
 							SimpleText simpleText = (SimpleText)current;
 							if (simpleText.HasClosedShapes)
 							{
-								flag = true;
+								hasClosedShape = true;
 								break;
 							}
 						}
 					}
 				}
-				if (flag)
+				if (hasClosedShape)
 				{
 					// Answering No returns before the camera is frozen, so there is no state to
 					// restore.
@@ -240,7 +240,7 @@ namespace ArtToolPath
 		{
 			if (this.m_pdataSet.IsSelectionValidForOperation(ArtDataSet.EntityOperationType.Cut, true, StringLookup.wa(-147127045)))
 			{
-				bool flag = false;
+				bool hasClosedShape = false;
 				using (IEnumerator<Entity> enumerator = this.m_pdataSet.Selection.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
@@ -248,7 +248,7 @@ namespace ArtToolPath
 						ArtDataSet.Entity current = enumerator.Current;
 						if (current is ArtDataSet.ClosedShape)
 						{
-							flag = true;
+							hasClosedShape = true;
 							break;
 						}
 						else if (current is ArtDataSet.SimpleText)
@@ -256,13 +256,13 @@ namespace ArtToolPath
 							ArtDataSet.SimpleText simpleText = (ArtDataSet.SimpleText)current;
 							if (simpleText.HasClosedShapes)
 							{
-								flag = true;
+								hasClosedShape = true;
 								break;
 							}
 						}
 					}
 				}
-				if (flag)
+				if (hasClosedShape)
 				{
 					if (this.SelectionHasLinearPaths() && ArtMessageBox.MessageBoxEx.Show(StringLookup.wa(-147096622), StringLookup.wa(-147116444), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
 					{
@@ -416,32 +416,32 @@ namespace ArtToolPath
 						// reference other than Offset, so a contour with no paths is dropped.
 						for (int i = list2.Count - 1; i >= 0; i--)
 						{
-							bool flag = false;
+							bool hasNonSurfaceDepth = false;
 							foreach (SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation depthReference in list2[i].GetLinearToolPaths().Select(c => c.Strategy.DepthReference))
 							{
 								if (depthReference != SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation.FromSurface)
 								{
-									flag = true;
+									hasNonSurfaceDepth = true;
 									break;
 								}
 							}
-							if (!flag)
+							if (!hasNonSurfaceDepth)
 							{
 								list2.RemoveAt(i);
 							}
 						}
 						for (int j = list.Count - 1; j >= 0; j--)
 						{
-							bool flag2 = false;
+							bool hasNonSurfaceDepth = false;
 							foreach (SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation depthReference2 in list[j].GetClosedToolPaths().Select(c => c.Strategy.DepthReference))
 							{
 								if (depthReference2 != SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation.FromSurface)
 								{
-									flag2 = true;
+									hasNonSurfaceDepth = true;
 									break;
 								}
 							}
-							if (!flag2)
+							if (!hasNonSurfaceDepth)
 							{
 								list.RemoveAt(j);
 							}
