@@ -354,57 +354,57 @@ namespace ArtToolPath
 							return;
 						}
 						this.m_pdataSet.CheckMultipleStepEnabled();
-						List<ArtDataSet.ClosedShape> list = new List<ArtDataSet.ClosedShape>();
-						List<ArtDataSet.OpenContour> list2 = new List<ArtDataSet.OpenContour>();
+						List<ArtDataSet.ClosedShape> closedShapes = new List<ArtDataSet.ClosedShape>();
+						List<ArtDataSet.OpenContour> openContours = new List<ArtDataSet.OpenContour>();
 						ArtDataSet.OpenContour openContour = e.ChangeRecord.Entity as ArtDataSet.OpenContour;
 						if (openContour != null)
 						{
-							list2.Add(openContour);
+							openContours.Add(openContour);
 						}
 						else
 						{
 							ArtDataSet.ClosedShape closedShape = e.ChangeRecord.Entity as ArtDataSet.ClosedShape;
 							if (closedShape != null)
 							{
-								list.Add(closedShape);
+								closedShapes.Add(closedShape);
 								// Holes are added as they are, but their own holes and open
 								// contours are not gathered.
-								list.AddRange(closedShape.Holes);
-								list2.AddRange(closedShape.OpenContours);
+								closedShapes.AddRange(closedShape.Holes);
+								openContours.AddRange(closedShape.OpenContours);
 							}
 							else
 							{
 								// Anything that is neither an open contour nor a closed shape is
 								// cast to IComplexShape, and the cast throws if it is not one.
-								// Nested complex shapes are walked breadth-first through list3
+								// Nested complex shapes are walked breadth-first through pendingShapes
 								// until none are left.
 								ArtDataSet.IComplexShape complexShape = (ArtDataSet.IComplexShape)e.ChangeRecord.Entity;
-								List<ArtDataSet.IComplexShape> list3 = new List<ArtDataSet.IComplexShape>();
-								list3.Add(complexShape);
-								while (list3.Count > 0)
+								List<ArtDataSet.IComplexShape> pendingShapes = new List<ArtDataSet.IComplexShape>();
+								pendingShapes.Add(complexShape);
+								while (pendingShapes.Count > 0)
 								{
-									ArtDataSet.IComplexShape complexShape2 = list3[0];
-									list3.RemoveAt(0);
+									ArtDataSet.IComplexShape complexShape2 = pendingShapes[0];
+									pendingShapes.RemoveAt(0);
 									foreach (ArtDataSet.Entity current in complexShape2.ComponentShapes)
 									{
 										ArtDataSet.Entity entity = (ArtDataSet.Entity)current;
 										ArtDataSet.OpenContour openContour2 = entity as ArtDataSet.OpenContour;
 										if (openContour2 != null)
 										{
-											list2.Add(openContour2);
+											openContours.Add(openContour2);
 										}
 										else
 										{
 											ArtDataSet.ClosedShape closedShape2 = entity as ArtDataSet.ClosedShape;
 											if (closedShape2 != null)
 											{
-												list.Add(closedShape2);
-												list.AddRange(closedShape2.Holes);
-												list2.AddRange(closedShape2.OpenContours);
+												closedShapes.Add(closedShape2);
+												closedShapes.AddRange(closedShape2.Holes);
+												openContours.AddRange(closedShape2.OpenContours);
 											}
 											else
 											{
-												list3.Add((ArtDataSet.IComplexShape)entity);
+												pendingShapes.Add((ArtDataSet.IComplexShape)entity);
 											}
 										}
 									}
@@ -414,10 +414,10 @@ namespace ArtToolPath
 						// This walks backwards so that RemoveAt does not shift entries not yet
 						// visited. An entity is kept only if at least one linear path has a depth
 						// reference other than Offset, so a contour with no paths is dropped.
-						for (int i = list2.Count - 1; i >= 0; i--)
+						for (int i = openContours.Count - 1; i >= 0; i--)
 						{
 							bool hasNonSurfaceDepth = false;
-							foreach (SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation depthReference in list2[i].GetLinearToolPaths().Select(c => c.Strategy.DepthReference))
+							foreach (SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation depthReference in openContours[i].GetLinearToolPaths().Select(c => c.Strategy.DepthReference))
 							{
 								if (depthReference != SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation.FromSurface)
 								{
@@ -427,13 +427,13 @@ namespace ArtToolPath
 							}
 							if (!hasNonSurfaceDepth)
 							{
-								list2.RemoveAt(i);
+								openContours.RemoveAt(i);
 							}
 						}
-						for (int j = list.Count - 1; j >= 0; j--)
+						for (int j = closedShapes.Count - 1; j >= 0; j--)
 						{
 							bool hasNonSurfaceDepth = false;
-							foreach (SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation depthReference2 in list[j].GetClosedToolPaths().Select(c => c.Strategy.DepthReference))
+							foreach (SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation depthReference2 in closedShapes[j].GetClosedToolPaths().Select(c => c.Strategy.DepthReference))
 							{
 								if (depthReference2 != SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation.FromSurface)
 								{
@@ -443,40 +443,40 @@ namespace ArtToolPath
 							}
 							if (!hasNonSurfaceDepth)
 							{
-								list.RemoveAt(j);
+								closedShapes.RemoveAt(j);
 							}
 						}
 						int valueOfLeadInLimitWarningsAndClear = 0;
 						int valueOfBridgeErrorsAndClear = 0;
-						double thickness = SettingsData.Globals.WorksheetManager.GetWorkSheetMaterial(e.ChangeRecord.Entity.SheetNumber).Thickness;
-						double thickness2 = SettingsData.Globals.WorksheetManager.GetWorkSheetMaterial(e.ChangeRecord.PreviousSheetNumber).Thickness;
-						foreach (ArtDataSet.OpenContour current2 in list2)
+						double newThickness = SettingsData.Globals.WorksheetManager.GetWorkSheetMaterial(e.ChangeRecord.Entity.SheetNumber).Thickness;
+						double oldThickness = SettingsData.Globals.WorksheetManager.GetWorkSheetMaterial(e.ChangeRecord.PreviousSheetNumber).Thickness;
+						foreach (ArtDataSet.OpenContour current2 in openContours)
 						{
-							int num2;
-							int num3;
+							int leadInWarnings;
+							int bridgeErrors;
 							// The old thickness comes before the new one. Counts are summed over
 							// every entity so the warnings below are built once from the totals;
 							// for example, 1 and 2 lead-in warnings on two contours pass 3.
-							ArtToolPath.ToolPathingTool.RetoolpathForDepth(current2, this.m_pdataSet, thickness2, thickness, out num2, out num3);
-							valueOfLeadInLimitWarningsAndClear += num2;
-							valueOfBridgeErrorsAndClear += num3;
+							ArtToolPath.ToolPathingTool.RetoolpathForDepth(current2, this.m_pdataSet, oldThickness, newThickness, out leadInWarnings, out bridgeErrors);
+							valueOfLeadInLimitWarningsAndClear += leadInWarnings;
+							valueOfBridgeErrorsAndClear += bridgeErrors;
 						}
-						foreach (ArtDataSet.ClosedShape current3 in list)
+						foreach (ArtDataSet.ClosedShape current3 in closedShapes)
 						{
-							int num4;
-							int num5;
-							ArtToolPath.ToolPathingTool.RetoolpathForDepth(current3, this.m_pdataSet, thickness2, thickness, out num4, out num5);
-							valueOfLeadInLimitWarningsAndClear += num4;
-							valueOfBridgeErrorsAndClear += num5;
+							int leadInWarnings;
+							int bridgeErrors;
+							ArtToolPath.ToolPathingTool.RetoolpathForDepth(current3, this.m_pdataSet, oldThickness, newThickness, out leadInWarnings, out bridgeErrors);
+							valueOfLeadInLimitWarningsAndClear += leadInWarnings;
+							valueOfBridgeErrorsAndClear += bridgeErrors;
 						}
-						List<string> list4 = ArtToolPath.ToolPathingTool.BridgesAndLeadinsWarnings(valueOfLeadInLimitWarningsAndClear, valueOfBridgeErrorsAndClear);
+						List<string> warnings = ArtToolPath.ToolPathingTool.BridgesAndLeadinsWarnings(valueOfLeadInLimitWarningsAndClear, valueOfBridgeErrorsAndClear);
 						// A null or empty list shows nothing. Otherwise each message gets its own
 						// box.
-						if (list4 != null && list4.Count > 0)
+						if (warnings != null && warnings.Count > 0)
 						{
-							foreach (string text in list4)
+							foreach (string warning in warnings)
 							{
-								ArtMessageBox.MessageBoxEx.Show(text, StringLookup.wa(-147116444), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+								ArtMessageBox.MessageBoxEx.Show(warning, StringLookup.wa(-147116444), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 							}
 						}
 					}
