@@ -210,9 +210,9 @@ namespace ArtToolPath
 			Group startGroup = this.m_pdataSet.GetContainingGroup(startShape);
 
 			//if both have the same containing group, ok to proceede
-			bool flag = endGroup == startGroup || ((endGroup == null || (endGroup.Entities.Count == this.m_pdataSet.FindLinks(endShape).Count)) && (startGroup == null || (startGroup.Entities.Count == this.m_pdataSet.FindLinks(startShape).Count)));
+			bool canProceedSilently = endGroup == startGroup || ((endGroup == null || (endGroup.Entities.Count == this.m_pdataSet.FindLinks(endShape).Count)) && (startGroup == null || (startGroup.Entities.Count == this.m_pdataSet.FindLinks(startShape).Count)));
 			//if cannot proceede silently, ask first.
-			return flag || MessageBoxEx.Show("组合尝试修改一个或两个路径到当前结束点。这种更改影响全路径组合吗?", "更改起点或终点? ", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+			return canProceedSilently || MessageBoxEx.Show("组合尝试修改一个或两个路径到当前结束点。这种更改影响全路径组合吗?", "更改起点或终点? ", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
 		}
 
 		/// <summary>
@@ -347,86 +347,86 @@ namespace ArtToolPath
 		private void ApplyToolpathingForSelection()
 		{
 			// A copy is taken so edits below do not change the list being examined.
-			List<Entity> list = new List<Entity>(this.m_pdataSet.Selection);
-			bool flag = HasSimpleTextToolpaths(list);
-			bool flag2 = HasNormalToolpaths(list);
-			bool flag3 = HasPendingFillToolpaths(list);
-			bool flag4 = HasDrillToolpaths(list);
-			bool flag5 = HasThreadMillToolpaths(list);
+			List<Entity> selection = new List<Entity>(this.m_pdataSet.Selection);
+			bool hasTextToolpaths = HasSimpleTextToolpaths(selection);
+			bool hasNormalToolpaths = HasNormalToolpaths(selection);
+			bool hasFillToolpaths = HasPendingFillToolpaths(selection);
+			bool hasDrillToolpaths = HasDrillToolpaths(selection);
+			bool hasThreadMillToolpaths = HasThreadMillToolpaths(selection);
 			// This is true when at least two of the five kinds are present. For example, drill
 			// plus normal gives a choice of Normal and Drill.
-			if (flag && (flag2 || flag3 || flag4 || flag5) || (flag2 && (flag3 || flag4 || flag5) || (flag3 && (flag4 || flag5) || (flag4 && flag5))))
+			if (hasTextToolpaths && (hasNormalToolpaths || hasFillToolpaths || hasDrillToolpaths || hasThreadMillToolpaths) || (hasNormalToolpaths && (hasFillToolpaths || hasDrillToolpaths || hasThreadMillToolpaths) || (hasFillToolpaths && (hasDrillToolpaths || hasThreadMillToolpaths) || (hasDrillToolpaths && hasThreadMillToolpaths))))
 			{
 				// The dialog lists choices in this order: Fill, Normal, PrintHead, Drill,
 				// ThreadMill.
-				List<ToolpathSelectionType> list2 = new List<ToolpathSelectionType>();
-				if (flag3)
+				List<ToolpathSelectionType> choices = new List<ToolpathSelectionType>();
+				if (hasFillToolpaths)
 				{
-					list2.Add(ToolpathSelectionType.Fill);
+					choices.Add(ToolpathSelectionType.Fill);
 				}
-				if (flag2)
+				if (hasNormalToolpaths)
 				{
-					list2.Add(ToolpathSelectionType.Normal);
+					choices.Add(ToolpathSelectionType.Normal);
 				}
-				if (flag)
+				if (hasTextToolpaths)
 				{
-					list2.Add(ToolpathSelectionType.PrintHead);
+					choices.Add(ToolpathSelectionType.PrintHead);
 				}
-				if (flag4)
+				if (hasDrillToolpaths)
 				{
-					list2.Add(ToolpathSelectionType.Drill);
+					choices.Add(ToolpathSelectionType.Drill);
 				}
-				if (flag5)
+				if (hasThreadMillToolpaths)
 				{
-					list2.Add(ToolpathSelectionType.ThreadMill);
+					choices.Add(ToolpathSelectionType.ThreadMill);
 				}
-				switch (this.SelectToolpathType(list2.ToArray()))
+				switch (this.SelectToolpathType(choices.ToArray()))
 				{
 				// None means the dialog was cancelled.
 				case ToolpathSelectionType.None:
 					break;
 				case ToolpathSelectionType.Normal:
-					this.EditNormalToolpaths(list);
+					this.EditNormalToolpaths(selection);
 					break;
 				case ToolpathSelectionType.PrintHead:
-					this.EditTextToolPaths(list);
+					this.EditTextToolPaths(selection);
 					break;
 				case ToolpathSelectionType.Fill:
-					this.EditEngravings(list);
+					this.EditEngravings(selection);
 					break;
 				case ToolpathSelectionType.Drill:
-					this.EditDrillToolpaths(list);
+					this.EditDrillToolpaths(selection);
 					break;
 				case ToolpathSelectionType.ThreadMill:
-					this.EditThreadMills(list);
+					this.EditThreadMills(selection);
 					break;
 				}
 				return;
 			}
 			// With a single kind, it is edited directly. If no kind is present, nothing happens.
-			if (flag)
+			if (hasTextToolpaths)
 			{
-				this.EditTextToolPaths(list);
+				this.EditTextToolPaths(selection);
 				return;
 			}
-			if (flag3)
+			if (hasFillToolpaths)
 			{
-				this.EditEngravings(list);
+				this.EditEngravings(selection);
 				return;
 			}
-			if (flag2)
+			if (hasNormalToolpaths)
 			{
-				this.EditNormalToolpaths(list);
+				this.EditNormalToolpaths(selection);
 				return;
 			}
-			if (flag4)
+			if (hasDrillToolpaths)
 			{
-				this.EditDrillToolpaths(list);
+				this.EditDrillToolpaths(selection);
 				return;
 			}
-			if (flag5)
+			if (hasThreadMillToolpaths)
 			{
-				this.EditThreadMills(list);
+				this.EditThreadMills(selection);
 			}
 		}
 
