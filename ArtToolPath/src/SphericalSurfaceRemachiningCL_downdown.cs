@@ -250,29 +250,29 @@ internal sealed class ContourGraph {
                             // The same adjacency test is applied in loop2, so only an edge that
                             // both loops run along qualifies.
                             if (index1 == (index2 + 1) || (index2 == (index1 + 1)) || (((index1 == 0) && (index2 == (points2.Count - 1))) || ((index2 == 0) && (index1 == (points2.Count - 1))))) {
-                                bool flag = true;
+                                bool onSameSide = true;
                                 Vector3D normalized = loop1.GetDirection().Normalized();
                                 foreach (Vector3D item in points2) {
                                     // Checks whether all of loop2 lies on the non-negative side of
                                     // loop1's direction through node1, within tolerance d; the
                                     // check is repeated the other way below.
                                     if (normalized.Dot(item - node1) < -d) {
-                                        flag = false;
+                                        onSameSide = false;
                                         break;
                                     }
                                 }
-                                if (flag) {
+                                if (onSameSide) {
                                     normalized = loop2.GetDirection().Normalized();
                                     foreach (Vector3D item in points1) {
                                         if (normalized.Dot(item - node1) < -d) {
-                                            flag = false;
+                                            onSameSide = false;
                                             break;
                                         }
                                     }
                                 }
                                 // The shared edge is cut only when the side test fails for one of
                                 // the two loops.
-                                if (!flag && nodesByPoint.ContainsKey(node1) && nodesByPoint.ContainsKey(node2)) {
+                                if (!onSameSide && nodesByPoint.ContainsKey(node1) && nodesByPoint.ContainsKey(node2)) {
                                     GraphNode first = nodesByPoint[node1];
                                     GraphNode second = nodesByPoint[node2];
                                     if (first.Neighbours.Contains(second)) {
@@ -316,7 +316,7 @@ internal sealed class ContourGraph {
         // out of the graph.
         if (segmentPairs == null) {
             segmentPairs = new Dictionary<GraphNode, Dictionary<GraphNode, IList<KeyValuePair<IList<DSegment2D>, IList<DSegment2D>>>>>();
-            List<GraphNode> list = new List<GraphNode>();
+            List<GraphNode> endNodes = new List<GraphNode>();
             //保存端点和分叉点
             foreach (GraphNode node in nodesByPoint.Values) {
                 // Nodes with exactly two neighbours are chain interiors; every other degree,
@@ -324,9 +324,9 @@ internal sealed class ContourGraph {
                 if (node.Neighbours.Count == 2) {
                     continue;
                 }
-                list.Add(node);
+                endNodes.Add(node);
             }
-            foreach (GraphNode startNode in list) {
+            foreach (GraphNode startNode in endNodes) {
                 Dictionary<GraphNode, IList<KeyValuePair<IList<DSegment2D>, IList<DSegment2D>>>> dictionary = new Dictionary<GraphNode, IList<KeyValuePair<IList<DSegment2D>, IList<DSegment2D>>>>();
                 if (!segmentPairs.ContainsKey(startNode))
                 {
