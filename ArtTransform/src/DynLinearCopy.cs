@@ -78,10 +78,8 @@ namespace ArtTransform
 
 		private void XPositionMaskedTextBox_Validating(object sender, CancelEventArgs e)
 		{
-			bool flag = false;
 			// TryParse writes the field even when it fails, leaving XOffset at 0.
-			flag = double.TryParse(this.XPositionMaskedTextBox.Text, out this.XOffset);
-			if (!flag)
+			if (!double.TryParse(this.XPositionMaskedTextBox.Text, out this.XOffset))
 			{
 				e.Cancel = true;
 				this.XPositionMaskedTextBox.SelectAll();
@@ -96,9 +94,7 @@ namespace ArtTransform
 
 		private void YPositionMaskedTextBox_Validating(object sender, CancelEventArgs e)
 		{
-			bool flag = false;
-			flag = double.TryParse(this.YPositionMaskedTextBox.Text, out this.YOffset);
-			if (!flag)
+			if (!double.TryParse(this.YPositionMaskedTextBox.Text, out this.YOffset))
 			{
 				e.Cancel = true;
 				this.YPositionMaskedTextBox.SelectAll();
@@ -117,9 +113,7 @@ namespace ArtTransform
 		/// </summary>
 		private void QuantityTextBox_Validating(object sender, CancelEventArgs e)
 		{
-			bool flag = false;
-			flag = double.TryParse(this.QuantityTextBox.Text, out this.Quantity);
-			if (flag)
+			if (double.TryParse(this.QuantityTextBox.Text, out this.Quantity))
 			{
 				if (this.Quantity < 1.0)
 				{
