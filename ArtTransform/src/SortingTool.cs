@@ -120,7 +120,7 @@ namespace ArtTransform
 		/// </summary>
 		private void TreeAdd(List<SortingTool.HierarchyTreeClass> parents, SortingTool.HierarchyTreeClass node)
 		{
-			bool flag = false;
+			bool nested = false;
 			// Iterate backwards because siblings can be removed during the loop.
 			for (int i = parents.Count - 1; i >= 0; i--)
 			{
@@ -133,12 +133,12 @@ namespace ArtTransform
 				else if (Methods.IsWithinEntity2DFast(hierarchyTreeClass.Current, node.Current))
 				{
 					this.TreeAdd(hierarchyTreeClass.Children, node);
-					flag = true;
+					nested = true;
 					// After the node is nested, stop, so that it is never added twice.
 					break;
 				}
 			}
-			if (!flag)
+			if (!nested)
 			{
 				parents.Add(node);
 			}
@@ -206,14 +206,14 @@ namespace ArtTransform
 		/// </summary>
 		public void LabelGrouping()
 		{
-			List<ClosedShape> list = new List<ClosedShape>();
-			List<SimpleText> list2 = new List<SimpleText>();
+			List<ClosedShape> closedShapes = new List<ClosedShape>();
+			List<SimpleText> labels = new List<SimpleText>();
 			foreach (Entity entity in this.m_pdataSet.Selection)
 			{
 				ClosedShape closedShape = entity as ClosedShape;
 				if (closedShape != null)
 				{
-					list.Add(closedShape);
+					closedShapes.Add(closedShape);
 				}
 				else
 				{
@@ -223,61 +223,61 @@ namespace ArtTransform
 						Group containingGroup = this.m_pdataSet.GetContainingGroup(simpleText);
 						if (containingGroup == null)
 						{
-							list2.Add(simpleText);
+							labels.Add(simpleText);
 						}
 						else
 						{
 							// Text that is already in a group with a closed shape is skipped, so
 							// it is not grouped again.
-							bool flag = true;
+							bool groupHasNoShape = true;
 							foreach (Entity entity2 in containingGroup.Entities)
 							{
 								if (entity2 is ClosedShape)
 								{
-									flag = false;
+									groupHasNoShape = false;
 									break;
 								}
 							}
-							if (flag)
+							if (groupHasNoShape)
 							{
-								list2.Add(simpleText);
+								labels.Add(simpleText);
 							}
 						}
 					}
 				}
 			}
-			foreach (SimpleText simpleText2 in list2)
+			foreach (SimpleText simpleText2 in labels)
 			{
-				foreach (ClosedShape closedShape2 in list)
+				foreach (ClosedShape closedShape2 in closedShapes)
 				{
 					if (Methods.Intersects(simpleText2, closedShape2))
 					{
 						Group containingGroup2 = this.m_pdataSet.GetContainingGroup(simpleText2);
 						// If the text or the shape is already in a group, that whole group is
 						// joined, not the single item.
-						object obj;
+						object textOrGroup;
 						if (containingGroup2 == null)
 						{
-							obj = simpleText2;
+							textOrGroup = simpleText2;
 						}
 						else
 						{
-							obj = containingGroup2;
+							textOrGroup = containingGroup2;
 						}
 						Group containingGroup3 = this.m_pdataSet.GetContainingGroup(closedShape2);
-						object obj2;
+						object shapeOrGroup;
 						if (containingGroup3 == null)
 						{
-							obj2 = closedShape2;
+							shapeOrGroup = closedShape2;
 						}
 						else
 						{
-							obj2 = containingGroup3;
+							shapeOrGroup = containingGroup3;
 						}
 						Group item = this.m_pdataSet.Group(new object[]
 						{
-							obj,
-							obj2
+							textOrGroup,
+							shapeOrGroup
 						});
 						this.m_pdataSet.SelectItem(item);
 						// Each label joins only one shape.
