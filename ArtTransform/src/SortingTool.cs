@@ -37,9 +37,9 @@ namespace ArtTransform
 			// collected through the change event and sorted with the rest.
 			this.releasedEntities = new List<Entity>();
 			this.m_pdataSet.DataChanged += this.TrackHierarchyChange;
-			List<Entity> list = new List<Entity>(this.m_pdataSet.SelectedIndividualEntities);
-			List<Group> list2 = new List<Group>(this.m_pdataSet.SelectedGroups);
-			foreach (Entity ent in list)
+			List<Entity> entities = new List<Entity>(this.m_pdataSet.SelectedIndividualEntities);
+			List<Group> selectedGroups = new List<Group>(this.m_pdataSet.SelectedGroups);
+			foreach (Entity ent in entities)
 			{
 				ClosedShape closedShape = ent as ClosedShape;
 				if (closedShape != null)
@@ -50,30 +50,30 @@ namespace ArtTransform
 			// Unsubscribe before the list is cleared, so a later change is never added to a null
 			// list.
 			this.m_pdataSet.DataChanged -= this.TrackHierarchyChange;
-			list.AddRange(this.releasedEntities);
+			entities.AddRange(this.releasedEntities);
 			this.releasedEntities = null;
-			List<SortingTool.HierarchyTreeClass> list3 = new List<SortingTool.HierarchyTreeClass>();
-			List<Entity> list4 = new List<Entity>();
-			foreach (Entity entity in list)
+			List<SortingTool.HierarchyTreeClass> tree = new List<SortingTool.HierarchyTreeClass>();
+			List<Entity> complexShapes = new List<Entity>();
+			foreach (Entity entity in entities)
 			{
 				// Complex shapes are kept out of the tree and only reselected at the end.
 				if (entity is IComplexShape)
 				{
-					list4.Add(entity);
+					complexShapes.Add(entity);
 				}
 				else
 				{
 					SortingTool.HierarchyTreeClass node = new SortingTool.HierarchyTreeClass();
 					node.Current = entity;
-					this.TreeAdd(list3, node);
+					this.TreeAdd(tree, node);
 				}
 			}
 			// Only top-level shapes and their direct children take part in nesting; deeper levels
 			// are moved up to the top so that islands inside holes become separate roots.
-			list3 = this.TreeCollapse(list3);
+			tree = this.TreeCollapse(tree);
 			// Selecting the new top-level items requires the old selection to be cleared first.
 			this.m_pdataSet.UnSelectAll();
-			foreach (SortingTool.HierarchyTreeClass hierarchyTreeClass in list3)
+			foreach (SortingTool.HierarchyTreeClass hierarchyTreeClass in tree)
 			{
 				ClosedShape closedShape2 = hierarchyTreeClass.Current as ClosedShape;
 				if (closedShape2 != null)
@@ -85,11 +85,11 @@ namespace ArtTransform
 				}
 				this.m_pdataSet.SelectItem(hierarchyTreeClass.Current);
 			}
-			foreach (Group item in list2)
+			foreach (Group item in selectedGroups)
 			{
 				this.m_pdataSet.SelectItem(item);
 			}
-			foreach (Entity item2 in list4)
+			foreach (Entity item2 in complexShapes)
 			{
 				this.m_pdataSet.SelectItem(item2);
 			}
@@ -151,17 +151,17 @@ namespace ArtTransform
 		/// </summary>
 		private List<SortingTool.HierarchyTreeClass> TreeCollapse(List<SortingTool.HierarchyTreeClass> tree)
 		{
-			List<SortingTool.HierarchyTreeClass> list = new List<SortingTool.HierarchyTreeClass>();
+			List<SortingTool.HierarchyTreeClass> collapsed = new List<SortingTool.HierarchyTreeClass>();
 			foreach (SortingTool.HierarchyTreeClass hierarchyTreeClass in tree)
 			{
-				list.Add(hierarchyTreeClass);
+				collapsed.Add(hierarchyTreeClass);
 				foreach (SortingTool.HierarchyTreeClass hierarchyTreeClass2 in hierarchyTreeClass.Children)
 				{
-					list.AddRange(this.TreeCollapse(hierarchyTreeClass2.Children));
+					collapsed.AddRange(this.TreeCollapse(hierarchyTreeClass2.Children));
 					hierarchyTreeClass2.Children.Clear();
 				}
 			}
-			return list;
+			return collapsed;
 		}
 
 		/// <summary>
@@ -170,19 +170,19 @@ namespace ArtTransform
 		/// </summary>
 		public void SimpleCleanup()
 		{
-			List<Group> list = new List<Group>(this.m_pdataSet.SelectedGroups);
-			List<Entity> list2 = new List<Entity>(this.m_pdataSet.SelectedIndividualEntities);
-			List<OpenContour> list3 = new List<OpenContour>();
-			foreach (Entity entity in list2)
+			List<Group> selectedGroups = new List<Group>(this.m_pdataSet.SelectedGroups);
+			List<Entity> entities = new List<Entity>(this.m_pdataSet.SelectedIndividualEntities);
+			List<OpenContour> openContours = new List<OpenContour>();
+			foreach (Entity entity in entities)
 			{
 				OpenContour openContour = entity as OpenContour;
 				if (openContour != null)
 				{
-					list3.Add(openContour);
+					openContours.Add(openContour);
 				}
 			}
-			IList<Entity> list4 = CleanupTool.OpenContourJoining(this.m_pdataSet, list3);
-			foreach (Entity item in list4)
+			IList<Entity> joined = CleanupTool.OpenContourJoining(this.m_pdataSet, openContours);
+			foreach (Entity item in joined)
 			{
 				Group containingGroup = this.m_pdataSet.GetContainingGroup(item);
 				// A joined entity that belongs to a group is not selected on its own.
@@ -191,14 +191,14 @@ namespace ArtTransform
 					this.m_pdataSet.SelectItem(item);
 				}
 			}
-			foreach (Group item2 in list)
+			foreach (Group item2 in selectedGroups)
 			{
 				this.m_pdataSet.SelectItem(item2);
 			}
 			// The selection is read again because joining replaces the entities that were
 			// selected.
-			list2 = new List<Entity>(this.m_pdataSet.Selection);
-			CleanupTool.ArcCleanup(this.m_pdataSet, list2);
+			entities = new List<Entity>(this.m_pdataSet.Selection);
+			CleanupTool.ArcCleanup(this.m_pdataSet, entities);
 		}
 
 		/// <summary>
