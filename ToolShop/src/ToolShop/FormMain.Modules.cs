@@ -328,8 +328,7 @@ namespace ToolShop
 			object result = null;
 			if (msg != null)
 			{
-				bool flag = msg.ToUpper().Contains("TOOLSHOP");
-				if (flag)
+				if (msg.ToUpper().Contains("TOOLSHOP"))
 				{
 					string text;
 					string text2;
@@ -465,8 +464,7 @@ namespace ToolShop
 						string text5 = Globals.PostProcessorFile;
 						foreach (string text6 in args)
 						{
-							bool flag4 = File.Exists(text6);
-							if (flag4)
+							if (File.Exists(text6))
 							{
 								text5 = text6;
 								break;
@@ -485,12 +483,10 @@ namespace ToolShop
 						break;
 					case "ARTANCHOROPENFILE":
 					{
-						bool flag5 = args.Length > 0;
-						if (flag5)
+						if (args.Length > 0)
 						{
 							string text7 = string.Join(";", args);
-							bool flag6 = File.Exists(text7);
-							if (flag6)
+							if (File.Exists(text7))
 							{
 								PythonScriptHost pythonScriptHost = new PythonScriptHost(this.datasetMain);
 								object obj2 = pythonScriptHost.EvaluateScriptFile(text7);
@@ -512,8 +508,7 @@ namespace ToolShop
 
 		public void AddModulesToolbarButton(ToolStrip buttonToolStrip)
 		{
-			bool flag = buttonToolStrip != null;
-			if (flag)
+			if (buttonToolStrip != null)
 			{
 				ToolStripManager.Merge(buttonToolStrip, this.modulesToolbar);
 			}
@@ -521,8 +516,7 @@ namespace ToolShop
 
 		public void AddNewToolbar(ToolStrip toolbar)
 		{
-			bool flag = !this.toolbars.Contains(toolbar);
-			if (flag)
+			if (!this.toolbars.Contains(toolbar))
 			{
 				this.toolbars.Add(toolbar);
 			}
@@ -530,8 +524,7 @@ namespace ToolShop
 
 		public void RemoveToolbar(ToolStrip toolbar)
 		{
-			bool flag = this.toolbars.Contains(toolbar);
-			if (flag)
+			if (this.toolbars.Contains(toolbar))
 			{
 				this.toolbars.Remove(toolbar);
 			}
@@ -539,9 +532,8 @@ namespace ToolShop
 
 		public List<ToolStrip> GetToolbars()
 		{
-			bool flag = this.toolbars != null;
 			List<ToolStrip> result;
-			if (flag)
+			if (this.toolbars != null)
 			{
 				result = this.toolbars;
 			}
