@@ -330,14 +330,13 @@ namespace ToolShop
 			{
 				if (msg.ToUpper().Contains("TOOLSHOP"))
 				{
-					string text;
-					string text2;
+					string module;
+					string command;
 					string[] args;
-					Methods.ProcessCommand(msg, out text, out text2, out args);
-					text2 = text2.ToUpper();
-					text2 = text2.Trim();
-					string text3 = text2;
-					switch (text3)
+					Methods.ProcessCommand(msg, out module, out command, out args);
+					command = command.ToUpper();
+					command = command.Trim();
+					switch (command)
 					{
 					case "ARTEXIT":
 						this.ExportJob(true);
@@ -347,16 +346,16 @@ namespace ToolShop
 						break;
 					case "ARTANCHORMATERIALSELECT":
 					{
-						bool flag2;
-						bool.TryParse(args.ElementAtOrDefault(0), out flag2);
-						result = this.SelectMaterial(flag2);
+						bool addingSheet;
+						bool.TryParse(args.ElementAtOrDefault(0), out addingSheet);
+						result = this.SelectMaterial(addingSheet);
 						break;
 					}
 					case "ARTANCHORMATERIALSELECTEX":
 					{
-						bool flag3;
-						bool.TryParse(args.ElementAtOrDefault(0), out flag3);
-						result = this.ShowSelectMaterial(flag3);
+						bool addingSheet;
+						bool.TryParse(args.ElementAtOrDefault(0), out addingSheet);
+						result = this.ShowSelectMaterial(addingSheet);
 						break;
 					}
 					case "ARTANCHORMATERIALSHOW":
@@ -407,11 +406,10 @@ namespace ToolShop
 					{
 						Assembly assembly = Assembly.LoadFile(Globals.GetFullPath("ArtTollShopTurning.dll"));
 						Type type = assembly.GetType("ArtTollShopTurning.ArtTSToolShopSettings");
-						object[] obj = new object[2];
-						object[] args2 = obj;
-						args2[0] = this.datasetMain;
-						args2[1] = PrintMode.ExportAndBackup;
-						Form form = (Form)Activator.CreateInstance(type, obj);
+						object[] constructorArgs = new object[2];
+						constructorArgs[0] = this.datasetMain;
+						constructorArgs[1] = PrintMode.ExportAndBackup;
+						Form form = (Form)Activator.CreateInstance(type, constructorArgs);
 						form.ShowDialog();
 						form.Dispose();
 						break;
@@ -431,17 +429,17 @@ namespace ToolShop
 						}
 						catch (Exception ex)
 						{
-							string text4 = ex.Message;
+							string errorMessage = ex.Message;
 							if (ex.InnerException != null)
 							{
-								text4 = ex.InnerException.Message;
+								errorMessage = ex.InnerException.Message;
 							}
 							MessageBoxEx.Show(string.Concat(new string[]
 							{
 								string.Format("This version of the module does not allow the option: '{0}'", Enum<PrintMode>.Description(PrintMode.ExportOnly)),
 								Environment.NewLine,
 								Environment.NewLine,
-								text4
+								errorMessage
 							}), "Toolshop Licensing", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							form2 = null;
 						}
@@ -461,21 +459,21 @@ namespace ToolShop
 					}
 					case "ARTPOSTPROCESSORSETTINGSEDIT":
 					{
-						string text5 = Globals.PostProcessorFile;
-						foreach (string text6 in args)
+						string postProcessorFile = Globals.PostProcessorFile;
+						foreach (string candidate in args)
 						{
-							if (File.Exists(text6))
+							if (File.Exists(candidate))
 							{
-								text5 = text6;
+								postProcessorFile = candidate;
 								break;
 							}
 						}
-						PostProcessorSettings postProcessorSettings = PostProcessorSettings.FromFile(text5);
+						PostProcessorSettings postProcessorSettings = PostProcessorSettings.FromFile(postProcessorFile);
 						PostProcessorForm postProcessorWindow = new PostProcessorForm(postProcessorSettings, this.datasetMain);
 						postProcessorWindow.ShowDialog(this);
 						Globals.PostProcessorExportExt = postProcessorSettings.OutputFileExt;
-						text5 = postProcessorWindow.OriginalSettings.OpenedFileName;
-						result = text5;
+						postProcessorFile = postProcessorWindow.OriginalSettings.OpenedFileName;
+						result = postProcessorFile;
 						break;
 					}
 					case "ARTANCHOROPENDLG":
@@ -485,12 +483,11 @@ namespace ToolShop
 					{
 						if (args.Length > 0)
 						{
-							string text7 = string.Join(";", args);
-							if (File.Exists(text7))
+							string scriptFile = string.Join(";", args);
+							if (File.Exists(scriptFile))
 							{
 								PythonScriptHost pythonScriptHost = new PythonScriptHost(this.datasetMain);
-								object obj2 = pythonScriptHost.EvaluateScriptFile(text7);
-								result = obj2;
+								result = pythonScriptHost.EvaluateScriptFile(scriptFile);
 							}
 						}
 						break;
