@@ -503,19 +503,19 @@ namespace ArtToolPath
             {
                 if ((string)this.machineList.SelectedItem != this.currentMachine)
                 {
-                    bool flag = false;
+                    bool saveExisting = false;
                     System.Windows.Forms.DialogResult diag_result = System.Windows.Forms.DialogResult.No;
                     string result = string.Empty;
-                    string text = this.currentMachine;
+                    string machineName = this.currentMachine;
                     bool loop;
 
-                    // In communicator mode flag stays false, so the existing configuration is
+                    // In communicator mode saveExisting stays false, so the existing configuration is
                     // never saved before a switch.
                     if (!this.IsCommunicatorMode())
                     {
                         // With no current machine name the user is asked whether to save the
                         // existing configuration, and must supply a name for it.
-                        if (text == null || text.Length < 1)
+                        if (machineName == null || machineName.Length < 1)
                         { 
                             loop = true;
                             // Dismissing the name prompt without OK shows the Yes/No question
@@ -539,8 +539,8 @@ namespace ArtToolPath
 
                                     if (validator.NameInput.DialogResult == System.Windows.Forms.DialogResult.OK)
                                     {
-                                        text = validator.NameInput.Value;
-                                        flag = true;
+                                        machineName = validator.NameInput.Value;
+                                        saveExisting = true;
                                         loop = false;
                                     }
                                     else
@@ -550,21 +550,21 @@ namespace ArtToolPath
                                 }
                                 else
                                 {
-                                    flag = false;
+                                    saveExisting = false;
                                     loop = false;
                                 }
                             }
-                            if (flag)
+                            if (saveExisting)
                             {
-                                result = Environment.NewLine + Environment.NewLine + "The existing configuration will be saved under the new name:" + Environment.NewLine + global::SettingsData.MachineConfiguration.MachineFileName(text) + Environment.NewLine + Environment.NewLine + "You should probably verify your post processor settings.";
+                                result = Environment.NewLine + Environment.NewLine + "The existing configuration will be saved under the new name:" + Environment.NewLine + global::SettingsData.MachineConfiguration.MachineFileName(machineName) + Environment.NewLine + Environment.NewLine + "You should probably verify your post processor settings.";
                             }
                         }
                         else
                         {
                             // With a current machine name the existing configuration is always
                             // saved under that same name before switching, without asking.
-                            flag = true;
-                            result = Environment.NewLine + Environment.NewLine + "The existing configuration will be saved under the new name:" + Environment.NewLine + global::SettingsData.MachineConfiguration.MachineFileName(text) + Environment.NewLine + Environment.NewLine + "You should probably verify your post processor settings.";
+                            saveExisting = true;
+                            result = Environment.NewLine + Environment.NewLine + "The existing configuration will be saved under the new name:" + Environment.NewLine + global::SettingsData.MachineConfiguration.MachineFileName(machineName) + Environment.NewLine + Environment.NewLine + "You should probably verify your post processor settings.";
                         }
                     }
 
@@ -574,15 +574,15 @@ namespace ArtToolPath
                     {
                         // If saving the old configuration fails, the user may still go on with the
                         // switch. Only No stops it, and then nothing has been loaded.
-                        if (flag)
+                        if (saveExisting)
                         {
                             // Save the existing configuration ...
-                            SettingsData.MachineConfiguration mc1 = SettingsData.MachineConfiguration.LoadFromCurrent(text);
+                            SettingsData.MachineConfiguration mc1 = SettingsData.MachineConfiguration.LoadFromCurrent(machineName);
                             if (mc1!=null)
                             {
-                                if (!mc1.SaveAs(text, global::SettingsData.Globals.DriversDir))
+                                if (!mc1.SaveAs(machineName, global::SettingsData.Globals.DriversDir))
                                 {
-                                    if (ArtMessageBox.MessageBoxEx.Show("There was an error encountered trying to save the existing configuration as:" + Environment.NewLine + SettingsData.MachineConfiguration.MachineFileName(text) + Environment.NewLine + Environment.NewLine + "Continue switching to:" + Environment.NewLine + (string)this.machineList.SelectedItem + "' machine drivers ?", "Error failed to save configuration", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.No)
+                                    if (ArtMessageBox.MessageBoxEx.Show("There was an error encountered trying to save the existing configuration as:" + Environment.NewLine + SettingsData.MachineConfiguration.MachineFileName(machineName) + Environment.NewLine + Environment.NewLine + "Continue switching to:" + Environment.NewLine + (string)this.machineList.SelectedItem + "' machine drivers ?", "Error failed to save configuration", MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.No)
                                     {
                                         return false;
                                     }
