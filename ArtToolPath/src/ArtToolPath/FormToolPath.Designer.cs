@@ -651,7 +651,7 @@ namespace ArtToolPath
       this.fitRibbonItem.Shortcut = Shortcut.CtrlT;
       this.fitRibbonItem.Title = "Closed\r\n Shape\r\n Dir";
       this.fitRibbonItem.ToolTipText = "Toggle towards inside/outside";
-      this.fitRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToBgc);
+      this.fitRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnSecondSelectionOperationClick);
       this.panRibbonItem.Configuration.Direction = QPartDirection.Vertical;
       this.panRibbonItem.Configuration.IconConfiguration.IconSize = new Size(32, 32);
       this.panRibbonItem.Configuration.TitleConfiguration.ContentAlignmentHorizontal = QPartAlignment.Centered;
@@ -712,7 +712,7 @@ namespace ArtToolPath
       this.printRibbonItem.IconResourceName = "Art3DPlugin.Resources.icon_10.ico";
       this.printRibbonItem.Title = "Add/edit\r\nbridges";
       this.printRibbonItem.ToolTipText = StringLookup.wa(-147127944);
-      this.printRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToBgd);
+      this.printRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnSheetOperationClick);
       this.editItemGroup.Configuration.MinimumSize = new Size(6, 6);
       this.editItemGroup.Configuration.StretchVertical = true;
       this.editItemGroup.Items.Add(this.undoRibbonItem);
@@ -726,7 +726,7 @@ namespace ArtToolPath
       this.undoRibbonItem.IconResourceName = "Art3DPlugin.Resources.icon_09.ico";
       this.undoRibbonItem.Title = "Hole/\r\nToolpath";
       this.undoRibbonItem.ToolTipText = "Normal hole/Tool path";
-      this.undoRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToBin);
+      this.undoRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnToolpathingRequested);
       this.redoRibbonItem.Configuration.AlignmentHorizontal = QPartAlignment.Centered;
       this.redoRibbonItem.Configuration.Direction = QPartDirection.Vertical;
       this.redoRibbonItem.Configuration.IconConfiguration.IconSize = new Size(32, 32);
@@ -735,7 +735,7 @@ namespace ArtToolPath
       this.redoRibbonItem.IconResourceName = "Art3DPlugin.Resources.icon_11.ico";
       this.redoRibbonItem.Title = "ToolPath\r\nSections";
       this.redoRibbonItem.ToolTipText = "ToolPath Sections";
-      this.redoRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToBgf);
+      this.redoRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnOperationThirteenClick);
       this.previewRibbonPanel.Icon = (Icon) componentResourceManager.GetObject(StringLookup.wa(-147100762));
       this.previewRibbonPanel.IconResourceName = StringLookup.wa(-147100787);
       this.previewRibbonPanel.Items.Add(this.toolsItemGroup);
@@ -749,17 +749,17 @@ namespace ArtToolPath
       this.sortRibbonItem.IconResourceName = StringLookup.wa(-147101136);
       this.sortRibbonItem.Title = StringLookup.wa(-147126746);
       this.sortRibbonItem.ToolTipText = StringLookup.wa(-147126746);
-      this.sortRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToBhz);
+      this.sortRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnCheckOperationClick);
       this.bridgeFinderRibbonItem.HotkeyText = StringLookup.wa(-147101069);
       this.bridgeFinderRibbonItem.IconResourceName = StringLookup.wa(-147101077);
       this.bridgeFinderRibbonItem.Title = StringLookup.wa(-147126318);
       this.bridgeFinderRibbonItem.ToolTipText = StringLookup.wa(-147126318);
-      this.bridgeFinderRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToBhv);
+      this.bridgeFinderRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnEntitySelectClick);
       this.startPointsRibbonItem.HotkeyText = "Ctrl-D";
       this.startPointsRibbonItem.IconResourceName = StringLookup.wa(-147100787);
       this.startPointsRibbonItem.Title = StringLookup.wa(-147101013);
       this.startPointsRibbonItem.ToolTipText = StringLookup.wa(-147101013);
-      this.startPointsRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToBgj);
+      this.startPointsRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnSheetLayoutClick);
       this.viewPage.ButtonOrder = 0;
       this.viewPage.ColorScheme.RibbonItemText.SetColor("Normal", Color.Black, false);
       this.viewPage.HotkeyText = "Ctrl-M";
@@ -881,7 +881,7 @@ namespace ArtToolPath
       this.cutOrderRibbonItem2.IconResourceName = "Art3DPlugin.Resources.icon_06.ico";
       this.cutOrderRibbonItem2.Title = "Spin/Cutting\r\nTool";
       this.cutOrderRibbonItem2.ToolTipText = "Configure Spin/Cutting Tool";
-      this.cutOrderRibbonItem2.ItemActivated += new QCompositeEventHandler(this.ForwardToBgi);
+      this.cutOrderRibbonItem2.ItemActivated += new QCompositeEventHandler(this.ForwardToOnSheetOrderClick);
       this.exportItemGroup.Configuration.MinimumSize = new Size(6, 6);
       this.exportItemGroup.Items.Add(this.exportRibbonItem);
       this.exportItemGroup.Items.Add(this.exportPdfRibbonItem);

@@ -486,7 +486,7 @@ namespace ArtToolPath
 		/// <summary>
 		/// These adapters let ribbon QCompositeEventArgs events reach handlers that take EventArgs.
 		/// </summary>
-		private void ForwardToBgc(object a, QCompositeEventArgs e)
+		private void ForwardToOnSecondSelectionOperationClick(object a, QCompositeEventArgs e)
 		{
 			this.OnSecondSelectionOperationClick(a, e);
 		}
@@ -506,31 +506,31 @@ namespace ArtToolPath
 		{
 			this.RunPrimaryOperation(a, e);
 		}
-		private void ForwardToBgd(object a, QCompositeEventArgs e)
+		private void ForwardToOnSheetOperationClick(object a, QCompositeEventArgs e)
 		{
 			this.OnSheetOperationClick(a, e);
 		}
-		private void ForwardToBin(object a, QCompositeEventArgs e)
+		private void ForwardToOnToolpathingRequested(object a, QCompositeEventArgs e)
 		{
 			this.OnToolpathingRequested(a, e);
 		}
-		private void ForwardToBgf(object a, QCompositeEventArgs e)
+		private void ForwardToOnOperationThirteenClick(object a, QCompositeEventArgs e)
 		{
 			this.OnOperationThirteenClick(a, e);
 		}
-		private void ForwardToBgj(object a, QCompositeEventArgs e)
+		private void ForwardToOnSheetLayoutClick(object a, QCompositeEventArgs e)
 		{
 			OnSheetLayoutClick(a, e);
 		}
-		private void ForwardToBhv(object a, QCompositeEventArgs e)
+		private void ForwardToOnEntitySelectClick(object a, QCompositeEventArgs e)
 		{
 			this.OnEntitySelectClick(a, e);
 		}
-		private void ForwardToBhz(object a, QCompositeEventArgs e)
+		private void ForwardToOnCheckOperationClick(object a, QCompositeEventArgs e)
 		{
 			this.OnCheckOperationClick(a, e);
 		}
-		private void ForwardToBgi(object a, QCompositeEventArgs e)
+		private void ForwardToOnSheetOrderClick(object a, QCompositeEventArgs e)
 		{
 			OnSheetOrderClick(a, e);
 		}
