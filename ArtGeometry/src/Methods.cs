@@ -41,12 +41,12 @@ namespace ArtGeometry
 			}
 			if (typeof(DArc2D).IsInstanceOfType(original))
 			{
-				DArc2D dArc2D = (DArc2D)original;
-				DPoint2D centre = dArc2D.Centre;
-				bool counterclockwise = dArc2D.IncludedAngleInDegrees > 0.0;
-				DPoint2D dPoint2D = new DPoint2D(point.X, point.Y);
-				part1 = new DArc3D(centre, dArc2D.P1, dPoint2D, counterclockwise, dArc2D.Z1);
-				part2 = new DArc3D(centre, dPoint2D, dArc2D.P2, counterclockwise, dArc2D.Z1);
+				DArc2D arc = (DArc2D)original;
+				DPoint2D centre = arc.Centre;
+				bool counterclockwise = arc.IncludedAngleInDegrees > 0.0;
+				DPoint2D splitPoint = new DPoint2D(point.X, point.Y);
+				part1 = new DArc3D(centre, arc.P1, splitPoint, counterclockwise, arc.Z1);
+				part2 = new DArc3D(centre, splitPoint, arc.P2, counterclockwise, arc.Z1);
 				return;
 			}
 			throw new ArgumentException("Invalid Type of argument", "original");
@@ -68,19 +68,19 @@ namespace ArtGeometry
 				throw new ArgumentNullException("point");
 			}
 			DPoint2D centre = arc.Centre;
-			Vector2D vector = centre.ToVector2D();
-			Vector2D vector2 = point.ToVector2D();
+			Vector2D centreVector = centre.ToVector2D();
+			Vector2D pointVector = point.ToVector2D();
 			if (centre == point)
 			{
 				return arc.Radius;
 			}
-			Vector2D vector2D = vector2.Minus(vector);
-			if (arc.IsWithinAngle(Math.Atan2(vector2D.Y, vector2D.X)))
+			Vector2D fromCentre = pointVector.Minus(centreVector);
+			if (arc.IsWithinAngle(Math.Atan2(fromCentre.Y, fromCentre.X)))
 			{
-				return Math.Abs(vector2D.Length - arc.Radius);
+				return Math.Abs(fromCentre.Length - arc.Radius);
 			}
-			Vector2D vector2D2 = vector2.Minus(arc.P1.ToVector2D());
-			return Math.Min(vector2D2.Length, vector2.Minus(arc.P2.ToVector2D()).Length);
+			Vector2D fromP1 = pointVector.Minus(arc.P1.ToVector2D());
+			return Math.Min(fromP1.Length, pointVector.Minus(arc.P2.ToVector2D()).Length);
 		}
 
 		/// <summary>
@@ -98,26 +98,26 @@ namespace ArtGeometry
 			{
 				throw new ArgumentNullException("point");
 			}
-			Vector2D vector = line.P1.ToVector2D();
-			Vector2D vector2 = line.P2.ToVector2D();
-			Vector2D vector2D = point.ToVector2D();
-			Vector2D vector2D2 = vector2.Minus(vector);
-			Vector2D vector2D3 = vector2D2.Normalized();
-			Vector2D vector2D4 = vector2D.Minus(vector);
-			double num = vector2D3.Dot(vector2D4);
-			if (num <= 0.0)
+			Vector2D start = line.P1.ToVector2D();
+			Vector2D end = line.P2.ToVector2D();
+			Vector2D pointVector = point.ToVector2D();
+			Vector2D displacement = end.Minus(start);
+			Vector2D direction = displacement.Normalized();
+			Vector2D fromStart = pointVector.Minus(start);
+			double projection = direction.Dot(fromStart);
+			if (projection <= 0.0)
 			{
-				return vector2D4.Length;
+				return fromStart.Length;
 			}
-			Vector2D vector2D5 = vector2D.Minus(vector2);
-			double num2 = vector2D3.Dot(vector2D5);
-			if (num2 >= 0.0)
+			Vector2D fromEnd = pointVector.Minus(end);
+			double projectionFromEnd = direction.Dot(fromEnd);
+			if (projectionFromEnd >= 0.0)
 			{
-				return vector2D5.Length;
+				return fromEnd.Length;
 			}
-			vector2D3 = vector2D3.Times(num);
-			Vector2D vector2D6 = vector2D.Minus(vector);
-			return vector2D6.Minus(vector2D3).Length;
+			direction = direction.Times(projection);
+			Vector2D toPoint = pointVector.Minus(start);
+			return toPoint.Minus(direction).Length;
 		}
 
 		public static double MinDistance3D(DLine3D line, DPoint3D point)
@@ -130,26 +130,26 @@ namespace ArtGeometry
 			{
 				throw new ArgumentNullException("point");
 			}
-			Vector3D vector3D = line.P13D.ToVector3D();
-			Vector3D vector3D2 = line.P23D.ToVector3D();
-			Vector3D vector3D3 = point.ToVector3D();
-			Vector3D vector3D4 = vector3D2.Minus(vector3D);
-			Vector3D vector3D5 = vector3D4.Normalized();
-			Vector3D vector3D6 = vector3D3.Minus(vector3D);
-			double num = vector3D5.Dot(vector3D6);
-			if (num <= 0.0)
+			Vector3D start = line.P13D.ToVector3D();
+			Vector3D end = line.P23D.ToVector3D();
+			Vector3D pointVector = point.ToVector3D();
+			Vector3D displacement = end.Minus(start);
+			Vector3D direction = displacement.Normalized();
+			Vector3D fromStart = pointVector.Minus(start);
+			double projection = direction.Dot(fromStart);
+			if (projection <= 0.0)
 			{
-				return vector3D6.Length;
+				return fromStart.Length;
 			}
-			Vector3D vector3D7 = vector3D3.Minus(vector3D2);
-			double num2 = vector3D5.Dot(vector3D7);
-			if (num2 >= 0.0)
+			Vector3D fromEnd = pointVector.Minus(end);
+			double projectionFromEnd = direction.Dot(fromEnd);
+			if (projectionFromEnd >= 0.0)
 			{
-				return vector3D7.Length;
+				return fromEnd.Length;
 			}
-			vector3D5 = vector3D5.Times(num);
-			Vector3D vector3D8 = vector3D3.Minus(vector3D);
-			return vector3D8.Minus(vector3D5).Length;
+			direction = direction.Times(projection);
+			Vector3D toPoint = pointVector.Minus(start);
+			return toPoint.Minus(direction).Length;
 		}
 
 		public static double MinDistance2D(DLine2D line1, DLine2D line2)
@@ -180,51 +180,51 @@ namespace ArtGeometry
 			{
 				return 0.0;
 			}
-			double num = double.PositiveInfinity;
+			double minDistance = double.PositiveInfinity;
 			DPoint2D centre = arc1.Centre;
 			DPoint2D centre2 = arc2.Centre;
 			if (centre != centre2)
 			{
-				Vector2D vector2D = centre.ToVector2D();
-				Vector2D vector2D2 = vector2D.Minus(centre2.ToVector2D()).Normalized();
-				double num2 = Math.Atan2(vector2D2.Y, vector2D2.X);
-				List<DPoint2D> list = new List<DPoint2D>();
+				Vector2D centreVector = centre.ToVector2D();
+				Vector2D centreDirection = centreVector.Minus(centre2.ToVector2D()).Normalized();
+				double angle = Math.Atan2(centreDirection.Y, centreDirection.X);
+				List<DPoint2D> points1 = new List<DPoint2D>();
 				double radius = arc1.Radius;
-				if (arc1.IsWithinAngle(num2))
+				if (arc1.IsWithinAngle(angle))
 				{
-					list.Add(new DPoint2D(centre.X + radius * vector2D2.X, centre.Y + radius * vector2D2.Y));
+					points1.Add(new DPoint2D(centre.X + radius * centreDirection.X, centre.Y + radius * centreDirection.Y));
 				}
 				// Adding π gives the opposite direction on the circle.
-				double num3 = num2 + Math.PI;
-				if (arc1.IsWithinAngle(num3))
+				double oppositeAngle = angle + Math.PI;
+				if (arc1.IsWithinAngle(oppositeAngle))
 				{
-					list.Add(new DPoint2D(centre.X - radius * vector2D2.X, centre.Y - radius * vector2D2.Y));
+					points1.Add(new DPoint2D(centre.X - radius * centreDirection.X, centre.Y - radius * centreDirection.Y));
 				}
-				if (list.Count > 0)
+				if (points1.Count > 0)
 				{
-					List<DPoint2D> list2 = new List<DPoint2D>();
+					List<DPoint2D> points2 = new List<DPoint2D>();
 					double radius2 = arc2.Radius;
-					if (arc2.IsWithinAngle(num2))
+					if (arc2.IsWithinAngle(angle))
 					{
-						list2.Add(new DPoint2D(centre2.X + radius2 * vector2D2.X, centre2.Y + radius2 * vector2D2.Y));
+						points2.Add(new DPoint2D(centre2.X + radius2 * centreDirection.X, centre2.Y + radius2 * centreDirection.Y));
 					}
-					if (arc2.IsWithinAngle(num3))
+					if (arc2.IsWithinAngle(oppositeAngle))
 					{
-						list2.Add(new DPoint2D(centre2.X - radius2 * vector2D2.X, centre2.Y - radius2 * vector2D2.Y));
+						points2.Add(new DPoint2D(centre2.X - radius2 * centreDirection.X, centre2.Y - radius2 * centreDirection.Y));
 					}
-					if (list2.Count > 0)
+					if (points2.Count > 0)
 					{
-						foreach (DPoint2D p in list)
+						foreach (DPoint2D p in points1)
 						{
-							foreach (DPoint2D p2 in list2)
+							foreach (DPoint2D p2 in points2)
 							{
-								num = Math.Min(num, DPoint2D.Distance(p, p2));
+								minDistance = Math.Min(minDistance, DPoint2D.Distance(p, p2));
 							}
 						}
 					}
 				}
 			}
-			return Math.Min(num, Math.Min(Math.Min(Methods.MinDistance2D(arc1, arc2.P1), Methods.MinDistance2D(arc1, arc2.P2)), Math.Min(Methods.MinDistance2D(arc2, arc1.P1), Methods.MinDistance2D(arc2, arc1.P2))));
+			return Math.Min(minDistance, Math.Min(Math.Min(Methods.MinDistance2D(arc1, arc2.P1), Methods.MinDistance2D(arc1, arc2.P2)), Math.Min(Methods.MinDistance2D(arc2, arc1.P1), Methods.MinDistance2D(arc2, arc1.P2))));
 		}
 
 		public static double MinDistance2D(DArc2D arc, DLine2D line)
@@ -247,58 +247,58 @@ namespace ArtGeometry
 			{
 				return 0.0;
 			}
-			double num = Math.Min(Math.Min(Methods.MinDistance2D(line, arc.P1), Methods.MinDistance2D(line, arc.P2)), Math.Min(Methods.MinDistance2D(arc, line.P1), Methods.MinDistance2D(arc, line.P2)));
+			double minDistance = Math.Min(Math.Min(Methods.MinDistance2D(line, arc.P1), Methods.MinDistance2D(line, arc.P2)), Math.Min(Methods.MinDistance2D(arc, line.P1), Methods.MinDistance2D(arc, line.P2)));
 			// The arc point nearest to, or farthest from, a line lies along the line's normal
 			// through the centre, in one direction or the other.
-			Vector2D vector2D = line.Displacement;
-			Vector2D vector2D2 = vector2D.Rotate90().Normalized();
-			vector2D2 = vector2D2.Times(arc.Radius);
-			double direction = vector2D2.Direction;
+			Vector2D displacement = line.Displacement;
+			Vector2D normal = displacement.Rotate90().Normalized();
+			normal = normal.Times(arc.Radius);
+			double direction = normal.Direction;
 			DPoint2D centre = arc.Centre;
 			if (arc.IsWithinAngle(direction))
 			{
-				num = Math.Min(num, Methods.MinDistance2D(line, new DPoint2D(centre.X + vector2D2.X, centre.Y + vector2D2.Y)));
+				minDistance = Math.Min(minDistance, Methods.MinDistance2D(line, new DPoint2D(centre.X + normal.X, centre.Y + normal.Y)));
 			}
 			direction += Math.PI;
 			if (arc.IsWithinAngle(direction))
 			{
-				num = Math.Min(num, Methods.MinDistance2D(line, new DPoint2D(centre.X - vector2D2.X, centre.Y - vector2D2.Y)));
+				minDistance = Math.Min(minDistance, Methods.MinDistance2D(line, new DPoint2D(centre.X - normal.X, centre.Y - normal.Y)));
 			}
-			return num;
+			return minDistance;
 		}
 
 		public static double MinDistance2D(DSegment2D segment, DPoint2D point)
 		{
-			DLine2D dLine2D = segment as DLine2D;
-			if (dLine2D != null)
+			DLine2D line = segment as DLine2D;
+			if (line != null)
 			{
-				return Methods.MinDistance2D(dLine2D, point);
+				return Methods.MinDistance2D(line, point);
 			}
-			DArc2D dArc2D = segment as DArc2D;
-			if (dArc2D == null)
+			DArc2D arc = segment as DArc2D;
+			if (arc == null)
 			{
 				throw new InvalidCastException();
 			}
-			return Methods.MinDistance2D(dArc2D, point);
+			return Methods.MinDistance2D(arc, point);
 		}
 
 		public static double MinDistance2D(DSegment2D segment1, DSegment2D segment2)
 		{
-			DLine2D dLine2D = segment1 as DLine2D;
-			DLine2D dLine2D2 = segment2 as DLine2D;
-			if (dLine2D != null)
+			DLine2D line1 = segment1 as DLine2D;
+			DLine2D line2 = segment2 as DLine2D;
+			if (line1 != null)
 			{
-				if (dLine2D2 != null)
+				if (line2 != null)
 				{
-					return Methods.MinDistance2D(dLine2D, dLine2D2);
+					return Methods.MinDistance2D(line1, line2);
 				}
-				return Methods.MinDistance2D((DArc2D)segment2, dLine2D);
+				return Methods.MinDistance2D((DArc2D)segment2, line1);
 			}
 			else
 			{
-				if (dLine2D2 != null)
+				if (line2 != null)
 				{
-					return Methods.MinDistance2D((DArc2D)segment1, dLine2D2);
+					return Methods.MinDistance2D((DArc2D)segment1, line2);
 				}
 				return Methods.MinDistance2D((DArc2D)segment1, (DArc2D)segment2);
 			}
@@ -318,25 +318,25 @@ namespace ArtGeometry
 			{
 				throw new ArgumentNullException("bounds2");
 			}
-			double num = 0.0;
-			double num2 = 0.0;
+			double dx = 0.0;
+			double dy = 0.0;
 			if (bounds1.XMin > bounds2.XMax)
 			{
-				num = bounds1.XMin - bounds2.XMax;
+				dx = bounds1.XMin - bounds2.XMax;
 			}
 			else if (bounds2.XMin > bounds1.XMax)
 			{
-				num = bounds2.XMin - bounds1.XMax;
+				dx = bounds2.XMin - bounds1.XMax;
 			}
 			if (bounds1.YMin > bounds2.YMax)
 			{
-				num2 = bounds1.YMin - bounds2.YMax;
+				dy = bounds1.YMin - bounds2.YMax;
 			}
 			else if (bounds2.YMin > bounds1.YMax)
 			{
-				num2 = bounds2.YMin - bounds1.YMax;
+				dy = bounds2.YMin - bounds1.YMax;
 			}
-			return Math.Sqrt(num * num + num2 * num2);
+			return Math.Sqrt(dx * dx + dy * dy);
 		}
 
 		public static double MinDistance2D(Bounds bounds, DPoint2D point)
@@ -349,25 +349,25 @@ namespace ArtGeometry
 			{
 				throw new ArgumentNullException("point");
 			}
-			double num = 0.0;
-			double num2 = 0.0;
+			double dx = 0.0;
+			double dy = 0.0;
 			if (point.X > bounds.XMax)
 			{
-				num = point.X - bounds.XMax;
+				dx = point.X - bounds.XMax;
 			}
 			else if (bounds.XMin > point.X)
 			{
-				num = bounds.XMin - point.X;
+				dx = bounds.XMin - point.X;
 			}
 			if (point.Y > bounds.YMax)
 			{
-				num2 = point.Y - bounds.YMax;
+				dy = point.Y - bounds.YMax;
 			}
 			else if (bounds.YMin > point.Y)
 			{
-				num2 = bounds.YMin - point.Y;
+				dy = bounds.YMin - point.Y;
 			}
-			return Math.Sqrt(num * num + num2 * num2);
+			return Math.Sqrt(dx * dx + dy * dy);
 		}
 
 		/// <summary>
@@ -376,41 +376,41 @@ namespace ArtGeometry
 		/// </summary>
 		public static double MinDistance2D(IEnumerable<DSegment2D> segments, DSegment2D segment)
 		{
-			double num = double.PositiveInfinity;
+			double minDistance = double.PositiveInfinity;
 			Bounds bounds = segment.Bounds;
 			foreach (DSegment2D segment2 in segments)
 			{
 				Bounds bounds2 = segment2.Bounds;
-				if (Methods.MinDistance2D(bounds, bounds2) < num)
+				if (Methods.MinDistance2D(bounds, bounds2) < minDistance)
 				{
-					num = Math.Min(num, Methods.MinDistance2D(segment, segment2));
+					minDistance = Math.Min(minDistance, Methods.MinDistance2D(segment, segment2));
 				}
 			}
-			return num;
+			return minDistance;
 		}
 
 		public static double MinDistance2D(IEnumerable<DSegment2D> segments1, IEnumerable<DSegment2D> segments2)
 		{
-			double num = double.PositiveInfinity;
+			double minDistance = double.PositiveInfinity;
 			foreach (DSegment2D segment in segments2)
 			{
-				num = Math.Min(num, Methods.MinDistance2D(segments1, segment));
+				minDistance = Math.Min(minDistance, Methods.MinDistance2D(segments1, segment));
 			}
-			return num;
+			return minDistance;
 		}
 
 		public static double MinDistance2D(IEnumerable<DSegment2D> path, DPoint2D point)
 		{
-			double num = double.PositiveInfinity;
+			double minDistance = double.PositiveInfinity;
 			foreach (DSegment2D segment in path)
 			{
 				Bounds bounds = segment.Bounds;
-				if (Methods.MinDistance2D(bounds, point) < num)
+				if (Methods.MinDistance2D(bounds, point) < minDistance)
 				{
-					num = Math.Min(num, Methods.MinDistance2D(segment, point));
+					minDistance = Math.Min(minDistance, Methods.MinDistance2D(segment, point));
 				}
 			}
-			return num;
+			return minDistance;
 		}
 
         public static DPoint2D FindNearestPoint2D(DSegment2D segment, double x, double y, out double distance, out double positionOnSegment)
