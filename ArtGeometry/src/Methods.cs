@@ -422,13 +422,13 @@ namespace ArtGeometry
 		{
 			if (segment is DLine2D)
 			{
-				Pair<DPoint2D, double> pair = Intersections.NearestPoint2D((DLine2D)segment, point, out positionOnSegment);
-				distance = pair.Value2;
-				return pair.Value1;
+				Pair<DPoint2D, double> lineNearest = Intersections.NearestPoint2D((DLine2D)segment, point, out positionOnSegment);
+				distance = lineNearest.Value2;
+				return lineNearest.Value1;
 			}
-			Pair<DPoint2D, double> pair2 = Intersections.NearestPoint2D((DArc2D)segment, point, out positionOnSegment);
-			distance = pair2.Value2;
-			return pair2.Value1;
+			Pair<DPoint2D, double> arcNearest = Intersections.NearestPoint2D((DArc2D)segment, point, out positionOnSegment);
+			distance = arcNearest.Value2;
+			return arcNearest.Value1;
 		}
 
 		/// <summary>
@@ -437,26 +437,26 @@ namespace ArtGeometry
 		/// </summary>
 		public static DPoint2D FindNearestPoint2D(IList<DSegment2D> path, DPoint2D point, out int segmentIndex, out double positionOnSegment)
 		{
-			DSegment2D dSegment2D = null;
+			DSegment2D nearestSegment = null;
 			segmentIndex = 0;
-			int num = 0;
-			double num2 = 0.0;
+			int index = 0;
+			double nearestDistance = 0.0;
 			DPoint2D result = null;
 			positionOnSegment = 0.0;
 			foreach (DSegment2D segment in path)
 			{
-				double num3;
-				double num4;
-				DPoint2D dPoint2D = Methods.FindNearestPoint2D(segment, point, out num4, out num3);
-				if (dSegment2D == null || num4 < num2)
+				double position;
+				double distance;
+				DPoint2D nearest = Methods.FindNearestPoint2D(segment, point, out distance, out position);
+				if (nearestSegment == null || distance < nearestDistance)
 				{
-					dSegment2D = segment;
-					num2 = num4;
-					result = dPoint2D;
-					segmentIndex = num;
-					positionOnSegment = num3;
+					nearestSegment = segment;
+					nearestDistance = distance;
+					result = nearest;
+					segmentIndex = index;
+					positionOnSegment = position;
 				}
-				num++;
+				index++;
 			}
 			return result;
 		}
@@ -499,80 +499,80 @@ namespace ArtGeometry
 		/// </summary>
 		public static double HowFarCanIMoveIn2DDirection(DPoint2D point, Vector2D direction, DSegment2D segment, double minGap)
 		{
-			List<object> list = new List<object>();
-			DCircle2D dCircle2D = new DCircle2D(segment.P1, minGap);
-			Bounds bounds = dCircle2D.Bounds;
-			list.Add(dCircle2D);
-			dCircle2D = new DCircle2D(segment.P2, minGap);
-			bounds = bounds.Combine(dCircle2D.Bounds);
-			list.Add(dCircle2D);
+			List<object> boundaryParts = new List<object>();
+			DCircle2D endCircle = new DCircle2D(segment.P1, minGap);
+			Bounds bounds = endCircle.Bounds;
+			boundaryParts.Add(endCircle);
+			endCircle = new DCircle2D(segment.P2, minGap);
+			bounds = bounds.Combine(endCircle.Bounds);
+			boundaryParts.Add(endCircle);
 			// A segment of zero length needs only its end circles. Rotating a zero displacement
 			// would give no usable normal.
 			if (segment.P1 != segment.P2)
 			{
-				DLine2D dLine2D = segment as DLine2D;
-				if (dLine2D != null)
+				DLine2D line = segment as DLine2D;
+				if (line != null)
 				{
-					Vector2D vector2D = dLine2D.Displacement;
-					vector2D = vector2D.Rotate90();
-					Vector2D vector2D2 = vector2D.Normalized();
-					vector2D = vector2D2.Times(minGap);
-					DPoint2D p = new DPoint2D(dLine2D.P1.ToVector2D().Plus(vector2D));
-					DPoint2D p2 = new DPoint2D(dLine2D.P2.ToVector2D().Plus(vector2D));
-					list.Add(new DLine2D(p, p2));
-					p = new DPoint2D(dLine2D.P1.ToVector2D().Minus(vector2D));
-					p2 = new DPoint2D(dLine2D.P2.ToVector2D().Minus(vector2D));
-					list.Add(new DLine2D(p, p2));
+					Vector2D offset = line.Displacement;
+					offset = offset.Rotate90();
+					Vector2D normal = offset.Normalized();
+					offset = normal.Times(minGap);
+					DPoint2D p = new DPoint2D(line.P1.ToVector2D().Plus(offset));
+					DPoint2D p2 = new DPoint2D(line.P2.ToVector2D().Plus(offset));
+					boundaryParts.Add(new DLine2D(p, p2));
+					p = new DPoint2D(line.P1.ToVector2D().Minus(offset));
+					p2 = new DPoint2D(line.P2.ToVector2D().Minus(offset));
+					boundaryParts.Add(new DLine2D(p, p2));
 				}
 				else
 				{
-					DArc2D dArc2D = (DArc2D)segment;
-					double radius = dArc2D.Radius;
-					DPoint2D centre = dArc2D.Centre;
-					double startAngleInRadians = dArc2D.StartAngleInRadians;
-					double includedAngleInRadians = dArc2D.IncludedAngleInRadians;
-					DArc2D dArc2D2 = new DArc2D(centre, radius + minGap, startAngleInRadians, includedAngleInRadians);
-					bounds = bounds.Combine(dArc2D2.Bounds);
-					list.Add(dArc2D2);
+					DArc2D arc = (DArc2D)segment;
+					double radius = arc.Radius;
+					DPoint2D centre = arc.Centre;
+					double startAngleInRadians = arc.StartAngleInRadians;
+					double includedAngleInRadians = arc.IncludedAngleInRadians;
+					DArc2D offsetArc = new DArc2D(centre, radius + minGap, startAngleInRadians, includedAngleInRadians);
+					bounds = bounds.Combine(offsetArc.Bounds);
+					boundaryParts.Add(offsetArc);
 					// The inner offset arc exists only while minGap is less than the radius.
 					// Otherwise the clearance zone covers the centre, and the outer arc and end
 					// circles are its only boundary.
 					if (minGap < radius)
 					{
-						dArc2D2 = new DArc2D(centre, radius - minGap, startAngleInRadians, includedAngleInRadians);
-						list.Add(dArc2D2);
+						offsetArc = new DArc2D(centre, radius - minGap, startAngleInRadians, includedAngleInRadians);
+						boundaryParts.Add(offsetArc);
 					}
 				}
 			}
 			// The ray is made as long as the distance to the farthest corner of the zone's bounds,
 			// so it always reaches beyond every boundary part.
-			Vector2D vector2D3 = point.ToVector2D();
-			Vector2D vector2D4 = vector2D3.Minus(new Vector2D(bounds.XMin, bounds.YMin));
-			double length = vector2D4.Length;
-			length = Math.Max(length, vector2D3.Minus(new Vector2D(bounds.XMin, bounds.YMax)).Length);
-			length = Math.Max(length, vector2D3.Minus(new Vector2D(bounds.XMax, bounds.YMax)).Length);
-			length = Math.Max(length, vector2D3.Minus(new Vector2D(bounds.XMax, bounds.YMin)).Length);
-			DLine2D dLine2D2 = new DLine2D(point, new DPoint2D(vector2D3.Plus(direction.Normalized().Times(length))));
-			List<DPoint2D> list2 = new List<DPoint2D>();
-			foreach (object obj in list)
+			Vector2D pointVector = point.ToVector2D();
+			Vector2D toFirstCorner = pointVector.Minus(new Vector2D(bounds.XMin, bounds.YMin));
+			double length = toFirstCorner.Length;
+			length = Math.Max(length, pointVector.Minus(new Vector2D(bounds.XMin, bounds.YMax)).Length);
+			length = Math.Max(length, pointVector.Minus(new Vector2D(bounds.XMax, bounds.YMax)).Length);
+			length = Math.Max(length, pointVector.Minus(new Vector2D(bounds.XMax, bounds.YMin)).Length);
+			DLine2D ray = new DLine2D(point, new DPoint2D(pointVector.Plus(direction.Normalized().Times(length))));
+			List<DPoint2D> hits = new List<DPoint2D>();
+			foreach (object obj in boundaryParts)
 			{
-				DCircle2D dCircle2D2 = obj as DCircle2D;
-				if (dCircle2D2 != null)
+				DCircle2D circle = obj as DCircle2D;
+				if (circle != null)
 				{
-					list2.AddRange(Intersections.Intersect(dCircle2D2, dLine2D2));
+					hits.AddRange(Intersections.Intersect(circle, ray));
 				}
 				else
 				{
 					DSegment2D segment2 = (DSegment2D)obj;
-					list2.AddRange(Intersections.Intersect(segment2, dLine2D2));
+					hits.AddRange(Intersections.Intersect(segment2, ray));
 				}
 			}
-			double num = double.PositiveInfinity;
-			foreach (DPoint2D p3 in list2)
+			double minDistance = double.PositiveInfinity;
+			foreach (DPoint2D p3 in hits)
 			{
-				num = Math.Min(num, vector2D3.Minus(p3.ToVector2D()).Length);
+				minDistance = Math.Min(minDistance, pointVector.Minus(p3.ToVector2D()).Length);
 			}
-			return num;
+			return minDistance;
 		}
 
 		/// <summary>
@@ -587,73 +587,73 @@ namespace ArtGeometry
 			{
 				return double.PositiveInfinity;
 			}
-			List<object> list = new List<object>();
-			DCircle2D dCircle2D = new DCircle2D(segment.P1, minGap);
-			bounds = dCircle2D.Bounds;
-			list.Add(dCircle2D);
-			dCircle2D = new DCircle2D(segment.P2, minGap);
-			bounds = bounds.Combine(dCircle2D.Bounds);
-			list.Add(dCircle2D);
+			List<object> boundaryParts = new List<object>();
+			DCircle2D endCircle = new DCircle2D(segment.P1, minGap);
+			bounds = endCircle.Bounds;
+			boundaryParts.Add(endCircle);
+			endCircle = new DCircle2D(segment.P2, minGap);
+			bounds = bounds.Combine(endCircle.Bounds);
+			boundaryParts.Add(endCircle);
 			if (segment.P1 != segment.P2)
 			{
-				DLine2D dLine2D = segment as DLine2D;
-				if (dLine2D != null)
+				DLine2D line = segment as DLine2D;
+				if (line != null)
 				{
-					Vector2D vector2D = dLine2D.Displacement;
-					vector2D = vector2D.Rotate90();
-					Vector2D vector2D2 = vector2D.Normalized();
-					vector2D = vector2D2.Times(minGap);
-					DPoint2D p = new DPoint2D(dLine2D.P1.ToVector2D().Plus(vector2D));
-					DPoint2D p2 = new DPoint2D(dLine2D.P2.ToVector2D().Plus(vector2D));
-					list.Add(new DLine2D(p, p2));
-					p = new DPoint2D(dLine2D.P1.ToVector2D().Minus(vector2D));
-					p2 = new DPoint2D(dLine2D.P2.ToVector2D().Minus(vector2D));
-					list.Add(new DLine2D(p, p2));
+					Vector2D offset = line.Displacement;
+					offset = offset.Rotate90();
+					Vector2D normal = offset.Normalized();
+					offset = normal.Times(minGap);
+					DPoint2D p = new DPoint2D(line.P1.ToVector2D().Plus(offset));
+					DPoint2D p2 = new DPoint2D(line.P2.ToVector2D().Plus(offset));
+					boundaryParts.Add(new DLine2D(p, p2));
+					p = new DPoint2D(line.P1.ToVector2D().Minus(offset));
+					p2 = new DPoint2D(line.P2.ToVector2D().Minus(offset));
+					boundaryParts.Add(new DLine2D(p, p2));
 				}
 				else
 				{
-					DArc2D dArc2D = (DArc2D)segment;
-					double radius = dArc2D.Radius;
-					DPoint2D centre = dArc2D.Centre;
-					double startAngleInRadians = dArc2D.StartAngleInRadians;
-					double includedAngleInRadians = dArc2D.IncludedAngleInRadians;
-					DArc2D dArc2D2 = new DArc2D(centre, radius + minGap, startAngleInRadians, includedAngleInRadians);
-					bounds = bounds.Combine(dArc2D2.Bounds);
-					list.Add(dArc2D2);
+					DArc2D arc = (DArc2D)segment;
+					double radius = arc.Radius;
+					DPoint2D centre = arc.Centre;
+					double startAngleInRadians = arc.StartAngleInRadians;
+					double includedAngleInRadians = arc.IncludedAngleInRadians;
+					DArc2D offsetArc = new DArc2D(centre, radius + minGap, startAngleInRadians, includedAngleInRadians);
+					bounds = bounds.Combine(offsetArc.Bounds);
+					boundaryParts.Add(offsetArc);
 					if (minGap < radius)
 					{
-						dArc2D2 = new DArc2D(centre, radius - minGap, startAngleInRadians, includedAngleInRadians);
-						list.Add(dArc2D2);
+						offsetArc = new DArc2D(centre, radius - minGap, startAngleInRadians, includedAngleInRadians);
+						boundaryParts.Add(offsetArc);
 					}
 				}
 			}
-			Vector2D vector2D3 = point.ToVector2D();
-			Vector2D vector2D4 = vector2D3.Minus(new Vector2D(bounds.XMin, bounds.YMin));
-			double length = vector2D4.Length;
-			length = Math.Max(length, vector2D3.Minus(new Vector2D(bounds.XMin, bounds.YMax)).Length);
-			length = Math.Max(length, vector2D3.Minus(new Vector2D(bounds.XMax, bounds.YMax)).Length);
-			length = Math.Max(length, vector2D3.Minus(new Vector2D(bounds.XMax, bounds.YMin)).Length);
-			DLine2D dLine2D2 = new DLine2D(point, new DPoint2D(point.X - length, point.Y));
-			List<DPoint2D> list2 = new List<DPoint2D>();
-			foreach (object obj in list)
+			Vector2D pointVector = point.ToVector2D();
+			Vector2D toFirstCorner = pointVector.Minus(new Vector2D(bounds.XMin, bounds.YMin));
+			double length = toFirstCorner.Length;
+			length = Math.Max(length, pointVector.Minus(new Vector2D(bounds.XMin, bounds.YMax)).Length);
+			length = Math.Max(length, pointVector.Minus(new Vector2D(bounds.XMax, bounds.YMax)).Length);
+			length = Math.Max(length, pointVector.Minus(new Vector2D(bounds.XMax, bounds.YMin)).Length);
+			DLine2D ray = new DLine2D(point, new DPoint2D(point.X - length, point.Y));
+			List<DPoint2D> hits = new List<DPoint2D>();
+			foreach (object obj in boundaryParts)
 			{
-				DCircle2D dCircle2D2 = obj as DCircle2D;
-				if (dCircle2D2 != null)
+				DCircle2D circle = obj as DCircle2D;
+				if (circle != null)
 				{
-					list2.AddRange(Intersections.Intersect(dCircle2D2, dLine2D2));
+					hits.AddRange(Intersections.Intersect(circle, ray));
 				}
 				else
 				{
 					DSegment2D segment2 = (DSegment2D)obj;
-					list2.AddRange(Intersections.Intersect(segment2, dLine2D2));
+					hits.AddRange(Intersections.Intersect(segment2, ray));
 				}
 			}
-			double num = double.PositiveInfinity;
-			foreach (DPoint2D p3 in list2)
+			double minDistance = double.PositiveInfinity;
+			foreach (DPoint2D p3 in hits)
 			{
-				num = Math.Min(num, vector2D3.Minus(p3.ToVector2D()).Length);
+				minDistance = Math.Min(minDistance, pointVector.Minus(p3.ToVector2D()).Length);
 			}
-			return num;
+			return minDistance;
 		}
 
 		/// <summary>
@@ -665,110 +665,110 @@ namespace ArtGeometry
 		public static double HowFarCanIMoveIn2DDirection(DSegment2D movingSegment, Vector2D direction, DSegment2D segment, double minGap)
 		{
 			direction = direction.Normalized();
-			Vector2D direction2 = direction.Times(-1.0);
-			double num = Methods.HowFarCanIMoveIn2DDirection(movingSegment.P1, direction, segment, minGap);
-			num = Math.Min(num, Methods.HowFarCanIMoveIn2DDirection(movingSegment.P2, direction, segment, minGap));
-			num = Math.Min(num, Methods.HowFarCanIMoveIn2DDirection(segment.P1, direction2, movingSegment, minGap));
-			num = Math.Min(num, Methods.HowFarCanIMoveIn2DDirection(segment.P2, direction2, movingSegment, minGap));
+			Vector2D reverse = direction.Times(-1.0);
+			double minDistance = Methods.HowFarCanIMoveIn2DDirection(movingSegment.P1, direction, segment, minGap);
+			minDistance = Math.Min(minDistance, Methods.HowFarCanIMoveIn2DDirection(movingSegment.P2, direction, segment, minGap));
+			minDistance = Math.Min(minDistance, Methods.HowFarCanIMoveIn2DDirection(segment.P1, reverse, movingSegment, minGap));
+			minDistance = Math.Min(minDistance, Methods.HowFarCanIMoveIn2DDirection(segment.P2, reverse, movingSegment, minGap));
 			bool arcAgainstLine = false;
-			DLine2D dLine2D = null;
-			Vector2D direction3 = default(Vector2D);
-			DArc2D dArc2D = movingSegment as DArc2D;
-			if (dArc2D != null)
+			DLine2D line = null;
+			Vector2D probeDirection = default(Vector2D);
+			DArc2D arc = movingSegment as DArc2D;
+			if (arc != null)
 			{
-				DArc2D dArc2D2 = segment as DArc2D;
-				if (dArc2D2 != null)
+				DArc2D fixedArc = segment as DArc2D;
+				if (fixedArc != null)
 				{
-					DCircle2D dCircle2D = new DCircle2D(dArc2D.Centre, dArc2D.Radius);
-					DCircle2D dCircle2D2 = new DCircle2D(dArc2D2.Centre, dArc2D2.Radius);
+					DCircle2D circle = new DCircle2D(arc.Centre, arc.Radius);
+					DCircle2D fixedCircle = new DCircle2D(fixedArc.Centre, fixedArc.Radius);
 					// Two arcs first touch when the moving centre reaches a distance of r1 + r2
 					// from the other centre. That point is found by intersecting the centre's
 					// travel with the circle of radius r1 + r2.
-					double radius = dCircle2D.Centre.ToVector2D().Minus(dCircle2D2.Centre.ToVector2D()).Length + dCircle2D2.Radius;
-					Vector2D vector = dCircle2D.Centre.ToVector2D();
-					DLine2D segment3 = new DLine2D(dCircle2D.Centre, new DPoint2D(vector.Plus(direction.Normalized().Times(radius))));
-					IList<DPoint2D> list = Intersections.Intersect(new DCircle2D(dCircle2D2.Centre, dCircle2D.Radius + dCircle2D2.Radius), segment3);
-					using (IEnumerator<DPoint2D> enumerator = list.GetEnumerator())
+					double travelLength = circle.Centre.ToVector2D().Minus(fixedCircle.Centre.ToVector2D()).Length + fixedCircle.Radius;
+					Vector2D movingCentre = circle.Centre.ToVector2D();
+					DLine2D centreTravel = new DLine2D(circle.Centre, new DPoint2D(movingCentre.Plus(direction.Normalized().Times(travelLength))));
+					IList<DPoint2D> touchPoints = Intersections.Intersect(new DCircle2D(fixedCircle.Centre, circle.Radius + fixedCircle.Radius), centreTravel);
+					using (IEnumerator<DPoint2D> enumerator = touchPoints.GetEnumerator())
 					{
 						while (enumerator.MoveNext())
 						{
-							DPoint2D dPoint2D = enumerator.Current;
-							Vector2D vector2D = dPoint2D.ToVector2D();
-							Vector2D vector2D2 = dCircle2D2.Centre.ToVector2D().Minus(vector2D);
-							if (dArc2D.IsWithinAngle(Math.Atan2(vector2D2.Y, vector2D2.X)))
+							DPoint2D touchPoint = enumerator.Current;
+							Vector2D touchCentre = touchPoint.ToVector2D();
+							Vector2D toFixedCentre = fixedCircle.Centre.ToVector2D().Minus(touchCentre);
+							if (arc.IsWithinAngle(Math.Atan2(toFixedCentre.Y, toFixedCentre.X)))
 							{
-								num = Math.Min(num, vector2D.Minus(vector).Length);
+								minDistance = Math.Min(minDistance, touchCentre.Minus(movingCentre).Length);
 							}
 						}
 						// The arc-against-arc case returns here and skips the line-against-arc
 						// handling below.
-						return num;
+						return minDistance;
 					}
 				}
 				arcAgainstLine = true;
-				dLine2D = (segment as DLine2D);
+				line = (segment as DLine2D);
 				// When the arc moves and the line is fixed, the probes from the arc's extreme
-				// points run in the opposite direction (direction3), because they test the arc's
-				// points against the line.
-				direction3 = direction2;
+				// points run in the opposite direction (probeDirection), because they test the
+				// arc's points against the line.
+				probeDirection = reverse;
 			}
 			else
 			{
-				dArc2D = (segment as DArc2D);
-				if (dArc2D != null)
+				arc = (segment as DArc2D);
+				if (arc != null)
 				{
 					arcAgainstLine = true;
-					dLine2D = (movingSegment as DLine2D);
-					direction3 = direction;
+					line = (movingSegment as DLine2D);
+					probeDirection = direction;
 				}
 			}
 			if (arcAgainstLine)
 			{
-				DCircle2D dCircle2D = new DCircle2D(dArc2D.Centre, dArc2D.Radius);
-				Vector2D vector2D3 = dLine2D.Displacement;
-				Vector2D vector2D4 = vector2D3.Normalized();
-				Vector2D vector2D5 = vector2D4.Rotate90();
-				Vector2D vector2D6 = vector2D5.Times(dCircle2D.Radius);
-				Vector2D vector2D7 = dCircle2D.Centre.ToVector2D();
-				Vector2D vector2D8 = vector2D7.Plus(vector2D6);
-				Vector2D vector2D9 = vector2D7.Minus(vector2D6);
+				DCircle2D circle = new DCircle2D(arc.Centre, arc.Radius);
+				Vector2D lineDisplacement = line.Displacement;
+				Vector2D lineDirection = lineDisplacement.Normalized();
+				Vector2D normal = lineDirection.Rotate90();
+				Vector2D radial = normal.Times(circle.Radius);
+				Vector2D centreVector = circle.Centre.ToVector2D();
+				Vector2D extremePlus = centreVector.Plus(radial);
+				Vector2D extremeMinus = centreVector.Minus(radial);
 				// The arc's points farthest from the line lie along the line's normal, at angles
-				// num2 and num2 + π. Each one counts only if it lies on the arc.
-				double num2 = Math.Atan2(vector2D6.Y, vector2D6.X);
-				double num3;
+				// normalAngle and normalAngle + π. Each one counts only if it lies on the arc.
+				double normalAngle = Math.Atan2(radial.Y, radial.X);
+				double probeLength;
 				// If no finite distance was found yet, the probe length falls back to the diagonal
 				// of the combined bounds.
-				if (double.IsPositiveInfinity(num))
+				if (double.IsPositiveInfinity(minDistance))
 				{
-					Bounds bounds = dLine2D.Bounds.Combine(dArc2D.Bounds);
-					double num4 = bounds.YMax - bounds.YMin;
-					double num5 = bounds.XMax - bounds.XMin;
-					num3 = Math.Sqrt(num4 * num4 + num5 * num5);
+					Bounds bounds = line.Bounds.Combine(arc.Bounds);
+					double height = bounds.YMax - bounds.YMin;
+					double width = bounds.XMax - bounds.XMin;
+					probeLength = Math.Sqrt(height * height + width * width);
 				}
 				else
 				{
-					num3 = num;
+					probeLength = minDistance;
 				}
-				if (dArc2D.IsWithinAngle(num2))
+				if (arc.IsWithinAngle(normalAngle))
 				{
-					DLine2D dLine2D2 = new DLine2D(new DPoint2D(vector2D8), new DPoint2D(vector2D8.Minus(direction3.Times(num3))));
-					DPoint2D dPoint2D2 = Intersections.Intersect(dLine2D2, dLine2D);
-					if (dPoint2D2 != null)
+					DLine2D probe = new DLine2D(new DPoint2D(extremePlus), new DPoint2D(extremePlus.Minus(probeDirection.Times(probeLength))));
+					DPoint2D hit = Intersections.Intersect(probe, line);
+					if (hit != null)
 					{
-						num = Math.Min(num, dPoint2D2.ToVector2D().Minus(vector2D8).Length);
+						minDistance = Math.Min(minDistance, hit.ToVector2D().Minus(extremePlus).Length);
 					}
 				}
-				if (dArc2D.IsWithinAngle(num2 + Math.PI))
+				if (arc.IsWithinAngle(normalAngle + Math.PI))
 				{
-					DLine2D dLine2D2 = new DLine2D(new DPoint2D(vector2D9), new DPoint2D(vector2D9.Minus(direction3.Times(num3))));
-					DPoint2D dPoint2D2 = Intersections.Intersect(dLine2D2, dLine2D);
-					if (dPoint2D2 != null)
+					DLine2D probe = new DLine2D(new DPoint2D(extremeMinus), new DPoint2D(extremeMinus.Minus(probeDirection.Times(probeLength))));
+					DPoint2D hit = Intersections.Intersect(probe, line);
+					if (hit != null)
 					{
-						num = Math.Min(num, dPoint2D2.ToVector2D().Minus(vector2D9).Length);
+						minDistance = Math.Min(minDistance, hit.ToVector2D().Minus(extremeMinus).Length);
 					}
 				}
 			}
-			return num;
+			return minDistance;
 		}
 
 		public static double Length2D(this DSegment2D segment)
