@@ -777,22 +777,22 @@ namespace ArtGeometry
 			{
 				throw new ArgumentNullException("segment");
 			}
-			DArc2D dArc2D = segment as DArc2D;
-			if (dArc2D != null)
+			DArc2D arc = segment as DArc2D;
+			if (arc != null)
 			{
-				return Math.Abs(dArc2D.IncludedAngleInRadians * dArc2D.Radius);
+				return Math.Abs(arc.IncludedAngleInRadians * arc.Radius);
 			}
 			return ((DLine2D)segment).Displacement.Length;
 		}
 
 		public static double Length2D(IEnumerable<DSegment2D> path)
 		{
-			double num = 0.0;
+			double totalLength = 0.0;
 			foreach (DSegment2D segment in path)
 			{
-				num += Methods.Length2D(segment);
+				totalLength += Methods.Length2D(segment);
 			}
-			return num;
+			return totalLength;
 		}
 
 		/// <summary>
@@ -804,18 +804,18 @@ namespace ArtGeometry
 		{
 			if (segment is DLine2D)
 			{
-				DLine2D dLine2D = (DLine2D)segment;
-				double num = dLine2D.P2.X - dLine2D.P1.X;
-				double num2 = dLine2D.P2.Y - dLine2D.P1.Y;
-				double num3 = Math.Sqrt(num * num + num2 * num2);
-				double num4 = displacement / num3;
-				double num5 = -num2 * num4;
-				double num6 = num * num4;
-				return new DLine2D(dLine2D.P1.X + num5, dLine2D.P1.Y + num6, dLine2D.P2.X + num5, dLine2D.P2.Y + num6);
+				DLine2D line = (DLine2D)segment;
+				double dx = line.P2.X - line.P1.X;
+				double dy = line.P2.Y - line.P1.Y;
+				double length = Math.Sqrt(dx * dx + dy * dy);
+				double scale = displacement / length;
+				double offsetX = -dy * scale;
+				double offsetY = dx * scale;
+				return new DLine2D(line.P1.X + offsetX, line.P1.Y + offsetY, line.P2.X + offsetX, line.P2.Y + offsetY);
 			}
-			DArc2D dArc2D = (DArc2D)segment;
-			double radius = dArc2D.Radius;
-			double includedAngleInRadians = dArc2D.IncludedAngleInRadians;
+			DArc2D arc = (DArc2D)segment;
+			double radius = arc.Radius;
+			double includedAngleInRadians = arc.IncludedAngleInRadians;
 			if (includedAngleInRadians > 0.0)
 			{
 				if (displacement >= radius)
@@ -824,7 +824,7 @@ namespace ArtGeometry
 				}
 				displacement = -displacement;
 			}
-			return new DArc2D(dArc2D.Centre, dArc2D.Radius + displacement, dArc2D.StartAngleInRadians, includedAngleInRadians);
+			return new DArc2D(arc.Centre, arc.Radius + displacement, arc.StartAngleInRadians, includedAngleInRadians);
 		}
 
 		/// <summary>
@@ -844,39 +844,39 @@ namespace ArtGeometry
 					new DLine2D(arc.P1, arc.P2)
 				};
 			}
-			double includedAngleInRadians;
+			double stepAngle;
 			double radius = arc.Radius;
 			if (arc.Radius > maxError)
 			{
-				double value = 2.0 * Math.Acos((radius - maxError) / radius);
-				includedAngleInRadians = ((value > maxAngleRadians) ? maxAngleRadians : value);
+				double chordAngle = 2.0 * Math.Acos((radius - maxError) / radius);
+				stepAngle = ((chordAngle > maxAngleRadians) ? maxAngleRadians : chordAngle);
 			}
 			else
 			{
-				includedAngleInRadians = maxAngleRadians;
+				stepAngle = maxAngleRadians;
 			}
-			double num = arc.IncludedAngleInRadians;
-			if (num < 0.0)
+			double remaining = arc.IncludedAngleInRadians;
+			if (remaining < 0.0)
 			{
-				includedAngleInRadians = -includedAngleInRadians;
+				stepAngle = -stepAngle;
 			}
-			List<DPoint2D> list = new List<DPoint2D>();
-			list.Add(arc.P1);
+			List<DPoint2D> points = new List<DPoint2D>();
+			points.Add(arc.P1);
 			double endAngleInRadians = arc.EndAngleInRadians;
-			Vector2D vector2D = arc.Centre.ToVector2D();
+			Vector2D centre = arc.Centre.ToVector2D();
 			// The loop steps the remaining sweep toward zero and stops once it changes sign. The
 			// last intermediate point is then followed by the exact P2.
-			for (num -= includedAngleInRadians; includedAngleInRadians < 0.0 == num < 0.0; num -= includedAngleInRadians)
+			for (remaining -= stepAngle; stepAngle < 0.0 == remaining < 0.0; remaining -= stepAngle)
 			{
-				list.Add(new DPoint2D(vector2D.Plus(new Vector2D(endAngleInRadians - num).Times(radius))));
+				points.Add(new DPoint2D(centre.Plus(new Vector2D(endAngleInRadians - remaining).Times(radius))));
 			}
-			list.Add(arc.P2);
-			List<DLine2D> list2 = new List<DLine2D>();
-			for (int i = 0; i < list.Count - 1; i++)
+			points.Add(arc.P2);
+			List<DLine2D> lines = new List<DLine2D>();
+			for (int i = 0; i < points.Count - 1; i++)
 			{
-				list2.Add(new DLine2D(list[i], list[i + 1]));
+				lines.Add(new DLine2D(points[i], points[i + 1]));
 			}
-			return list2;
+			return lines;
 		}
 
 		/// <summary>
@@ -885,28 +885,28 @@ namespace ArtGeometry
 		public static DPoint3D GetPoint3D(DSegment2D segment, double lengthAlongSegment)
 		{
 			DPoint2D point2D = Methods.GetPoint2D(segment, lengthAlongSegment);
-			double num = Methods.Length2D(segment);
-			if (num > 0.0)
+			double length = Methods.Length2D(segment);
+			if (length > 0.0)
 			{
-				return new DPoint3D(point2D.X, point2D.Y, segment.Z1 + (segment.Z2 - segment.Z1) * lengthAlongSegment / num);
+				return new DPoint3D(point2D.X, point2D.Y, segment.Z1 + (segment.Z2 - segment.Z1) * lengthAlongSegment / length);
 			}
 			return new DPoint3D(point2D.X, point2D.Y, segment.Z1);
 		}
 
 		public static DPoint2D GetPoint2D(DSegment2D segment, double lengthAlongSegment)
 		{
-			DArc2D dArc2D = segment as DArc2D;
-			if (!object.ReferenceEquals(dArc2D, null))
+			DArc2D arc = segment as DArc2D;
+			if (!object.ReferenceEquals(arc, null))
 			{
-				DPoint2D centre = dArc2D.Centre;
-				double num = (dArc2D.IncludedAngleInRadians <= 0.0) ? (dArc2D.StartAngleInRadians - lengthAlongSegment / dArc2D.Radius) : (dArc2D.StartAngleInRadians + lengthAlongSegment / dArc2D.Radius);
-				Vector2D vector2D = centre.ToVector2D();
-				Vector2D vector2D2 = new Vector2D(num);
-				return new DPoint2D(vector2D.Plus(vector2D2.Times(dArc2D.Radius)));
+				DPoint2D centre = arc.Centre;
+				double angle = (arc.IncludedAngleInRadians <= 0.0) ? (arc.StartAngleInRadians - lengthAlongSegment / arc.Radius) : (arc.StartAngleInRadians + lengthAlongSegment / arc.Radius);
+				Vector2D centreVector = centre.ToVector2D();
+				Vector2D radial = new Vector2D(angle);
+				return new DPoint2D(centreVector.Plus(radial.Times(arc.Radius)));
 			}
-			DLine2D dLine2D = (DLine2D)segment;
-			Vector2D position = dLine2D.Position;
-			Vector2D displacement = dLine2D.Displacement;
+			DLine2D line = (DLine2D)segment;
+			Vector2D position = line.Position;
+			Vector2D displacement = line.Displacement;
 			return new DPoint2D(position.Plus(displacement.Normalized().Times(lengthAlongSegment)));
 		}
 
@@ -931,28 +931,28 @@ namespace ArtGeometry
 					}
 				}
 			}
-			double num = distance;
-			DSegment2D dSegment2D = null;
+			double remaining = distance;
+			DSegment2D last = null;
 			foreach (DSegment2D segment in segments)
 			{
-				double num2 = Methods.Length2D(segment);
-				if (num2 == num)
+				double length = Methods.Length2D(segment);
+				if (length == remaining)
 				{
 					return segment.P2;
 				}
-				if (num2 < num)
+				if (length < remaining)
 				{
-					num -= num2;
+					remaining -= length;
 				}
 				else
 				{
-					return Methods.GetPoint2D(segment, num);
+					return Methods.GetPoint2D(segment, remaining);
 				}
-				dSegment2D = segment;
+				last = segment;
 			}
-			if (dSegment2D != null)
+			if (last != null)
 			{
-				return dSegment2D.P2;
+				return last.P2;
 			}
 			return null;
 		}
@@ -971,21 +971,21 @@ namespace ArtGeometry
 			{
 				return null;
 			}
-			DArc2D dArc2D = segment as DArc2D;
-			if (!object.ReferenceEquals(dArc2D, null))
+			DArc2D arc = segment as DArc2D;
+			if (!object.ReferenceEquals(arc, null))
 			{
-				DPoint2D centre = dArc2D.Centre;
-				double num = (dArc2D.IncludedAngleInRadians > 0.0) ? (lengthAlongSegment / dArc2D.Radius) : (-lengthAlongSegment / dArc2D.Radius);
-				double num2 = dArc2D.StartAngleInRadians + num;
-				double includedAngleInRadians = dArc2D.IncludedAngleInRadians - num;
-				Vector2D vector2D = centre.ToVector2D();
-				Vector2D vector2D2 = new Vector2D(num2);
-				return new DArc2D(new DPoint2D(vector2D.Plus(vector2D2.Times(dArc2D.Radius))), dArc2D.P2, Math.Tan(includedAngleInRadians / 4.0));
+				DPoint2D centre = arc.Centre;
+				double sweptAngle = (arc.IncludedAngleInRadians > 0.0) ? (lengthAlongSegment / arc.Radius) : (-lengthAlongSegment / arc.Radius);
+				double angle = arc.StartAngleInRadians + sweptAngle;
+				double includedAngleInRadians = arc.IncludedAngleInRadians - sweptAngle;
+				Vector2D centreVector = centre.ToVector2D();
+				Vector2D radial = new Vector2D(angle);
+				return new DArc2D(new DPoint2D(centreVector.Plus(radial.Times(arc.Radius))), arc.P2, Math.Tan(includedAngleInRadians / 4.0));
 			}
-			DLine2D dLine2D = (DLine2D)segment;
-			Vector2D position = dLine2D.Position;
-			Vector2D displacement = dLine2D.Displacement;
-			return new DLine2D(new DPoint2D(position.Plus(displacement.Normalized().Times(lengthAlongSegment))), dLine2D.P2);
+			DLine2D line = (DLine2D)segment;
+			Vector2D position = line.Position;
+			Vector2D displacement = line.Displacement;
+			return new DLine2D(new DPoint2D(position.Plus(displacement.Normalized().Times(lengthAlongSegment))), line.P2);
 		}
 
 		/// <summary>
@@ -998,47 +998,47 @@ namespace ArtGeometry
 			{
 				return DSegment2D.Duplicate(segment);
 			}
-			DArc2D dArc2D = segment as DArc2D;
-			if (!object.ReferenceEquals(dArc2D, null))
+			DArc2D arc = segment as DArc2D;
+			if (!object.ReferenceEquals(arc, null))
 			{
-				DPoint2D centre = dArc2D.Centre;
-				double num = (dArc2D.IncludedAngleInRadians > 0.0) ? (lengthAlongSegment / dArc2D.Radius) : (-lengthAlongSegment / dArc2D.Radius);
-				double num2 = dArc2D.StartAngleInRadians + num;
-				DPoint2D p = dArc2D.P1;
-				Vector2D vector2D = centre.ToVector2D();
-				Vector2D vector2D2 = new Vector2D(num2);
-				return new DArc2D(p, new DPoint2D(vector2D.Plus(vector2D2.Times(dArc2D.Radius))), Math.Tan(num / 4.0));
+				DPoint2D centre = arc.Centre;
+				double sweptAngle = (arc.IncludedAngleInRadians > 0.0) ? (lengthAlongSegment / arc.Radius) : (-lengthAlongSegment / arc.Radius);
+				double angle = arc.StartAngleInRadians + sweptAngle;
+				DPoint2D p = arc.P1;
+				Vector2D centreVector = centre.ToVector2D();
+				Vector2D radial = new Vector2D(angle);
+				return new DArc2D(p, new DPoint2D(centreVector.Plus(radial.Times(arc.Radius))), Math.Tan(sweptAngle / 4.0));
 			}
-			DLine2D dLine2D = (DLine2D)segment;
-			DPoint2D p2 = dLine2D.P1;
-			Vector2D position = dLine2D.Position;
-			return new DLine2D(p2, new DPoint2D(position.Plus(dLine2D.Displacement.Normalized().Times(lengthAlongSegment))));
+			DLine2D line = (DLine2D)segment;
+			DPoint2D p2 = line.P1;
+			Vector2D position = line.Position;
+			return new DLine2D(p2, new DPoint2D(position.Plus(line.Displacement.Normalized().Times(lengthAlongSegment))));
 		}
 
 		public static IList<DSegment2D> GetUntil(IEnumerable<DSegment2D> segments, double distance)
 		{
-			List<DSegment2D> list = new List<DSegment2D>();
-			double num = distance;
+			List<DSegment2D> result = new List<DSegment2D>();
+			double remaining = distance;
 			foreach (DSegment2D segment in segments)
 			{
-				double num2 = Methods.Length2D(segment);
-				if (num2 == num)
+				double length = Methods.Length2D(segment);
+				if (length == remaining)
 				{
-					list.Add(DSegment2D.Duplicate(segment));
+					result.Add(DSegment2D.Duplicate(segment));
 					break;
 				}
-				if (num2 < num)
+				if (length < remaining)
 				{
-					list.Add(DSegment2D.Duplicate(segment));
-					num -= num2;
+					result.Add(DSegment2D.Duplicate(segment));
+					remaining -= length;
 				}
 				else
 				{
-					list.Add(Methods.GetUntil(segment, num));
+					result.Add(Methods.GetUntil(segment, remaining));
 					break;
 				}
 			}
-			return list;
+			return result;
 		}
 
 		public static DPoint2D GetPoint(DSegment2D segment, double lengthAlongSegment)
@@ -1051,19 +1051,19 @@ namespace ArtGeometry
 			{
 				return segment.P1;
 			}
-			DArc2D dArc2D = segment as DArc2D;
-			if (!object.ReferenceEquals(dArc2D, null))
+			DArc2D arc = segment as DArc2D;
+			if (!object.ReferenceEquals(arc, null))
 			{
-				DPoint2D centre = dArc2D.Centre;
-				double num = (dArc2D.IncludedAngleInRadians > 0.0) ? (lengthAlongSegment / dArc2D.Radius) : (-lengthAlongSegment / dArc2D.Radius);
-				double num2 = dArc2D.StartAngleInRadians + num;
-				Vector2D vector2D = centre.ToVector2D();
-				Vector2D vector2D2 = new Vector2D(num2);
-				return new DPoint2D(vector2D.Plus(vector2D2.Times(dArc2D.Radius)));
+				DPoint2D centre = arc.Centre;
+				double sweptAngle = (arc.IncludedAngleInRadians > 0.0) ? (lengthAlongSegment / arc.Radius) : (-lengthAlongSegment / arc.Radius);
+				double angle = arc.StartAngleInRadians + sweptAngle;
+				Vector2D centreVector = centre.ToVector2D();
+				Vector2D radial = new Vector2D(angle);
+				return new DPoint2D(centreVector.Plus(radial.Times(arc.Radius)));
 			}
-			DLine2D dLine2D = (DLine2D)segment;
-			Vector2D position = dLine2D.Position;
-			Vector2D displacement = dLine2D.Displacement;
+			DLine2D line = (DLine2D)segment;
+			Vector2D position = line.Position;
+			Vector2D displacement = line.Displacement;
 			return new DPoint2D(position.Plus(displacement.Normalized().Times(lengthAlongSegment)));
 		}
 
@@ -1099,47 +1099,47 @@ namespace ArtGeometry
 			{
 				throw new ArgumentNullException("point");
 			}
-			DArc2D dArc2D = segment as DArc2D;
-			if (dArc2D == null)
+			DArc2D arc = segment as DArc2D;
+			if (arc == null)
 			{
-				DLine2D dLine2D = segment as DLine2D;
-				if (dLine2D == null)
+				DLine2D line = segment as DLine2D;
+				if (line == null)
 				{
 					throw new InvalidOperationException();
 				}
-                Vector2D displacement = dLine2D.Displacement;
-				Vector2D vector2D = displacement.Normalized();
-				Vector2D vector2D2 = point.ToVector2D();
-				return vector2D.Dot(vector2D2.Minus(dLine2D.P1.ToVector2D()));
+                Vector2D displacement = line.Displacement;
+				Vector2D direction = displacement.Normalized();
+				Vector2D pointVector = point.ToVector2D();
+				return direction.Dot(pointVector.Minus(line.P1.ToVector2D()));
 			}
 			else
 			{
-				Vector2D vector2D3 = point.ToVector2D().Minus(dArc2D.Centre.ToVector2D());
-				double num = Math.Atan2(vector2D3.Y, vector2D3.X);
-				if (dArc2D.IncludedAngleInRadians > 0.0)
+				Vector2D fromCentre = point.ToVector2D().Minus(arc.Centre.ToVector2D());
+				double angle = Math.Atan2(fromCentre.Y, fromCentre.X);
+				if (arc.IncludedAngleInRadians > 0.0)
 				{
-					while (num < dArc2D.StartAngleInRadians)
+					while (angle < arc.StartAngleInRadians)
 					{
-						num += 6.283185307179586;
+						angle += 6.283185307179586;
 					}
-					while (num >= dArc2D.StartAngleInRadians + 6.283185307179586)
+					while (angle >= arc.StartAngleInRadians + 6.283185307179586)
 					{
-						num -= 6.283185307179586;
+						angle -= 6.283185307179586;
 					}
 				}
 				else
 				{
-					while (num > dArc2D.StartAngleInRadians)
+					while (angle > arc.StartAngleInRadians)
 					{
-						num -= 6.283185307179586;
+						angle -= 6.283185307179586;
 					}
-					while (num <= dArc2D.StartAngleInRadians - 6.283185307179586)
+					while (angle <= arc.StartAngleInRadians - 6.283185307179586)
 					{
-						num += 6.283185307179586;
+						angle += 6.283185307179586;
 					}
 				}
-				num -= dArc2D.StartAngleInRadians;
-				return Math.Abs(num * dArc2D.Radius);
+				angle -= arc.StartAngleInRadians;
+				return Math.Abs(angle * arc.Radius);
 			}
 		}
 
@@ -1149,28 +1149,28 @@ namespace ArtGeometry
 		/// </summary>
 		public static Vector2D TangentAt2D(DSegment2D segment, double lengthAlongSegment)
 		{
-			DArc2D dArc2D = segment as DArc2D;
-			if (segment is DLine2D || (dArc2D != null && dArc2D.Bulge == 0.0))
+			DArc2D arc = segment as DArc2D;
+			if (segment is DLine2D || (arc != null && arc.Bulge == 0.0))
 			{
 				Vector2D displacement = segment.P2.ToVector2D().Minus(segment.P1.ToVector2D());
 				return displacement.Normalized();
 			}
-			if (dArc2D == null)
+			if (arc == null)
 			{
 				throw new InvalidOperationException("Not a valid type");
 			}
 			DPoint2D point = Methods.GetPoint2D(segment, lengthAlongSegment);
-			DPoint2D centre = dArc2D.Centre;
-			if (dArc2D.IncludedAngleInRadians > 0.0)
+			DPoint2D centre = arc.Centre;
+			if (arc.IncludedAngleInRadians > 0.0)
 			{
-				Vector2D vector2D = point.ToVector2D();
-				Vector2D vector2D2 = vector2D.Minus(centre.ToVector2D());
-				Vector2D vector2D3 = vector2D2.Normalized();
-				return vector2D3.Rotate90();
+				Vector2D pointVector = point.ToVector2D();
+				Vector2D fromCentre = pointVector.Minus(centre.ToVector2D());
+				Vector2D unitRadial = fromCentre.Normalized();
+				return unitRadial.Rotate90();
 			}
-			Vector2D vector2D4 = point.ToVector2D();
-			Vector2D vector2D5 = vector2D4.Minus(centre.ToVector2D());
-			return vector2D5.Normalized().RotateNeg90();
+			Vector2D position = point.ToVector2D();
+			Vector2D radial = position.Minus(centre.ToVector2D());
+			return radial.Normalized().RotateNeg90();
 		}
 
 		public static Vector2D NormalAt2D(DSegment2D segment, double lengthAlongSegment)
@@ -1180,14 +1180,14 @@ namespace ArtGeometry
 
 		public static IList<DSegment2D> ConvertPointsToSegments(IList<DPoint2D> path)
 		{
-			List<DSegment2D> list = new List<DSegment2D>();
+			List<DSegment2D> segments = new List<DSegment2D>();
 			DPoint2D p = (path.Count > 0) ? path[0] : null;
 			for (int i = 1; i < path.Count; i++)
 			{
-				list.Add(new DLine2D(p, path[i]));
+				segments.Add(new DLine2D(p, path[i]));
 				p = path[i];
 			}
-			return list;
+			return segments;
 		}
 
         public static bool IsWithin2D(this IList<DSegment2D> closedArea, DPoint2D point)
