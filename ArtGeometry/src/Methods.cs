@@ -1218,11 +1218,11 @@ namespace ArtGeometry
 				return false;
 			}
 			double totalAngle = 0.0;
-			Vector2D vector2 = closedArea[closedArea.Count - 1];
-			foreach (Vector2D vector3 in closedArea)
+			Vector2D previous = closedArea[closedArea.Count - 1];
+			foreach (Vector2D next in closedArea)
 			{
-				totalAngle += Methods.DeltaAngle2D(vector2, vector, vector3);
-				vector2 = vector3;
+				totalAngle += Methods.DeltaAngle2D(previous, vector, next);
+				previous = next;
 			}
 			return totalAngle > 180.0 || totalAngle < -180.0;
 		}
@@ -1250,31 +1250,31 @@ namespace ArtGeometry
 			// The arc is copied before Swap so that the caller's segment keeps its direction. A
 			// negative included angle is handled by reversing the arc and negating the result at
 			// the end.
-			DArc2D dArc2D = new DArc2D((DArc2D)segment);
-			bool reversed = dArc2D.IncludedAngleInRadians < 0.0;
+			DArc2D arc = new DArc2D((DArc2D)segment);
+			bool reversed = arc.IncludedAngleInRadians < 0.0;
 			if (reversed)
 			{
-				dArc2D.Swap();
+				arc.Swap();
 			}
 			DPoint2D p = new DPoint2D(x, y);
-			double angle = DPoint2D.AngleRadians(dArc2D.P1, p, dArc2D.P2);
+			double angle = DPoint2D.AngleRadians(arc.P1, p, arc.P2);
 			// Past a half turn, the chord angle alone cannot tell whether the arc passes between
 			// the point and the chord. The bulge test decides this, and when it passes, a full
 			// turn is taken off the angle.
 			if (angle > Math.PI)
 			{
-				Vector2D vector2D = dArc2D.P1.ToVector2D();
-				Vector2D vector2D2 = dArc2D.P2.ToVector2D();
-				Vector2D vector2D3 = new Vector2D(x, y);
-				double bulge = dArc2D.Bulge;
-				Vector2D vector2D4 = vector2D.Plus(vector2D2);
-				Vector2D left = vector2D4.Divide(2.0);
-				Vector2D vector2D5 = vector2D2.Minus(vector2D);
-				Vector2D vector2D6 = vector2D5.Divide(4.0);
-				Vector2D right = vector2D6.Rotate90();
-				Vector2D vector2D7 = vector2D3.Minus(vector2D2);
-				double num3 = -2.0 * vector2D7.Dot(right);
-				if (num3 + bulge * (vector2D3.Dot(vector2D3) - vector2D2.Dot(vector2D2) - 2.0 * vector2D7.Dot(left) - bulge * num3) > 0.0)
+				Vector2D start = arc.P1.ToVector2D();
+				Vector2D end = arc.P2.ToVector2D();
+				Vector2D pointVector = new Vector2D(x, y);
+				double bulge = arc.Bulge;
+				Vector2D endsSum = start.Plus(end);
+				Vector2D midpoint = endsSum.Divide(2.0);
+				Vector2D chord = end.Minus(start);
+				Vector2D quarterChord = chord.Divide(4.0);
+				Vector2D quarterNormal = quarterChord.Rotate90();
+				Vector2D fromEnd = pointVector.Minus(end);
+				double num3 = -2.0 * fromEnd.Dot(quarterNormal);
+				if (num3 + bulge * (pointVector.Dot(pointVector) - end.Dot(end) - 2.0 * fromEnd.Dot(midpoint) - bulge * num3) > 0.0)
 				{
 					angle -= 6.283185307179586;
 				}
@@ -1303,16 +1303,16 @@ namespace ArtGeometry
 		/// </summary>
 		public static double DistanceBetween(int segment1, double position1, int segment2, double position2, IList<DSegment2D> toolPath)
 		{
-			double num = -position1;
+			double distance = -position1;
 			while (segment1 != segment2)
 			{
-				num += Methods.Length2D(toolPath[segment1]);
+				distance += Methods.Length2D(toolPath[segment1]);
 				if (++segment1 == toolPath.Count)
 				{
 					segment1 = 0;
 				}
 			}
-			return num + position2;
+			return distance + position2;
 		}
 
         /// <summary>
@@ -1363,42 +1363,42 @@ namespace ArtGeometry
 		/// </summary>
 		public static double AreaLineIntegral(IList<DSegment2D> path)
 		{
-			double num = 0.0;
+			double sum = 0.0;
 			DPoint2D p = path[path.Count - 1].P2;
-			double num2 = p.X;
-			double num3 = p.Y;
+			double prevX = p.X;
+			double prevY = p.Y;
 			for (int i = 0; i < path.Count; i++)
 			{
-				double num4 = path[i].P2.X;
-				double num5 = path[i].P2.Y;
-				num += num4 * num3 - num5 * num2;
-				DArc2D dArc2D = path[i] as DArc2D;
-				if (dArc2D != null)
+				double x = path[i].P2.X;
+				double y = path[i].P2.Y;
+				sum += x * prevY - y * prevX;
+				DArc2D arc = path[i] as DArc2D;
+				if (arc != null)
 				{
 					// A bulge of zero would make 1/bulge infinite, so an arc here must have a
 					// non-zero bulge.
-					double bulge = dArc2D.Bulge;
-					double num6 = num4 - num2;
-					double num7 = num5 - num3;
-					double num8 = num6 * num6 + num7 * num7;
+					double bulge = arc.Bulge;
+					double dx = x - prevX;
+					double dy = y - prevY;
+					double chordSquared = dx * dx + dy * dy;
 					// num9 is (1/b - b)/2. Example: for b = 1 (a half circle), num9 = 0.
 					double num9 = (1.0 / bulge - bulge) / 2.0;
-					num += num8 * (num9 / 2.0 - Math.Atan(bulge) * (1.0 + num9 * num9));
+					sum += chordSquared * (num9 / 2.0 - Math.Atan(bulge) * (1.0 + num9 * num9));
 				}
-				num2 = num4;
-				num3 = num5;
+				prevX = x;
+				prevY = y;
 			}
-			return num / 2.0;
+			return sum / 2.0;
 		}
 
 		public static Pair<DPoint2D, DPoint2D> GetExtremities(IList<DSegment2D> area)
 		{
-			List<DPoint2D> list = new List<DPoint2D>();
+			List<DPoint2D> points = new List<DPoint2D>();
 			foreach (DSegment2D segment in area)
 			{
-				list.Add(segment.P1);
+				points.Add(segment.P1);
 			}
-			return Methods.FarthestPair(list);
+			return Methods.FarthestPair(points);
 		}
 
 		/// <summary>
@@ -1407,21 +1407,21 @@ namespace ArtGeometry
 		private static Pair<DPoint2D, DPoint2D> FarthestPair(IList<DPoint2D> pointList)
 		{
 			Pair<DPoint2D, DPoint2D> pair = new Pair<DPoint2D, DPoint2D>();
-			double num = double.NegativeInfinity;
+			double maxDistance = double.NegativeInfinity;
 			for (int i = 0; i < pointList.Count - 1; i++)
 			{
 				for (int j = i + 1; j < pointList.Count; j++)
 				{
-					double num2 = DPoint2D.Distance(pointList[i], pointList[j]);
-					if (num2 > num)
+					double distance = DPoint2D.Distance(pointList[i], pointList[j]);
+					if (distance > maxDistance)
 					{
 						pair.Value1 = pointList[i];
 						pair.Value2 = pointList[j];
-						num = num2;
+						maxDistance = distance;
 					}
 				}
 			}
-			if (double.IsNegativeInfinity(num))
+			if (double.IsNegativeInfinity(maxDistance))
 			{
 				return null;
 			}
@@ -1433,10 +1433,10 @@ namespace ArtGeometry
             double result = 0.0;
             foreach (DSegment2D candidateSegment in candidateArea)
             {
-                double num = Methods.MaxDistanceFrom2D(referenceLine, candidateSegment);
-                if (num > result)
+                double distance = Methods.MaxDistanceFrom2D(referenceLine, candidateSegment);
+                if (distance > result)
                 {
-                    result = num;
+                    result = distance;
                 }
             }
             return result;
@@ -1453,41 +1453,41 @@ namespace ArtGeometry
 		/// </summary>
 		public static double MaxDistanceFrom2D(DLine2D referenceLine, DSegment2D candidateSegment)
 		{
-			double num = Math.Max(Methods.MinDistance2D(referenceLine, candidateSegment.P1), Methods.MinDistance2D(referenceLine, candidateSegment.P2));
-			DArc2D dArc2D = candidateSegment as DArc2D;
-			if (dArc2D != null)
+			double maxDistance = Math.Max(Methods.MinDistance2D(referenceLine, candidateSegment.P1), Methods.MinDistance2D(referenceLine, candidateSegment.P2));
+			DArc2D arc = candidateSegment as DArc2D;
+			if (arc != null)
 			{
-				Vector2D vector2D = dArc2D.Centre.ToVector2D();
-				Vector2D vector2D2 = referenceLine.Displacement.Normalized();
-				Vector2D vector2D3 = referenceLine.P1.ToVector2D();
-				Vector2D vector2D4 = referenceLine.P2.ToVector2D();
-				Vector2D vector2D5 = vector2D.Minus(vector2D3);
-				Vector2D vector2D6 = vector2D.Minus(vector2D4);
-				if (vector2D5.Dot(vector2D2) < 0.0)
+				Vector2D centre = arc.Centre.ToVector2D();
+				Vector2D direction = referenceLine.Displacement.Normalized();
+				Vector2D start = referenceLine.P1.ToVector2D();
+				Vector2D end = referenceLine.P2.ToVector2D();
+				Vector2D fromStart = centre.Minus(start);
+				Vector2D fromEnd = centre.Minus(end);
+				if (fromStart.Dot(direction) < 0.0)
 				{
-					if (Methods.IsWithinAngle(dArc2D.StartAngleInRadians, dArc2D.IncludedAngleInRadians, vector2D5.Direction))
+					if (Methods.IsWithinAngle(arc.StartAngleInRadians, arc.IncludedAngleInRadians, fromStart.Direction))
 					{
-						num = Math.Max(num, vector2D5.Length + dArc2D.Radius);
+						maxDistance = Math.Max(maxDistance, fromStart.Length + arc.Radius);
 					}
 				}
-				else if (vector2D6.Dot(vector2D2) > 0.0)
+				else if (fromEnd.Dot(direction) > 0.0)
 				{
-					if (Methods.IsWithinAngle(dArc2D.StartAngleInRadians, dArc2D.IncludedAngleInRadians, vector2D6.Direction))
+					if (Methods.IsWithinAngle(arc.StartAngleInRadians, arc.IncludedAngleInRadians, fromEnd.Direction))
 					{
-						num = Math.Max(num, vector2D6.Length + dArc2D.Radius);
+						maxDistance = Math.Max(maxDistance, fromEnd.Length + arc.Radius);
 					}
 				}
 				else
 				{
-					Vector2D vector2D7 = vector2D3.Plus(vector2D2.Times(vector2D2.Dot(vector2D5)));
-					Vector2D vector2D8 = vector2D.Minus(vector2D7);
-					if (Methods.IsWithinAngle(dArc2D.StartAngleInRadians, dArc2D.IncludedAngleInRadians, vector2D8.Direction))
+					Vector2D foot = start.Plus(direction.Times(direction.Dot(fromStart)));
+					Vector2D fromFoot = centre.Minus(foot);
+					if (Methods.IsWithinAngle(arc.StartAngleInRadians, arc.IncludedAngleInRadians, fromFoot.Direction))
 					{
-						num = Math.Max(num, vector2D8.Length + dArc2D.Radius);
+						maxDistance = Math.Max(maxDistance, fromFoot.Length + arc.Radius);
 					}
 				}
 			}
-			return num;
+			return maxDistance;
 		}
 
 		/// <summary>
@@ -1497,42 +1497,42 @@ namespace ArtGeometry
 		/// </summary>
 		public static List<DSegment2D> ApplyHeights(IList<DSegment2D> path, double height1, double height2, double tolerance)
 		{
-			List<DSegment2D> list = new List<DSegment2D>(path);
+			List<DSegment2D> segments = new List<DSegment2D>(path);
 			// The loop runs backwards, so the lines inserted in place of an arc do not move the
 			// indices still to be visited.
-			for (int i = list.Count - 1; i >= 0; i--)
+			for (int i = segments.Count - 1; i >= 0; i--)
 			{
-				DArc2D dArc2D = list[i] as DArc2D;
-				if (dArc2D != null)
+				DArc2D arc = segments[i] as DArc2D;
+				if (arc != null)
 				{
-					list.RemoveAt(i);
-					int num = 0;
+					segments.RemoveAt(i);
+					int inserted = 0;
 					// Each arc chord stays within tolerance/2 of the arc and covers at most a
 					// quarter turn (π/4).
-					foreach (DLine2D item in Methods.ToLines(dArc2D, tolerance / 2.0, 0.78539816339744828))
+					foreach (DLine2D item in Methods.ToLines(arc, tolerance / 2.0, 0.78539816339744828))
 					{
-						list.Insert(i + num++, item);
+						segments.Insert(i + inserted++, item);
 					}
 				}
 			}
-			double[] array = new double[list.Count + 1];
-			array[0] = 0.0;
-			for (int j = 0; j < list.Count; j++)
+			double[] nodeValues = new double[segments.Count + 1];
+			nodeValues[0] = 0.0;
+			for (int j = 0; j < segments.Count; j++)
 			{
-				array[j + 1] = array[j] + Methods.Length2D(list[j]);
+				nodeValues[j + 1] = nodeValues[j] + Methods.Length2D(segments[j]);
 			}
-			double num2 = array[array.Length - 1];
-			for (int k = 0; k < array.Length; k++)
+			double totalLength = nodeValues[nodeValues.Length - 1];
+			for (int k = 0; k < nodeValues.Length; k++)
 			{
-				array[k] = (1.0 - array[k] / num2) * height1 + array[k] / num2 * height2;
+				nodeValues[k] = (1.0 - nodeValues[k] / totalLength) * height1 + nodeValues[k] / totalLength * height2;
 			}
-			for (int l = 0; l < list.Count; l++)
+			for (int l = 0; l < segments.Count; l++)
 			{
-				DSegment2D dSegment2D = list[l];
-				list.RemoveAt(l);
-				list.Insert(l, new DLine3D(dSegment2D.P1.X, dSegment2D.P1.Y, array[l], dSegment2D.P2.X, dSegment2D.P2.Y, array[l + 1]));
+				DSegment2D segment = segments[l];
+				segments.RemoveAt(l);
+				segments.Insert(l, new DLine3D(segment.P1.X, segment.P1.Y, nodeValues[l], segment.P2.X, segment.P2.Y, nodeValues[l + 1]));
 			}
-			return list;
+			return segments;
 		}
     }
 }
