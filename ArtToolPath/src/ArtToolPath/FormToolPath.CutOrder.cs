@@ -239,7 +239,7 @@ namespace ArtToolPath
             }
         }
 
-        void OnSecondSelectionOperationClick(object sender, EventArgs e)
+        void OnDrawToolpathingClick(object sender, EventArgs e)
         {
             if (m_pdataSet.IsSelectionValidForOperation(EntityOperationType.DrawToolpath, true, Strings.Generate_Toolpathes_No_Entites))
             {

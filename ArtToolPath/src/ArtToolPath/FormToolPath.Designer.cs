@@ -516,7 +516,7 @@ namespace ArtToolPath
       this.zoomInButton.Name = "closedShapeDirectionToolStripButton";
       this.zoomInButton.Size = new Size(23, 22);
       this.zoomInButton.Text = "Toggle towards inside/outside";
-      this.zoomInButton.Click += new EventHandler(this.OnSecondSelectionOperationClick);
+      this.zoomInButton.Click += new EventHandler(this.OnDrawToolpathingClick);
       this.drillsToolStripButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
       this.drillsToolStripButton.Image = (Image) ImageResources.du();
       this.drillsToolStripButton.ImageTransparentColor = Color.Magenta;
@@ -651,7 +651,7 @@ namespace ArtToolPath
       this.fitRibbonItem.Shortcut = Shortcut.CtrlT;
       this.fitRibbonItem.Title = "Closed\r\n Shape\r\n Dir";
       this.fitRibbonItem.ToolTipText = "Toggle towards inside/outside";
-      this.fitRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnSecondSelectionOperationClick);
+      this.fitRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnDrawToolpathingClick);
       this.panRibbonItem.Configuration.Direction = QPartDirection.Vertical;
       this.panRibbonItem.Configuration.IconConfiguration.IconSize = new Size(32, 32);
       this.panRibbonItem.Configuration.TitleConfiguration.ContentAlignmentHorizontal = QPartAlignment.Centered;

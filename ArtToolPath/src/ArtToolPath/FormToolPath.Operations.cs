@@ -486,9 +486,9 @@ namespace ArtToolPath
 		/// <summary>
 		/// These adapters let ribbon QCompositeEventArgs events reach handlers that take EventArgs.
 		/// </summary>
-		private void ForwardToOnSecondSelectionOperationClick(object a, QCompositeEventArgs e)
+		private void ForwardToOnDrawToolpathingClick(object a, QCompositeEventArgs e)
 		{
-			this.OnSecondSelectionOperationClick(a, e);
+			this.OnDrawToolpathingClick(a, e);
 		}
 		private void ForwardToRunSecondaryOperation(object a, QCompositeEventArgs e)
 		{
