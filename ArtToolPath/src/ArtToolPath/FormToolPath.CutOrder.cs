@@ -267,7 +267,7 @@ namespace ArtToolPath
             }
         }
 
-        void OnOperationThirteenClick(object sender, EventArgs e)
+        void OnResetToolpathsClick(object sender, EventArgs e)
         {
             if (m_pdataSet.IsSelectionValidForOperation(EntityOperationType.ResetToolpath, true, "No entities selected."))
             {

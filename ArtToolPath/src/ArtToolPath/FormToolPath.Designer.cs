@@ -268,7 +268,7 @@ namespace ArtToolPath
       this.exitMenuItem.Name = "addAcrossStitchingToolStripMenuItem";
       this.exitMenuItem.Size = new Size(238, 22);
       this.exitMenuItem.Text = "Add &Across Stitching";
-      this.exitMenuItem.Click += new EventHandler(this.OnOperationThirteenClick);
+      this.exitMenuItem.Click += new EventHandler(this.OnResetToolpathsClick);
       this.separatorD.MergeAction = MergeAction.Insert;
       this.separatorD.MergeIndex = 15;
       this.separatorD.Name = "toolStripSeparator28";
@@ -574,7 +574,7 @@ namespace ArtToolPath
       this.zoomOutButton.Name = "addAcrossStitchingToolStripButton";
       this.zoomOutButton.Size = new Size(23, 22);
       this.zoomOutButton.Text = "Add across stitching";
-      this.zoomOutButton.Click += new EventHandler(this.OnOperationThirteenClick);
+      this.zoomOutButton.Click += new EventHandler(this.OnResetToolpathsClick);
       this.separatorB.Name = "toolStripSeparator24";
       this.separatorB.Size = new Size(6, 25);
       this.startPointsButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -735,7 +735,7 @@ namespace ArtToolPath
       this.redoRibbonItem.IconResourceName = "Art3DPlugin.Resources.icon_11.ico";
       this.redoRibbonItem.Title = "ToolPath\r\nSections";
       this.redoRibbonItem.ToolTipText = "ToolPath Sections";
-      this.redoRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnOperationThirteenClick);
+      this.redoRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnResetToolpathsClick);
       this.previewRibbonPanel.Icon = (Icon) componentResourceManager.GetObject(StringLookup.wa(-147100762));
       this.previewRibbonPanel.IconResourceName = StringLookup.wa(-147100787);
       this.previewRibbonPanel.Items.Add(this.toolsItemGroup);

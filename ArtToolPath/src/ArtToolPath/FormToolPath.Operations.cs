@@ -514,9 +514,9 @@ namespace ArtToolPath
 		{
 			this.OnToolpathingRequested(a, e);
 		}
-		private void ForwardToOnOperationThirteenClick(object a, QCompositeEventArgs e)
+		private void ForwardToOnResetToolpathsClick(object a, QCompositeEventArgs e)
 		{
-			this.OnOperationThirteenClick(a, e);
+			this.OnResetToolpathsClick(a, e);
 		}
 		private void ForwardToOnSheetLayoutClick(object a, QCompositeEventArgs e)
 		{
