@@ -258,7 +258,7 @@ namespace ArtToolPath
             }
         }
 
-        void OnSecondSheetOperationClick(object sender, EventArgs e)
+        void OnRemoveToolpathsClick(object sender, EventArgs e)
         {
             if (m_pdataSet.IsSelectionValidForOperation(EntityOperationType.RemoveToolpath, true, Strings.Remove_Toolpaths_No_Entities))
             {
