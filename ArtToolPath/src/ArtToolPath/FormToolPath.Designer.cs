@@ -844,7 +844,7 @@ namespace ArtToolPath
       this.leadinRibbonItem.IconResourceName = "Art3DPlugin.Resources.icon_02.ico";
       this.leadinRibbonItem.Title = StringLookup.wa(-147124094);
       this.leadinRibbonItem.ToolTipText = StringLookup.wa(-147124094);
-      this.leadinRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardFirstCommand);
+      this.leadinRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnToolDefaultsClick);
       this.leadoutRibbonItem.Configuration.ContentLayoutOrder = "ItemIcon,ItemText";
       this.leadoutRibbonItem.Configuration.Direction = QPartDirection.Vertical;
       this.leadoutRibbonItem.Configuration.IconConfiguration.IconSize = new Size(32, 32);
@@ -855,7 +855,7 @@ namespace ArtToolPath
       this.leadoutRibbonItem.IconResourceName = "Art3DPlugin.Resources.icon_03.ico";
       this.leadoutRibbonItem.Title = StringLookup.wa(-147101442);
       this.leadoutRibbonItem.ToolTipText = StringLookup.wa(-147101442);
-      this.leadoutRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardSecondCommand);
+      this.leadoutRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnToolChangerClick);
       this.helpPage.ButtonOrder = 2;
       this.helpPage.HotkeyText = "Ctrl-D";
       this.helpPage.Items.Add(this.exportRibbonPanel);
@@ -898,7 +898,7 @@ namespace ArtToolPath
       this.exportPdfRibbonItem.IconResourceName = "Art3DPlugin.Resources.icon_12a.ico";
       this.exportPdfRibbonItem.Title = "Suspend\r\nAuto";
       this.exportPdfRibbonItem.ToolTipText = "Suspend Updating After Edit";
-      this.exportPdfRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardFourthCommand);
+      this.exportPdfRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnSheetColumnCutOrderClick);
       this.AutoScaleDimensions = new SizeF(96f, 96f);
       this.AutoScaleMode = AutoScaleMode.Dpi;
       this.ClientSize = new Size(950, 266);

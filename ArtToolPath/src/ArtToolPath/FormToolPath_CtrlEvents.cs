@@ -23,11 +23,11 @@ namespace ArtToolPath
 {
     public partial class FormToolPath : Form
     {
-        void ForwardFirstCommand(object sender, QCompositeEventArgs e)
+        void ForwardToOnToolDefaultsClick(object sender, QCompositeEventArgs e)
         {
             OnToolDefaultsClick(sender, e);
         }
-        void ForwardSecondCommand(object sender, QCompositeEventArgs e)
+        void ForwardToOnToolChangerClick(object sender, QCompositeEventArgs e)
         {
             OnToolChangerClick(sender, e);
         }
@@ -41,7 +41,7 @@ namespace ArtToolPath
         {
             OnSheetRowCutOrderClick(sender, e);
         }
-        void ForwardFourthCommand(object sender, QCompositeEventArgs e)
+        void ForwardToOnSheetColumnCutOrderClick(object sender, QCompositeEventArgs e)
         {
             OnSheetColumnCutOrderClick(sender, e);
         }
