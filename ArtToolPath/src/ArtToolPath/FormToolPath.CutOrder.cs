@@ -568,7 +568,7 @@ namespace ArtToolPath
                 frm.Dispose();
         }
 
-        private void OnSheetRowCutOrderClick(object sender, EventArgs e)
+        private void OnCutOrderByColumnsClick(object sender, EventArgs e)
         {
             if (m_pdataSet.IsSheetValidForOperation(EntityOperationType.SortColumns, true, Strings.Show_Toolpath_Process_No_Work_Sheets))
             {

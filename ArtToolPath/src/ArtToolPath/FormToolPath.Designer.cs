@@ -323,7 +323,7 @@ namespace ArtToolPath
       this.rowCutOrderMenuItem.Name = "toolStripMenuItem2";
       this.rowCutOrderMenuItem.Size = new Size(165, 22);
       this.rowCutOrderMenuItem.Text = "&To End of Cut";
-      this.rowCutOrderMenuItem.Click += new EventHandler(this.OnSheetRowCutOrderClick);
+      this.rowCutOrderMenuItem.Click += new EventHandler(this.OnCutOrderByColumnsClick);
       this.cleanMenuItem.Name = "toolStripMenuItem3";
       this.cleanMenuItem.Size = new Size(165, 22);
       this.cleanMenuItem.Text = "&To Mouse";
@@ -891,7 +891,7 @@ namespace ArtToolPath
       this.exportRibbonItem.IconResourceName = "Art3DPlugin.Resources.icon_08.ico";
       this.exportRibbonItem.Title = "Configure \r\nClamp";
       this.exportRibbonItem.ToolTipText = "Configure Clamp";
-      this.exportRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardThirdCommand);
+      this.exportRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnCutOrderByColumnsClick);
       this.exportPdfRibbonItem.Configuration.Direction = QPartDirection.Vertical;
       this.exportPdfRibbonItem.Configuration.IconConfiguration.IconSize = new Size(32, 32);
       this.exportPdfRibbonItem.HotkeyText = StringLookup.wa(-147098582);

@@ -37,9 +37,9 @@ namespace ArtToolPath
         private void NoOpHandlerTwo(object sender, EventArgs e)
         {
         }
-        void ForwardThirdCommand(object sender, QCompositeEventArgs e)
+        void ForwardToOnCutOrderByColumnsClick(object sender, QCompositeEventArgs e)
         {
-            OnSheetRowCutOrderClick(sender, e);
+            OnCutOrderByColumnsClick(sender, e);
         }
         void ForwardToOnSheetColumnCutOrderClick(object sender, QCompositeEventArgs e)
         {
