@@ -770,7 +770,7 @@ namespace ArtToolPath
       this.viewPage.PersistGuid = new Guid("d685bf98-2db0-4b24-aed1-c3c52c016bf8");
       this.viewPage.Size = new Size(724, 99);
       this.viewPage.Text = "Mirror";
-      this.viewPage.Activated += new EventHandler(this.NoOpHandlerOne);
+      this.viewPage.Activated += new EventHandler(this.OnViewPageActivated);
       this.viewRibbonPanel.ItemName = "Mirror";
       this.viewRibbonPanel.Items.Add(this.cutOrderRibbonItem);
       this.viewRibbonPanel.ManualSortIndex = 50;

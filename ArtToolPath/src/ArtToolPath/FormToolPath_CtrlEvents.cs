@@ -31,10 +31,10 @@ namespace ArtToolPath
         {
             OnToolChangerClick(sender, e);
         }
-        private void NoOpHandlerOne(object sender, EventArgs e)
+        private void OnViewPageActivated(object sender, EventArgs e)
         {
         }
-        private void NoOpHandlerTwo(object sender, EventArgs e)
+        private void NoOpHandler(object sender, EventArgs e)
         {
         }
         void ForwardToOnCutOrderByColumnsClick(object sender, QCompositeEventArgs e)
