@@ -212,12 +212,12 @@ namespace ArtToolPath
             }
         }
 
-        private sealed class ProgressStatusReporterAlt
+        private sealed class EngravingProgressRelay
         {
             public FormToolPath Owner;
             public ProgressChangedEventArgs Args;
 
-            public void ReportStatusAndPercentageAlt()
+            public void ReportStatusAndPercentage()
             {
                 object[] setStatusTextArguments;
                 var myUserState = (string)this.Args.UserState;

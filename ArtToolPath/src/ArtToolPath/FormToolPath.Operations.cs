@@ -113,10 +113,10 @@ namespace ArtToolPath
 		private void ReportEngravingProgress(object a, System.ComponentModel.ProgressChangedEventArgs e)
 		{
 			// A new relay is made for every report so that each Invoke carries its own event args.
-			ProgressStatusReporterAlt progressStatusReporter = new ProgressStatusReporterAlt();
-			progressStatusReporter.Args = e;
-			progressStatusReporter.Owner = this;
-			base.MdiParent.Invoke(new System.Threading.ThreadStart(progressStatusReporter.ReportStatusAndPercentageAlt));
+			EngravingProgressRelay engravingProgressRelay = new EngravingProgressRelay();
+			engravingProgressRelay.Args = e;
+			engravingProgressRelay.Owner = this;
+			base.MdiParent.Invoke(new System.Threading.ThreadStart(engravingProgressRelay.ReportStatusAndPercentage));
 		}
 		/// <summary>
 		/// This runs for success, error and cancellation alike, and it undoes each step taken when
