@@ -103,7 +103,7 @@ namespace ArtToolPath
             return tm.PrefillToolpathIndicies;
         }
 
-        void BeginBusyAlt()
+        void BeginDiamondCutBusy()
         {
             object [] arguments;
             MethodInfo objBusyMethodInfo;
@@ -116,7 +116,7 @@ namespace ArtToolPath
             objMethodInfo.Invoke(this.MdiParent, arguments);
         }
 
-        void EndBusyAlt()
+        void EndDiamondCutBusy()
         {
             object [] arguments;
             MethodInfo objBusyMethodInfo;

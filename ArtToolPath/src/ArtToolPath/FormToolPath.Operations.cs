@@ -328,7 +328,7 @@ namespace ArtToolPath
 		private void OnDiamondCutCompleted(object a, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
 			// This ends the busy state that the reflected call set when the cut started.
-			base.MdiParent.Invoke(new System.Threading.ThreadStart(this.EndBusyAlt));
+			base.MdiParent.Invoke(new System.Threading.ThreadStart(this.EndDiamondCutBusy));
 			this.m_pdataSet.DisableMutipleUndo();
 			this.DisplayForm.Art3D.EnableUI();
 			this.DisplayForm.Art3D.CancelDisplayWorkerAndUpdateCritical();
