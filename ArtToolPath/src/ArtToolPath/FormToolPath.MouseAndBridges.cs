@@ -487,7 +487,7 @@ namespace ArtToolPath
             }
         }
 
-        private void OnRunCommandClick(object sender, EventArgs e)
+        private void OnAutoToolpathClick(object sender, EventArgs e)
         {
             Execute("AUTOTOOLPATH");
         }
