@@ -232,7 +232,7 @@ namespace ArtToolPath
       this.printMenuItem.Name = "reverseDirectionToolStripMenuItem";
       this.printMenuItem.Size = new Size(238, 22);
       this.printMenuItem.Text = "Re&verse Direction";
-      this.printMenuItem.Click += new EventHandler(this.HandleSourceEvent);
+      this.printMenuItem.Click += new EventHandler(this.StartEngravingFromMenu);
       this.snapMenuItem.Image = (Image) ImageResources.dr();
       this.snapMenuItem.ImageTransparentColor = Color.Magenta;
       this.snapMenuItem.MergeAction = MergeAction.Insert;

@@ -600,7 +600,7 @@ namespace ArtToolPath
 		/// <summary>
 		/// Forwards to StartEngraving with the same sender and arguments.
 		/// </summary>
-		private void HandleSourceEvent(object sender, EventArgs e)
+		private void StartEngravingFromMenu(object sender, EventArgs e)
 		{
 			StartEngraving(sender, e);
 		}
