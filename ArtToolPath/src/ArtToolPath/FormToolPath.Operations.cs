@@ -165,19 +165,19 @@ namespace ArtToolPath
 		/// passes are ignored; with 4 fills, thread-mill indices {0,1} and fill 3 a cleanup pass,
 		/// fill 2 makes the result true.
 		/// </summary>
-		private bool ShapeHasNonCleanupFills(ArtDataSet.ClosedShape a)
+		private bool ShapeHasNonCleanupFills(ArtDataSet.ClosedShape shape)
 		{
 			bool result;
-			lock (a.ToolPathLockObject)
+			lock (shape.ToolPathLockObject)
 			{
-				if (a.ThreadMillCount() == 0)
+				if (shape.ThreadMillCount() == 0)
 				{
-					result = (a.FillCount() > 0);
+					result = (shape.FillCount() > 0);
 				}
 				else
 				{
 					
-					IList<ThreadMill> threadMills = a.GetThreadMills();
+					IList<ThreadMill> threadMills = shape.GetThreadMills();
 
 					// The selector is built once and cached in the field.
 					if (ThreadMillIndexSelector == null)
@@ -185,11 +185,11 @@ namespace ArtToolPath
 						ThreadMillIndexSelector = new Func<ThreadMill, IEnumerable<int>>(SelectPrefillIndicesThird);
 					}
 
-					List<int> source = threadMills.SelectMany(ThreadMillIndexSelector).ToList();
+					List<int> prefillIndices = threadMills.SelectMany(ThreadMillIndexSelector).ToList();
 
-					for (int i = 0; i < a.FillCount(); i++)
+					for (int i = 0; i < shape.FillCount(); i++)
 					{
-						if (!source.Contains(i) && !((ArtDataSet.ToolPath)a.GetFill(i)).IsCleanupPass)
+						if (!prefillIndices.Contains(i) && !((ArtDataSet.ToolPath)shape.GetFill(i)).IsCleanupPass)
 						{
 							result = true;
 							return result;
@@ -383,24 +383,24 @@ namespace ArtToolPath
 								pendingShapes.Add(complexShape);
 								while (pendingShapes.Count > 0)
 								{
-									ArtDataSet.IComplexShape complexShape2 = pendingShapes[0];
+									ArtDataSet.IComplexShape currentShape = pendingShapes[0];
 									pendingShapes.RemoveAt(0);
-									foreach (ArtDataSet.Entity current in complexShape2.ComponentShapes)
+									foreach (ArtDataSet.Entity current in currentShape.ComponentShapes)
 									{
 										ArtDataSet.Entity entity = (ArtDataSet.Entity)current;
-										ArtDataSet.OpenContour openContour2 = entity as ArtDataSet.OpenContour;
-										if (openContour2 != null)
+										ArtDataSet.OpenContour componentContour = entity as ArtDataSet.OpenContour;
+										if (componentContour != null)
 										{
-											openContours.Add(openContour2);
+											openContours.Add(componentContour);
 										}
 										else
 										{
-											ArtDataSet.ClosedShape closedShape2 = entity as ArtDataSet.ClosedShape;
-											if (closedShape2 != null)
+											ArtDataSet.ClosedShape componentShape = entity as ArtDataSet.ClosedShape;
+											if (componentShape != null)
 											{
-												closedShapes.Add(closedShape2);
-												closedShapes.AddRange(closedShape2.Holes);
-												openContours.AddRange(closedShape2.OpenContours);
+												closedShapes.Add(componentShape);
+												closedShapes.AddRange(componentShape.Holes);
+												openContours.AddRange(componentShape.OpenContours);
 											}
 											else
 											{
@@ -433,9 +433,9 @@ namespace ArtToolPath
 						for (int j = closedShapes.Count - 1; j >= 0; j--)
 						{
 							bool hasNonSurfaceDepth = false;
-							foreach (SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation depthReference2 in closedShapes[j].GetClosedToolPaths().Select(c => c.Strategy.DepthReference))
+							foreach (SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation depthReference in closedShapes[j].GetClosedToolPaths().Select(c => c.Strategy.DepthReference))
 							{
-								if (depthReference2 != SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation.FromSurface)
+								if (depthReference != SettingsData.Toolpathing.ToolpathingStrategy.DepthRelativeLocation.FromSurface)
 								{
 									hasNonSurfaceDepth = true;
 									break;
@@ -446,30 +446,30 @@ namespace ArtToolPath
 								closedShapes.RemoveAt(j);
 							}
 						}
-						int valueOfLeadInLimitWarningsAndClear = 0;
-						int valueOfBridgeErrorsAndClear = 0;
+						int totalLeadInWarnings = 0;
+						int totalBridgeErrors = 0;
 						double newThickness = SettingsData.Globals.WorksheetManager.GetWorkSheetMaterial(e.ChangeRecord.Entity.SheetNumber).Thickness;
 						double oldThickness = SettingsData.Globals.WorksheetManager.GetWorkSheetMaterial(e.ChangeRecord.PreviousSheetNumber).Thickness;
-						foreach (ArtDataSet.OpenContour current2 in openContours)
+						foreach (ArtDataSet.OpenContour contour in openContours)
 						{
 							int leadInWarnings;
 							int bridgeErrors;
 							// The old thickness comes before the new one. Counts are summed over
 							// every entity so the warnings below are built once from the totals;
 							// for example, 1 and 2 lead-in warnings on two contours pass 3.
-							ArtToolPath.ToolPathingTool.RetoolpathForDepth(current2, this.m_pdataSet, oldThickness, newThickness, out leadInWarnings, out bridgeErrors);
-							valueOfLeadInLimitWarningsAndClear += leadInWarnings;
-							valueOfBridgeErrorsAndClear += bridgeErrors;
+							ArtToolPath.ToolPathingTool.RetoolpathForDepth(contour, this.m_pdataSet, oldThickness, newThickness, out leadInWarnings, out bridgeErrors);
+							totalLeadInWarnings += leadInWarnings;
+							totalBridgeErrors += bridgeErrors;
 						}
-						foreach (ArtDataSet.ClosedShape current3 in closedShapes)
+						foreach (ArtDataSet.ClosedShape shape in closedShapes)
 						{
 							int leadInWarnings;
 							int bridgeErrors;
-							ArtToolPath.ToolPathingTool.RetoolpathForDepth(current3, this.m_pdataSet, oldThickness, newThickness, out leadInWarnings, out bridgeErrors);
-							valueOfLeadInLimitWarningsAndClear += leadInWarnings;
-							valueOfBridgeErrorsAndClear += bridgeErrors;
+							ArtToolPath.ToolPathingTool.RetoolpathForDepth(shape, this.m_pdataSet, oldThickness, newThickness, out leadInWarnings, out bridgeErrors);
+							totalLeadInWarnings += leadInWarnings;
+							totalBridgeErrors += bridgeErrors;
 						}
-						List<string> warnings = ArtToolPath.ToolPathingTool.BridgesAndLeadinsWarnings(valueOfLeadInLimitWarningsAndClear, valueOfBridgeErrorsAndClear);
+						List<string> warnings = ArtToolPath.ToolPathingTool.BridgesAndLeadinsWarnings(totalLeadInWarnings, totalBridgeErrors);
 						// A null or empty list shows nothing. Otherwise each message gets its own
 						// box.
 						if (warnings != null && warnings.Count > 0)
