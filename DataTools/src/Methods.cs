@@ -679,17 +679,17 @@ namespace DataTools
             double redrawHeight = 0f;
             int passes = 1;
 
-            object obj = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.PrepiercingTool,
+            object propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.PrepiercingTool,
                 SettingsData.Toolpathing.ToolParameter.Depth.Name, typeof(double));
-            if (obj is double) depth = (double)obj;
+            if (propertyValue is double) depth = (double)propertyValue;
 
-            obj = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.PrepiercingTool,
+            propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.PrepiercingTool,
                 SettingsData.Toolpathing.ToolParameter.RedrawHeight.Name, typeof(double));
-            if (obj is double) redrawHeight = (double)obj;
+            if (propertyValue is double) redrawHeight = (double)propertyValue;
 
-            obj = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.PrepiercingTool,
+            propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.PrepiercingTool,
                 SettingsData.Toolpathing.ToolParameter.NumberOfPasses.Name, typeof(int));
-            if (obj is int) passes = (int)obj;
+            if (propertyValue is int) passes = (int)propertyValue;
 
             DPoint3D startPoint = toolPath.StartPoint;
             return GenerateVerticalPath(depth, redrawHeight, passes, startPoint);
@@ -821,9 +821,9 @@ namespace DataTools
             double travellingHeight = SettingsData.Globals.DefaultTravellingHeight;
             bool spiral = false;
 
-            object obj = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
+            object propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
                 SettingsData.Toolpathing.ToolParameter.Depth.Name, typeof(double));
-            if (obj != null) depth = (double)obj;
+            if (propertyValue != null) depth = (double)propertyValue;
             if (toolPath.Strategy.CleanupPassParameters != null
                 && toolPath.Strategy.CleanupPassParameters.HasCleanupPass
                 && toolPath.CleanupPass != null
@@ -832,9 +832,9 @@ namespace DataTools
                 depth -= toolPath.Strategy.CleanupPassParameters.CleanupPassThickness;
             }
 
-            obj = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
+            propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
                 SettingsData.Toolpathing.ToolParameter.ContinuousSpiral.Name, typeof(bool));
-            if (obj != null) spiral = (bool)obj;
+            if (propertyValue != null) spiral = (bool)propertyValue;
 
             bool reverse = false;
             object revDirObj = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
@@ -1136,17 +1136,17 @@ namespace DataTools
             double redrawHeight = 0f;
             int passes = 1;
 
-            object obj = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
+            object propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
                 SettingsData.Toolpathing.ToolParameter.Depth.Name, typeof(double));
-            if (obj is double) depth = (double)obj;
+            if (propertyValue is double) depth = (double)propertyValue;
 
-            obj = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
+            propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
                 SettingsData.Toolpathing.ToolParameter.RedrawHeight.Name, typeof(double));
-            if (obj is double) redrawHeight = (double)obj;
+            if (propertyValue is double) redrawHeight = (double)propertyValue;
 
-            obj = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
+            propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
                 SettingsData.Toolpathing.ToolParameter.NumberOfPasses.Name, typeof(int));
-            if (obj is int) passes = (int)obj;
+            if (propertyValue is int) passes = (int)propertyValue;
 
             DPoint3D startPoint = toolPath.StartPoint;
             retval.Add(GenerateVerticalPath(depth, redrawHeight, passes, startPoint));
@@ -1194,9 +1194,9 @@ namespace DataTools
                     && ArtGeometry.Methods.Length2D(preLeadin.CurrentSegment) > 0)
                 {
                     double prepierceOffset = 0.0;
-                    object o = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.PrepiercingTool,
+                    object prepierceOffsetValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.PrepiercingTool,
                         SettingsData.Toolpathing.ToolParameter.PrepierceOffset.Name, typeof(double));
-                    if (o != null) prepierceOffset = (double)o;
+                    if (prepierceOffsetValue != null) prepierceOffset = (double)prepierceOffsetValue;
                     // A positive prepierce offset trims the start of the leadin by that length, so
                     // cutting begins clear of the pierce hole.
                     if (prepierceOffset > 0)
@@ -1271,24 +1271,24 @@ namespace DataTools
                 }
 
                 double overburn = 0f;
-                object o2 = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
+                object overburnValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
                     SettingsData.Toolpathing.ToolParameter.Overburn.Name, typeof(double));
-                if (o2 != null) overburn = (double)o2;
+                if (overburnValue != null) overburn = (double)overburnValue;
 
                 int numberOfPasses = 1;
-                object o3 = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
+                object propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
                     SettingsData.Toolpathing.ToolParameter.NumberOfPasses.Name, typeof(int));
-                if (o3 != null) numberOfPasses = (int)o3;
+                if (propertyValue != null) numberOfPasses = (int)propertyValue;
 
                 double depth = 0.0;
-                o3 = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
+                propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
                     SettingsData.Toolpathing.ToolParameter.Depth.Name, typeof(double));
-                if (o3 != null) depth = (double)o3;
+                if (propertyValue != null) depth = (double)propertyValue;
 
                 bool spiral = false;
-                o3 = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
+                propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(toolPath.Strategy.MainTool,
                     SettingsData.Toolpathing.ToolParameter.ContinuousSpiral.Name, typeof(bool));
-                if (o3 != null) spiral = (bool)o3;
+                if (propertyValue != null) spiral = (bool)propertyValue;
 
                 // In a continuous spiral each pass also descends by depth / passes across the lap,
                 // so the overburn is extended by one step. For example, depth 6 over 3 passes adds
@@ -1503,13 +1503,13 @@ namespace DataTools
             bool rampLeadin = false;
             bool spiralQuad = false;
 
-            object o = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool,
+            object propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool,
                 SettingsData.Toolpathing.ToolParameter.NumberOfPasses.Name, typeof(int));
-            if (o != null) numberOfPasses = (int)o;
+            if (propertyValue != null) numberOfPasses = (int)propertyValue;
 
-            o = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool,
+            propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool,
                 SettingsData.Toolpathing.ToolParameter.Depth.Name, typeof(double));
-            if (o != null) depth = (double)o;
+            if (propertyValue != null) depth = (double)propertyValue;
 
             if (strategy.CleanupPassParameters != null
                 && strategy.CleanupPassParameters.HasCleanupPass
@@ -1519,13 +1519,13 @@ namespace DataTools
                 depth -= strategy.CleanupPassParameters.CleanupPassThickness;
             }
 
-            o = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool,
+            propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool,
                 SettingsData.Toolpathing.ToolParameter.RampLeadin.Name, typeof(bool));
-            if (o != null) rampLeadin = (bool)o;
+            if (propertyValue != null) rampLeadin = (bool)propertyValue;
 
-            o = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool,
+            propertyValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool,
                 SettingsData.Toolpathing.ToolParameter.ContinuousSpiral.Name, typeof(bool));
-            if (o != null) spiralQuad = (bool)o;
+            if (propertyValue != null) spiralQuad = (bool)propertyValue;
 
             if (numberOfPasses == 1)
             {
