@@ -240,8 +240,8 @@ namespace ArtToolPath
                     // 95, matching the forward bridges at 0, 30, 60 and 90 when mirrored.
                     if (ctp == null && parms.IsVCutReversePath)
                     {
-                        double num = Math.Floor(length / step);
-                        additionalSpace = length - (num * step) - bridge.Length;
+                        double wholeSteps = Math.Floor(length / step);
+                        additionalSpace = length - (wholeSteps * step) - bridge.Length;
                     }
 
                     // The loop runs while d < length, so a step larger than the path still gives
@@ -500,9 +500,9 @@ namespace ArtToolPath
                 newList.InsertRange(0, entity.ComponentShapes);
             }
 
-            foreach (Entity entity2 in combinedList)
+            foreach (Entity leafEntity in combinedList)
             {
-                e = entity2;
+                e = leafEntity;
 
                 ClosedShape closedParent = e as ClosedShape;
                 if (closedParent != null && closedParent.ToolPaths.Count > 0)
@@ -581,9 +581,9 @@ namespace ArtToolPath
                 newList.InsertRange(0, entity.ComponentShapes);
             }
 
-            foreach (Entity entity2 in combinedList)
+            foreach (Entity leafEntity in combinedList)
             {
-                e = entity2;
+                e = leafEntity;
                 ClosedShape closedParent = e as ClosedShape;
                 if (closedParent != null && closedParent.ToolPaths.Count > 0)
                 {
@@ -626,9 +626,9 @@ namespace ArtToolPath
 
             // Iterates the unflattened input, because drillToolpathEntity walks complex shapes and
             // their children itself.
-            foreach (Entity e2 in list)
+            foreach (Entity selectedEntity in list)
             {
-                drillToolpathEntity(e2, strategy);
+                drillToolpathEntity(selectedEntity, strategy);
             }
             return operationsSinceLastMerge;
         }
@@ -872,16 +872,16 @@ namespace ArtToolPath
                     results.AddRange(toolpathEntity(openShape, strategy, toolpathHolesAndOpenContours));
             }
 
-            List<LinearToolPath> addedToolpaths2 = new List<LinearToolPath>();
-            int baseCount2 = ((ClosedShape)entity).ToolPaths.Count;
+            List<LinearToolPath> addedClosedToolpaths = new List<LinearToolPath>();
+            int closedBaseCount = ((ClosedShape)entity).ToolPaths.Count;
             bool VCutVariant = false;
             // Reads the VCut flag when there are exactly two routes or the tool has a VCut
             // parameter; a missing parameter leaves it false.
             if (generatedPath.Routes.Count == 2 || (strategy.MainTool.GetType().GetProperty(ToolParameter.VCut.Name) != null))
             {
-                object prop = ToolParameter.GetPropertyValue(strategy.MainTool, ToolParameter.VCut.Name, typeof(bool));
-                if (prop != null)
-                    VCutVariant = (bool)prop;
+                object vCutValue = ToolParameter.GetPropertyValue(strategy.MainTool, ToolParameter.VCut.Name, typeof(bool));
+                if (vCutValue != null)
+                    VCutVariant = (bool)vCutValue;
             }
             if (VCutVariant && generatedPath.Routes.Count > 1)
             {
@@ -930,8 +930,8 @@ namespace ArtToolPath
                         m_dataSet.AddBridge(entity, ((ClosedShape)entity).ToolPaths.Count - 1, bridge);
                 }
 
-                addedToolpaths2.Add(ctp);
-                results.Add(new KeyValuePair<Entity, int>(entity, baseCount2++));
+                addedClosedToolpaths.Add(ctp);
+                results.Add(new KeyValuePair<Entity, int>(entity, closedBaseCount++));
 
                 outersegs = generatedPath.Routes[1];
                 minIndex = 0;
@@ -976,8 +976,8 @@ namespace ArtToolPath
                     foreach (Bridge bridge in bridgesPerRoute[1])
                         m_dataSet.AddBridge(entity, ((ClosedShape)entity).ToolPaths.Count - 1, bridge);
                 }
-                addedToolpaths2.Add(ctp);
-                results.Add(new KeyValuePair<Entity, int>(entity, baseCount2++));
+                addedClosedToolpaths.Add(ctp);
+                results.Add(new KeyValuePair<Entity, int>(entity, closedBaseCount++));
             }
             else
             {
@@ -1022,13 +1022,13 @@ namespace ArtToolPath
                             m_dataSet.AddBridge(entity, ((ClosedShape)entity).ToolPaths.Count - 1, bridge);
                     }
 
-                    addedToolpaths2.Add(ctp);
-                    results.Add(new KeyValuePair<Entity, int>(entity, baseCount2++));
+                    addedClosedToolpaths.Add(ctp);
+                    results.Add(new KeyValuePair<Entity, int>(entity, closedBaseCount++));
                 }
             }
             // The cleanup pass is built after all main routes, so it can link from the last one
             // added.
-            AddCleanupPass(strategy, entity, addedToolpaths2);
+            AddCleanupPass(strategy, entity, addedClosedToolpaths);
             return results;
         }
 
@@ -1129,7 +1129,7 @@ namespace ArtToolPath
             if (strategy.CleanupPassParameters == null || !strategy.CleanupPassParameters.HasCleanupPass)
                 return;
 
-            object prop = null;
+            object vCutValue = null;
             System.Reflection.PropertyInfo passesProperty;
             IList<IList<Bridge>> bridgesPerRoute;
             SegmentPath generatedPath = SegmentPathHandler.CreateCleanupPath(strategy, ToolpathingTolerance, entity, out bridgesPerRoute);
@@ -1174,9 +1174,9 @@ namespace ArtToolPath
             bool VCutVariant = false;
             if (generatedPath.Routes.Count == 2 && (strategy.MainTool.GetType().GetProperty(ToolParameter.VCut.Name) != null))
             {
-                prop = ToolParameter.GetPropertyValue(strategy.MainTool, ToolParameter.VCut.Name, typeof(bool));
-                if (prop != null)
-                    VCutVariant = (bool)prop;
+                vCutValue = ToolParameter.GetPropertyValue(strategy.MainTool, ToolParameter.VCut.Name, typeof(bool));
+                if (vCutValue != null)
+                    VCutVariant = (bool)vCutValue;
             }
 
             // V-cut cleanup has a forward pass and a reverse pass. The reverse pass starts nearest
@@ -1945,11 +1945,11 @@ namespace ArtToolPath
 
                 if (((List<DSegment2D>)path).Count != 1 || !(((List<DSegment2D>)path)[0].P1 == ((List<DSegment2D>)path)[0].P2))
                 {
-                    ShapePlacement l = new ShapePlacement();
-                    l.Shape = shape;
-                    l.Sequence = i;
-                    l.Anchor = path.ConnectionPoint;
-                    indexKeeper.Add(l);
+                    ShapePlacement shapePlacement = new ShapePlacement();
+                    shapePlacement.Shape = shape;
+                    shapePlacement.Sequence = i;
+                    shapePlacement.Anchor = path.ConnectionPoint;
+                    indexKeeper.Add(shapePlacement);
                 }
             }
 
@@ -1961,11 +1961,11 @@ namespace ArtToolPath
                     if (path.IsCleanupPass)
                         continue;
 
-                    ShapePlacement l = new ShapePlacement();
-                    l.Shape = hole;
-                    l.Sequence = i;
-                    l.Anchor = path.ConnectionPoint;
-                    indexKeeper.Add(l);
+                    ShapePlacement shapePlacement = new ShapePlacement();
+                    shapePlacement.Shape = hole;
+                    shapePlacement.Sequence = i;
+                    shapePlacement.Anchor = path.ConnectionPoint;
+                    indexKeeper.Add(shapePlacement);
                 }
             }
             return indexKeeper;
@@ -1985,14 +1985,14 @@ namespace ArtToolPath
 
             for (int i = theListReProcessBridges.Count - 1; i >= 0; i--)
             {
-                EntityBridgeLink kvp = theListReProcessBridges[i];
+                EntityBridgeLink bridgeLink = theListReProcessBridges[i];
 
-                if (kvp.IsActive)
+                if (bridgeLink.IsActive)
                 {
                     List<LinearToolPath> candidates = new List<LinearToolPath>();
                     List<int> candidateIndices = new List<int>();
 
-                    myClosedShapeBridge = kvp.Target as ClosedShape;
+                    myClosedShapeBridge = bridgeLink.Target as ClosedShape;
                     if (myClosedShapeBridge != null)
                     {
                         foreach (ClosedToolPath ctp in myClosedShapeBridge.ToolPaths)
@@ -2000,7 +2000,7 @@ namespace ArtToolPath
                     }
                     else
                     {
-                        candidates.AddRange(((OpenContour)kvp.Target).ToolPaths);
+                        candidates.AddRange(((OpenContour)bridgeLink.Target).ToolPaths);
                     }
 
                     for (int j = 0; j < candidates.Count; j++)
@@ -2031,7 +2031,7 @@ namespace ArtToolPath
                         double minDistance = double.PositiveInfinity;
                         for (int j = 0; j < candidates.Count; j++)
                         {
-                            double distance = ArtGeometry.Methods.MinDistance2D(candidates[j], kvp.Location);
+                            double distance = ArtGeometry.Methods.MinDistance2D(candidates[j], bridgeLink.Location);
                             if (distance < minDistance)
                             {
                                 minDistance = distance;
@@ -2046,54 +2046,54 @@ namespace ArtToolPath
                     {
                         theListReProcessBridges.RemoveAt(i);
 
-                        double maxLength = MaxBridgeLength(kvp.Target, cleanupIndex);
+                        double maxLength = MaxBridgeLength(bridgeLink.Target, cleanupIndex);
                         // A bridge longer than the whole new path is shortened to the path length.
-                        if (maxLength < kvp.Bridge.Length)
-                            kvp.Bridge.Length = maxLength;
+                        if (maxLength < bridgeLink.Bridge.Length)
+                            bridgeLink.Bridge.Length = maxLength;
 
                         int segment;
                         double position;
-                        ArtGeometry.Methods.FindNearestPoint2D((IList<DSegment2D>)cleanupPath, kvp.Location, out segment, out position);
-                        kvp.Bridge.Segment = segment;
-                        kvp.Bridge.StartPosition = position;
+                        ArtGeometry.Methods.FindNearestPoint2D((IList<DSegment2D>)cleanupPath, bridgeLink.Location, out segment, out position);
+                        bridgeLink.Bridge.Segment = segment;
+                        bridgeLink.Bridge.StartPosition = position;
 
-                        database.AddBridge(kvp.Target, cleanupIndex, kvp.Bridge);
+                        database.AddBridge(bridgeLink.Target, cleanupIndex, bridgeLink.Bridge);
                     }
                     continue;
                 }
 
-                myClosedShapeBridge = kvp.Target as ClosedShape;
+                myClosedShapeBridge = bridgeLink.Target as ClosedShape;
                 if (myClosedShapeBridge != null)
                 {
-                    if (myClosedShapeBridge.ToolPaths.Count <= kvp.Index)
+                    if (myClosedShapeBridge.ToolPaths.Count <= bridgeLink.Index)
                         continue;
-                    if (myClosedShapeBridge.ToolPaths[kvp.Index].IsCleanupPass)
+                    if (myClosedShapeBridge.ToolPaths[bridgeLink.Index].IsCleanupPass)
                         continue;
                 }
                 else
                 {
-                    myOpenContourBridge = (OpenContour)kvp.Target;
-                    if (myOpenContourBridge.ToolPaths.Count <= kvp.Index || myOpenContourBridge.ToolPaths[kvp.Index].IsCleanupPass)
+                    myOpenContourBridge = (OpenContour)bridgeLink.Target;
+                    if (myOpenContourBridge.ToolPaths.Count <= bridgeLink.Index || myOpenContourBridge.ToolPaths[bridgeLink.Index].IsCleanupPass)
                         continue;
                 }
 
                 theListReProcessBridges.RemoveAt(i);
 
-                double maxLengths = MaxBridgeLength(kvp.Target, kvp.Index);
-                if (maxLengths < kvp.Bridge.Length)
-                    kvp.Bridge.Length = maxLengths;
+                double maxLengths = MaxBridgeLength(bridgeLink.Target, bridgeLink.Index);
+                if (maxLengths < bridgeLink.Bridge.Length)
+                    bridgeLink.Bridge.Length = maxLengths;
 
                 int nearestSegment;
                 double nearestPosition;
-                ArtGeometry.Methods.FindNearestPoint2D((IList<DSegment2D>)kvp.Target.GetToolPath(kvp.Index), kvp.Location, out nearestSegment, out nearestPosition);
-                kvp.Bridge.Segment = nearestSegment;
-                kvp.Bridge.StartPosition = nearestPosition;
+                ArtGeometry.Methods.FindNearestPoint2D((IList<DSegment2D>)bridgeLink.Target.GetToolPath(bridgeLink.Index), bridgeLink.Location, out nearestSegment, out nearestPosition);
+                bridgeLink.Bridge.Segment = nearestSegment;
+                bridgeLink.Bridge.StartPosition = nearestPosition;
 
-                int bridgeIndex = database.AddBridge(kvp.Target, kvp.Index, kvp.Bridge);
+                int bridgeIndex = database.AddBridge(bridgeLink.Target, bridgeLink.Index, bridgeLink.Bridge);
 
-                tp = (LinearToolPath)kvp.Target.GetToolPath(kvp.Index);
+                tp = (LinearToolPath)bridgeLink.Target.GetToolPath(bridgeLink.Index);
                 if (tp.CleanupPass != null && tp.Strategy.CleanupPassParameters != null && tp.Strategy.CleanupPassParameters.RemoveBridges == false)
-                    AddCleanupBridge(database, kvp.Target, kvp.Index, bridgeIndex);
+                    AddCleanupBridge(database, bridgeLink.Target, bridgeLink.Index, bridgeIndex);
             }
         }
 
@@ -2220,18 +2220,18 @@ namespace ArtToolPath
                         {
                             bridges.Add(atBridge);
                         }
-                        EntityBridgeLink b2 = new EntityBridgeLink();
-                        b2.Target = entity;
-                        b2.IsActive = path.IsCleanupPass;
+                        EntityBridgeLink bridgeLink = new EntityBridgeLink();
+                        bridgeLink.Target = entity;
+                        bridgeLink.IsActive = path.IsCleanupPass;
 
-                        b2.Bridge = new Bridge(atBridge);
-                        b2.Bridge.CleanupBridgeIndicies.Clear();
-                        b2.Bridge.CleanupToolpathIndicies.Clear();
+                        bridgeLink.Bridge = new Bridge(atBridge);
+                        bridgeLink.Bridge.CleanupBridgeIndicies.Clear();
+                        bridgeLink.Bridge.CleanupToolpathIndicies.Clear();
 
-                        b2.Location = DataTools.Methods.GetPointOnToolPath(path, atBridge.Segment, atBridge.StartPosition);
-                        b2.Index = i;
+                        bridgeLink.Location = DataTools.Methods.GetPointOnToolPath(path, atBridge.Segment, atBridge.StartPosition);
+                        bridgeLink.Index = i;
 
-                        indexKeeper.Add(b2);
+                        indexKeeper.Add(bridgeLink);
                     }
                 }
             }
@@ -2275,18 +2275,18 @@ namespace ArtToolPath
                         {
                             bridges.Add(atBridge);
                         }
-                        EntityBridgeLink b2 = new EntityBridgeLink();
-                        b2.Target = entity;
-                        b2.IsActive = aPath.IsCleanupPass;
+                        EntityBridgeLink bridgeLink = new EntityBridgeLink();
+                        bridgeLink.Target = entity;
+                        bridgeLink.IsActive = aPath.IsCleanupPass;
 
-                        b2.Bridge = new Bridge(atBridge);
-                        b2.Bridge.CleanupBridgeIndicies.Clear();
-                        b2.Bridge.CleanupToolpathIndicies.Clear();
+                        bridgeLink.Bridge = new Bridge(atBridge);
+                        bridgeLink.Bridge.CleanupBridgeIndicies.Clear();
+                        bridgeLink.Bridge.CleanupToolpathIndicies.Clear();
 
-                        b2.Location = DataTools.Methods.GetPointOnToolPath(aPath, atBridge.Segment, atBridge.StartPosition);
-                        b2.Index = i;
+                        bridgeLink.Location = DataTools.Methods.GetPointOnToolPath(aPath, atBridge.Segment, atBridge.StartPosition);
+                        bridgeLink.Index = i;
 
-                        indexKeeper.Add(b2);
+                        indexKeeper.Add(bridgeLink);
                     }
                 }
             }
@@ -2382,10 +2382,10 @@ namespace ArtToolPath
                     foreach (ClosedToolPath ctp in map)
                     {
                         DPoint3D connectionPoint = ctp.ConnectionPoint;
-                        DPoint2D connectionPoint2 = new DPoint2D(connectionPoint.X, connectionPoint.Y);
+                        DPoint2D connectionPoint2D = new DPoint2D(connectionPoint.X, connectionPoint.Y);
 
-                        DPoint2D otherPoint = ArtGeometry.Methods.FindNearestPoint2D((IList<DSegment2D>)cleanupPassToBeAltered, connectionPoint2, out int otherConnectionPointIndex, out double otherConnectionPointPosition);
-                        double distance = DPoint2D.Distance(connectionPoint2, otherPoint);
+                        DPoint2D otherPoint = ArtGeometry.Methods.FindNearestPoint2D((IList<DSegment2D>)cleanupPassToBeAltered, connectionPoint2D, out int otherConnectionPointIndex, out double otherConnectionPointPosition);
+                        double distance = DPoint2D.Distance(connectionPoint2D, otherPoint);
 
                         if (distance < minDistance)
                         {
@@ -2550,23 +2550,23 @@ namespace ArtToolPath
 
         public static double MaxBridgeLength(Entity entity, int toolPathIndex)
         {
-            ToolPath q;
+            ToolPath toolPath;
             ClosedShape closedShape = entity as ClosedShape;
             OpenContour openContour = entity as OpenContour;
 
             if (closedShape != null)
-                q = closedShape.ToolPaths[toolPathIndex];
+                toolPath = closedShape.ToolPaths[toolPathIndex];
             else if (openContour != null)
-                q = openContour.ToolPaths[toolPathIndex];
+                toolPath = openContour.ToolPaths[toolPathIndex];
             else
             {
-                IComplexShape shape3 = entity as IComplexShape;
-                if (shape3 == null)
+                IComplexShape complexShape = entity as IComplexShape;
+                if (complexShape == null)
                     throw new InvalidCastException("Cannot cast to ClosedShape, OpenContour, or IComplexShape");
 
-                q = shape3.AdditionalToolpaths[toolPathIndex];
+                toolPath = complexShape.AdditionalToolpaths[toolPathIndex];
             }
-            return MaxBridgeLength(q);
+            return MaxBridgeLength(toolPath);
         }
 
         /// <summary>
@@ -2577,9 +2577,9 @@ namespace ArtToolPath
             double length = 0d;
             DSegment2D pathSegment;
 
-            foreach (DSegment2D lineThing in (List<DSegment2D>)toolPath)
+            foreach (DSegment2D segment in (List<DSegment2D>)toolPath)
             {
-                pathSegment = lineThing;
+                pathSegment = segment;
                 length += ArtGeometry.Methods.Length2D(pathSegment);
             }
             return length;
