@@ -299,14 +299,14 @@ namespace ArtToolPath
             List<IList<DSegment2D>> paths = new List<IList<DSegment2D>>();
             for (int i = 1; i <= numPasses; i++)
             {
-                double cI = (cutInTop - cleanupPassThickness) / numPasses * i;
-                double cU = (cutInBottom - cleanupPassThickness) / numPasses * i;
+                double passCutInTop = (cutInTop - cleanupPassThickness) / numPasses * i;
+                double passCutInBottom = (cutInBottom - cleanupPassThickness) / numPasses * i;
 
                 IList<DSegment2D> segments = GenerateThreadMillRegularPath(
                     strategy.Leadin, strategy.Leadout,
                     c, threadPitch, topToBottom, cutOutside,
                     handedRight, cutWidth, startDepth, endDepth, r,
-                    cI, cU);
+                    passCutInTop, passCutInBottom);
 
                 paths.Add(segments);
             }
@@ -513,8 +513,8 @@ namespace ArtToolPath
             }
 
             Vector2D lastOffsetP2 = ds[ds.Count - 1].P2.ToVector2D();
-            Vector2D temp = c - lastOffsetP2;
-            Vector2D centerVec = temp.Normalized();
+            Vector2D toCenter = c - lastOffsetP2;
+            Vector2D centerVec = toCenter.Normalized();
             double centerDirection = centerVec.Direction;
             switch (leadoutParams.Type)
             {
@@ -654,19 +654,19 @@ namespace ArtToolPath
                 // bridge starts 95 along the path.
                 if (interval == 0)
                 {
-                    if (toolpath is ClosedToolPath lp)
+                    if (toolpath is ClosedToolPath closedToolpath)
                     {
                         if (toolpath.IsVCutReversePath)
                         {
-                            double targetShapeLength = Methods.Length2D(lp) - bridgesSettings.Length;
-                            ToolPath.GetNextPoint(toolpath, lp.StartSegmentNumber, lp.StartPositionOnSegment, targetShapeLength, out int newSegment, out double newStartPosition);
+                            double targetShapeLength = Methods.Length2D(closedToolpath) - bridgesSettings.Length;
+                            ToolPath.GetNextPoint(toolpath, closedToolpath.StartSegmentNumber, closedToolpath.StartPositionOnSegment, targetShapeLength, out int newSegment, out double newStartPosition);
                             bridgesSettings.Segment = newSegment;
                             bridgesSettings.StartPosition = newStartPosition;
                         }
                         else
                         {
-                            bridgesSettings.StartPosition = lp.StartPositionOnSegment;
-                            bridgesSettings.Segment = lp.StartSegmentNumber;
+                            bridgesSettings.StartPosition = closedToolpath.StartPositionOnSegment;
+                            bridgesSettings.Segment = closedToolpath.StartSegmentNumber;
                         }
                     }
                     else if (toolpath.IsVCutReversePath)
@@ -686,14 +686,14 @@ namespace ArtToolPath
                 }
                 else
                 {
-                    ClosedToolPath lp = toolpath as ClosedToolPath;
+                    ClosedToolPath closedToolpath = toolpath as ClosedToolPath;
                     double length = Methods.Length2D(toolpath);
                     double offset = 0;
                     // On an open V-cut reverse path the bridges are shifted so the last one ends
                     // at the path's end. Example: length 100, interval 30 and bridge 5 give
                     // floor(100 / 30) = 3 and offset = 100 - 90 - 5 = 5, so bridges start at 5,
                     // 35, 65 and 95.
-                    if (lp == null && toolpath.IsVCutReversePath)
+                    if (closedToolpath == null && toolpath.IsVCutReversePath)
                     {
                         double intervals = Math.Floor(length / interval);
                         offset = length - (intervals) * interval - bridgesSettings.Length;
@@ -705,7 +705,7 @@ namespace ArtToolPath
                     for (double position = 0; position < length; position += interval)
                     {
                         SettingsData.Bridge bridge = new SettingsData.Bridge(bridgesSettings);
-                        if (lp != null)
+                        if (closedToolpath != null)
                         {
                             if (toolpath.IsVCutReversePath)
                             {
@@ -715,7 +715,7 @@ namespace ArtToolPath
                             }
                             else
                             {
-                                ToolPath.GetNextPoint(toolpath, lp.StartSegmentNumber, lp.StartPositionOnSegment, position, out int newSeg, out double startPos);
+                                ToolPath.GetNextPoint(toolpath, closedToolpath.StartSegmentNumber, closedToolpath.StartPositionOnSegment, position, out int newSeg, out double startPos);
                                 bridge.Segment = newSeg;
                                 bridge.StartPosition = startPos;
                             }
@@ -878,13 +878,13 @@ namespace ArtToolPath
             // line of 7.2 with scale 1.5.
             double textLength = text.Text.Length * laserCutWidth * textWidthRatio;
 
-            DPoint2D d2DPoint = text.BaseLocation;
-            Vector2D location = new Vector2D(text.Angle * Math.PI / 180.0);
-            Vector2D point2DVector = d2DPoint.ToVector2D();
+            DPoint2D baseLocation = text.BaseLocation;
+            Vector2D direction = new Vector2D(text.Angle * Math.PI / 180.0);
+            Vector2D baseVector = baseLocation.ToVector2D();
 
             // The text angle is in degrees.
-            DPoint2D point = new DPoint2D(point2DVector.Plus(location.Times(textLength).Times(scale)));
-            toolBrush.Add(new DLine2D(d2DPoint, point));
+            DPoint2D point = new DPoint2D(baseVector.Plus(direction.Times(textLength).Times(scale)));
+            toolBrush.Add(new DLine2D(baseLocation, point));
 
             m_pdataSet.AddTextToolpath(toolBrush, text);
         }
@@ -1175,9 +1175,9 @@ namespace ArtToolPath
                 double distance = 0;
                 if (strategy.MainTool != null)
                 {
-                    object n = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool, SettingsData.Toolpathing.ToolParameter.CutWidth.Name, typeof(double));
-                    if (n is double)
-                        distance = (double)n;
+                    object cutWidthValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool, SettingsData.Toolpathing.ToolParameter.CutWidth.Name, typeof(double));
+                    if (cutWidthValue is double)
+                        distance = (double)cutWidthValue;
                 }
                 if (strategy.CleanupPassParameters != null && strategy.CleanupPassParameters.HasCleanupPass)
                 {
@@ -1205,25 +1205,25 @@ namespace ArtToolPath
                 path.Routes.Add(DSegment2D.Duplicate(p));
 
                 bool reverse = false;
-                object o = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool, SettingsData.Toolpathing.ToolParameter.ReverseDirection.Name, typeof(bool));
-                if (o != null)
-                    reverse = (bool)o;
+                object reverseValue = SettingsData.Toolpathing.ToolParameter.GetPropertyValue(strategy.MainTool, SettingsData.Toolpathing.ToolParameter.ReverseDirection.Name, typeof(bool));
+                if (reverseValue != null)
+                    reverse = (bool)reverseValue;
 
                 double offsetLead = 0.0;
                 PropertyInfo prop = strategy.MainTool.GetType().GetProperty(ToolParameter.LeadingOffset.Name);
                 if (prop != null)
                 {
-                    object n = prop.GetValue(strategy.MainTool, null);
-                    if (n is double)
-                        offsetLead = (double)n;
+                    object propertyValue = prop.GetValue(strategy.MainTool, null);
+                    if (propertyValue is double)
+                        offsetLead = (double)propertyValue;
                 }
                 double offsetTrail = 0.0;
                 prop = strategy.MainTool.GetType().GetProperty(ToolParameter.TrailingOffset.Name);
                 if (prop != null)
                 {
-                    object n = prop.GetValue(strategy.MainTool, null);
-                    if (n is double)
-                        offsetTrail = (double)n;
+                    object propertyValue = prop.GetValue(strategy.MainTool, null);
+                    if (propertyValue is double)
+                        offsetTrail = (double)propertyValue;
                 }
                 // These defaults apply when the tool has no such property or its value is not a
                 // double.
@@ -1231,9 +1231,9 @@ namespace ArtToolPath
                 prop = strategy.MainTool.GetType().GetProperty(ToolParameter.MinimumCornerAngle.Name);
                 if (prop != null)
                 {
-                    object n = prop.GetValue(strategy.MainTool, null);
-                    if (n is double)
-                        minCornerAngle = (double)n;
+                    object propertyValue = prop.GetValue(strategy.MainTool, null);
+                    if (propertyValue is double)
+                        minCornerAngle = (double)propertyValue;
                 }
 
                 if (strategy.MainTool.GetType().GetProperty(ToolParameter.VCut.Name) != null)
@@ -1252,9 +1252,9 @@ namespace ArtToolPath
                 // a V-cut reverse path, and bridges gains one list per route in route order.
                 if (VCutMultipleSteps)
                 {
-                    IList<DSegment2D> route2 = DSegment2D.Duplicate(p);
-                    DSegment2D.Swap(route2);
-                    path.Routes.Add(route2);
+                    IList<DSegment2D> reversedRoute = DSegment2D.Duplicate(p);
+                    DSegment2D.Swap(reversedRoute);
+                    path.Routes.Add(reversedRoute);
                     SegmentPath.AddSharpKnifeInsideCorners(path.Routes[1], entity.RawSegments, entity.IsOutsideShape, entity is OpenContour, offsetLead, offsetTrail, minCornerAngle, ToolpathingTolerance, !reverse, true, false, out mangledReportedLocations);
                     bridges.Add(SegmentPathHandler.Convert(mangledReportedLocations));
 
@@ -1885,10 +1885,10 @@ namespace ArtToolPath
                     }
                     else
                     {
-                        int cnt = 0;
+                        int routeNumber = 0;
                         foreach (IList<DSegment2D> route in path.Routes)
                         {
-                            cnt++;
+                            routeNumber++;
                             DPoint3D connectionPoint = ((ClosedToolPath)previousPass).ConnectionPoint;
                             if (connectionPoint == null)
                                 connectionPoint = previousPass.Last().P23D;
@@ -1900,9 +1900,9 @@ namespace ArtToolPath
                             if (prop != null)
                                 prop.SetValue(toolpath.Strategy.MainTool, 1, null);
                             m_pdataSet.AddCleanupPassToolPath(entity, toolpath, previousPass);
-                            if (bridgeListList.Count >= cnt)
+                            if (bridgeListList.Count >= routeNumber)
                             {
-                                foreach (Bridge bridge in bridgeListList[cnt - 1])
+                                foreach (Bridge bridge in bridgeListList[routeNumber - 1])
                                     m_pdataSet.AddBridge(entity, shape.ClosedToolPathCount() - 1, bridge);
                             }
                             previousPass = toolpath;
@@ -1917,8 +1917,8 @@ namespace ArtToolPath
             if (seg is DLine2D)
                 return Math.Atan2(seg.P2.Y - seg.P1.Y, seg.P2.X - seg.P1.X);
             DArc2D arc = (DArc2D)seg;
-            DPoint2D ct = arc.Centre;
-            double theta = Math.Atan2(ct.Y - seg.P1.Y, ct.X - seg.P1.X);
+            DPoint2D centre = arc.Centre;
+            double theta = Math.Atan2(centre.Y - seg.P1.Y, centre.X - seg.P1.X);
             return theta + (Math.PI / 2);
         }
 
