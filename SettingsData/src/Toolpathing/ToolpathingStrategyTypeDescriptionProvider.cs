@@ -928,9 +928,9 @@ namespace SettingsData.Toolpathing
                                     // properties.
                                     continue;
                                 }
-                                foreach (var pd2 in threadMillingProperties)
+                                foreach (var threadMillingProperty in threadMillingProperties)
                                 {
-                                    properties.Add(pd2);
+                                    properties.Add(threadMillingProperty);
                                 }
                             }
                             break;
