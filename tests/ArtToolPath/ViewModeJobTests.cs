@@ -59,7 +59,7 @@ namespace ToolShop.Tests
             using (ToolPathBench bench = Open(Shapes.Square(0, 0, 100)))
             {
                 ClosedShape shape = Shape(bench, 0);
-                bench.Click("OnSheetLayoutClick");
+                bench.Click("OnStartPointModeClick");
                 DragStartPoint(bench, shape.GetClosedToolPath(0).StartPoint, bench.Host.Screen(101, 50));
 
                 DPoint3D start = shape.GetClosedToolPath(0).StartPoint;
@@ -77,9 +77,9 @@ namespace ToolShop.Tests
             using (ToolPathBench bench = Open(Shapes.Square(0, 0, 100)))
             {
                 ClosedShape shape = Shape(bench, 0);
-                bench.Click("OnSheetLayoutClick");
-                bench.Click("OnCheckOperationClick");
-                bench.Click("OnSheetLayoutClick");
+                bench.Click("OnStartPointModeClick");
+                bench.Click("OnCutModeClick");
+                bench.Click("OnStartPointModeClick");
                 DragStartPoint(bench, shape.GetClosedToolPath(0).StartPoint, bench.Host.Screen(101, 50));
 
                 Assert.Equal(50, shape.GetClosedToolPath(0).StartPoint.Y, 0);
@@ -106,7 +106,7 @@ namespace ToolShop.Tests
             using (ToolPathBench bench = Open(Shapes.Square(0, 0, 100)))
             {
                 ClosedShape shape = Shape(bench, 0);
-                Dialogs.Answer(() => bench.Click("OnEntitySelectClick"), f => { AnswerBridge(f, 4); return true; });
+                Dialogs.Answer(() => bench.Click("OnBridgeModeClick"), f => { AnswerBridge(f, 4); return true; });
                 Point at = bench.Host.Screen(50, -1);
                 SelectTests.Mouse(bench.Host, "OnMouseDown", at);
                 SelectTests.Mouse(bench.Host, "OnMouseUp", at);
@@ -140,13 +140,13 @@ namespace ToolShop.Tests
             using (ToolPathBench bench = Open(Shapes.Square(0, 0, 20), Shapes.Square(200, 0, 20), Shapes.Square(100, 200, 20)))
             {
                 ClosedShape a = Shape(bench, 0), b = Shape(bench, 1), c = Shape(bench, 2);
-                bench.Click("OnSheetOrderClick");
+                bench.Click("OnCutOrderDisplayClick");
                 foreach (Point at in new[] { bench.Host.Screen(210, 10), bench.Host.Screen(110, 210), bench.Host.Screen(10, 10) })
                 {
                     SelectTests.Mouse(bench.Host, "OnMouseDown", at);
                     SelectTests.Mouse(bench.Host, "OnMouseUp", at);
                 }
-                bench.Click("OnSheetOrderClick");
+                bench.Click("OnCutOrderDisplayClick");
 
                 Assert.Equal(new Entity[] { b, c, a }, bench.Db.CutOrderOfSheet(Globals.WorkSheet).Select(p => p.Key).ToArray());
                 Assert.Empty(bench.Host.Errors);
@@ -160,7 +160,7 @@ namespace ToolShop.Tests
         {
             using (ToolPathBench bench = Open(Shapes.Square(200, 200, 20), Shapes.Square(0, 200, 20), Shapes.Square(200, 0, 20), Shapes.Square(0, 0, 20)))
             {
-                Dialogs.Answer(() => bench.Click("OnSheetColumnCutOrderClick"), f =>
+                Dialogs.Answer(() => bench.Click("OnCutOrderByRowsClick"), f =>
                 {
                     ((ArtControlLibrary.DynNumberInput)f).Value = 2;
                     f.DialogResult = DialogResult.OK;

@@ -300,7 +300,7 @@ namespace ArtToolPath
             SetCutOrderMode(!IsCutOrderActive());
         }
 
-        void OnSheetOrderClick(object sender, EventArgs e)
+        void OnCutOrderDisplayClick(object sender, EventArgs e)
         {
             if (m_pdataSet.IsSheetValidForOperation(EntityOperationType.DrawCutOrder, true, Strings.Show_Toolpath_Process_No_Work_Sheets))
             {
@@ -313,7 +313,7 @@ namespace ArtToolPath
             }
         }
 
-        void OnSheetLayoutClick(object sender, EventArgs e)
+        void OnStartPointModeClick(object sender, EventArgs e)
         {
            
             if (m_pdataSet.IsSheetValidForOperation(EntityOperationType.DrawToolpathPreview, true, Strings.Show_Toolpath_Process_No_Work_Sheets))
@@ -322,9 +322,9 @@ namespace ArtToolPath
             }
         }
 
-        void OnSheetLayoutClickForward(object sender, EventArgs e)
+        void OnStartPointModeClickForward(object sender, EventArgs e)
         {
-            OnSheetLayoutClick(sender, e);
+            OnStartPointModeClick(sender, e);
         }
 
         void ToggleSelectionMode()
@@ -581,7 +581,7 @@ namespace ArtToolPath
             }
         }
 
-        private void OnSheetColumnCutOrderClick(object sender, EventArgs e)
+        private void OnCutOrderByRowsClick(object sender, EventArgs e)
         {
             if (m_pdataSet.IsSheetValidForOperation(EntityOperationType.SortRows, true, Strings.Show_Toolpath_Process_No_Work_Sheets))
             {
@@ -613,7 +613,7 @@ namespace ArtToolPath
 
         private void OnSheetOrderMenuClick(object sender, EventArgs e)
         {
-            OnSheetOrderClick(sender, e);
+            OnCutOrderDisplayClick(sender, e);
         }
 
         private void OnCutOrderMenuItemClick(object sender, EventArgs e)

@@ -280,7 +280,7 @@ namespace ArtToolPath
       this.startPointsMenuItem.Name = "bridgesToolStripMenuItem";
       this.startPointsMenuItem.Size = new Size(238, 22);
       this.startPointsMenuItem.Text = "&Bridges...";
-      this.startPointsMenuItem.Click += (sender, e) => this.OnSheetLayoutClick(sender, e);
+      this.startPointsMenuItem.Click += (sender, e) => this.OnStartPointModeClick(sender, e);
       this.aboutMenuItem.Image = (Image) ImageResources.eb();
       this.aboutMenuItem.ImageTransparentColor = Color.Magenta;
       this.aboutMenuItem.MergeAction = MergeAction.Insert;
@@ -288,7 +288,7 @@ namespace ArtToolPath
       this.aboutMenuItem.Name = "editBridgesToolStripMenuItem";
       this.aboutMenuItem.Size = new Size(238, 22);
       this.aboutMenuItem.Text = "&Edit Bridges...";
-      this.aboutMenuItem.Click += new EventHandler(this.OnCheckOperationMenuClick);
+      this.aboutMenuItem.Click += new EventHandler(this.OnCutModeMenuClick);
       this.bridgeFinderMenuCheck.Image = (Image) ImageResources.df();
       this.bridgeFinderMenuCheck.ImageTransparentColor = Color.Magenta;
       this.bridgeFinderMenuCheck.MergeAction = MergeAction.Insert;
@@ -296,7 +296,7 @@ namespace ArtToolPath
       this.bridgeFinderMenuCheck.Name = StringLookup.wa(-147095809);
       this.bridgeFinderMenuCheck.Size = new Size(238, 22);
       this.bridgeFinderMenuCheck.Text = StringLookup.wa(-147095844);
-      this.bridgeFinderMenuCheck.Click += new EventHandler(this.OnEntitySelectClick);
+      this.bridgeFinderMenuCheck.Click += new EventHandler(this.OnBridgeModeClick);
       this.separatorAfterPreview.MergeAction = MergeAction.Insert;
       this.separatorAfterPreview.MergeIndex = 20;
       this.separatorAfterPreview.Name = "toolStripSeparator29";
@@ -308,7 +308,7 @@ namespace ArtToolPath
       this.cutOrderMenuItem2.Name = "holeTypeToolStripMenuItem";
       this.cutOrderMenuItem2.Size = new Size(238, 22);
       this.cutOrderMenuItem2.Text = "&Hole Type";
-      this.cutOrderMenuItem2.Click += (sender, e) => this.OnSheetOrderClick(sender, e);
+      this.cutOrderMenuItem2.Click += (sender, e) => this.OnCutOrderDisplayClick(sender, e);
       this.bridgeFinderMenuItem.DropDownItems.AddRange(new ToolStripItem[3]
       {
         this.rowCutOrderMenuItem,
@@ -327,7 +327,7 @@ namespace ArtToolPath
       this.cleanMenuItem.Name = "toolStripMenuItem3";
       this.cleanMenuItem.Size = new Size(165, 22);
       this.cleanMenuItem.Text = "&To Mouse";
-      this.cleanMenuItem.Click += new EventHandler(this.OnSheetColumnCutOrderClick);
+      this.cleanMenuItem.Click += new EventHandler(this.OnCutOrderByRowsClick);
       this.resetMenuItem.Enabled = false;
       this.resetMenuItem.Name = "toolStripMenuItem4";
       this.resetMenuItem.Size = new Size(165, 22);
@@ -400,7 +400,7 @@ namespace ArtToolPath
       this.cutOrderButton.Name = StringLookup.wa(-147098748);
       this.cutOrderButton.Size = new Size(23, 22);
       this.cutOrderButton.Text = "Configure Spin/Cutting Tool";
-      this.cutOrderButton.Click += new EventHandler(this.OnSheetOrderClick);
+      this.cutOrderButton.Click += new EventHandler(this.OnCutOrderDisplayClick);
       this.viewContextMenu.Items.AddRange(new ToolStripItem[4]
       {
         this.contextSeparator,
@@ -583,21 +583,21 @@ namespace ArtToolPath
       this.startPointsButton.Name = "holeTypeToolStripButton";
       this.startPointsButton.Size = new Size(23, 22);
       this.startPointsButton.Text = "Normal hole/Tool path";
-      this.startPointsButton.Click += new EventHandler(this.OnSheetLayoutClick);
+      this.startPointsButton.Click += new EventHandler(this.OnStartPointModeClick);
       this.fitButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
       this.fitButton.Image = (Image) ImageResources.eb();
       this.fitButton.ImageTransparentColor = Color.Magenta;
       this.fitButton.Name = "editBridgesToolStripButton";
       this.fitButton.Size = new Size(23, 22);
       this.fitButton.Text = StringLookup.wa(-147126746);
-      this.fitButton.Click += new EventHandler(this.OnCheckOperationClick);
+      this.fitButton.Click += new EventHandler(this.OnCutModeClick);
       this.bridgeFinderButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
       this.bridgeFinderButton.Image = (Image) ImageResources.df();
       this.bridgeFinderButton.ImageTransparentColor = Color.Magenta;
       this.bridgeFinderButton.Name = "trackingPointsToolStripButton";
       this.bridgeFinderButton.Size = new Size(23, 22);
       this.bridgeFinderButton.Text = StringLookup.wa(-147126318);
-      this.bridgeFinderButton.Click += new EventHandler(this.OnEntitySelectClick);
+      this.bridgeFinderButton.Click += new EventHandler(this.OnBridgeModeClick);
       this.newButton.CheckOnClick = true;
       this.newButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
       this.newButton.Image = (Image) ImageResources.dd();
@@ -749,17 +749,17 @@ namespace ArtToolPath
       this.sortRibbonItem.IconResourceName = StringLookup.wa(-147101136);
       this.sortRibbonItem.Title = StringLookup.wa(-147126746);
       this.sortRibbonItem.ToolTipText = StringLookup.wa(-147126746);
-      this.sortRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnCheckOperationClick);
+      this.sortRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnCutModeClick);
       this.bridgeFinderRibbonItem.HotkeyText = StringLookup.wa(-147101069);
       this.bridgeFinderRibbonItem.IconResourceName = StringLookup.wa(-147101077);
       this.bridgeFinderRibbonItem.Title = StringLookup.wa(-147126318);
       this.bridgeFinderRibbonItem.ToolTipText = StringLookup.wa(-147126318);
-      this.bridgeFinderRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnEntitySelectClick);
+      this.bridgeFinderRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnBridgeModeClick);
       this.startPointsRibbonItem.HotkeyText = "Ctrl-D";
       this.startPointsRibbonItem.IconResourceName = StringLookup.wa(-147100787);
       this.startPointsRibbonItem.Title = StringLookup.wa(-147101013);
       this.startPointsRibbonItem.ToolTipText = StringLookup.wa(-147101013);
-      this.startPointsRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnSheetLayoutClick);
+      this.startPointsRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnStartPointModeClick);
       this.viewPage.ButtonOrder = 0;
       this.viewPage.ColorScheme.RibbonItemText.SetColor("Normal", Color.Black, false);
       this.viewPage.HotkeyText = "Ctrl-M";
@@ -881,7 +881,7 @@ namespace ArtToolPath
       this.cutOrderRibbonItem2.IconResourceName = "Art3DPlugin.Resources.icon_06.ico";
       this.cutOrderRibbonItem2.Title = "Spin/Cutting\r\nTool";
       this.cutOrderRibbonItem2.ToolTipText = "Configure Spin/Cutting Tool";
-      this.cutOrderRibbonItem2.ItemActivated += new QCompositeEventHandler(this.ForwardToOnSheetOrderClick);
+      this.cutOrderRibbonItem2.ItemActivated += new QCompositeEventHandler(this.ForwardToOnCutOrderDisplayClick);
       this.exportItemGroup.Configuration.MinimumSize = new Size(6, 6);
       this.exportItemGroup.Items.Add(this.exportRibbonItem);
       this.exportItemGroup.Items.Add(this.exportPdfRibbonItem);
@@ -898,7 +898,7 @@ namespace ArtToolPath
       this.exportPdfRibbonItem.IconResourceName = "Art3DPlugin.Resources.icon_12a.ico";
       this.exportPdfRibbonItem.Title = "Suspend\r\nAuto";
       this.exportPdfRibbonItem.ToolTipText = "Suspend Updating After Edit";
-      this.exportPdfRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnSheetColumnCutOrderClick);
+      this.exportPdfRibbonItem.ItemActivated += new QCompositeEventHandler(this.ForwardToOnCutOrderByRowsClick);
       this.AutoScaleDimensions = new SizeF(96f, 96f);
       this.AutoScaleMode = AutoScaleMode.Dpi;
       this.ClientSize = new Size(950, 266);

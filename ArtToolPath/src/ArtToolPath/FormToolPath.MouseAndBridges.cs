@@ -507,7 +507,7 @@ namespace ArtToolPath
                 Globals.ActivateSelect.Invoke(this.MdiParent, null);
         }
 
-        private void OnEntitySelectClick(object sender, EventArgs e)
+        private void OnBridgeModeClick(object sender, EventArgs e)
         {
             if (this.m_pdataSet.IsSheetValidForOperation(EntityOperationType.AddBridges, true, "AddBridges"))
                 this.ToggleBridgeMode();
@@ -537,16 +537,16 @@ namespace ArtToolPath
             this.HostGetMethodNine.Invoke(this.MdiParent, new object[] { true });
         }
 
-        private void OnCheckOperationClick(object sender, EventArgs e)
+        private void OnCutModeClick(object sender, EventArgs e)
         {
             if (!this.m_pdataSet.IsSheetValidForOperation(EntityOperationType.GenerateToollPaths, true, "GenerateToollPaths"))
                 return;
             ToggleCutMode();
         }
 
-        private void OnCheckOperationMenuClick(object sender, EventArgs e)
+        private void OnCutModeMenuClick(object sender, EventArgs e)
         {
-            OnCheckOperationClick(sender, e);
+            OnCutModeClick(sender, e);
         }
 
         private void ToggleCutMode()

@@ -518,21 +518,21 @@ namespace ArtToolPath
 		{
 			this.OnResetToolpathsClick(a, e);
 		}
-		private void ForwardToOnSheetLayoutClick(object a, QCompositeEventArgs e)
+		private void ForwardToOnStartPointModeClick(object a, QCompositeEventArgs e)
 		{
-			OnSheetLayoutClick(a, e);
+			OnStartPointModeClick(a, e);
 		}
-		private void ForwardToOnEntitySelectClick(object a, QCompositeEventArgs e)
+		private void ForwardToOnBridgeModeClick(object a, QCompositeEventArgs e)
 		{
-			this.OnEntitySelectClick(a, e);
+			this.OnBridgeModeClick(a, e);
 		}
-		private void ForwardToOnCheckOperationClick(object a, QCompositeEventArgs e)
+		private void ForwardToOnCutModeClick(object a, QCompositeEventArgs e)
 		{
-			this.OnCheckOperationClick(a, e);
+			this.OnCutModeClick(a, e);
 		}
-		private void ForwardToOnSheetOrderClick(object a, QCompositeEventArgs e)
+		private void ForwardToOnCutOrderDisplayClick(object a, QCompositeEventArgs e)
 		{
-			OnSheetOrderClick(a, e);
+			OnCutOrderDisplayClick(a, e);
 		}
 		/// <summary>
 		/// The item flips its own Checked state, and the host is sent one of two strings depending

@@ -41,9 +41,9 @@ namespace ArtToolPath
         {
             OnCutOrderByColumnsClick(sender, e);
         }
-        void ForwardToOnSheetColumnCutOrderClick(object sender, QCompositeEventArgs e)
+        void ForwardToOnCutOrderByRowsClick(object sender, QCompositeEventArgs e)
         {
-            OnSheetColumnCutOrderClick(sender, e);
+            OnCutOrderByRowsClick(sender, e);
         }
         void ExecuteSelectionCommand(object sender, QCompositeEventArgs e)
         {
