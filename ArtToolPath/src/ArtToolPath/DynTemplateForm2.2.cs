@@ -1330,17 +1330,7 @@ namespace ArtToolPath
         /// <summary>
         /// Delete removes the current selection as a single undo step.
         /// </summary>
-        public void Art3D_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            if (e.KeyChar == (char)Keys.Delete)
-            {
-                _dataSet.EnableMutipleUndo();
-                _dataSet.DeleteSelection();
-                _dataSet.DisableMutipleUndo();
-            }
-        }
-
-        private void Art3D_KeyDown(object sender, KeyEventArgs e)
+        public void Art3D_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Delete)
             {
