@@ -49,19 +49,22 @@ namespace ArtControlLibrary.DisplayComponent.DXDisplay
 		}
 
 		/// <summary>
-		/// Stops mouse and keyboard input to the view while a module works in the background.
+		/// Stops mouse and keyboard input to the view while a module works in the background, and
+		/// keeps paints from reading the data set that the module is changing on its thread.
 		/// </summary>
 		public void DisableUI()
 		{
 			Enabled = false;
+			SuspendDisplayUpdate = true;
 		}
 
 		/// <summary>
-		/// Gives the view its mouse and keyboard input back.
+		/// Gives the view its mouse and keyboard input back and reads the data set again.
 		/// </summary>
 		public void EnableUI()
 		{
 			Enabled = true;
+			SuspendDisplayUpdate = false;
 		}
 
 		/// <summary>
