@@ -464,6 +464,39 @@ namespace ToolShop.Tests
             }
         }
 
+        // In the output options dialog (the machine settings' view button), a new option added
+        // while another is selected is the one the list highlights, as it is the one edited.
+        [Fact]
+        public void OutputOptionsHighlightsTheNewOption()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            using (ArtToolPath.DynEditOutputOptions dialog = new ArtToolPath.DynEditOutputOptions())
+            {
+                Queue<string> names = new Queue<string>(new[] { "Coolant", "Mist" });
+                ListBox options = (ListBox)Field(dialog, "lbOptions");
+                object highlighted = null;
+                dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() =>
+                {
+                    ((Button)Field(dialog, "btnAdd")).PerformClick();
+                    options.SelectedIndex = 0;
+                    ((Button)Field(dialog, "btnAdd")).PerformClick();
+                    highlighted = options.SelectedItem;
+                    ((Button)Field(dialog, "btnClose")).PerformClick();
+                }));
+                Dialogs.Answer(() => dialog.ShowDialog(), f =>
+                {
+                    if (f is ArtControlLibrary.DynStringInput)
+                    {
+                        ((TextBox)Field(f, "textBoxValue")).Text = names.Dequeue();
+                        ((Button)Field(f, "buttonOK")).PerformClick();
+                    }
+                    return false;
+                });
+                Assert.Equal("Mist", dialog.selectedOption.Name);
+                Assert.Same(dialog.selectedOption, highlighted);
+            }
+        }
+
         internal static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);

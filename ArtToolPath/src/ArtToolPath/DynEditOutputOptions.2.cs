@@ -120,12 +120,11 @@ namespace ArtToolPath
                                                                                                  "G00",
                                                                                                  "G01"
                                                                                              });
-                                         // Rebuilds the list first and then selects the new
-                                         // option; the property setter fills the mode list and
-                                         // name box, but the list box highlight is only set by the
-                                         // next Refresh.
-                                         Refresh();
+                                         // Selects the new option first, so the property setter
+                                         // fills the mode list and name box and the rebuilt list
+                                         // highlights it.
                                          selectedOption = option;
+                                         Refresh();
                                      }
                                  };
             // 

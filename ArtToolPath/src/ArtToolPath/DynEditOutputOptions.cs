@@ -371,8 +371,8 @@ namespace ArtToolPath
           // remove any characters/symbols/whitespace that are not A-Za-z0-9
           dlg.Value = Regex.Replace(dlg.Value, @"[^a-zA-Z0-9\&\s]+", string.Empty);
           OutputOption option = NewOutputOptionsManager.AddOption(dlg.Value, "Default", "Custom");
-          PopulateOptionsList();
           selectedOption = option;
+          PopulateOptionsList();
         }
       });
       // 
