@@ -160,6 +160,52 @@ namespace ToolShop.Tests
             }
         }
 
+        // A new fills template (LAUNCHTOOLPATHTEMPLATECATEGORY, the dialog without OK): Save As
+        // stores it under the name typed, and it is still there after Cancel, the dialog's only
+        // way out, on the next start.
+        [Fact]
+        public void NewTemplateDialogKeepsTheTemplateSavedAs()
+        {
+            using (ToolPathBench bench = Bench())
+            {
+                ToolPathTests.SaveChanger(1, "Router 6", ToolPathTests.SaveRouterDefaults("Router 6"));
+
+                List<Form> shown = Dialogs.Answer(() => bench.Execute("ToolPath:LaunchToolpathTemplateCategory " + (int)TemplateCategory.Fills + ", 0, Router 6, 6"), f =>
+                {
+                    ArtToolPath.DynEngravingForm dialog = f as ArtToolPath.DynEngravingForm;
+                    if (f is ArtToolPath.DynTemplateNameInput)
+                    {
+                        ((TextBox)ToolPathTests.Field(f, "nameTextBox")).Text = "Fill 4mm";
+                        f.BeginInvoke((MethodInvoker)(() => ((Button)f.AcceptButton).PerformClick()));
+                    }
+                    else if (dialog == null)
+                    {
+                        f.Close();
+                    }
+                    else
+                    {
+                        Timer loaded = new Timer();
+                        loaded.Interval = 100;
+                        loaded.Tick += (o, e) =>
+                        {
+                            if (dialog.CurrentStrategy == null)
+                                return;
+                            loaded.Dispose();
+                            ((Button)ToolPathTests.Field(dialog, "saveAsButton")).PerformClick();
+                            ((Button)ToolPathTests.Field(dialog, "cancelButton")).PerformClick();
+                        };
+                        loaded.Start();
+                    }
+                    return false;
+                });
+
+                Assert.IsType<ArtToolPath.DynEngravingForm>(shown[0]);
+                Assert.IsType<ArtToolPath.DynTemplateNameInput>(shown[1]);
+                Host.Forget(typeof(AllTemplates), "masterTemplates");
+                Assert.True(AllTemplates.LoadFillsTemplates().Templates.ContainsKey("Fill 4mm"));
+            }
+        }
+
         // Text toolpathing (TOOLPATHGEOMETRY, as the host's ribbon sends it) shows the
         // toolpathing dialog with the changer's printing tool; OK lays one line along each
         // selected text, from its base point, as long as the text printed with that tool.

@@ -18,7 +18,8 @@ namespace ArtToolPath
 {
     /// <summary>
     /// Lets the user pick, edit, save and delete engraving strategy templates. Templates added or
-    /// deleted here stay in memory and are written out only when the dialog closes with OK.
+    /// deleted here stay in memory and are written out only when the dialog closes with OK, or,
+    /// in new-template mode (no OK), when Save As saves one.
     /// </summary>
     public class DynEngravingForm : Form
     {
@@ -250,6 +251,13 @@ namespace ArtToolPath
 
                         }
 
+                    }
+
+                    // In new-template mode OK is hidden and Cancel is the only way out, so the
+                    // templates are written here, with the one just saved.
+                    if (this.NewTemplate)
+                    {
+                        this.SaveTemplates();
                     }
 
                 }
@@ -807,7 +815,7 @@ namespace ArtToolPath
         /// until it is saved. Closing accepted in edit-template mode writes a copy back under the
         /// edited name, but only if that name still exists. Closing accepted also stamps the
         /// engraving type, saves the window size and persists all templates. Cancel persists
-        /// nothing.
+        /// nothing more (in new-template mode Save As has already persisted the templates).
         /// </summary>
         private void InitializeComponent()
 
