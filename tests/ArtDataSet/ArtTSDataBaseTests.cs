@@ -623,6 +623,25 @@ namespace ToolShop.Tests
             Assert.Equal(9003, inner.EntityID);
             Assert.Same(inner, loaded.CutOrder.Single().Key);
         }
+
+        // A 1.6.0 drawing holding a shape whose container is missing loads that shape on its own.
+        [Fact]
+        public void ShapeWhoseContainerIsMissingIsRestoredOnItsOwn()
+        {
+            object outer = Make("EntityData_1_6_0", "id", 9001, "isOutsideShape", true, "layer", "Legacy", "sheetNumber", 1,
+                "segments", List(Shapes.Square(0, 0, 100).ToArray()), "closedShapeData", Make("ClosedShapeData_1_5_1"));
+            object stray = Make("EntityData_1_6_0", "id", 9002, "layer", "Legacy", "sheetNumber", 1, "hasContainingShape", true, "containingShape", 9999,
+                "segments", List(new DLine3D(200, 0, 0, 250, 0, 0)), "openContourData", Make("OpenContourData_1_5_1"));
+            object format160 = Make("SaveDatabaseFormat_1_6_0", "entities", List(outer, stray), "layers", List(new Layer("Legacy", LayerType.Cutting)));
+            string file160 = folder.File("orphan160.ats");
+            Write(file160, format160);
+
+            ArtTSDataBase loaded = new ArtTSDataBase();
+            loaded.Load(file160);
+
+            Assert.Equal(2, loaded.Count);
+            Assert.IsType<OpenContour>(loaded[9002]);
+        }
         #endregion
 }
 }

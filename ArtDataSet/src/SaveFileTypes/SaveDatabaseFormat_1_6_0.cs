@@ -206,9 +206,10 @@ namespace ArtDataSet.SaveFileTypes {
                         // With null settings, an orphan whose container is missing is kept as a
                         // standalone entity.
                         if (settings != null && !settings.RestoreOrphans) throw new InvalidOperationException ("Invalid orphaned shape");
-                        // Restored orphans go only into the lookup, not newEntities, so this
-                        // version never adds them to the target.
+                        // Restored orphans go into the lookup and newEntities, so the loop below
+                        // adds them to the target as top-level entities.
                         lookup.Add(orphanData.ID, orphanData.RecreateEntity());
+                        newEntities.Add(lookup[orphanData.ID]);
                     }
                 }
                 List<IList<Entity>> selectedGroups = new List<IList<Entity>>();
