@@ -624,6 +624,30 @@ namespace ToolShop.Tests
             Assert.Same(inner, loaded.CutOrder.Single().Key);
         }
 
+        // A 1.6.0 drawing whose open contour keeps a tool path in the linear data form loads that
+        // path, the ones after it and their cleanup-pass link.
+        [Fact]
+        public void OpenContourLoadsToolPathsStoredInTheLinearForm()
+        {
+            object first = Make("LinearToolPathData_1_5_1", "strategy", new ToolpathingStrategy());
+            object second = Make("ToolPathData_1_5_1", "linearToolpathData", Make("LinearToolPathData_1_5_1", "strategy", new ToolpathingStrategy()),
+                "segments", List(new DLine3D(0, 1, 0, 50, 1, 0)));
+            object contour = Make("EntityData_1_6_0", "id", 9101, "layer", "Legacy", "sheetNumber", 1, "segments", List(new DLine3D(0, 0, 0, 50, 0, 0)),
+                "openContourData", Make("OpenContourData_1_5_1", "toolPaths", List(first, second),
+                    "toolpathCleanupPassIndicies", new System.Collections.Hashtable { { 0, 1 } }));
+            object format160 = Make("SaveDatabaseFormat_1_6_0", "entities", List(contour), "layers", List(new Layer("Legacy", LayerType.Cutting)));
+            string file160 = folder.File("linear160.ats");
+            Write(file160, format160);
+
+            ArtTSDataBase loaded = new ArtTSDataBase();
+            loaded.Load(file160);
+
+            List<LinearToolPath> paths = ((OpenContour)loaded[9101]).RawToolPaths;
+            Assert.Equal(2, paths.Count);
+            Assert.Single(paths[1]);
+            Assert.Same(paths[1], paths[0].CleanupPass);
+        }
+
         // A 1.6.0 drawing holding a shape whose container is missing loads that shape on its own.
         [Fact]
         public void ShapeWhoseContainerIsMissingIsRestoredOnItsOwn()

@@ -20,7 +20,8 @@ namespace ArtDataSet.SaveFileTypes
 			{
 				if (tpData is LinearToolPathData_1_5_1)
 				{
-					return reopenedOpenContour;
+					reopenedOpenContour.RawToolPaths.Add(((LinearToolPathData_1_5_1)tpData).RecreateToolPath());
+					continue;
 				}
 				reopenedOpenContour.RawToolPaths.Add((LinearToolPath)((ToolPathData_1_5_1)tpData).RecreateToolPath());
 			}
