@@ -491,7 +491,7 @@ namespace ArtDataSet
         [method: MethodImpl(MethodImplOptions.Synchronized)]
         public event EventHandler LayerChanged;
         [method: MethodImpl(MethodImplOptions.Synchronized)]
-        public event EventHandler<ValueChangingEventArgs<Layer>> LayerChanging;
+        public event EventHandler<ValueChangingEventArgs<string>> LayerChanging;
 
         private void OnLayerChanged()
         {
@@ -504,6 +504,7 @@ namespace ArtDataSet
                 ValueChangingEventArgs<string> arg = new ValueChangingEventArgs<string>();
                 arg.Cancel = false;
                 arg.Value = newValue;
+                this.LayerChanging(this, arg);
                 return arg.Cancel;
             }
             return false;

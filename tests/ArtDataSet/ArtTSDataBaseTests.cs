@@ -343,6 +343,22 @@ namespace ToolShop.Tests
             Assert.Contains("Other", loaded.LayerSet.Keys);
             Assert.Equal(1, outer2.ClosedToolPathCount());
         }
+
+        // A handler of LayerChanging is asked with the new layer and may keep the old one.
+        [Fact]
+        public void LayerChangingIsAskedAndMayRefuse()
+        {
+            ClosedShape shape = Square(0, 0, 10);
+            object asked = null;
+            bool refuse = true;
+            shape.LayerChanging += (s, e) => { asked = e.Value; e.Cancel = refuse; };
+            shape.Layer = "Other";
+            Assert.Equal("Other", asked);
+            Assert.Equal("Cut", shape.Layer);
+            refuse = false;
+            shape.Layer = "Other";
+            Assert.Equal("Other", shape.Layer);
+        }
     
         #region Rules and error paths
 
