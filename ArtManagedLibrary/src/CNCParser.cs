@@ -298,7 +298,7 @@ namespace ArtManagedLibrary
                                         }
                                         else if (theGcode == 71)
                                         {
-                                            metricsOn = true;
+                                            metricsOn = false;
                                         }
                                         else if (theGcode == 90)
                                         {
@@ -321,10 +321,9 @@ namespace ArtManagedLibrary
                                         theNumber = Convert.ToDouble(theValue, CultureInfo.InvariantCulture);
                                         if (metricsOn)
                                         {
-                                            // The scaled value is written to theValue, which is
-                                            // cleared right after. The coordinate itself uses the
-                                            // unscaled theNumber.
-                                            theValue = Convert.ToString(theNumber * 25.4);
+                                            // Inches are turned into millimetres before the
+                                            // coordinate is taken.
+                                            theNumber = theNumber * 25.4;
                                         }
                                         if (relativePositioning)
                                         {
@@ -339,7 +338,7 @@ namespace ArtManagedLibrary
                                         theNumber = Convert.ToDouble(theValue, CultureInfo.InvariantCulture);
                                         if (metricsOn)
                                         {
-                                            theValue = Convert.ToString(theNumber * 25.4);
+                                            theNumber = theNumber * 25.4;
                                         }
                                         if (relativePositioning)
                                         {
@@ -354,7 +353,7 @@ namespace ArtManagedLibrary
                                         theNumber = Convert.ToDouble(theValue, CultureInfo.InvariantCulture);
                                         if (metricsOn)
                                         {
-                                            theValue = Convert.ToString(theNumber * 25.4);
+                                            theNumber = theNumber * 25.4;
                                         }
                                         if (relativePositioning)
                                         {
@@ -373,7 +372,7 @@ namespace ArtManagedLibrary
                                         theNumber = Convert.ToDouble(theValue, CultureInfo.InvariantCulture);
                                         if (metricsOn)
                                         {
-                                            theValue = Convert.ToString(theNumber * 25.4);
+                                            theNumber = theNumber * 25.4;
                                         }
                                         if (relativePositioningIandJ)
                                         {
@@ -388,7 +387,7 @@ namespace ArtManagedLibrary
                                         theNumber = Convert.ToDouble(theValue, CultureInfo.InvariantCulture);
                                         if (metricsOn)
                                         {
-                                            theValue = Convert.ToString(theNumber * 25.4);
+                                            theNumber = theNumber * 25.4;
                                         }
                                         if (relativePositioningIandJ)
                                         {

@@ -268,6 +268,32 @@ namespace ToolShop.Tests
             Assert.Equal(55, bump.Bounds.YMax, 6);
         }
 
+        // After G70 the coordinates are inches and come in as millimetres; G71 goes back to millimetres.
+        [Fact]
+        public void CncImportConvertsInchCoordinates()
+        {
+            string file = folder.File("inch.nc");
+            File.WriteAllLines(file, new[] {
+                "G70 G90 G90.1", "G0 X0 Y0 Z0.2", "G1 Z-0.1", "G1 X1", "G2 X2 Y0 I1.5 J0", "G0 Z0.2",
+                "G71", "G0 X100 Y0", "G1 Z-1", "G1 X150", "G0 Z5" });
+            ArtTSDataBase db = new ArtTSDataBase();
+            CNCParser parser = new CNCParser(db);
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            RunWorkerCompletedEventArgs result = null;
+            parser.runWorkerCompleted += (s, e) => { result = e; done.Set(); };
+
+            Assert.True(parser.ParseCNCInput(file));
+            Wait(done);
+
+            Assert.Null(result.Error);
+            Assert.Equal(2, db.Entities.Count);
+            IList<DSegment2D> inch = db.Entities[0].Segments;
+            Assert.Equal(-2.54, inch[0].Z2, 9);
+            Assert.Equal(25.4, inch[1].P2.X, 9);
+            Assert.Equal(12.7, Assert.IsAssignableFrom<DArc2D>(inch[2]).Radius, 6);
+            Assert.Equal(150, db.Entities[1].Bounds.XMax, 6);
+        }
+
         [Fact]
         public void JobImportLoadsASavedDrawing()
         {
