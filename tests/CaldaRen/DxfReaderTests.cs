@@ -97,5 +97,19 @@ namespace ToolShop.Tests
                 Assert.Single(reader.DxfTablesOfType("LAYER"));
             }
         }
+
+        [Fact]
+        public void InsertScaleFactorsAreNumbers()
+        {
+            string[] insert = { "0", "SECTION", "2", "ENTITIES", "0", "INSERT", "8", "CUT", "2", "PART", "10", "5", "20", "5", "30", "0",
+                                "41", "2", "42", "3", "43", "1", "50", "0", "0", "ENDSEC", "0", "EOF" };
+            using (var reader = new DxfReader(Write(insert)))
+            {
+                reader.ParseDxfInput();
+                var part = Assert.Single(reader.DxfEntities);
+                Assert.Equal(2.0, part["XScaleFactor"]);
+                Assert.Equal(3.0, part["YScaleFactor"]);
+            }
+        }
     }
 }

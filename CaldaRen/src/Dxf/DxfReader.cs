@@ -79,7 +79,7 @@ namespace CaldaRen.Dxf
                                                      new Type[] {typeof(int),typeof(int),typeof(int),typeof(int),typeof(int),typeof(double),typeof(double),typeof(double),typeof(double),typeof(double),typeof(double),typeof(double),typeof(double),typeof(double)}, // SPLINE
                                                      new Type[] {typeof(int)}, // $MEASUREMENT
                                                      new Type[] {typeof(int)}, // $INSUNITS
-                                                     new Type[] {typeof(int),typeof(string),typeof(double),typeof(double),typeof(double),typeof(string),typeof(double),typeof(double),typeof(double)}, // INSERT
+                                                     new Type[] {typeof(int),typeof(string),typeof(double),typeof(double),typeof(double),typeof(double),typeof(double),typeof(double),typeof(double)}, // INSERT
                                                      new Type[] {typeof(double),typeof(double),typeof(double),typeof(double),typeof(string),typeof(string),typeof(int)}, // ATTRIB
                                                      new Type[] {typeof(string),typeof(int),typeof(double),typeof(double),typeof(double),typeof(string),typeof(string)} // BLOCK
                                                    }; // Correspond with the LineCodes array above. These also coallate with the entity types in the TypeNames array.
