@@ -70,6 +70,19 @@ namespace ToolShop.Tests
             Assert.Equal(150.0, ToolValue(loaded.FillsTemplates.Templates["Hatch"].Tool, ToolParameter.XYFeedRate));
         }
 
+        // A nesting template made in this version keeps the rail cut part clearance the user set
+        // when it is saved and loaded at the next start.
+        [Fact]
+        public void NestingTemplatesKeepTheirPartClearance()
+        {
+            var nesting = AllTemplates.LoadNestingTemplates();
+            nesting.Strategies.Add("Sheet", new QuataTia.SearchStrategy { PartClearance = 3 });
+            AllTemplates.SaveNestingTemplates(nesting);
+
+            folder.Start();
+            Assert.Equal(3.0, ProgramFolder.WithoutDialog(() => AllTemplates.LoadNestingTemplates()).Strategies["Sheet"].PartClearance);
+        }
+
         // The template forms show a strategy in a property grid: the tool's parameters stand
         // among the strategy's own, an edit there reaches the tool, and what a mode cannot use
         // is not offered.

@@ -599,8 +599,9 @@ namespace QuataTia {
 		/// <summary>
 		/// Runs after all stored fields are read. Data saved without the upgrade flag gets its part
 		/// clearance copied from the edge margin, which the rail cut used before PartClearance
-		/// existed. Setting the flag stops the copy on later loads. Example: an old stream with
-		/// edge margin 2 and no flag loads with PartClearance 2.
+		/// existed. A new strategy starts with the flag set, and setting it here stops the copy on
+		/// later loads. Example: an old stream with edge margin 2 and no flag loads with
+		/// PartClearance 2.
 		/// </summary>
 		[OnDeserialized]
 		void OnDeserialization(StreamingContext context) {
@@ -675,7 +676,7 @@ namespace QuataTia {
 		private string railCutLayerName = string.Empty;
 
 		[ OptionalField ]
-		private bool hasRailCutPathClearanceUpgrade;
+		private bool hasRailCutPathClearanceUpgrade = true;
 
 		[ OptionalField ]
 		private double railCutPartClearance;
