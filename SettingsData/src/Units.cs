@@ -556,7 +556,7 @@ namespace SettingsData
             m = Regex.Match(unitNpostfix, @"(\.\d+|\d+(\.\d*)?([eE][-+]?\d+)?)(\s*)(mm|cm|m|mil|thou|in|inch|inches|ft|feet)$", RegexOptions.IgnoreCase);
 
             if (m.Success)
-                return new KeyValuePair<double, string>(double.Parse(m.Groups[1].Value.ToString()), m.Groups[6].Value.ToString());
+                return new KeyValuePair<double, string>(double.Parse(m.Groups[1].Value.ToString()), m.Groups[5].Value.ToString());
             else
             {
                 // The default pair has a null Value, which callers treat as no unit found.

@@ -33,5 +33,23 @@ namespace ToolShop.Tests
             Assert.Equal(Color.DimGray, Globals.ColorGrid);
             Assert.Equal("Millimeters", Globals.DXFFileUnits);
         }
+
+        // A length typed with a unit is read in that unit, whatever unit the program shows; a bare
+        // number is read in the unit shown.
+        [Fact]
+        public void LengthsTypedWithAUnitAreReadInThatUnit()
+        {
+            UnitType shown = Globals.UIUnits;
+            Globals.UIUnits = UnitType.Inches;
+            try
+            {
+                Assert.Equal(25.0, Units.FromUnitString("25mm"), 6);
+                Assert.Equal(25.4, Units.FromUnitString("1"), 6);
+            }
+            finally
+            {
+                Globals.UIUnits = shown;
+            }
+        }
     }
 }
