@@ -50,6 +50,29 @@ namespace ToolShop.Tests
             Assert.Equal(120.0, ToolValue(tool, ToolParameter.ArcVolts));
         }
 
+        // The 1.3 file keeps its numbers with a decimal point, as the template loader reads them,
+        // also when it is written on a thread set to a language with a decimal comma.
+        [Fact]
+        public void TemplatesOfVersion13WrittenUnderADecimalCommaAreImported()
+        {
+            var oldTemplates = new Old.ToolpathingStrategyMap();
+            oldTemplates.Templates.Add("Steel 3mm", new Old.ToolpathingStrategy { ToolName = "Plasma 40A", CutWidth = 1.5 });
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Old.ToolpathingStrategyMap.WriteStrategies(folder.File("toolpathconfig.xml"), oldTemplates);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            folder.Start();
+            object tool = ProgramFolder.WithoutDialog(() => AllTemplates.LoadToolpathingTemplates()).Templates["Steel 3mm"].MainTool;
+            Assert.Equal(1.5, ToolValue(tool, ToolParameter.CutWidth));
+        }
+
         // Up to 1.4.0 ToolpathingTemplates.soap held a table of strategies by name, the current
         // one under "__CurrentStrategy"; the 1.4.1 reader turns it into a template map.
         [Fact]

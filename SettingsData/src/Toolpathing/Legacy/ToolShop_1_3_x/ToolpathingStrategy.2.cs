@@ -176,7 +176,7 @@ namespace SettingsData.Toolpathing.Legacy.ToolShop_1_3_x
                 if (propertyType.IsPrimitive || propertyType.IsEnum || typeof(string).IsInstanceOfType(propertyValueObj))
                 {
                     string xmlName = GetNameForProperty(property);
-                    writer.WriteElementString(xmlName, propertyValueObj.ToString());
+                    writer.WriteElementString(xmlName, Convert.ToString(propertyValueObj, System.Globalization.CultureInfo.InvariantCulture));
                 }
                 else
                 {

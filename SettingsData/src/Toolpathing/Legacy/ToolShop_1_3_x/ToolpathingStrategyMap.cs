@@ -244,9 +244,9 @@ namespace SettingsData.Toolpathing.Legacy.ToolShop_1_3_x
 				{
 					// get the element name from the property
 					string elemName = GetXmlElementName(fi);
-					// ToString uses the current culture, while Parse on reading does the same, so
-					// files written under one decimal separator may fail under another.
-					w.WriteElementString(elemName, val.ToString());
+					// Written in the invariant culture, which the template loader sets before
+					// Parse reads the file, whatever the culture of the writing thread.
+					w.WriteElementString(elemName, Convert.ToString(val, System.Globalization.CultureInfo.InvariantCulture));
 				}
 
 				else
