@@ -162,9 +162,9 @@ namespace SettingsData
           }
         };
 				NumericUpDown quantityUpDown = new NumericUpDown ();
+				quantityUpDown.Maximum = 100000;
 				quantityUpDown.Value = (decimal)material.QuantityNeeded;
 				quantityUpDown.Dock = DockStyle.Fill;
-				quantityUpDown.Maximum = 100000;
 				// The entered quantity can never go below the quantity needed.
 				quantityUpDown.Minimum = (decimal)material.QuantityNeeded;
 				quantityUpDown.Visible = false;

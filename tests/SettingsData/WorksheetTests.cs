@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using SettingsData;
 using Xunit;
 
@@ -78,6 +80,31 @@ namespace ToolShop.Tests
             Assert.Equal(4, Stock(pine));
         }
     
+
+        /// <summary> The choice of what to do with each missing material, one box per row. </summary>
+        static ComboBox[] Choices(Form dialog)
+        {
+            return DialogAnswers.Find<TableLayoutPanel>(dialog, "tableLayout").Controls.OfType<ComboBox>().ToArray();
+        }
+
+        // A job needing more than 100 sheets of a material the library lacks asks what to do
+        // with it, and the count needed is entered as it is.
+        [Fact]
+        public void MissingMaterialsAreAskedForAlsoAbove100Sheets()
+        {
+            Material pine = folder.SelectMaterial("pine", 2440, 1220, 18, -1);
+            var missing = new List<WorksheetManager.QuantityMaterial> { new WorksheetManager.QuantityMaterial(pine) { QuantityNeeded = 150 } };
+            using (var dialog = new DynAddMissingMaterial(ref missing))
+            using (new DialogAnswers(f => f != dialog ? null : (Action)(() =>
+            {
+                Choices(dialog)[0].SelectedIndex = 0;
+                DialogAnswers.Find<Button>(dialog, "okButton").PerformClick();
+            })))
+            {
+                Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+            }
+            Assert.Equal(150, missing[0].QuantityEntered);
+        }
 
         // A new sheet takes the current sheet's stock while some is left, then another sheet of
         // that material and thickness, and when none is left the current sheet's material again.
