@@ -215,6 +215,24 @@ namespace ToolShop.Tests
             }
         }
 
+        // A copy count above 100 given to the quantity form is shown and given back as it was.
+        [Fact]
+        public void QuantityFormTakesCopyCountsAbove100()
+        {
+            string file = Rectangle("many.dxf", "Cut", 10, 10);
+            Globals_ATP.EnableATP = false;
+            using (AtpHost host = new AtpHost())
+            {
+                OrderedDictionary quantities = new OrderedDictionary { { file, 150 } };
+                using (DynQuantityForm form = new DynQuantityForm(quantities, new ArtTSDataBase()))
+                using (new DialogAnswers(f => f == form ? () => DialogAnswers.Find<Button>(form, "okButton").PerformClick() : (Action)null))
+                {
+                    Assert.Equal(DialogResult.OK, form.ShowDialog());
+                }
+                Assert.Equal(150, Convert.ToInt32(quantities[0]));
+            }
+        }
+
         public class NestingModule : Form
         {
             public List<string> GetNestingTemplates() { return new List<string> { "Sheet", "Strip" }; }

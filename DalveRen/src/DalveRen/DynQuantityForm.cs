@@ -78,11 +78,11 @@ namespace DalveRen
             foreach (DictionaryEntry setting in dxfImportSettings)
             {
                 NumericUpDown quant = new NumericUpDown();
+                // Quantities can be set up to 100000.
+                quant.Maximum = 100000;
                 // Each setting value must be a boxed int, or this cast throws.
                 quant.Value = (int)setting.Value;
                 quant.Dock = DockStyle.Fill;
-                // Quantities can be set up to 100000.
-                quant.Maximum = 100000;
                 Label filename = new Label();
                 // Only the file name is shown; the full path stays as the settings key.
                 filename.Text = Path.GetFileName(setting.Key.ToString());
