@@ -81,12 +81,6 @@ namespace ToolShop.Tests
         }
     
 
-        /// <summary> The choice of what to do with each missing material, one box per row. </summary>
-        static ComboBox[] Choices(Form dialog)
-        {
-            return DialogAnswers.Find<TableLayoutPanel>(dialog, "tableLayout").Controls.OfType<ComboBox>().ToArray();
-        }
-
         // A job needing more than 100 sheets of a material the library lacks asks what to do
         // with it, and the count needed is entered as it is.
         [Fact]
@@ -97,7 +91,7 @@ namespace ToolShop.Tests
             using (var dialog = new DynAddMissingMaterial(ref missing))
             using (new DialogAnswers(f => f != dialog ? null : (Action)(() =>
             {
-                Choices(dialog)[0].SelectedIndex = 0;
+                DialogAnswers.Find<TableLayoutPanel>(dialog, "tableLayout").Controls.OfType<ComboBox>().First().SelectedIndex = 0;
                 DialogAnswers.Find<Button>(dialog, "okButton").PerformClick();
             })))
             {
