@@ -106,11 +106,11 @@ sealed class ContourGraph {
             }
             if (contour.GetPoints().Count > 1) {
                 // A contour whose first two vertices lie on baseZ is recorded twice: in starts
-                // under its second vertex and in ends under its first. Dictionary.Add throws if
-                // two such contours share the same key vertex.
+                // under its second vertex and in ends under its first. If two such contours share
+                // the same key vertex, the later one is kept.
                 if (contour.GetPoints()[0].Z == baseZ && contour.GetPoints()[1].Z == baseZ) {
-                    starts.Add(lookup[contour.GetPoints()[1]], contour);
-                    ends.Add(lookup[contour.GetPoints()[0]], contour);
+                    starts[lookup[contour.GetPoints()[1]]] = contour;
+                    ends[lookup[contour.GetPoints()[0]]] = contour;
                 }
             }
         }

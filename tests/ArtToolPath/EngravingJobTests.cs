@@ -79,6 +79,30 @@ namespace ToolShop.Tests
             tool.GetType().GetProperty(parameter.Name).SetValue(tool, value);
         }
 
+        // The closed outline through the corners given as x, y pairs.
+        private static List<DSegment2D> Outline(params double[] corners)
+        {
+            List<DSegment2D> segments = new List<DSegment2D>();
+            for (int i = 0; i < corners.Length; i += 2)
+            {
+                int j = (i + 2) % corners.Length;
+                segments.Add(new DLine2D(corners[i], corners[i + 1], corners[j], corners[j + 1]));
+            }
+            return segments;
+        }
+
+        // A V-bit diamond cut of the selected shape, cutWidth wide and depth deep, in one pass.
+        private static void DiamondCut(ToolPathBench bench, double cutWidth, double depth)
+        {
+            SaveVBit();
+            OkInTheEngravingDialog(bench, "StartDiamondCut", strategy =>
+            {
+                strategy.DepthReference = ToolpathingStrategy.DepthRelativeLocation.FromSurface;
+                Set(strategy.Tool, ToolParameter.CutWidth, cutWidth);
+                Set(strategy.Tool, ToolParameter.Depth, depth);
+            });
+        }
+
         // Engraving (the module's engrave button) shows the engraving dialog with the tool
         // changer's tool; OK fills the selected shape in the background: a line fill of lines
         // half a cut width apart (50% overlap), inside the outline.
@@ -203,6 +227,24 @@ namespace ToolShop.Tests
                 Assert.IsType<ArtToolPath.DynTemplateNameInput>(shown[1]);
                 Host.Forget(typeof(AllTemplates), "masterTemplates");
                 Assert.True(AllTemplates.LoadFillsTemplates().Templates.ContainsKey("Fill 4mm"));
+            }
+        }
+
+        // Two lobes joined by a neck narrower than the cut: two of the ramps around the neck start
+        // from the same corner of the outline, and the cut is still added, down to the bottom of
+        // both lobes.
+        [Fact]
+        public void DiamondCutOfLobesJoinedByANarrowNeckIsAdded()
+        {
+            using (ToolPathBench bench = Bench())
+            {
+                ClosedShape shape = bench.Shape(Outline(0, 0, 20, 0, 20, 4, 40, 4, 40, 0, 60, 0, 60, 11, 40, 11, 40, 7, 20, 7, 20, 11, 0, 11));
+
+                DiamondCut(bench, 4.0, 1.5);
+
+                Assert.Equal(1, shape.FillCount());
+                Assert.Contains(shape.GetFill(0), s => Math.Abs(s.Z1 + 1.5) < 1e-6 && s.P1.X < 20);
+                Assert.Contains(shape.GetFill(0), s => Math.Abs(s.Z1 + 1.5) < 1e-6 && s.P1.X > 40);
             }
         }
 
