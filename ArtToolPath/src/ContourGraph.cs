@@ -375,10 +375,13 @@ sealed class ContourGraph {
                 subDict = new Dictionary<GraphNode, IList<KeyValuePair<IList<DSegment2D>, IList<DSegment2D>>>>();
                 hatches.Add(start, subDict);
             }
-            // Iterates a copy because splicing a chain rewrites start.Neighbors.
+            // Iterates a copy because splicing a chain rewrites start.Neighbors. Only the ends
+            // stored before this loop were stored from the other end; a chain walked below may
+            // end at a neighbor that start also reaches by a direct edge.
+            HashSet<GraphNode> storedFromOtherEnd = new HashSet<GraphNode>(subDict.Keys);
             foreach (GraphNode nextNode in new List<GraphNode>(start.Neighbors)) {
                 // Skips chains already stored from the other end through the mirrored entry.
-                if (subDict.ContainsKey(nextNode)) {
+                if (storedFromOtherEnd.Contains(nextNode)) {
                     continue;
                 }
                 // A neighbor spliced out earlier in this loop is no longer in lookup and is

@@ -230,6 +230,25 @@ namespace ToolShop.Tests
             }
         }
 
+        // A half disc's straight side ramps down to a straight run along the bottom, between the
+        // two corners' ramps, besides the run around the arc's side.
+        [Fact]
+        public void DiamondCutOfAHalfDiscRunsAlongTheBottomOfItsStraightSide()
+        {
+            using (ToolPathBench bench = Bench())
+            {
+                ClosedShape shape = bench.Shape(new List<DSegment2D> {
+                    new DLine2D(-20, 0, 20, 0),
+                    new DArc2D(new DPoint2D(0, 0), 20, 0, Math.PI) });
+
+                DiamondCut(bench, 4.0, 2.0);
+
+                Assert.Equal(1, shape.FillCount());
+                Assert.Contains(shape.GetFill(0), s => Math.Abs(s.P1.Y - 2) < 1e-6 && Math.Abs(s.P2.Y - 2) < 1e-6
+                    && Math.Abs(s.Z1 + 2) < 1e-6 && Math.Abs(s.Z2 + 2) < 1e-6 && Math.Abs(s.P1.X - s.P2.X) > 35);
+            }
+        }
+
         // Two lobes joined by a neck narrower than the cut: two of the ramps around the neck start
         // from the same corner of the outline, and the cut is still added, down to the bottom of
         // both lobes.
