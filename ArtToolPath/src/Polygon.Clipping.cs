@@ -775,9 +775,15 @@ internal sealed partial class Polygon
                     // The split node takes the chosen branch and the first neighbour, which leaves
                     // the original node with the remaining edges. Index branchIndex is removed
                     // before index 0, and branchIndex is always at least 1, so both removals hit
-                    // the intended entries.
+                    // the intended entries. The two neighbours link back to the split node, which
+                    // joins the graph.
                     splitNode.Neighbors.Add(entry.Value.Neighbors[branchIndex]);
                     splitNode.Neighbors.Add(entry.Value.Neighbors[0]);
+                    foreach (ContourGraph.GraphNode moved in splitNode.Neighbors)
+                    {
+                        moved.Neighbors[moved.Neighbors.IndexOf(entry.Value)] = splitNode;
+                    }
+                    nodes.Add(splitPosition, splitNode);
                     entry.Value.Neighbors.RemoveAt(branchIndex);
                     entry.Value.Neighbors.RemoveAt(0);
                 }

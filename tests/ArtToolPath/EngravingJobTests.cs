@@ -267,6 +267,26 @@ namespace ToolShop.Tests
             }
         }
 
+        // Two lobes joined by a neck whose ridge lies exactly at the cut's depth: the flat
+        // bottoms of both lobes, which touch along the ridge, are cleared by the fill.
+        [Fact]
+        public void DiamondCutClearsBothLobesWhoseBottomsTouchAlongTheNeck()
+        {
+            using (ToolPathBench bench = Bench())
+            {
+                ClosedShape shape = bench.Shape(Outline(0, 17, 20, 17, 20, 9, 40, 9, 40, 17, 60, 17, 60, 0, 40, 0, 40, 8, 20, 8, 20, 0, 0, 0));
+
+                DiamondCut(bench, 4.0, 0.5);
+
+                Assert.Equal(1, shape.FillCount());
+                // Fill lines lie across the lobes, inside their bottoms' outlines (y 0.5 to 16.5).
+                Func<DSegment2D, bool> fillLine = s => Math.Abs(s.Z1 + 0.5) < 1e-6 && Math.Abs(s.Z2 + 0.5) < 1e-6
+                    && s.P1.Y == s.P2.Y && s.P1.Y > 1 && s.P1.Y < 16 && s.P1.Y != 8.5;
+                Assert.Contains(shape.GetFill(0), s => fillLine(s) && s.P1.X < 20 && s.P2.X < 20);
+                Assert.Contains(shape.GetFill(0), s => fillLine(s) && s.P1.X > 40 && s.P2.X > 40);
+            }
+        }
+
         // Text toolpathing (TOOLPATHGEOMETRY, as the host's ribbon sends it) shows the
         // toolpathing dialog with the changer's printing tool; OK lays one line along each
         // selected text, from its base point, as long as the text printed with that tool.
