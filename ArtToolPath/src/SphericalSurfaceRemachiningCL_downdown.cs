@@ -97,11 +97,11 @@ internal sealed class ContourGraph {
                 item.Neighbours.Add(previous);
             }
             if (loop.GetPoints().Count > 1) {
-                // Only loops whose first two points both lie on the layer are indexed, and
-                // Dictionary.Add throws if two such loops share the same first or second node.
+                // Only loops whose first two points both lie on the layer are indexed; if two
+                // such loops share the same first or second node, the later one is kept.
                 if ((loop.GetPoints()[0].Z == z_Level) && (loop.GetPoints()[1].Z == z_Level)) {
-                    loopsBySecondPoint.Add(nodesByPoint[loop.GetPoints()[1]], loop);
-                    loopsByFirstPoint.Add(nodesByPoint[loop.GetPoints()[0]], loop);
+                    loopsBySecondPoint[nodesByPoint[loop.GetPoints()[1]]] = loop;
+                    loopsByFirstPoint[nodesByPoint[loop.GetPoints()[0]]] = loop;
                 }
             }
         }
@@ -337,10 +337,12 @@ internal sealed class ContourGraph {
                     dictionary = segmentPairs[startNode];
                 }
                 // Iterates a copy, because splicing inner nodes below rewrites startNode's
-                // neighbour list.
+                // neighbour list. Only the ends stored before this loop were stored from the
+                // other end; a chain traced below may end at a neighbour also reached directly.
+                HashSet<GraphNode> storedFromOtherEnd = new HashSet<GraphNode>(dictionary.Keys);
                 foreach (GraphNode neighbour in new List<GraphNode>(startNode.Neighbours))
                 {
-                    if (dictionary.ContainsKey(neighbour))
+                    if (storedFromOtherEnd.Contains(neighbour))
                     {
                         continue;
                     }
