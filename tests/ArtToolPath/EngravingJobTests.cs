@@ -33,11 +33,17 @@ namespace ToolShop.Tests
         /// Runs the job behind the button and answers the engraving dialog: once its Load (which
         /// pumps messages while it reads the templates) has given it a strategy, the strategy is
         /// set and OK clicked; other windows are closed, so the test fails instead of waiting.
-        /// Then waits for the background work, which gives the view its input back when it ends.
+        /// Then waits for the background work, which gives the view its input back when it ends;
+        /// windows the work opens are closed as well.
         /// </summary>
         private static List<Form> OkInTheEngravingDialog(ToolPathBench bench, string handler, Action<EngravingStrategy> settings)
         {
-            List<Form> shown = Dialogs.Answer(() => bench.Click(handler), f =>
+            ArtDisplay.FormDisplay view = (ArtDisplay.FormDisplay)bench.Host.Form.GetModuleWindow("VIEW");
+            List<Form> shown = Dialogs.Answer(() =>
+            {
+                bench.Click(handler);
+                Assert.True(Host.WaitFor(() => view.Art3D.Enabled));
+            }, f =>
             {
                 ArtToolPath.DynEngravingForm dialog = f as ArtToolPath.DynEngravingForm;
                 if (dialog == null)
@@ -58,8 +64,6 @@ namespace ToolShop.Tests
                 loaded.Start();
                 return true;
             });
-            ArtDisplay.FormDisplay view = (ArtDisplay.FormDisplay)bench.Host.Form.GetModuleWindow("VIEW");
-            Assert.True(Host.WaitFor(() => view.Art3D.Enabled));
             Assert.Empty(bench.Host.Errors);
             return shown;
         }
@@ -284,6 +288,29 @@ namespace ToolShop.Tests
                     && s.P1.Y == s.P2.Y && s.P1.Y > 1 && s.P1.Y < 16 && s.P1.Y != 8.5;
                 Assert.Contains(shape.GetFill(0), s => fillLine(s) && s.P1.X < 20 && s.P2.X < 20);
                 Assert.Contains(shape.GetFill(0), s => fillLine(s) && s.P1.X > 40 && s.P2.X > 40);
+            }
+        }
+
+        // A diamond cut that the tool cannot make (a depth of 0 does not go into the material)
+        // is reported in a message box, and the shape is left without a cut.
+        [Fact]
+        public void DiamondCutThatCannotBeMadeIsReported()
+        {
+            using (ToolPathBench bench = Bench())
+            {
+                ClosedShape shape = bench.Shape(Shapes.Square(0, 0, 40));
+                SaveVBit();
+
+                List<Form> shown = OkInTheEngravingDialog(bench, "StartDiamondCut", strategy =>
+                {
+                    strategy.DepthReference = ToolpathingStrategy.DepthRelativeLocation.FromSurface;
+                    Set(strategy.Tool, ToolParameter.CutWidth, 4.0);
+                    Set(strategy.Tool, ToolParameter.Depth, 0.0);
+                });
+
+                Assert.Equal(2, shown.Count);
+                Assert.Equal("MessageBoxForm", shown[1].GetType().Name);
+                Assert.Equal(0, shape.FillCount());
             }
         }
 

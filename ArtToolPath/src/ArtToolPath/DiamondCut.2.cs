@@ -217,7 +217,12 @@ namespace ArtToolPath
                     m_db.AddCleanupPassToolPath(entity, cleanupEngrave, subEngrave);
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                // The shape keeps what was added before the failure; the user is told, and the
+                // remaining shapes are still cut.
+                ArtMessageBox.MessageBoxEx.Show(ex.Message, StringLookup.fl(1654182241));
+            }
         }
 
         public IList<DSegment2D> GetFaces(ClosedShape entity, bool isCleanupPass, EngravingStrategy strategy)

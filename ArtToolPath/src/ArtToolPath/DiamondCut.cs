@@ -232,9 +232,11 @@ namespace ArtToolPath
 					}
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				// Something went wrong
+				// The shape keeps what was added before the failure; the user is told, and the
+				// remaining shapes are still cut.
+				ArtMessageBox.MessageBoxEx.Show(ex.Message, StringLookup.wa(-147096911));
 			} 
 		}
 
