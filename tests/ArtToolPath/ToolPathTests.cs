@@ -315,6 +315,37 @@ namespace ToolShop.Tests
             }
         }
 
+        // When the saved tool defaults cannot be read as the tool defaults dialog opens (another
+        // program holds the file), the dialog says so, and OK (then Cancel) leaves them as saved
+        // instead of saving the empty dialog over them.
+        [Fact]
+        public void ToolDefaultsThatCannotBeReadAreNotOverwrittenOnOk()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                SaveRouterDefaults("Router 6");
+                Host.Forget(typeof(ToolDefaults), "currentDefaults");
+                FileStream held = new FileStream(Globals.GetFullPath("ToolDefaults.soap"), FileMode.Open, FileAccess.Read, FileShare.None);
+                List<Form> shown;
+                // The other program lets go of the file once the dialog is open.
+                using (ArtToolPath.DynToolDefaultsForm2 dialog = new ArtToolPath.DynToolDefaultsForm2(bench.Db, (ArtDisplay.FormDisplay)bench.Host.Form.GetModuleWindow("VIEW")))
+                {
+                    dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        held.Dispose();
+                        ((Button)Field(dialog, "okButton")).PerformClick();
+                        ((Button)Field(dialog, "cancelButton")).PerformClick();
+                    }));
+                    shown = Dialogs.Answer(() => dialog.ShowDialog(), f => f != dialog && Dialogs.Press(f, "OK"));
+                }
+                held.Dispose();
+
+                Host.Forget(typeof(ToolDefaults), "currentDefaults");
+                Assert.True(ToolDefaults.GetDefaults().ContainsKey("Router 6"));
+                Assert.Contains(shown, f => f.GetType().Name == "MessageBoxForm");
+            }
+        }
+
         // In the tool changer dialog, deleting a tool that a toolpath uses and adding the same
         // number again before OK leaves the toolpath in place.
         [Fact]

@@ -1726,9 +1726,10 @@ namespace ArtToolPath
 
         /// <summary>
         /// This loads the defaults and the type definitions. If either load throws, it falls back
-        /// to an empty set, so the form still opens. The shield is added to OK only for a non-admin
-        /// user on Vista or later when the tool shop folder is under Program Files, because saving
-        /// there needs elevation.
+        /// to an empty set, so the form still opens. If the defaults fail, the error is shown and
+        /// OK is disabled, since it would save the empty set over them. The shield is added to OK
+        /// only for a non-admin user on Vista or later when the tool shop folder is under Program
+        /// Files, because saving there needs elevation.
         /// </summary>
         private void StrategyLoad(object sender, EventArgs e)
         {
@@ -1744,8 +1745,10 @@ namespace ArtToolPath
             {
                 dctDefaults = ToolDefaults.GetDefaults();
             }
-            catch
+            catch (Exception exc)
             {
+                ArtMessageBox.MessageBoxEx.Show(exc.Message, StringLookup.fl(1654177434), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                m_btn_ok.Enabled = false;
                 dctDefaults = new Dictionary<string, ToolDefaults>();
             }
 

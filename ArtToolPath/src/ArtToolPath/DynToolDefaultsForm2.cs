@@ -2065,13 +2065,16 @@ namespace ArtToolPath
             }
             IDictionary<string, ToolDefaults> restore;
             // If either file fails to load, an empty collection is used instead, so the dialog
-            // still opens.
+            // still opens. If the tool defaults fail, the error is shown and OK is disabled, since
+            // it would save the empty collection over them.
             try
             {
                 restore = ToolDefaults.GetDefaults();
             }
-            catch
+            catch ( Exception exception )
             {
+                ArtMessageBox.MessageBoxEx.Show( exception.Message, "DynToolDefaultsForm2Title3", MessageBoxButtons.OK, MessageBoxIcon.Error );
+                okButton.Enabled = false;
                 restore = new Dictionary<string, ToolDefaults>( );
             }
             try
