@@ -576,6 +576,48 @@ namespace ToolShop.Tests
             }
         }
 
+        // A new toolpathing template (LAUNCHTOOLPATHTEMPLATECATEGORY, the dialog without OK):
+        // Save... stores it under the name typed, and it is still there after Cancel, the
+        // dialog's only way out, on the next start.
+        [Fact]
+        public void NewTemplateToolpathDialogKeepsTheTemplateSaved()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                SaveChanger(1, "Router 6", SaveRouterDefaults("Router 6"));
+
+                List<Form> shown = Dialogs.Answer(() => bench.Execute("ToolPath:LaunchToolpathTemplateCategory " + (int)TemplateCategory.PlasmaOrRouting + ", 0, Router 6, 6"), f =>
+                {
+                    if (f is ArtToolPath.DynTemplateNameInput)
+                    {
+                        ((TextBox)Field(f, "nameTextBox")).Text = "Profile 2mm";
+                        f.BeginInvoke((MethodInvoker)(() => ((Button)f.AcceptButton).PerformClick()));
+                    }
+                    else if (f is ArtToolPath.DynTemplateForm2)
+                    {
+                        Timer loaded = new Timer();
+                        loaded.Interval = 100;
+                        loaded.Tick += (o, e) =>
+                        {
+                            loaded.Dispose();
+                            ((Button)Field(f, "chooseLayerButton")).PerformClick();
+                            ((Button)Field(f, "cancelButton")).PerformClick();
+                        };
+                        loaded.Start();
+                    }
+                    else
+                    {
+                        f.Close();
+                    }
+                    return false;
+                });
+
+                Assert.IsType<ArtToolPath.DynTemplateNameInput>(shown[1]);
+                Host.Forget(typeof(AllTemplates), "masterTemplates");
+                Assert.True(AllTemplates.LoadToolpathingTemplates().Templates.ContainsKey("Profile 2mm"));
+            }
+        }
+
         // Editing the toolpaths of the selection (the module's edit button) opens the toolpathing
         // dialog on the strategy they were made with; OK re-toolpaths them with what it holds.
         [Fact]

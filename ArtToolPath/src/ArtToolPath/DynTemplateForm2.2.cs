@@ -369,6 +369,11 @@ namespace ArtToolPath
                             templateComboBox.SelectedIndex = index;
                     }
 
+                    // In new-template mode OK is hidden and Cancel is the only way out, so the
+                    // templates are written here, with the one just saved.
+                    if (NewTemplate)
+                        SaveTemplates();
+
                     // write 'ToolpathingTemplate' to 'TemplateData' and 'Layers'
                     if (SettingsData.Globals.IsATPLoaded)
                     {

@@ -513,6 +513,13 @@ namespace ArtToolPath
                         }
                     }
 
+                    // In new-template mode OK is hidden and Cancel is the only way out, so the
+                    // templates are written here, with the one just saved.
+                    if (NewTemplate)
+                    {
+                        Save();
+                    }
+
                     if (Globals.IsATPLoaded)
                     {
                         this.cancelButton.Text =
@@ -1208,7 +1215,7 @@ namespace ArtToolPath
 
             // Templates and dialog size are written only on an OK close. Cancel, Escape and the
             // Drill Points button leave the stored template set unchanged, including any deletions
-            // made in this session.
+            // made in this session (in new-template mode Save... has already written it).
             if (m_CloseOkay)
             {
                 Settings.Default.SizeSetting = this.Size;
