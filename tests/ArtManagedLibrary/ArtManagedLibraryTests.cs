@@ -62,6 +62,19 @@ namespace ToolShop.Tests
             Assert.True(done.IsSet, "the background work did not finish");
         }
 
+        // Imports the NC file through the parser's background work and gives its completion.
+        private static RunWorkerCompletedEventArgs ImportCnc(ArtTSDataBase db, string file)
+        {
+            CNCParser parser = new CNCParser(db);
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            RunWorkerCompletedEventArgs result = null;
+            parser.runWorkerCompleted += (s, e) => { result = e; done.Set(); };
+
+            Assert.True(parser.ParseCNCInput(file));
+            Wait(done);
+            return result;
+        }
+
         private static ArtTSDataBase ReadDxf(string file)
         {
             ArtTSDataBase db = new ArtTSDataBase();
@@ -245,13 +258,7 @@ namespace ToolShop.Tests
                 "G91", "G1 X-20", "G90", "G1 X0 Y0", "G0 Z5",
                 "G0 X50 Y50", "G1 Z-1", "G91.1", "G2 X60 Y50 I5 J0", "G0 Z5" });
             ArtTSDataBase db = new ArtTSDataBase();
-            CNCParser parser = new CNCParser(db);
-            ManualResetEventSlim done = new ManualResetEventSlim();
-            RunWorkerCompletedEventArgs result = null;
-            parser.runWorkerCompleted += (s, e) => { result = e; done.Set(); };
-
-            Assert.True(parser.ParseCNCInput(file));
-            Wait(done);
+            RunWorkerCompletedEventArgs result = ImportCnc(db, file);
 
             Assert.Null(result.Error);
             Assert.True((bool)result.Result);
@@ -277,13 +284,7 @@ namespace ToolShop.Tests
                 "G70 G90 G90.1", "G0 X0 Y0 Z0.2", "G1 Z-0.1", "G1 X1", "G2 X2 Y0 I1.5 J0", "G0 Z0.2",
                 "G71", "G0 X100 Y0", "G1 Z-1", "G1 X150", "G0 Z5" });
             ArtTSDataBase db = new ArtTSDataBase();
-            CNCParser parser = new CNCParser(db);
-            ManualResetEventSlim done = new ManualResetEventSlim();
-            RunWorkerCompletedEventArgs result = null;
-            parser.runWorkerCompleted += (s, e) => { result = e; done.Set(); };
-
-            Assert.True(parser.ParseCNCInput(file));
-            Wait(done);
+            RunWorkerCompletedEventArgs result = ImportCnc(db, file);
 
             Assert.Null(result.Error);
             Assert.Equal(2, db.Entities.Count);
