@@ -550,13 +550,13 @@ namespace SettingsData
             unitNpostfix = unitNpostfix.Trim();
 
             Match m;
-            // Accepts numbers such as ".5", "5", "5." and "1e3", then optional spaces and a unit,
+            // Accepts numbers such as "-.5", "5", "5." and "1e3", then optional spaces and a unit,
             // ignoring case. Only the end is anchored, so the match is the trailing number and
-            // unit.
-            m = Regex.Match(unitNpostfix, @"(\.\d+|\d+(\.\d*)?([eE][-+]?\d+)?)(\s*)(mm|cm|m|mil|thou|in|inch|inches|ft|feet)$", RegexOptions.IgnoreCase);
+            // unit. The number has a decimal point, so it is read in the invariant culture.
+            m = Regex.Match(unitNpostfix, @"([-+]?\.\d+|[-+]?\d+(\.\d*)?([eE][-+]?\d+)?)(\s*)(mm|cm|m|mil|thou|in|inch|inches|ft|feet)$", RegexOptions.IgnoreCase);
 
             if (m.Success)
-                return new KeyValuePair<double, string>(double.Parse(m.Groups[1].Value.ToString()), m.Groups[5].Value.ToString());
+                return new KeyValuePair<double, string>(double.Parse(m.Groups[1].Value.ToString(), CultureInfo.InvariantCulture), m.Groups[5].Value.ToString());
             else
             {
                 // The default pair has a null Value, which callers treat as no unit found.
