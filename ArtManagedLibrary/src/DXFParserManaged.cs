@@ -209,27 +209,13 @@ namespace ArtManagedLibrary
         }
 
         /// <summary>
-        /// Holes and open contours of a closed shape are yielded before the shape itself.
-        /// WriteObject also writes them after the shape's own segments, so they can appear twice in
-        /// the output.
+        /// Only the top-level entities are yielded: WriteObject writes a closed shape's holes and
+        /// open contours after the shape's own segments.
         /// </summary>
         private static IEnumerable<Entity> EntityExportList(ArtTSDataBase m_pdataSet)
         {
             foreach (Entity e in m_pdataSet.Entities)
             {
-                if (e is ClosedShape)
-                {
-                    ClosedShape cs = (ClosedShape)e;
-                    foreach (ClosedShape h in cs.Holes)
-                    {
-                        yield return h;
-                    }
-                    foreach (OpenContour ch in cs.OpenContours)
-                    {
-                        yield return ch;
-                    }
-                }
-
                 yield return e;
             }
         }

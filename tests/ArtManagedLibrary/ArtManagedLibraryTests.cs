@@ -175,6 +175,27 @@ namespace ToolShop.Tests
             Assert.Equal(turn.Bounds.XMax, arc.Bounds.XMax, 6);
         }
 
+        // A square with a hole and an open contour inside it is written once each: four lines
+        // for the square, four for the hole and one for the contour.
+        [Fact]
+        public void DxfExportWritesAShapesHoleAndContourOnce()
+        {
+            ArtTSDataBase db = new ArtTSDataBase();
+            ClosedShape outer = new ClosedShape(Square(0, 0, 40));
+            ClosedShape hole = new ClosedShape(Square(10, 10, 10));
+            OpenContour contour = new OpenContour(new List<DSegment2D> { new DLine3D(25, 25, 0, 35, 25, 0) });
+            db.Add(outer);
+            db.Add(hole);
+            db.Add(contour);
+            db.AddChildElement(outer, hole);
+            db.AddChildElement(outer, contour);
+            string file = folder.File("holes-export.dxf");
+
+            DXFParserManaged.WriteToDXF(db, file, false);
+
+            Assert.Equal(9, File.ReadAllLines(file).Count(l => l.Trim() == "LINE"));
+        }
+
         private static void InCulture(string name, Action action)
         {
             CultureInfo saved = Thread.CurrentThread.CurrentCulture;
