@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 using Xunit;
 
@@ -70,6 +73,29 @@ namespace ToolShop.Tests
                 Assert.Single(seen.OfType<PrintPreviewDialog>());
                 Assert.IsType<SheetPrintDocument>(document);
                 Assert.Null(host.Get("activePrintDocument"));
+            }
+        }
+
+        // A report page that cannot be drawn (its layout asks for a barcode kind the program
+        // does not know) is not printed in silence: the failure is shown. With no printer here,
+        // the page is drawn onto a bitmap.
+        [Fact]
+        public void AReportPageThatCannotBeDrawnIsReported()
+        {
+            using (Host host = new Host("ArtDisplay.dll"))
+            using (Bitmap page = new Bitmap(850, 1100))
+            using (Graphics graphics = Graphics.FromImage(page))
+            {
+                string layout = host.Folder.File("report.pat");
+                File.WriteAllText(layout, "<NewDataSet><Pages><KindTag>barcode-Code128-FILENAME</KindTag><Categories>Image</Categories><Source>Image</Source><LeftPosition>0</LeftPosition><TopPosition>0</TopPosition><Width>100</Width><Height>20</Height></Pages></NewDataSet>");
+                host.Form.NstRptSaveFile = layout;
+                SheetPrintDocument document = new SheetPrintDocument(host.Form, (PrintingSettings)host.Call("NestReportPrintingSettings"), null, SettingsData.PrintMode.nest);
+                document.SetDatabase(host.Database);
+                PrintPageEventArgs args = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), document.DefaultPageSettings);
+                var seen = Dialogs.Answer(() => typeof(SheetPrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(document, new object[] { args }),
+                    f => { Dialogs.Press(f, "OK"); return true; });
+                Assert.Equal("MessageBoxForm", seen.Single().GetType().Name);
+                Assert.Equal("Nest Report", seen.Single().Text);
             }
         }
     }

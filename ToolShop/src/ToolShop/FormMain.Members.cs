@@ -182,8 +182,8 @@ namespace ToolShop
 		private const string S_Npr = ".NPR";
 		private const string S_DXT = ".DXT";
 
-		private const string sNestReport = "Nest Report";
-		private const string sPrintError = "The report could not be printed.";
+		internal const string sNestReport = "Nest Report";
+		internal const string sPrintError = "The report could not be printed.";
 		private const string sSharptPrintPreviewCaption = "Nest Report Preview";
 		private const string sSharptPrintPreviewCaptionMatList = "Material List Preview";
 		private const string strWouldYouLikeToAppend = "Would you like to add the file to the current job? Choose No to open it as a new job.";

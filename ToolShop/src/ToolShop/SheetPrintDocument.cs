@@ -221,11 +221,11 @@ namespace ToolShop
 
         private void FinishedPrinting(object sender, RunWorkerCompletedEventArgs e)
         {
-            // This runs whether the worker finished or threw. The exception in e.Error is not
-            // rethrown, so a page whose generation failed still prints whatever was drawn before
-            // the failure.
+            // This runs whether the worker finished or threw. A page whose generation failed
+            // still prints whatever was drawn before the failure, and the failure is shown.
             parent.ShowProgressBar(false);
-            bool worked = (e.Error == null);
+            if (e.Error != null)
+                parent.ShowErrorFormWithException(FormMain.sPrintError, FormMain.sNestReport, e.Error);
             printing = false;
         }
 
@@ -878,7 +878,7 @@ namespace ToolShop
                         {
                             string customText = ReportText(refInfo[2], dat);
                             // Enum.Parse is outside the try, so an unknown symbology name ends the
-                            // whole worker run. FinishedPrinting then discards the error, and the
+                            // whole worker run. FinishedPrinting then shows the error, and the
                             // rows after this one are not drawn.
                             BarcodeSymbology barcodeType = (BarcodeSymbology)Enum.Parse(typeof(BarcodeSymbology), refInfo[1], true);
 
