@@ -346,6 +346,44 @@ namespace ToolShop.Tests
             }
         }
 
+        // In the tool defaults dialog, the menu of a category converts the defaults of that
+        // category to the tool type picked; the defaults of the other categories stay as they are.
+        [Fact]
+        public void ConvertingACategoryOfToolDefaultsLeavesTheOtherCategories()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                List<ToolParameter> router = new List<ToolParameter> { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate };
+                ToolTypes types = new ToolTypes();
+                types.CurrentToolTypes.Add("Router", router);
+                types.CurrentToolTypes.Add("Drill", router.Concat(new[] { ToolParameter.IsDrillingTool }).ToList());
+                types.CurrentToolTypes.Add("Thread drill", router.Concat(new[] { ToolParameter.IsDrillingTool, ToolParameter.ThreadPitch }).ToList());
+                ToolTypeBuilder.SaveToolTypes(types);
+                SaveRouterDefaults("Router 6");
+                IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
+                all["Drill 3"] = new ToolDefaults("Drill 3", types.CurrentToolTypes["Drill"]);
+                ToolDefaults.SaveDefaults(all);
+
+                using (ArtToolPath.DynToolDefaultsForm2 dialog = new ArtToolPath.DynToolDefaultsForm2(bench.Db, (ArtDisplay.FormDisplay)bench.Host.Form.GetModuleWindow("VIEW")))
+                {
+                    // The Router category's menu: Thread drill, then OK.
+                    dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        TreeView list = (TreeView)Field(Field(dialog, "sortedListControl1"), "treeViewList");
+                        ContextMenu menu = list.Nodes["Router"].ContextMenu;
+                        typeof(ContextMenu).GetMethod("OnPopup", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(menu, new object[] { EventArgs.Empty });
+                        menu.MenuItems[0].MenuItems.Cast<MenuItem>().Single(item => item.Text == "Thread drill").PerformClick();
+                        ((Button)Field(dialog, "okButton")).PerformClick();
+                    }));
+                    Dialogs.Answer(() => dialog.ShowDialog(), f => false);
+                }
+
+                Host.Forget(typeof(ToolDefaults), "currentDefaults");
+                Assert.True(ToolDefaults.GetDefaults()["Router 6"].IndexOf(ToolParameter.ThreadPitch.Name) >= 0);
+                Assert.Equal(-1, ToolDefaults.GetDefaults()["Drill 3"].IndexOf(ToolParameter.ThreadPitch.Name));
+            }
+        }
+
         // In the tool changer dialog, deleting a tool that a toolpath uses and adding the same
         // number again before OK leaves the toolpath in place.
         [Fact]

@@ -365,14 +365,16 @@ namespace ArtToolPath
             });
 
             // This builds the menu for a category node. For every other type, it lists the tools
-            // that can convert to it, and choosing the type converts all of them. Types that no
-            // tool can reach get no entry. The loop goes over every tool in the working set, not
-            // only those in this category.
+            // of this category that can convert to it, and choosing the type converts all of them.
+            // Types that no tool can reach get no entry.
             m_svccPropertyGrid.CategoryContextMenuPopup += new Action<KeyValuePair<string, ContextMenu>>(delegate(KeyValuePair<string, ContextMenu> e)
             {
                 e.Value.MenuItems.Clear();
 
                 string strCurrentCategory = e.Key;
+                // Tools of unknown type are listed under UnknownCategoryName, while GetCategoryFor
+                // gives them an empty string.
+                string strToolCategory = strCurrentCategory == m_svccPropertyGrid.UnknownCategoryName ? string.Empty : strCurrentCategory;
 
                 Dictionary<string, List<string>> dctAssignments = new Dictionary<string, List<string>>();
                 foreach (KeyValuePair<string, IList<ToolParameter>> kvp in m_dctTools.CurrentToolTypes)
@@ -383,7 +385,7 @@ namespace ArtToolPath
                     lstVals = new List<string>();
                     foreach (KeyValuePair<string, ToolDefaults> kvp2 in m_dctGdToolDefaults)
                     {
-                        if (ToolTypeBuilder.CanConvertTo(kvp2.Value.Parameters, kvp.Value))
+                        if (GetCategoryFor(kvp2.Key) == strToolCategory && ToolTypeBuilder.CanConvertTo(kvp2.Value.Parameters, kvp.Value))
                             lstVals.Add(kvp2.Key);
                     }
 

@@ -474,7 +474,7 @@ namespace ArtToolPath
                     List<string> names = new List<string>();
                     foreach ( KeyValuePair<string,ToolDefaults> scan in mSaveOut )
                     {
-                        if ( ToolTypeBuilder.CanConvertTo( scan.Value.Parameters, vp.Value ) )
+                        if ( DetermineCategoryName( scan.Key ) == name && ToolTypeBuilder.CanConvertTo( scan.Value.Parameters, vp.Value ) )
                         {
                             names.Add( scan.Key );
                         }
