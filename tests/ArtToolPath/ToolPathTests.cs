@@ -384,6 +384,46 @@ namespace ToolShop.Tests
             }
         }
 
+        // Editing in the tool defaults dialog the defaults of the current toolpathing strategy's
+        // prepiercing tool rebuilds that tool from their prepiercing values: a shared setting
+        // (the maximum Z feed rate) takes its prepiercing value, not the normal one.
+        [Fact]
+        public void EditingToolDefaultsRebuildsTheCurrentPrepiercingToolFromItsPrepiercingValues()
+        {
+            using (ToolPathBench bench = new ToolPathBench())
+            {
+                ToolDefaults plasma = new ToolDefaults("Plasma", new[] { ToolParameter.ToolName, ToolParameter.ToolNumber, ToolParameter.CutWidth, ToolParameter.XYFeedRate, ToolParameter.ZFeedRate, ToolParameter.MaxZFeedRate });
+                int maxZFeedRate = plasma.IndexOf(ToolParameter.MaxZFeedRate.Name);
+                plasma.NormalDefaults[maxZFeedRate] = 100.0;
+                plasma.PrepiercingDefaults[maxZFeedRate] = 50.0;
+                IDictionary<string, ToolDefaults> all = ToolDefaults.GetDefaults();
+                all["Plasma"] = plasma;
+                ToolDefaults.SaveDefaults(all);
+                SaveChanger(2, "Plasma", plasma);
+                ToolpathingStrategy current = AllTemplates.LoadToolpathingTemplates().CurrentStrategy;
+                current.HasPrePiercing = true;
+                current.PrepiercingToolChangerNumber = 2;
+                current.PrepiercingTool = ToolTypeBuilder.GenerateTool(plasma, true);
+
+                using (ArtToolPath.DynToolDefaultsForm2 dialog = new ArtToolPath.DynToolDefaultsForm2(bench.Db, (ArtDisplay.FormDisplay)bench.Host.Form.GetModuleWindow("VIEW")))
+                {
+                    // Plasma's cut width is changed in the grid, then OK.
+                    dialog.Shown += (o, e) => dialog.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        TreeView list = (TreeView)Field(Field(dialog, "sortedListControl1"), "treeViewList");
+                        list.SelectedNode = list.Nodes.Find("Plasma", true).Single();
+                        object grid = ((ArtControlLibrary.TabbedPropertyGrid)Field(dialog, "tabbedPropertyGrid1")).SelectedObject;
+                        grid.GetType().GetProperty(ToolParameter.CutWidth.Name).SetValue(grid, 3.0);
+                        ((Button)Field(dialog, "okButton")).PerformClick();
+                    }));
+                    Dialogs.Answer(() => dialog.ShowDialog(), f => false);
+                }
+
+                object prepiercing = AllTemplates.LoadToolpathingTemplates().CurrentStrategy.PrepiercingTool;
+                Assert.Equal(50.0, ToolParameter.GetPropertyValue(prepiercing, ToolParameter.MaxZFeedRate.Name, typeof(double)));
+            }
+        }
+
         // In the tool changer dialog, deleting a tool that a toolpath uses and adding the same
         // number again before OK leaves the toolpath in place.
         [Fact]

@@ -1526,12 +1526,12 @@ namespace ArtToolPath
                             case ChangeAction.ItemCategoryChanged:
                                 trq.Type = ToolpathingTemplateChangeType.ReplacePrepiercingTemplate;
                                 req.SetDescription(StringLookup.fl(1654175835));
-                                trq.Tool = ToolTypeBuilder.GenerateTool(d, false);
+                                trq.Tool = ToolTypeBuilder.GenerateTool(d, true);
                                 break;
                             default:
                                 trq.Type = ToolpathingTemplateChangeType.SetPrepiercingTemplate;
                                 req.SetDescription(StringLookup.fl(1654175835));
-                                trq.Tool = ToolTypeBuilder.GenerateTool(d, false);
+                                trq.Tool = ToolTypeBuilder.GenerateTool(d, true);
                                 break;
                         }
 

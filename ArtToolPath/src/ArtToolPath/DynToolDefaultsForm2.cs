@@ -1490,14 +1490,14 @@ namespace ArtToolPath
                     case ChangeKind.Convert:
                         ld.Type = ToolpathingTemplateChangeType.UpgradePPToolInTemplate;
                         change.SetDisplayText( "Modified Current Toolpath Prepiercing" );
-                        ld.Tool = ToolTypeBuilder.GenerateTool( values, false );
+                        ld.Tool = ToolTypeBuilder.GenerateTool( values, true );
                         EnactParameterProcedure( ld.Strategy.PrepiercingTool, values, ld.Tool );
                         break;
                     case ChangeKind.Set:
                     default:
                         ld.Type = ToolpathingTemplateChangeType.ReplacePPToolInTemplate;
                         change.SetDisplayText( "Modified Current Toolpath Prepiercing" );
-                        ld.Tool = ToolTypeBuilder.GenerateTool( values, false );
+                        ld.Tool = ToolTypeBuilder.GenerateTool( values, true );
                         EnactParameterProcedure( ld.Strategy.PrepiercingTool, values, ld.Tool );
                         break;
                 }
