@@ -802,6 +802,11 @@ namespace SettingsData
                         this.AddWorkSheet(kvp.Key, modifiableMaterial);
                 }
 
+                // A saved set without a sheet 1 keeps its own numbers, so the sheet 1 made by the
+                // reset goes back to stock.
+                if (numTimesDeleted > 0 && !newWorksheetMaterials.ContainsKey(1))
+                    Globals.MdiParent.Invoke(new Action<int>(DeleteWorkSheet), 1);
+
             return true;
         }
 

@@ -100,6 +100,21 @@ namespace ToolShop.Tests
             Assert.Equal(150, missing[0].QuantityEntered);
         }
 
+        // A job saved after its sheet 1 was deleted opens with its own sheets under their own
+        // numbers, each taking one sheet from stock.
+        [Fact]
+        public void SavedSheetsWithoutSheet1OpenAsSaved()
+        {
+            Material oak = folder.SelectMaterial("oak", 2440, 1220, 18, 5);
+            var saved = new CaldaRen.LinkedListDictionary<int, Material>();
+            saved.Add(2, new Material(oak));
+            saved.Add(3, new Material(oak));
+            using (new AtpHost())
+                Assert.True(Globals.WorksheetManager.SetWorkSheetData(new MaterialSetSaveData_1_5_0(saved)));
+            Assert.Equal(new[] { 2, 3 }, Globals.WorksheetManager.GetWorkSheets().OrderBy(n => n));
+            Assert.Equal(3, Stock(oak));
+        }
+
         // A new sheet takes the current sheet's stock while some is left, then another sheet of
         // that material and thickness, and when none is left the current sheet's material again.
         [Fact]
