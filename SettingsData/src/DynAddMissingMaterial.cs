@@ -32,7 +32,7 @@ namespace SettingsData
 		private List<WorksheetManager.QuantityMaterial> matsMissing;
 		private bool doClose;
 		private IEnumerable<WorksheetManager.QuantityMaterial> sortedMats;
-		private bool dataOKforAddMaterial;
+		private HashSet<int> rowsShortOfInventory;
 
 		/// <summary>
 		/// The list is kept, not copied, so QuantityEntered values set on close are seen by the
@@ -47,7 +47,7 @@ namespace SettingsData
 			// stay the Nth material in this order; changing a Status or the list while the dialog
 			// is open would shift that mapping.
 			sortedMats = matsMissing.Where (x => x.Status == WorksheetManager.QuantityMaterial.MaterialStatusEnum.Missing || x.Status == WorksheetManager.QuantityMaterial.MaterialStatusEnum.AddExtraQuantity).OrderBy (x => x.Name).ThenBy (x => x.Thickness).ThenBy (x => x.Width).ThenBy (x => x.Height);
-			dataOKforAddMaterial = true;
+			rowsShortOfInventory = new HashSet<int>();
 		}
 
 		private void DynAddMissingMaterial_Load (object sender, EventArgs e)
@@ -107,6 +107,7 @@ namespace SettingsData
           ComboBox cb = (ComboBox)sender1;
           NumericUpDown nud = (NumericUpDown)cb.Tag;
           Label lbl = (Label)nud.Tag;
+          this.rowsShortOfInventory.Remove(this.tableLayout.GetRow(cb));
           if (cb.SelectedIndex == 0)
           {
             lbl.Visible = false;
@@ -135,10 +136,9 @@ namespace SettingsData
                 }
                 int row = this.tableLayout.GetRow(cb);
                 int need = this.sortedMats.ElementAt(row).QuantityNeeded;
-                // This flag is only ever cleared, never set back, so one shortfall blocks closing
-                // whenever any row uses inventory.
+                // The row stays listed as short until its choice changes.
                 if (count < need)
-                  this.dataOKforAddMaterial = false;
+                  this.rowsShortOfInventory.Add(row);
               }
             }
             else
@@ -425,7 +425,7 @@ namespace SettingsData
 							}
 						}
 					}
-					if (errors && (!this.dataOKforAddMaterial))
+					if (errors && (this.rowsShortOfInventory.Count > 0))
 					{
 						MessageBoxEx.Show("This item(s) is not available in the Inventory!", "Dyn/New Material Not Specified", MessageBoxButtons.OK);
 						e.Cancel = true;

@@ -100,6 +100,37 @@ namespace ToolShop.Tests
             Assert.Equal(150, missing[0].QuantityEntered);
         }
 
+        // Inventory picked for a material the stock is short of, then changed to another choice,
+        // no longer keeps OK from taking inventory for a material the stock has enough of.
+        [Fact]
+        public void InventoryChoiceChangedAwayFromAShortageNoLongerBlocksOK()
+        {
+            Material pine = folder.SelectMaterial("pine", 2440, 1220, 18, 2);
+            var missing = new List<WorksheetManager.QuantityMaterial>
+            {
+                new WorksheetManager.QuantityMaterial(pine) { QuantityNeeded = 5 },
+                new WorksheetManager.QuantityMaterial(pine) { QuantityNeeded = 1 }
+            };
+            DialogResult result;
+            using (var dialog = new DynAddMissingMaterial(ref missing))
+            using (var answers = new DialogAnswers(f => f != dialog ? null : (Action)(() =>
+            {
+                ComboBox[] actions = DialogAnswers.Find<TableLayoutPanel>(dialog, "tableLayout").Controls.OfType<ComboBox>().ToArray();
+                actions[0].SelectedIndex = 4;
+                actions[0].SelectedIndex = 1;
+                actions[1].SelectedIndex = 4;
+                DialogAnswers.Find<Button>(dialog, "okButton").PerformClick();
+                if (dialog.Visible)
+                    DialogAnswers.Find<Button>(dialog, "button1").PerformClick();
+            })))
+            {
+                result = dialog.ShowDialog();
+                Assert.Empty(answers.Messages);
+            }
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(new[] { -1, -4 }, missing.Select(m => m.QuantityEntered));
+        }
+
         // A job saved after its sheet 1 was deleted opens with its own sheets under their own
         // numbers, each taking one sheet from stock.
         [Fact]
