@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -13,6 +12,7 @@ using CaldaRen.Dxf;
 using SettingsData;
 using SettingsData.Toolpathing;
 using Xunit;
+using static ToolShop.Tests.Cultures;
 using static ToolShop.Tests.Shapes;
 
 namespace ToolShop.Tests
@@ -194,20 +194,6 @@ namespace ToolShop.Tests
             DXFParserManaged.WriteToDXF(db, file, false);
 
             Assert.Equal(9, File.ReadAllLines(file).Count(l => l.Trim() == "LINE"));
-        }
-
-        private static void InCulture(string name, Action action)
-        {
-            CultureInfo saved = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = saved;
-            }
         }
 
         [Fact]

@@ -61,16 +61,7 @@ namespace ToolShop.Tests
             using (var host = Modules.Open(shape))
             {
                 host.Execute("SELECT:ALL\r\n");
-                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-                try
-                {
-                    host.Execute("TRANSFORM:MOVETO 500.5,250.25,0,5\r\n");
-                }
-                finally
-                {
-                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-                }
+                Cultures.InCulture("de-DE", () => host.Execute("TRANSFORM:MOVETO 500.5,250.25,0,5\r\n"));
                 AssertBounds(shape, 450.5, 225.25, 550.5, 275.25);
             }
         }

@@ -57,16 +57,7 @@ namespace ToolShop.Tests
         {
             var oldTemplates = new Old.ToolpathingStrategyMap();
             oldTemplates.Templates.Add("Steel 3mm", new Old.ToolpathingStrategy { ToolName = "Plasma 40A", CutWidth = 1.5 });
-            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
-            {
-                Old.ToolpathingStrategyMap.WriteStrategies(folder.File("toolpathconfig.xml"), oldTemplates);
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
+            Cultures.InCulture("de-DE", () => Old.ToolpathingStrategyMap.WriteStrategies(folder.File("toolpathconfig.xml"), oldTemplates));
 
             folder.Start();
             object tool = ProgramFolder.WithoutDialog(() => AllTemplates.LoadToolpathingTemplates()).Templates["Steel 3mm"].MainTool;

@@ -40,20 +40,17 @@ namespace ToolShop.Tests
         public void LengthsTypedWithAUnitAreReadInThatUnit()
         {
             UnitType shown = Globals.UIUnits;
-            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             Globals.UIUnits = UnitType.Inches;
             try
             {
                 Assert.Equal(25.0, Units.FromUnitString("25mm"), 6);
                 Assert.Equal(25.4, Units.FromUnitString("1"), 6);
                 // A sign is kept, and the point is a decimal point also where the culture writes a comma.
-                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-                Assert.Equal(-1.5, Units.FromUnitString("-1.5mm"), 6);
+                Cultures.InCulture("de-DE", () => Assert.Equal(-1.5, Units.FromUnitString("-1.5mm"), 6));
             }
             finally
             {
                 Globals.UIUnits = shown;
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
         }
     }

@@ -80,17 +80,7 @@ namespace ToolShop.Tests
             object tool = Activator.CreateInstance(toolType);
             toolType.GetProperty(ToolParameter.Dwell.Name).SetValue(tool, 0.5, null);
 
-            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
-            try
-            {
-                string line = Assert.Single(ToolParameter.GetToolParameters(tool, SequenceLocations.StartCut));
-                Assert.EndsWith("=0.5", line);
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
+            Cultures.InCulture("de-DE", () => Assert.EndsWith("=0.5", Assert.Single(ToolParameter.GetToolParameters(tool, SequenceLocations.StartCut))));
         }
 
         // Damaged tool files do not stop the program: the defaults and the changer come back
